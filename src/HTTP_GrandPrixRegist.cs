@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Grand prix entry reply, reporting the trophies left.
+/// </summary>
+public class HTTP_GrandPrixRegist : HTTP_Data
+{
+	// 리턴받은 값을 Parsing하기 위한 형태
+	public enum eType
+	{
+		success	= 0,
+		errorCode,
+		token,
+
+		remainTrophyCnt
+	}
+
+	public	bool	success		{ get { return _getBoolData(	eType.success.ToString()	); } }
+	public	string	errorCode	{ get { return _getStringData(	eType.errorCode.ToString()	); } }
+
+	public	long	remainTrophyCnt	{ get { return _getLongData( eType.remainTrophyCnt.ToString() ); } }
+
+	public bool Parse(JSONObject reader)
+	{
+		if (reader == null)
+			return	false;
+
+		bool	retValue = true;
+
+		jsonData = reader;
+		if( success )
+		{
+		}
+		else
+		{
+			retValue = false;
+		}
+
+		return retValue;
+	}
+
+	public void PrintData()
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+namespace NetRecive
+{
+    /// <summary>
+    /// The reply has no fields to read; only success or failure matters.
+    /// </summary>
+    public class Packet_BillingRavenConfirm : NetReciveData
+    {
+        public enum eType
+        {
+            Count
+        }
+    }
+
+    
+}
