@@ -1,0 +1,254 @@
+// Stand-in for the Unity engine's WWW: real HTTP to the URL given, run in the background while frames go
+// on. Caching remembers what LoadFromCacheOrDownload fetched; an AssetBundle is a zip of named assets.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public sealed class WWW : IDisposable
+	{
+		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+
+		readonly Task m_Task;
+		readonly string m_CacheKey;
+		byte[] m_Bytes;
+		string m_Error;
+		AssetBundle m_Bundle;
+		readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
+
+		public WWW(string url) : this(url, null, null, null) { }
+
+		public WWW(string url, byte[] postData) : this(url, postData, null, null) { }
+
+		public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, headers, null) { }
+
+		public WWW(string url, WWWForm form) : this(url, form.data, form.headers, null) { }
+
+		WWW(string url, byte[] postData, Hashtable headers, string cacheKey)
+		{
+			this.url = url;
+			m_CacheKey = cacheKey;
+			if (cacheKey != null && Caching.s_Cache.TryGetValue(cacheKey, out byte[] cached))
+			{
+				m_Bytes = cached;
+				m_Task = Task.CompletedTask;
+				return;
+			}
+			m_Task = Fetch(url, postData, headers);
+		}
+
+		async Task Fetch(string url, byte[] postData, Hashtable headers)
+		{
+			try
+			{
+				HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+				if (postData != null)
+				{
+					request.Content = new ByteArrayContent(postData);
+					request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+				}
+				if (headers != null)
+				{
+					foreach (DictionaryEntry h in headers)
+					{
+						string key = h.Key.ToString();
+						if (request.Content != null && key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
+						{
+							request.Content.Headers.Remove(key);
+							request.Content.Headers.TryAddWithoutValidation(key, h.Value?.ToString());
+						}
+						else
+						{
+							request.Headers.TryAddWithoutValidation(key, h.Value?.ToString());
+						}
+					}
+				}
+				using HttpResponseMessage response = await s_Client.SendAsync(request).ConfigureAwait(false);
+				byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+				foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
+				{
+					m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+				}
+				if (!response.IsSuccessStatusCode)
+				{
+					m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				}
+				m_Bytes = body;
+				if (m_Error == null && m_CacheKey != null)
+				{
+					Caching.s_Cache[m_CacheKey] = body;
+				}
+			}
+			catch (Exception e)
+			{
+				m_Error = e.InnerException?.Message ?? e.Message;
+				m_Bytes = new byte[0];
+			}
+		}
+
+		void Wait()
+		{
+			try
+			{
+				m_Task.Wait();
+			}
+			catch (AggregateException)
+			{
+			}
+		}
+
+		public string url { get; }
+		public bool isDone => m_Task.IsCompleted;
+		public float progress => isDone ? 1f : 0f;
+		public int bytesDownloaded => isDone && m_Bytes != null ? m_Bytes.Length : 0;
+
+		public string error
+		{
+			get
+			{
+				Wait();
+				return m_Error;
+			}
+		}
+
+		public byte[] bytes
+		{
+			get
+			{
+				Wait();
+				return m_Bytes ?? new byte[0];
+			}
+		}
+
+		public string text => Encoding.UTF8.GetString(bytes);
+
+		public Dictionary<string, string> responseHeaders
+		{
+			get
+			{
+				Wait();
+				return m_ResponseHeaders;
+			}
+		}
+
+		public Texture2D texture => new Texture2D(2, 2) { name = url };
+
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (m_Bundle == null && error == null)
+				{
+					m_Bundle = AssetBundle.FromBytes(url, bytes);
+				}
+				return m_Bundle;
+			}
+		}
+
+		public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url, null, null, url + "#" + version);
+
+		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+
+		public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
+
+		public void Dispose() { }
+	}
+
+	public sealed class WWWForm
+	{
+		readonly StringBuilder m_Data = new StringBuilder();
+
+		public void AddField(string fieldName, string value)
+		{
+			if (m_Data.Length > 0)
+			{
+				m_Data.Append('&');
+			}
+			m_Data.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? string.Empty));
+		}
+
+		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
+
+		public Hashtable headers => new Hashtable { { "Content-Type", "application/x-www-form-urlencoded" } };
+
+		public byte[] data => Encoding.UTF8.GetBytes(m_Data.ToString());
+	}
+
+	public static class Caching
+	{
+		internal static readonly Dictionary<string, byte[]> s_Cache = new Dictionary<string, byte[]>();
+
+		public static bool IsVersionCached(string url, int version) => s_Cache.ContainsKey(url + "#" + version);
+
+		public static bool CleanCache()
+		{
+			s_Cache.Clear();
+			return true;
+		}
+
+		public static bool ready => true;
+	}
+
+	public sealed class AssetBundle : Object
+	{
+		readonly Dictionary<string, byte[]> m_Assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+		readonly List<string> m_Order = new List<string>();
+
+		internal static AssetBundle FromBytes(string name, byte[] bytes)
+		{
+			AssetBundle bundle = new AssetBundle { name = name };
+			try
+			{
+				using ZipArchive zip = new ZipArchive(new MemoryStream(bytes), ZipArchiveMode.Read);
+				foreach (ZipArchiveEntry e in zip.Entries)
+				{
+					using MemoryStream ms = new MemoryStream();
+					using (Stream s = e.Open())
+					{
+						s.CopyTo(ms);
+					}
+					string key = Path.GetFileNameWithoutExtension(e.Name);
+					bundle.m_Assets[key] = ms.ToArray();
+					bundle.m_Order.Add(key);
+				}
+			}
+			catch (InvalidDataException)
+			{
+				Debug.LogError("The asset bundle '" + name + "' can't be loaded because it is not a bundle.");
+				return null;
+			}
+			return bundle;
+		}
+
+		public Object mainAsset => m_Order.Count > 0 ? Load(m_Order[0]) : null;
+
+		public bool Contains(string name) => m_Assets.ContainsKey(name);
+
+		public Object Load(string name) => Load(name, typeof(Object));
+
+		public Object Load(string name, Type type)
+		{
+			if (!m_Assets.TryGetValue(name, out byte[] data))
+			{
+				return null;
+			}
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				return new TextAsset(name, data);
+			}
+			return null;
+		}
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			m_Assets.Clear();
+			m_Order.Clear();
+		}
+	}
+}
