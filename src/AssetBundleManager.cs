@@ -540,7 +540,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 
 	IEnumerator LoadCarResource()
 	{
-		yield return StartCoroutine(GetLoadResource(CRSystem.carManager.carResource));
+		yield return StartCoroutine(GetLoadResource(CRSystem.instance.recentCarName));
 	}
 
 	// 화이트 리스트 존재의 여부를 확인합니다
@@ -549,7 +549,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 		Loading.Create("CheckWhiteList");
 		// 물어볼 민증을 작성하고
 		NetQuery.Whitelist query = new NetQuery.Whitelist();
-		query.Send();
+		query.Build();
 		
 		// 결과값이 저장 될 객체를 만든 뒤
 		NetDispatcherResult netResult = new NetDispatcherResult();
@@ -560,9 +560,9 @@ public partial class AssetBundleManager : MonoBehaviour {
 		if (netResult.isSuccess)
 		{
 			NetRecive.Whitelist packet = netResult.GetReciveData<NetRecive.Whitelist>();
-			for( int index = 0 ; index < packet.count ; ++index )
+			for( int index = 0 ; index < packet.resultcount ; ++index )
 			{
-				if( packet.list[index].CompareTo( userID ) == 0 )
+				if( packet.result[index].CompareTo( userID ) == 0 )
 				{
 					isWhitelist = true;
 					break;

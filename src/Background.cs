@@ -76,7 +76,7 @@ public class Background : MonoBehaviour
     void CreateEffect()
     {
       
-        if (!CRSystem.instance.IsQualityUI(PlayOption.eQuality.Low))
+        if (!CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low))
         {
             if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
             {
@@ -178,7 +178,7 @@ public class Background : MonoBehaviour
         currentMap.transform.Translate(new Vector3(0.0f, 0.0f, -_scroll));
         nextMap.transform.Translate(new Vector3(0.0f, 0.0f, -_scroll));
 
-        if (!CRSystem.instance.IsQualityUI(PlayOption.eQuality.Low))
+        if (!CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low))
         {
             groundParticle[0].localVelocity = new Vector3(0.0f, 0.0f, -_speed * 0.5f);
             groundParticle[0].minEmission = Mathf.Max(_speed - Car.defaultSpeed, 0.0f) * 0.03f;
@@ -200,7 +200,7 @@ public class Background : MonoBehaviour
                 // Segment names are the theme name plus a two-digit count starting at 01. The
                 // search stops at the first missing number, so a gap ends the list.
                 string mapName = string.Format("{0}{1:D2}", mapThemeOrder[i].themeName, count);
-                if (CRSystem.instance.IsQualityUI(PlayOption.eQuality.Low))
+                if (CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low))
                 {
                     mapName += "_LOW";
                 }

@@ -25,7 +25,7 @@ public class BillingPlatformFactory_Custom : BillingPlatformFactory
     {
         BillingPlatformData.PurchaseData data = null;
 
-        data = new BillingPlatformData.PurchaseData();
+        data = new BillingPlatformData.DraveLio.PurchaseData();
         data.itemData.itemCode = itemCode;
 
         return data;

@@ -125,7 +125,7 @@ public class BillingProcessor : MonoBehaviour
             if (!(BillingPlatform.instance is BillingPlatform_Editor)) {
                 // The third argument is the trophy total after the purchase, for example 100 owned
                 // plus 50 bought gives 150.
-                Generic_HTTP_Log.TrophyCharge("001", itemID, PlayerDataBase.myInfo.trophyCount + getTrophy, getTrophy);
+                Generic_HTTP_Log.TrophyCharge("001", itemID, PlayerDataBase.instance.trophyCount + getTrophy, getTrophy);
             }
             #endregion
 

@@ -216,7 +216,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
 
             // For cm360 some items are registered under a different product ID; other stores keep
             // itemID.
-            query.SetPurchaseInfo(StoreTypeItemId(storeType, itemID), storeType);
+            query.Build(StoreTypeItemId(storeType, itemID), storeType);
 
             NetDispatcherResult netResult = new NetDispatcherResult();
 
@@ -251,7 +251,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
 
             // The server transaction ID is needed later for either the confirm or the cancel
             // request.
-            long transactionID = registReciveData.tx;
+            long transactionID = registReciveData.nonce;
 
 
 
@@ -268,7 +268,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
                 BillingPlatformData.DraveLio.PurchaseData draveLioData = data as BillingPlatformData.DraveLio.PurchaseData;
                 // The registration reply fills the platform purchase data, so the platform
                 // Purchase call must come after a successful registration.
-                draveLioData.transactionID = registReciveData.tx;
+                draveLioData.transactionID = registReciveData.nonce;
                 _UpdateBillRegistResultData(draveLioData.billRegistResultData, registReciveData);
             }
             #endregion
@@ -312,7 +312,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
 
             NetQuery.Packet_BillingRavenConfirm queryConfirm = new NetQuery.Packet_BillingRavenConfirm();
 
-            queryConfirm.SetTransaction(transactionID, storeType);
+            queryConfirm.Build(transactionID, storeType);
             
             
             netResult = new NetDispatcherResult();
@@ -351,7 +351,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
             int getTrophy = payData.trophyCount;
             float payAmount = payData.GetPrice(StorePayDataBase.instance.priceCurrencyType);
             if (!(BillingPlatform.instance is BillingPlatform_Editor)) {
-                Generic_HTTP_Log.TrophyCharge("001", itemID, PlayerDataBase.myInfo.trophyCount + getTrophy, getTrophy);
+                Generic_HTTP_Log.TrophyCharge("001", itemID, PlayerDataBase.instance.trophyCount + getTrophy, getTrophy);
             }
             #endregion
 
@@ -443,7 +443,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
 
             // Gift registration sends itemID unchanged; the cm360 product ID mapping is not
             // applied here.
-            query.SetPresentInfo(itemID, targetUserSequence, storeType);
+            query.BuildForSendPresent(itemID, targetUserSequence, storeType);
 
             NetDispatcherResult netResult = new NetDispatcherResult();
 
@@ -472,7 +472,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
 
             NetRecive.Packet_BillingRavenRegist registReciveData = netResult.GetReciveData<NetRecive.Packet_BillingRavenRegist>();
 
-            long transactionID = registReciveData.tx;
+            long transactionID = registReciveData.nonce;
 
 
             ResponseSyncReciver responseBillingPurchaseReciver = ResponseSyncReciver.MakeInstance();
@@ -484,7 +484,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
             if (BillingPlatform.instance is BillingPlatform_DraveLio)
             {
                 BillingPlatformData.DraveLio.PurchaseSendPresentData draveLioData = purchaseSendPresendData as BillingPlatformData.DraveLio.PurchaseSendPresentData;
-                draveLioData.transactionID = registReciveData.tx;
+                draveLioData.transactionID = registReciveData.nonce;
                 _UpdateBillRegistResultData(draveLioData.billRegistResultData, registReciveData);
             }
             #endregion
@@ -534,7 +534,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
             
             NetQuery.Packet_BillingRavenConfirm queryConfirm = new NetQuery.Packet_BillingRavenConfirm();
 
-            queryConfirm.SetTransaction(transactionID, storeType);
+            queryConfirm.Build(transactionID, storeType);
 
             netResult = new NetDispatcherResult();
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(queryConfirm, netResult, true));
@@ -603,7 +603,7 @@ public class BillingProcessorForDraveLio : BillingProcessor {
         {
             NetQuery.Packet_BillingRavenCancel query = new NetQuery.Packet_BillingRavenCancel();
 
-            query.SetTransaction(billingTransaction, storeType);
+            query.Build(billingTransaction, storeType);
             
             NetDispatcherResult netResult = new NetDispatcherResult();
 
@@ -635,13 +635,13 @@ public class BillingProcessorForDraveLio : BillingProcessor {
     /// <param name="registRecivePacket"></param>
     private void _UpdateBillRegistResultData(BillingPlatformData.DraveLio.BillRegistResultData billRegistResultData, NetRecive.Packet_BillingRavenRegist registRecivePacket)
     {
-        billRegistResultData.appID = registRecivePacket.appID;
-        billRegistResultData.appKey = registRecivePacket.appKey;
-        billRegistResultData.appName = registRecivePacket.appName;
+        billRegistResultData.appID = registRecivePacket.applicationId;
+        billRegistResultData.appKey = registRecivePacket.applicationKey;
+        billRegistResultData.appName = registRecivePacket.applicationName;
         billRegistResultData.privateKey = registRecivePacket.privateKey;
-        billRegistResultData.notifyURL = registRecivePacket.notifyURL;
+        billRegistResultData.notifyURL = registRecivePacket.notifyUrl;
         billRegistResultData.resCode = registRecivePacket.resCode;
-        billRegistResultData.transactionID = registRecivePacket.transactionID;
+        billRegistResultData.transactionID = registRecivePacket.transactionId;
         billRegistResultData.rate = registRecivePacket.rate;
     }
 

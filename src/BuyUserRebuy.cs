@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using PopupStd;
+using static PopupStd;
 
 /// <summary>
 /// Repurchase offer popup. Only one instance exists, and Create always destroys the previous one.
@@ -144,7 +144,7 @@ public class BuyUserRebuy : PopupBase
 	{
 		// User Info
 		NetQuery.UserInfo userInfo = new NetQuery.UserInfo();
-		userInfo.SetMessageInfoForUIFlow();	
+		userInfo.Build();	
 		
 		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 		Loading.Create("WaitForGetUserInfo");
@@ -154,7 +154,7 @@ public class BuyUserRebuy : PopupBase
 		if(dispatcherResult.isSuccess == true) {
 			NetRecive.UserInfo recivePacket	= dispatcherResult.GetReciveData<NetRecive.UserInfo>();
 			
-			CRSystem.instance.SaveGenericLocalData( recivePacket, false );
+			CRSystem.instance.SetUserInfo( recivePacket, false );
 		}		
 		else 
 		{

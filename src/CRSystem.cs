@@ -81,6 +81,12 @@ public class CRSystem
     }
     private static CRSystem _singletonInst = null;
 
+    public static CRSystem instance
+    {
+        get { return inst; }
+        set { inst = value; }
+    }
+
     public CRSystem()
     {
         InitRankDataAll();
@@ -101,9 +107,18 @@ public class CRSystem
         Game
     }
     public eMode mode;
+    public eMode 選択中のリザルト
+    {
+        get { return mode; }
+    }
 
     public string recipientUserId;
-    public string accountSeq;
+    public long accountSeq;
+    public long myAccountSeq
+    {
+        get { return accountSeq; }
+        set { accountSeq = value; }
+    }
     public string deviceID;
 
     public bool isTrigger;
@@ -121,9 +136,19 @@ public class CRSystem
         Normal,
         Boss,
         TimeAttack,
-        Huddle
+        Huddle,
+        Easy
     }
     public ePlayLevel level;
+    public ePlayLevel playLevel
+    {
+        get { return level; }
+        set { level = value; }
+    }
+    public ePlayLevel 選択中のプレイレベル
+    {
+        get { return level; }
+    }
 
     public enum ePlayMode
     {
@@ -168,10 +193,33 @@ public class CRSystem
     private string testCharacterName;
     private bool _showMessageTuto;
     public int indexTuning;
+    public int normalCurSelectIndex;
+    public bool isGuestLogin;
+    public bool m_IsCarBtn = true;
+    public int mRecivedTransitionCarNumber;
+    public bool isRecordUpdate;
+    public bool m_isMyTotalRank;
+    public int m_compareRank;
+    public int TimeAttackPlayerLastWeekRank;
+    public string tARemainDueTime;
+    public long デフォルトコース番号;
+    public long mUsedCamera;
+    public long server_time;
+    public string blockingQueryString;
+    public string successQueryString;
+    public string m_logPlayerRival;
+    public string m_logPlayerOther;
+    public string m_logAIOther;
+    public static long g_arrangement;
 
     public readonly int lobbyTabPageCount = 6;
 
     public List<VersusData> versusRival = new List<VersusData>();
+    public long versusAccountSeq;
+    public long versusReceivedSeqNo;
+    public long versusApplyMeSeqNo;
+    public eRankType versusRankType;
+    public string newStartDate;
     public List<InviteData> inviteFriend = new List<InviteData>();
     public Hashtable hashList = new Hashtable();
     private Hashtable _arrList = new Hashtable();
@@ -248,7 +296,7 @@ public class CRSystem
                 if (isSelected)
                 {
                     isHaveDefaultDriver = true;
-                    Player.instance.charNum = (int)driverData.clientIndex;
+                    Player.instance.driverNo = (int)driverData.clientIndex;
                 }
 
             }
@@ -266,7 +314,7 @@ public class CRSystem
 
         if (!isHaveDefaultDriver)
         {
-            Player.instance.charNum = GetBestDriveClientIndex();
+            Player.instance.driverNo = GetBestDriveClientIndex();
         }
     }
 
@@ -359,7 +407,7 @@ public class CRSystem
         driverList[0].haveDriver = true;
         driverList[0].isSelect = true;
 
-        Player.instance.charNum = 0;
+        Player.instance.driverNo = 0;
     }
 
     public int driverGroup
@@ -388,7 +436,7 @@ public class CRSystem
             hasNewCarInMyCarHouse = false;
         }
 
-        Player.instance.charNum = (int)driverdata.clientIndex;   // update playerdata default character index
+        Player.instance.driverNo = (int)driverdata.clientIndex;   // update playerdata default character index
 
         // update the another characters are not selected.
         driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(after);
@@ -409,6 +457,16 @@ public class CRSystem
         return (int)driverdata.clientIndex;
     }
 
+    public int GetMainDriverEquipClientIndex()
+    {
+        DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(gotoFriendRank);
+        if (driverdata.isRandom)
+        {
+            driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(gotoTotalRank);
+        }
+        return (int)driverdata.clientIndex;
+    }
+
     public int GetBestDriverServerIndex()
     {
         DriverData driverdata= DriverDataBase.inst.GetDriverDataFromServerIndex(gotoFriendRank);
@@ -417,7 +475,7 @@ public class CRSystem
 
     public void UpdateServerData(NetRecive.GameStart a_Data, CarDynamicData a_CarData)
     {
-        raceValue = a_Data.raceValue;
+        raceValue = a_Data.velocity;
 
         RemoveItemList();
 
@@ -425,20 +483,20 @@ public class CRSystem
         currentItemCount.ClearData();
 
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        if (a_Data.randomItemListArray != null)
+        if (a_Data.items != null)
         {
-            for (int i = 0; i < a_Data.randomItemListCount; ++i)
+            for (int i = 0; i < a_Data.iCount; ++i)
             {
                 List<eItemCode> itemList;
-                ItemDataBase.inst.GetItemIndexFromRandomIndex(a_Data.randomItemList(i), out itemList);
+                ItemDataBase.inst.GetItemIndexFromRandomIndex(a_Data.getItemCode(i), out itemList);
 
                 for (int j = 0; j < itemList.Count; ++j)
                 {
                     ItemUnit list = new ItemUnit();
                     list.itemCode = (int)itemList[j];
-                    list.itemCount = a_Data.itemCount(i);
-                    list.autoUse = a_Data.autoUse(i);
-                    list.used = a_Data.used(i);
+                    list.itemCount = a_Data.getItemCount(i);
+                    list.autoUse = a_Data.getAutoUse(i);
+                    list.used = a_Data.getUsed(i);
 
                     CRSystem.inst.AddItemList(list);
                     CRSystem.inst.currentItemCount.SetItemCount((eItemCode)list.itemCode, list.itemCount);
@@ -453,7 +511,7 @@ public class CRSystem
             }
         }
 
-        SetMission(a_Data.mission, false);
+        SetMission(a_Data.missions, false);
 
         string gameModeStr = "001";
         int newWeekTryRemaimCnt = 1;
@@ -466,9 +524,9 @@ public class CRSystem
         {
             gameModeStr = "003";
         }
-        PlayerDataBase.instance.m_TrophyCount -= newWeekTryRemaimCnt;
+        PlayerDataBase.instance.trophyCount -= newWeekTryRemaimCnt;
 
-        Generic_HTTP_Log.RacingStart(CRSystem.inst.GetBestDriveClientIndex(), a_CarData.index, PlayerDataBase.instance.m_GoldCount, PlayerDataBase.instance.m_TrophyCount, sb.ToString(), gameModeStr); 
+        Generic_HTTP_Log.RacingStart(CRSystem.inst.GetBestDriveClientIndex(), a_CarData.index, PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.trophyCount, sb.ToString(), gameModeStr); 
     }
 
     public int getVersusListCount()
@@ -515,6 +573,10 @@ public class CRSystem
     {
         get { return m_recentCarName; }
         set { if (m_recentCarName != value) m_recentCarName = value; }
+    }
+    public string 選択中の車両名
+    {
+        get { return m_recentCarName; }
     }
 
     private PlayOption m_qualityData = new PlayOption();
@@ -959,6 +1021,25 @@ public class CRSystem
         SortRankAll();
     }
 
+    public void CreateRank(eRankType rankType)
+    {
+        if (rankType == eRankType.Total)
+        {
+            UpdateTotalData();
+        }
+        SortRank(rankType);
+    }
+
+    public void CreateRank(ePlayLevel playLevel)
+    {
+        if (playLevel == ePlayLevel.TimeAttack)
+        {
+            TimeAttackRankingDataBase.instance.SortRank();
+            return;
+        }
+        SortRank(playLevel);
+    }
+
     public void SortRankAll()
     {
         SortRank(eRankType.Total);
@@ -1260,13 +1341,13 @@ public class CRSystem
     {
         isViewInviteEvent = true;
 
-        isTakeTrophy = data.isTakeTrophy;
+        isTakeTrophy = data.takeTrophy;
         newWeek = data.newWeek;
-        isNewPresent = data.isNewPresent;
-        isPurchased = data.isPurchased;
-        newWeekFriendRankStarttime = data.newWeekFriendRankStart;
-        AttendDataBase.instance.m_AttendResultCode = data.attendResult;
-        AttendDataBase.instance.m_AttendDay = data.attendDay;
+        isNewPresent = data.newPresent;
+        isPurchased = data.purchased;
+        newWeekFriendRankStarttime = data.newWeekStart;
+        AttendDataBase.instance.m_AttendResultCode = data.attend_resultCode;
+        AttendDataBase.instance.m_AttendDay = data.attend_ivalue;
 
         SocialPlatformData.SocialPlatformUserData SocialUserData = SocialPlatformDataBase.instance.userData;
         PlayerPrefs.SetString("SocialUserID", SocialUserData.userID);
@@ -1646,6 +1727,21 @@ public class CRSystem
         set { PlayerPrefs.SetInt("isSound", value); }
     }
 
+    public string networkUrl
+    {
+        get { return Glocalization.instance.server.httpServerIP; }
+    }
+
+    public string networkUrl_ssl
+    {
+        get { return Glocalization.instance.server.secureHttpServerIP; }
+    }
+
+    public string boostUrl
+    {
+        get { return Glocalization.instance.server.logServerIP; }
+    }
+
     public static void SetLayer(GameObject go, string strLayer)
     {
         go.layer = LayerMask.NameToLayer(strLayer);
@@ -1726,14 +1822,14 @@ public class CRSystem
     public void UpdateInvenCount(NetRecive.InventoryInfo data)
     {
         if (itemInventory == null) itemInventory = new ItemInventory();
-        itemInventory.inventorycount = data.inventorycount;
-        itemInventory.itemcount = data.itemcount;
+        itemInventory.inventorycount = data.inventorySpaceCnt;
+        itemInventory.itemcount = data.equipItemCnt;
     }
 
     public void UpdateBuyInvenSpace(NetRecive.BuyInventory data)
     {
         if (itemInventory == null) itemInventory = new ItemInventory();
-        itemInventory.inventorycount = data.inventorycount;
+        itemInventory.inventorycount = data.invetorySpaceCnt;
     }
 
     public void UpdateServerEquipItem(NetRecive.EquipItemListInfo data)
@@ -1741,25 +1837,25 @@ public class CRSystem
         if (itemInventory == null) itemInventory = new ItemInventory();
         itemInventory.ClearData();
 
-        for (int i = 0; i < data.datacount; ++i)
+        for (int i = 0; i < data.equipCount; ++i)
         {
-            EquipItem.EquipItemData equipItemData = EquipItem.EquipItemDataBase.instance.GetEquipItemDataByIndex(data.index(i));
+            EquipItem.EquipItemData equipItemData = EquipItem.EquipItemDataBase.instance.GetEquipItemDataByIndex(data.gotequipItemNo(i));
             if (equipItemData == null)
             {
-				Debug.LogWarning("failed not found ItemData : " + data.index(i));
+				Debug.LogWarning("failed not found ItemData : " + data.gotequipItemNo(i));
                 return;
             }
 
             //장비클래스는 이벤트마다 새로 생성해준다
             EquipItemDynamicData dynamicdata = new EquipItemDynamicData();
             dynamicdata.Build(equipItemData);
-            dynamicdata.itemGrade = EquipItemDefines.StrToEnum.GetItemGrade(data.itemgrade(i));
+            dynamicdata.itemGrade = EquipItemDefines.StrToEnum.GetItemGrade(data.getGrade(i));
 
             //서버에서 내려온 데이타 저장
-            dynamicdata.SID = data.sid(i);
-            dynamicdata.reinforceLV = data.reinforceLV(i);
-            dynamicdata.subOptionData.AddSubOption(data.subOption1(i));
-            dynamicdata.subOptionData.AddSubOption(data.subOption2(i));
+            dynamicdata.SID = data.getEquipItemNokey(i);
+            dynamicdata.reinforceLV = data.getReinforceLevel(i);
+            dynamicdata.subOptionData.AddSubOption(data.getOptionNo1(i));
+            dynamicdata.subOptionData.AddSubOption(data.getOptionNo2(i));
             dynamicdata.isReinforceequip = false;
 
             itemInventory.AddItem(dynamicdata);
@@ -1983,6 +2079,7 @@ public class CRSystem
         A,
         B,
         C,
+        F,
         MAX_COUNT_CLASS,
     }
 
@@ -2011,6 +2108,34 @@ public class CRSystem
         set { _showMessageTuto = value; }
     }
 
+
+    public int GetUserLevelByClass(eCarClassType classType)
+    {
+        return (int)eCarClassType.C - (int)classType + 1;
+    }
+
+    public enum eArrangement
+    {
+        Sequence,
+        Random
+    }
+
+    public enum eLobbyGageTutorialState
+    {
+        None = 0,
+        Complete
+    }
+
+    public static class Crashlytics
+    {
+        public static string netCommandSendKey;
+        public static string netCommandReciveKey;
+    }
+
+    public static class APMManager
+    {
+        public static int serverSendPercent;
+    }
 
     public enum eRankType
     {

@@ -368,6 +368,69 @@ public class CarCalculation : Obf_CarCalculation
     }
 
     /// <summary>
+    /// A jewel pays its base per combo step, up to MAX_STAGE steps: combo 3 gives 300.
+    /// </summary>
+    public static int JewelClashPoint(int combo)
+    {
+        return RATE_JEWEL_POINT * Mathf.Clamp(combo, 1, MAX_STAGE);
+    }
+
+    /// <summary>
+    /// A small jewel pays half of a jewel at the same combo.
+    /// </summary>
+    public static int SmallJewelClashPoint(int combo)
+    {
+        return JewelClashPoint(combo) / 2;
+    }
+
+    /// <summary>
+    /// Points of one rival beaten; the result screen shows it as the rate per rival.
+    /// </summary>
+    public static int RivalClashPoint()
+    {
+        return GetRivalScoreRate();
+    }
+
+    public static int GetRivalScoreRate()
+    {
+        return RATE_RIVAL_POINT;
+    }
+
+    /// <summary>
+    /// Levels count from 0, so a level 0 boss pays one unit and a level 2 boss three.
+    /// </summary>
+    public static int BossClashPoint(int bossLevel)
+    {
+        return RATE_BOSS_POINT * (bossLevel + 1);
+    }
+
+    /// <summary>
+    /// A cleared boss adds one collected part per level, counting from 1: credit 2 and level 1 give 4.
+    /// </summary>
+    public static int AddCollectParts(int credit, int bossLevel)
+    {
+        return credit + bossLevel + 1;
+    }
+
+    /// <summary>
+    /// Oil used over deltaTime: one unit a second at mileage 1, less with more mileage and with
+    /// the consume factor (0.6 makes the oil last 1.6 times as long).
+    /// </summary>
+    public static float CalcOilWaste(float deltaTime, float oilMileage, float consumeFactor)
+    {
+        return deltaTime / (oilMileage * (1f + consumeFactor));
+    }
+
+    /// <summary>
+    /// The driver's percent bonus for a run, drawn from min to max inclusive.
+    /// </summary>
+    public static int RandomTotalScore(int min, int max)
+    {
+        if (max <= min) return min;
+        return CustomRandom.Range(min, max + 1);
+    }
+
+    /// <summary>
     /// The 10% bonus truncates. Example: 1005 becomes 1105. The gold bonus on Easy is WEIGHT_SCORE
     /// (1000) per gold car.
     /// </summary>
@@ -380,7 +443,7 @@ public class CarCalculation : Obf_CarCalculation
 
 
         //기원전 쉬움의 경우 황금자동차에 의한 추가금 더해준다.
-        if (CRSystem.instance.GetCarChallengePlayLevel() == CRSystem.ePlayLevel.Easy)
+        if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.Easy)
         {
             ret += _goldCount * WEIGHT_SCORE;
         }

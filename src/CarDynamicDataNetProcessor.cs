@@ -95,10 +95,10 @@ public class CarDynamicDataNetProcessor : MonoBehaviour
 		long	useGold	= 0;
 		// The amount spent is the old balance minus the server balance, taken before the
 		// overwrite. For example, 1000 gold locally and 700 from the server logs useGold = 300.
-		if (skillRecive.isUseGold) { useGold = PlayerDataBase.instance.gold - skillRecive.gold; PlayerDataBase.instance.gold = skillRecive.gold; }
+		if (skillRecive.isUseGold) { useGold = PlayerDataBase.instance.goldAmount - skillRecive.gold; PlayerDataBase.instance.goldAmount = skillRecive.gold; }
 		// Only balances the server flags as used are overwritten; the other stays as it was and
 		// logs 0.
-		if (skillRecive.isUseTrophy) { useTrophy	= PlayerDataBase.instance.trophy - skillRecive.trophy; PlayerDataBase.instance.trophy = skillRecive.trophy; }
+		if (skillRecive.isUseTrophy) { useTrophy	= PlayerDataBase.instance.trophyCount - skillRecive.trophy; PlayerDataBase.instance.trophyCount = skillRecive.trophy; }
 		
 		//-------------------------------------------------------------------------------
 		//! server logging 

@@ -132,7 +132,7 @@ public class CarInfoManager
 				continue;
 			}
 
-			CRSystem.eCarClassType eCarClassType = CRSystem.Convert(ServerCarList.carClass(i));
+			CRSystem.eCarClassType eCarClassType = CRSystem.GetCarClassType(ServerCarList.carClass(i));
 
 			attach.userCarClassType = eCarClassType;
 			attach.carSeq = ServerCarList.carSeq(i);
@@ -146,7 +146,7 @@ public class CarInfoManager
 			if (isSelect)
 			{
 				//! 현재 선택된 카의 이름을 적는다.
-				CRSystem.instance.m_SelectCarName = attach.carName;
+				CRSystem.instance.recentCarName = attach.carName;
 			}
 		}
 	}
@@ -163,7 +163,7 @@ public class CarInfoManager
 		{	// boss car
 			SrcData.skillData.AddOriginEquipSkill(BuyCar.skillNo);
 		}
-		CRSystem.instance.UpdateMission(BuyCar.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(BuyCar.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -179,14 +179,14 @@ public class CarInfoManager
 			// boss point sync
 			BossData bossData	= BossDataBase.instance.GetBossData(BuyCar.bossType);
 			// Overwrites the boss point with the server's current value, not a delta.
-			bossData.point = BuyCar.curPoint;
+			bossData.curPoint = BuyCar.curPoint;
 			bossData.unlockone = true;
 
 			// natural mission complate
 			SrcData.IsComplateMission = true;
 		}
 
-		CRSystem.instance.UpdateMission(BuyCar.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(BuyCar.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -194,8 +194,8 @@ public class CarInfoManager
 	{
 		SrcData.carSeq	= BuyCar.carSeq;
 		SrcData.isHaveCar	= true;
-		SrcData.userCarClassType	= CRSystem.Convert(BuyCar.carClass);
-		CRSystem.instance.UpdateMission(BuyCar.missions, (int)SrcData.missionType);
+		SrcData.userCarClassType	= CRSystem.GetCarClassType(BuyCar.carClass);
+		CRSystem.instance.SetMission(BuyCar.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -205,7 +205,7 @@ public class CarInfoManager
 		SrcData.isHaveCar	= true;
 		// Buying a class always sets the car to class S, whatever it was before.
 		SrcData.userCarClassType	= CRSystem.eCarClassType.S;
-		CRSystem.instance.UpdateMission(BuyCar.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(BuyCar.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -224,7 +224,7 @@ public class CarInfoManager
 
 		// The sold car is reset locally; only the bought car's missions are updated.
 		SellCar.Reset();
-		CRSystem.instance.UpdateMission(packet.missions, (int)(BuyCar.missionType));
+		CRSystem.instance.SetMission(packet.missions, (int)(BuyCar.missionType));
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -232,13 +232,13 @@ public class CarInfoManager
 	{
 		SrcData.isHaveCar	= true;
 		SrcData.IsComplateMission	= true;
-		CRSystem.instance.UpdateMission(ServerData.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(ServerData.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
 	public static void UpdateServerData(HTTP_TuneCar ServerData, CarDynamicData SrcData)
 	{
-		CRSystem.instance.UpdateMission(ServerData.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(ServerData.missions, (int)SrcData.missionType);
 	}
 
 	//--------------------------------------------------------------------------------------
@@ -268,7 +268,7 @@ public class CarInfoManager
 			SrcData.skillData.AddOriginEquipSkill(serverData.skillNo);
 
 		}
-		CRSystem.instance.UpdateMission(serverData.missions, (int)SrcData.missionType);
+		CRSystem.instance.SetMission(serverData.missions, (int)SrcData.missionType);
 	}
 
 	//-------------------------------------------------------------------------
@@ -293,11 +293,11 @@ public class CarInfoManager
 		int dataLength	= serverData.skillList.Length;
 		for (int i = 0; i < dataLength; ++i)
 		{
-			int carIndex			= serverData.carNo(i);
-			int skillIndex			= serverData.skillNo(i);
-			int skillLevel			= serverData.skillLevel(i);
-			bool isAttachedEquip	= serverData.isEquip(i);
-			SkillDefines.eSlotType slotType	= serverData.slotType(i);
+			int carIndex			= serverData.GetCarNumber(i);
+			int skillIndex			= serverData.GetSkillNumber(i);
+			int skillLevel			= serverData.GetSkillLevel(i);
+			bool isAttachedEquip	= serverData.IsEquipFlag(i);
+			SkillDefines.eSlotType slotType	= serverData.GetApplySkillType(i);
 			// Only Origin and Addtion are accepted, which also keeps _GetEquipSkillList within the
 			// array.
 			if (slotType != SkillDefines.eSlotType.Origin && slotType != SkillDefines.eSlotType.Addtion)

@@ -136,7 +136,7 @@ public class ChaChaAwards : MonoBehaviour
     {
         Loading.Create("AwardRecordMyInfo");
         NetQuery.ChaChaRewardEvent query = new NetQuery.ChaChaRewardEvent();
-        query.setAwardType((int)_AwardType);
+        query.Build((int)_AwardType);
 
         NetDispatcherResult netResult = new NetDispatcherResult();
         yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, true));
@@ -152,7 +152,7 @@ public class ChaChaAwards : MonoBehaviour
             NetRecive.ChaChaRewardEvent packet = netResult.GetReciveData<NetRecive.ChaChaRewardEvent>();
             // Create releases any info popup already open, so repeated clicks replace rather than
             // stack popups.
-            ChaChaAwardsMyInfoPop.Create(packet.rankCount, packet.value, _AwardType);
+            ChaChaAwardsMyInfoPop.Create(packet.rank_num, packet.ivalue, _AwardType);
         }
         else
         {

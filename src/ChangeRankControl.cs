@@ -27,15 +27,15 @@ public class ChangeRankControl : MonoBehaviour
 
   private void SetChangeRankUnit()
   {
-    CRSystem.RankData myRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
-    CRSystem.RankData myTotalRank = CRSystem.Instance.GetRank(CRSystem.eRankType.Total);
-    int totalScore = CRSystem.Instance.Calulate(Player.instance.score);
+    CRSystem.RankData myRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
+    CRSystem.RankData myTotalRank = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
+    int totalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
 
     CRSystem.RankData targetRank;
 
-    if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {    // CHANGERANK 보일때 내용 세팅할때 필요한거
-      targetRank = CRSystem.Instance.GetCompareRank(CRSystem.eRankType.Total, totalScore);
+      targetRank = CRSystem.instance.GetCompareRank(CRSystem.eRankType.Total, totalScore);
 
       m_MyRank.score.text = totalScore.ToString();
       m_MyRank.rank.text = myTotalRank.rank.ToString();
@@ -44,15 +44,15 @@ public class ChangeRankControl : MonoBehaviour
       m_OtherRank.score.text = targetRank.score.ToString();
 
       // Stores the passed player's rank for use by other screens.
-      CRSystem.Instance.m_compareRank = targetRank.rank;
+      CRSystem.instance.m_compareRank = targetRank.rank;
 
       m_MyRank.scoreSubject.alpha = 1f;
       m_OtherRank.scoreSubject.alpha = 1f;
     }
     else
     {
-      targetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.score);
-      m_MyRank.score.text = TimeAttackRankingDataBase.instance.GetTimeToString(Player.instance.score);
+      targetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.totalResultScore);
+      m_MyRank.score.text = TimeAttackRankingDataBase.instance.GetTimeToString(Player.instance.totalResultScore);
       m_MyRank.rank.text = myRank.rank.ToString();
       m_OtherRank.score.text = TimeAttackRankingDataBase.instance.GetTimeToString(targetRank.score);
 
@@ -61,7 +61,7 @@ public class ChangeRankControl : MonoBehaviour
       m_OtherRank.scoreSubject.alpha = 0f;
     }
 
-    CarDynamicData _myCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.Instance.userCarName);
+    CarDynamicData _myCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 
     m_MyRank.nickName.text = myRank.nickname.ToString();
     m_MyRank.SetCarIcon(_myCarData, _myCarData.userCarClassType);
@@ -77,9 +77,9 @@ public class ChangeRankControl : MonoBehaviour
 
     // Sorting runs after both units are filled, so the target shown is the entry from before the
     // re-sort.
-    if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
-      CRSystem.Instance.SortRank();
+      CRSystem.instance.SortRankAll();
     }
     else
     {
@@ -94,7 +94,7 @@ public class ChangeRankControl : MonoBehaviour
   private void OnOk()
   {
     if (m_ResultManager.m_IsEnableHurdleMode &&
-      CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+      CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
       m_ResultManager.ChangeViewResult(ResultManager.eResultState.TotalResult);
     }

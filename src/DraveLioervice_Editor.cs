@@ -1,6 +1,10 @@
 using UnityEngine;
 using TelnoTro;
 
+/// <summary>
+/// Stands in for the DraveLio SDK's own dialogs: the exit popup answers Cancel by itself and
+/// achievements are not shown. Notices and web views still go through the device's plugin.
+/// </summary>
 public class DraveLioervice_Editor : DraveLioervice
 {
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameUIModule.TitleScene;
 
 public class DriveModeInfo : MonoBehaviour 
 {

@@ -132,7 +132,7 @@ public class DriverUnit : MonoBehaviour
 
         Vector3 localPos = Vector3.zero;
 
-        int dataListCount = CRSystem.instance.driverListCount;
+        int dataListCount = CRSystem.instance.Count;
 
         int tempCount;
 
@@ -149,7 +149,7 @@ public class DriverUnit : MonoBehaviour
         {
             // Index dataListCount - index - 1 reads the origin list back to front; with 5 entries,
             // index 0 reads slot 4.
-            tempCount = CRSystem.instance.normalDriverOriginList[dataListCount - index - 1];
+            tempCount = CRSystem.instance.driverNoSort[dataListCount - index - 1];
 
             driverInfoData = CRSystem.instance.driverList[tempCount];
 
@@ -222,7 +222,7 @@ public class DriverUnit : MonoBehaviour
     {
         foreach (KeyValuePair<long, CRSystem.Driver> pair in CRSystem.instance.driverList)
         {
-            if (pair.Key == CRSystem.instance.normalCurSelectedDriver)
+            if (pair.Key == CRSystem.instance.before)
             {
                 pair.Value.isSelect = true;
             }
@@ -251,17 +251,17 @@ public class DriverUnit : MonoBehaviour
     {
         //drverScroll 이펙트 변경
         long normalDriverCurDriver = 0;
-        CRSystem.instance.normalSelectCurSelectIndex = 0;
+        CRSystem.instance.after = 0;
 
         // If the sub selection is the current main driver, the main choice goes back to
         // backNormalDriverChoice; random or non-store drivers are not highlighted.
-        if (CRSystem.instance.normalCurSelectedDriver == CRSystem.instance.normalSubSelectedDriver)
+        if (CRSystem.instance.before == CRSystem.instance.current)
         {
-            long mainDriverCurrent = CRSystem.instance.normalCurSelectedDriver;
+            long mainDriverCurrent = CRSystem.instance.before;
 
-            CRSystem.instance.SetChoiceDriver(CRSystem.instance.backNormalDriverChoice);
+            CRSystem.instance.SelectDriver(CRSystem.instance.boast);
 
-            CRSystem.instance.normalSelectCurSelectIndex = 0;
+            CRSystem.instance.after = 0;
 
             DriverData driverData = DriverDataBase.inst.GetDriverDataFromServerIndex(mainDriverCurrent);
 
@@ -272,10 +272,10 @@ public class DriverUnit : MonoBehaviour
         }
         else
         {
-            DriverData driverDataSub = DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.normalSubSelectedDriver);
+            DriverData driverDataSub = DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.current);
 
             if (driverDataSub.isVisibleStore)
-                normalDriverCurDriver = CRSystem.instance.normalSubSelectedDriver;
+                normalDriverCurDriver = CRSystem.instance.current;
         }
 
         ClearScrollData();
@@ -290,8 +290,8 @@ public class DriverUnit : MonoBehaviour
         }
 
         // Clears the trade state so a later call does not reuse it.
-        CRSystem.instance.normalSubSelectedDriver = 0;
-        CRSystem.instance.backNormalDriverChoice = 0;
+        CRSystem.instance.current = 0;
+        CRSystem.instance.boast = 0;
     }
 
     private void OnChoiceDriver(GameObject obj)
@@ -312,32 +312,32 @@ public class DriverUnit : MonoBehaviour
     private void UpdateChoiceDriverUI()
     {
         //드라이버 선택시 border 이펙트
-        if (CRSystem.instance.isTmpSelected)
+        if (CRSystem.instance.newDriver)
         {
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.normalCurSelectedDriver).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.before).isRandom)
             {
-                driverScrollList[CRSystem.instance.normalCurSelectedDriver].dirverScroll.ChangeSelectState(true);
+                driverScrollList[CRSystem.instance.before].dirverScroll.ChangeSelectState(true);
             }
         }
-        else if (CRSystem.instance.isBackSelected)
+        else if (CRSystem.instance.newMyCarHouse)
         {
             // The old selection is looked up through normalSelectCurSelectIndex, which is used
             // here as a driver server index.
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.normalSelectCurSelectIndex).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.after).isRandom)
             {
-                driverScrollList[CRSystem.instance.normalSelectCurSelectIndex].dirverScroll.ChangeSelectState(false);
+                driverScrollList[CRSystem.instance.after].dirverScroll.ChangeSelectState(false);
             }
         }
         else
         {
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.normalSelectCurSelectIndex).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.after).isRandom)
             {
-                driverScrollList[CRSystem.instance.normalSelectCurSelectIndex].dirverScroll.ChangeSelectState(false);
+                driverScrollList[CRSystem.instance.after].dirverScroll.ChangeSelectState(false);
             }
 
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.normalCurSelectedDriver).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.before).isRandom)
             {
-                driverScrollList[CRSystem.instance.normalCurSelectedDriver].dirverScroll.ChangeSelectState(true);
+                driverScrollList[CRSystem.instance.before].dirverScroll.ChangeSelectState(true);
             }
         }
     }
@@ -349,8 +349,8 @@ public class DriverUnit : MonoBehaviour
     public void UpdateTradeDriverUI(bool isEquip)
     {
         //드라이버 소환시
-        driverScrollList[CRSystem.instance.normalSubSelectedDriver].dirverScroll.ChangeHaveState(false);
-        driverScrollList[CRSystem.instance.backNormalDriverChoice].dirverScroll.ChangeSelectState(isEquip);
+        driverScrollList[CRSystem.instance.current].dirverScroll.ChangeHaveState(false);
+        driverScrollList[CRSystem.instance.boast].dirverScroll.ChangeSelectState(isEquip);
 
         if (isEquip)
         {
@@ -388,7 +388,7 @@ public class DriverUnit : MonoBehaviour
 
     /// <summary>
     /// Order matters: borders first, then the random entry, then the equipped-driver panel, which
-    /// reads Player.instance.driverState.
+    /// reads Player.instance.driverNo.
     /// </summary>
     public void UpdateUIAll()
     {
@@ -514,12 +514,12 @@ public class DriverUnit : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the equipped driver from Player.instance.driverState, which holds a client index.
+    /// Shows the equipped driver from Player.instance.driverNo, which holds a client index.
     /// Driver states 13 and 14 also show a synergy bonus line.
     /// </summary>
     void UpdateSelectDriverUI()
     {
-        int TempDriverInt = Player.instance.driverState;
+        int TempDriverInt = Player.instance.driverNo;
 
         #region 시너지 출력부분
         if (TempDriverInt == 13 || TempDriverInt == 14)
@@ -554,7 +554,7 @@ public class DriverUnit : MonoBehaviour
         driverInfoLabel[0].text = Localization.instance.Get("Char" + TempDriverInt);
         driverInfoLabel[1].text = Localization.instance.Get("Char" + TempDriverInt + "Exp");
 
-        int tempDriverClient = CRSystem.instance.GetSelectedDriverEquipClientIndex();
+        int tempDriverClient = CRSystem.instance.GetBestDriveClientIndex();
 
         // For these client indices (8 to 14, 17, 18, 22, 24, 26, 28), equipment is cleared and the
         // equip slot UI is hidden; any other index shows the slots and sends slot info.
@@ -564,7 +564,7 @@ public class DriverUnit : MonoBehaviour
             tempDriverClient == 28)
         {
             // 히든 캐릭터
-            PlayerDataBase.inst.ClearEquipItemByDriver();
+            PlayerDataBase.instance.ClearEquipItemByDriver();
             UpdataEquipSlotUIShow(false);
         }
         else
@@ -667,7 +667,7 @@ public class DriverUnit : MonoBehaviour
             // int.Parse throw.
             payDriver = int.Parse(driverScrollList[choiceDriver].dirverScroll.driverCost.text);
 
-            if (PlayerDataBase.inst.trophy >= payDriver)
+            if (PlayerDataBase.instance.trophyCount >= payDriver)
             {
                 string stateLabelName = driverData.clientIndex + "_Name_Label";
 
@@ -752,7 +752,7 @@ public class DriverUnit : MonoBehaviour
 
             int selectedDriverType = (int)driverData.clientIndex;
 
-            CRSystem.instance.SetChoiceDriver(m_TempCurSelectedNormalDriver);
+            CRSystem.instance.SelectDriver(m_TempCurSelectedNormalDriver);
 
             NGUITools.PlaySound(driverScrollList[m_TempCurSelectedNormalDriver].dirverScroll.equipSound);
 
@@ -769,7 +769,7 @@ public class DriverUnit : MonoBehaviour
                 // 해당 드라이버 장착
                 DriverData data = DriverDataBase.inst.GetDriverDataFromServerIndex(m_TempCurSelectedNormalDriver);
 
-                Player.instance.driverState = (int)data.clientIndex;
+                Player.instance.driverNo = (int)data.clientIndex;
 
                 UpdateUIAll();
             }
@@ -833,7 +833,7 @@ public class DriverUnit : MonoBehaviour
 
             HTTP_BuyCharacter recvData = (HTTP_BuyCharacter)HTTP_Recv.instance.GetRecvData("HTTP_BuyCharacter");
 
-            bool isCollectAllMission = CRSystem.instance.RecvDataMission(recvData.missions, false);
+            bool isCollectAllMission = CRSystem.instance.SetMission(recvData.missions, false);
 
             DriverData driverData =
                     DriverDataBase.inst.GetDriverDataFromServerIndex(m_TempCurSelectedNormalDriver);
@@ -842,7 +842,7 @@ public class DriverUnit : MonoBehaviour
 
             int buyDriverIndex = (int)m_TempCurSelectedNormalDriver;
 
-            CRSystem.instance.SetChoiceDriver(m_TempCurSelectedNormalDriver);
+            CRSystem.instance.SelectDriver(m_TempCurSelectedNormalDriver);
 
             NGUITools.PlaySound(driverScrollList[m_TempCurSelectedNormalDriver].dirverScroll.equipSound);
 
@@ -859,11 +859,11 @@ public class DriverUnit : MonoBehaviour
 
             // Trophies spent are taken as the local count minus the server's remaining count, so
             // this must run before trophy is overwritten below.
-            long useTrophy = PlayerDataBase.inst.trophy - recvData.remainTrophyCnt;
+            long useTrophy = PlayerDataBase.instance.trophyCount - recvData.remainTrophyCnt;
 
             Generic_HTTP_Log.DriverBuy(buyDriverIndex, useTrophy, recvData.remainTrophyCnt);
 
-            PlayerDataBase.inst.trophy = recvData.remainTrophyCnt;
+            PlayerDataBase.instance.trophyCount = recvData.remainTrophyCnt;
 
             payDriver = 0;
 
@@ -883,7 +883,7 @@ public class DriverUnit : MonoBehaviour
 
         if (!driverdata.isHave)
         {
-			if (PlayerDataBase.inst.gold < DriverDataBase.inst.randomFirstBuyGold)
+			if (PlayerDataBase.instance.goldAmount < DriverDataBase.inst.randomFirstBuyGold)
             {
                 PopUp.Create(
                     PopUp.eStyle.OkCancel,
@@ -974,7 +974,7 @@ public class DriverUnit : MonoBehaviour
             { 
                 randomData.Attach(true);                
 
-                CRSystem.instance.SetChoiceDriver(randomData.driverData.serverIndex);
+                CRSystem.instance.SelectDriver(randomData.driverData.serverIndex);
             }
             else
             {
@@ -982,7 +982,7 @@ public class DriverUnit : MonoBehaviour
 
                 // After a detach, the displayed driver goes back to the main driver's client
                 // index.
-                Player.instance.driverState = (int)CRSystem.instance.GetMainDriverEquipClientIndex();
+                Player.instance.driverNo = (int)CRSystem.instance.GetMainDriverEquipClientIndex();
             }
 
             UpdateUIAll();

@@ -34,8 +34,8 @@ public class EffectManager : MonoBehaviour
     public void Setting()
     {
         Player player   = Player.instance;
-        string sCarType = player.carType.ToString();
-        string sCarTier = player.carTier.ToString();
+        string sCarType = player.carName.ToString();
+        string sCarTier = player.userCarClassType.ToString();
 
         CarDynamicData carData  = CarInfoManager.instance.GetCarDataByName(sCarType);
 
@@ -63,7 +63,7 @@ public class EffectManager : MonoBehaviour
 
             // Only the tier 0 Pony gets its own local offset and rotation; every other car keeps
             // the transform Instantiate gave it.
-            if ( sCarType == "Pony" && player.carTier == 0 ) {               
+            if ( sCarType == "Pony" && player.userCarClassType == 0 ) {               
 				defaultEffectObject.transform.localPosition = new Vector3(-0.1f, 0.0f,  0.1f);
 				defaultEffectObject.transform.localRotation = Quaternion.Euler( 90.0f, 90.0f, 0.0f );
 			}
@@ -100,7 +100,7 @@ public class EffectManager : MonoBehaviour
             {
 	            // Phantom keeps "SuperPower02" out of the nitro field except at Low quality, so
 	            // its nitro can come from the IsAnotherNitro match further down.
-	            if (Player.instance.carType == "Phantom" && CRSystem.Setting.Quality() != PlayOption.eQuality.Low)
+	            if (Player.instance.carName == "Phantom" && CRSystem.instance.GetQuality() != PlayOption.eQuality.Low)
 	            {
 		            continue;
 	            }

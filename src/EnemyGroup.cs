@@ -54,7 +54,7 @@ public class EnemyGroup : MonoBehaviour
 	// Use this for initialization
 	void Start() 
 	{
-		if(CRSystem.instance.playType != CRSystem.ePlayLevel.Normal)
+		if(CRSystem.instance.playLevel != CRSystem.ePlayLevel.Normal)
 			return;
 
 		GameObject enemyPrefab;
@@ -100,7 +100,7 @@ public class EnemyGroup : MonoBehaviour
 	
 	void Update() 
 	{
-		if(CRSystem.instance.playType != CRSystem.ePlayLevel.Normal)
+		if(CRSystem.instance.playLevel != CRSystem.ePlayLevel.Normal)
 			return;
 
 		Player player = Player.instance;
@@ -109,10 +109,10 @@ public class EnemyGroup : MonoBehaviour
 		if(player.m_ResultManager != null && player.m_ResultManager.GetComponent<ResultManager>().m_IsStartResult)
 			return;
 
-		int startPhase = player.stagePhase;
+		int startPhase = player.mapStep;
 		// Always false here since the method returned earlier for non-Normal types, so startPhase
 		// equals the player's phase.
-		if(CRSystem.instance.playType != CRSystem.ePlayLevel.Normal)
+		if(CRSystem.instance.playLevel != CRSystem.ePlayLevel.Normal)
 			startPhase += 1;
 
 		_UpdateEnemyGeneration(startPhase);
@@ -124,7 +124,7 @@ public class EnemyGroup : MonoBehaviour
 		Player player = Player.instance;
 		// Spawning is driven by distance, not time: nothing happens until the player reaches
 		// nextGenerationPoint.
-		if(player.drivingDistance < nextGenerationPoint)
+		if(player.moveDistance < nextGenerationPoint)
 			return;
 		
 		bool flag = false;
@@ -139,7 +139,7 @@ public class EnemyGroup : MonoBehaviour
 
 			// During nitro, burst spawning needs speed above a threshold; hyper booster raises it
 			// by 1.
-			if (player.currentSpeed > lineDelta_NS - player.speed * 0.01f)
+			if (player.speed > lineDelta_NS - player.speed * 0.01f)
 			{
 				int iiSpawn = 0;
 				int rnd = CustomRandom.Range(0, 5);
@@ -166,15 +166,15 @@ public class EnemyGroup : MonoBehaviour
 			// Early phases draw types 0..2, from phase 2 on types 2..4.
 			int min_EnemyType = Mathf.Min (stagePhase, 2);
 			MakeEnemy(CustomRandom.Range(min_EnemyType, min_EnemyType + 3), line);
-			if(CRSystem.instance.playType == CRSystem.ePlayLevel.Normal)
+			if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
 			{
 				// Picks the lane one to the left of the normal car, wrapping: line -2 gives 2,
 				// line 0 gives -1.
-				int special_line = (line + 4) % 5 - 2;	// 특수 적차 생성 라인
+				int special_line = (line + 6) % 5 - 2;	// 특수 적차 생성 라인
 				MakeSpecialEnemy(special_line);			// 특수 적차 생성
 			}
 
-			if(CRSystem.instance.playType == CRSystem.ePlayLevel.Normal)
+			if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
 				nextGenerationPoint += 38 - Mathf.Clamp((int)(stagePhase * 0.8f), 0, 10);
 			else
 				nextGenerationPoint += 65 - Mathf.Clamp((int)(stagePhase * 0.3f), 0, 10);
@@ -186,10 +186,10 @@ public class EnemyGroup : MonoBehaviour
 		Player player = Player.instance;
 		
 		// 라이벌 이벤트 가능 스테이지가 되면
-		if(player.isGameStart && player.stagePhase >= startRivalStagePhase)
+		if(player.isGameStart && player.mapStep >= startRivalStagePhase)
 		{
 			// 라이벌 생성 주기 시간 체크
-			if(player.isNitroing == false)
+			if(player.IsNitroState() == false)
 				curRivalIdleTime += Time.deltaTime;
 
 			// 라이벌 생성
@@ -235,12 +235,12 @@ public class EnemyGroup : MonoBehaviour
 	private void MakeSpecialEnemy(int _line)
 	{
 		Player player = Player.instance;
-		CRSystem.ePlayLevel result = CRSystem.instance.playType;
-		int currentStagePhase = player.stagePhase;
+		CRSystem.ePlayLevel result = CRSystem.instance.playLevel;
+		int currentStagePhase = player.mapStep;
 		if(result != CRSystem.ePlayLevel.Normal)
 			currentStagePhase += 1;
 
-		float currentMileage = player.drivingDistance;
+		float currentMileage = player.moveDistance;
 		if(result == CRSystem.ePlayLevel.Normal)
 		{
 			// Truck A is checked first, so when both are due only A spawns and B waits for a later
@@ -274,7 +274,7 @@ public class EnemyGroup : MonoBehaviour
 	
 	private IEnumerator _MakeRivalEnemy()
 	{
-		int EnemyStage = Player.instance.goldStageClassStep;
+		int EnemyStage = Player.instance.mapStep;
 		EnemyStage = Mathf.Clamp(EnemyStage, 0, EnemyRivalMaker.ms_RivalClassStage.Length - 1);
 		// Table value 0..4 is inverted, so step 0 gives class 4 and steps 8 or 9 give class 0.
 		EnemyStage = 4 - EnemyRivalMaker.ms_RivalClassStage[EnemyStage];

@@ -71,9 +71,9 @@ public class EquipItemGotchaPopup : PopupBase
 	/// </summary>
 	private void OnGoldGotcha()
 	{
-		if (PlayerDataBase.instance.gold >= EquipItem.EquipItemDataBase.instance.m_EquipItemCost.GotchaGold)
+		if (PlayerDataBase.instance.goldAmount >= EquipItem.EquipItemDataBase.instance.m_EquipItemCost.GotchaGold)
 		{
-			if (CRSystem.instance.invenList.GetEquipItemCount() >= CRSystem.instance.invenList.inventorycount)
+			if (CRSystem.instance.itemInventory.GetEquipItemCount() >= CRSystem.instance.itemInventory.inventorycount)
 			{
 				PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "EquipItemInvenFull");
 				OnExit();
@@ -95,9 +95,9 @@ public class EquipItemGotchaPopup : PopupBase
 
 	private void OnPremiumGotcha()
 	{
-		if (PlayerDataBase.instance.trophy >= EquipItem.EquipItemDataBase.instance.m_EquipItemCost.GotchaTrophy)
+		if (PlayerDataBase.instance.trophyCount >= EquipItem.EquipItemDataBase.instance.m_EquipItemCost.GotchaTrophy)
 		{
-			if (CRSystem.instance.invenList.GetEquipItemCount() >= CRSystem.instance.invenList.inventorycount)
+			if (CRSystem.instance.itemInventory.GetEquipItemCount() >= CRSystem.instance.itemInventory.inventorycount)
 			{
 				PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "EquipItemInvenFull");
 				OnExit();

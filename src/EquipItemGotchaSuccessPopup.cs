@@ -134,7 +134,7 @@ public class EquipItemGotchaSuccessPopup : PopupBase
 		while(true)
 		{
 			NetQuery.EquipItemGotcha query = new NetQuery.EquipItemGotcha();
-			query.SetData((short)m_gotchatype);
+			query.Build((short)m_gotchatype);
 			
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 			yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, true));
@@ -175,27 +175,27 @@ public class EquipItemGotchaSuccessPopup : PopupBase
 
 			// The item is rebuilt locally from the reply: static data by index, then server SID,
 			// grade and two sub-options.
-			EquipItem.EquipItemData itemdata = EquipItem.EquipItemDataBase.instance.GetEquipItemDataByIndex(recivePacket.itemIndex);
+			EquipItem.EquipItemData itemdata = EquipItem.EquipItemDataBase.instance.GetEquipItemDataByIndex(recivePacket.equipItemNo);
 			EquipItemDynamicData NewData = new EquipItemDynamicData();
 			NewData.Build(itemdata);
-			NewData.SID = recivePacket.itemSid;
-			NewData.itemGrade = EquipItemDefines.StrToEnum.GetItemGrade(recivePacket.itemGrade);
-			NewData.subOptionData.AddSubOption(recivePacket.subOption1);
-			NewData.subOptionData.AddSubOption(recivePacket.subOption2);
+			NewData.SID = recivePacket.equipItemNoKey;
+			NewData.itemGrade = EquipItemDefines.StrToEnum.GetItemGrade(recivePacket.Grade);
+			NewData.subOptionData.AddSubOption(recivePacket.optionNo1);
+			NewData.subOptionData.AddSubOption(recivePacket.optionNo2);
 
 			// The new item is added to the inventory before the UI is set, so the shown item is
 			// the stored one.
-			CRSystem.instance.equipItemManager.AddItem(NewData);
+			CRSystem.instance.itemInventory.AddItem(NewData);
 
 			SetGotchaItemUI(NewData);
 			
 			// Gold and cash are replaced with the server totals, not adjusted by a cost.
-			PlayerDataBase.instance.gold = recivePacket.gold;
-			PlayerDataBase.instance.cash = recivePacket.cash;
+			PlayerDataBase.instance.goldAmount = recivePacket.remainGoldAmt;
+			PlayerDataBase.instance.trophyCount = recivePacket.remainTrophyCnt;
 
 			NNUtil.SetActive(this.OkBtnObj, true);
 
-			Generic_HTTP_Log.EquipItemGotcha((int)m_gotchatype, recivePacket.itemIndex, recivePacket.subOption1, recivePacket.subOption2, recivePacket.gold, recivePacket.cash);
+			Generic_HTTP_Log.EquipItemGotcha((int)m_gotchatype, recivePacket.equipItemNo, recivePacket.optionNo1, recivePacket.optionNo2, recivePacket.remainGoldAmt, recivePacket.remainTrophyCnt);
 			
 			break;
 		}
@@ -254,7 +254,7 @@ public class EquipItemGotchaSuccessPopup : PopupBase
 		this.glassEffect.GetComponentInChildren<ParticleSystem>().Play();
 		
 		// 성공
-		CRSystem.instance.equipItemManager.AddItem(itemdata);
+		CRSystem.instance.itemInventory.AddItem(itemdata);
 
 		SetGotchaItemUI(itemdata);
 

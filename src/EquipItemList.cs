@@ -62,9 +62,9 @@ public class EquipItemList : MonoBehaviour
 
     public void UpdateUI()
     {        
-        m_equipitemCount.text = string.Format(Localization.instance.Get("EquipItemInvenCount"),CRSystem.instance.equipItemManager.GetEquipItemCount(),CRSystem.instance.equipItemManager.inventorycount);
+        m_equipitemCount.text = string.Format(Localization.instance.Get("EquipItemInvenCount"),CRSystem.instance.itemInventory.GetEquipItemCount(),CRSystem.instance.itemInventory.inventorycount);
 
-        if (CRSystem.instance.equipItemManager.inventorycount >= invenMax)
+        if (CRSystem.instance.itemInventory.inventorycount >= invenMax)
         {
             InvenBuyBtn.isEnabled = false;
         }
@@ -79,12 +79,12 @@ public class EquipItemList : MonoBehaviour
         itemdataList.Clear();
         RemoveEquipItemScrollList();
 
-        var hashtableCollection = CRSystem.instance.equipItemManager.GetItemList(); //인벤에 잇는 것들.        
+        var hashtableCollection = CRSystem.instance.itemInventory.GetItemList(); //인벤에 잇는 것들.        
 
         EquipItemDynamicData itemData = null;
         foreach (System.Collections.DictionaryEntry element in hashtableCollection)
         {
-            itemData = CRSystem.instance.equipItemManager.GetItembyIdx(element.Key.ToString());
+            itemData = CRSystem.instance.itemInventory.GetItembyIdx(element.Key.ToString());
             itemdataList.Add(itemData);
         }            
 
@@ -199,7 +199,7 @@ public class EquipItemList : MonoBehaviour
     /// </summary>
     public void AddEquipItemData(string sid)
     {
-        EquipItemDynamicData itemData = CRSystem.instance.equipItemManager.GetItembyIdx(sid);
+        EquipItemDynamicData itemData = CRSystem.instance.itemInventory.GetItembyIdx(sid);
         if (itemData == null)
         {
             if (Glocalization.instance.spec.isDebugLog)
@@ -274,7 +274,7 @@ public class EquipItemList : MonoBehaviour
             }
 
             NetRecive.EquipItemListInfo recivePacket = dispatcherResult.GetReciveData<NetRecive.EquipItemListInfo>();
-            CRSystem.instance.SetEquipItemListInfo(recivePacket);
+            CRSystem.instance.UpdateServerEquipItem(recivePacket);
             Init();
             break;
         }

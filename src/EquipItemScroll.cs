@@ -166,7 +166,7 @@ public class EquipItemScroll : MonoBehaviour
         while (true)
         {
             NetQuery.EquipItem query = new NetQuery.EquipItem();
-            query.Build(CRSystem.instance.GetEquipItemCount(), (int)equipItemListUI.equipUI.selecedSlot, SID, CRSystem.instance.equipItemManager.GetItembyIdx(SID).index);
+            query.Build(CRSystem.instance.GetBestDriverServerIndex(), (int)equipItemListUI.equipUI.selecedSlot, SID, CRSystem.instance.itemInventory.GetItembyIdx(SID).staticData.index);
 
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, true));
@@ -189,10 +189,10 @@ public class EquipItemScroll : MonoBehaviour
                 }
                 break;
             }
-            CRSystem.instance.equipItemManager.RemoveItem(SID);
+            CRSystem.instance.itemInventory.RemoveItem(SID);
 
             equipSnd.Play();
-            yield return StartCoroutine(equipItemListUI.equipUI._SendSlotInfo(CRSystem.instance.GetEquipItemCount()));
+            yield return StartCoroutine(equipItemListUI.equipUI._SendSlotInfo(CRSystem.instance.GetBestDriverServerIndex()));
             yield return StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
             break;
@@ -218,7 +218,7 @@ public class EquipItemScroll : MonoBehaviour
         while (true)
         {
             NetQuery.EquipItem query = new NetQuery.EquipItem();
-            query.Build(CRSystem.instance.GetEquipItemCount(), slotpos, SID, CRSystem.instance.equipItemManager.GetItembyIdx(SID).index);
+            query.Build(CRSystem.instance.GetBestDriverServerIndex(), slotpos, SID, CRSystem.instance.itemInventory.GetItembyIdx(SID).staticData.index);
 
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, true));
@@ -241,10 +241,10 @@ public class EquipItemScroll : MonoBehaviour
                 }
                 break;
             }
-            CRSystem.instance.equipItemManager.RemoveItem(SID);
+            CRSystem.instance.itemInventory.RemoveItem(SID);
 
             equipSnd.Play();
-            yield return StartCoroutine(equipItemListUI.equipUI._SendSlotInfo(CRSystem.instance.GetEquipItemCount()));
+            yield return StartCoroutine(equipItemListUI.equipUI._SendSlotInfo(CRSystem.instance.GetBestDriverServerIndex()));
             yield return StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
             break;
@@ -257,10 +257,10 @@ public class EquipItemScroll : MonoBehaviour
     /// </summary>
     void _SetEquipItem(int slotPos, EquipItemDynamicData itemdata)
     {
-        PlayerDataBase.Me.SetEquipItem(itemdata, (EquipSlotDefines.eSlotType)slotPos);
+        PlayerDataBase.instance.SetEquipItem(itemdata, (EquipSlotDefines.eSlotType)slotPos);
         equipItemListUI.equipUI.SetEquipItemUI(itemdata, (EquipSlotDefines.eSlotType)slotPos);
         equipItemListUI.equipUI.SetSelectSlot((EquipSlotDefines.eSlotType)slotPos);
-        CRSystem.instance.equipItemManager.RemoveItem(itemdata.SID);
+        CRSystem.instance.itemInventory.RemoveItem(itemdata.SID);
 
         StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
     }
@@ -326,12 +326,12 @@ public class EquipItemScroll : MonoBehaviour
 
             // The refresh is started without waiting, so the gold below is set while the list
             // reloads.
-            CRSystem.instance.equipItemManager.RemoveItem(itemsid);
+            CRSystem.instance.itemInventory.RemoveItem(itemsid);
             StartCoroutine(UpdateItem(LobbyEquipmentPage.eTabState.eItemList));
 
             NetRecive.EquipItemSell reciveData = dispatcherResult.GetReciveData<NetRecive.EquipItemSell>();
-            PlayerDataBase.Me.Gold = reciveData.gold;
-            Generic_HTTP_Log.EquipItemSell(reciveData.gold);
+            PlayerDataBase.instance.goldAmount = reciveData.remainGoldAmt;
+            Generic_HTTP_Log.EquipItemSell(reciveData.remainGoldAmt);
             break;
         }
     }
@@ -375,7 +375,7 @@ public class EquipItemScroll : MonoBehaviour
             equipItemListUI.AddEquipItemData(equipItemListUI.reinforceUI.GetItemByCurrSlot().SID);
         }
 
-        EquipItemDynamicData itemdata = CRSystem.instance.equipItemManager.GetItembyIdx(itemsid);
+        EquipItemDynamicData itemdata = CRSystem.instance.itemInventory.GetItembyIdx(itemsid);
         equipItemListUI.reinforceUI.SetItemEquip(itemdata);
         equipItemListUI.RemoveEquipItemData(itemsid);
         equipItemListUI.RemoveEquipItemList(itemsid);
@@ -393,7 +393,7 @@ public class EquipItemScroll : MonoBehaviour
     {
         if (equipItemListUI.reinforceUI.currselectedSlot == EquipmentReinforceInfoUI.eSelectSlot.eMaterialItem)
         {
-            EquipItemDynamicData itemdata = CRSystem.instance.equipItemManager.GetItembyIdx(sid);
+            EquipItemDynamicData itemdata = CRSystem.instance.itemInventory.GetItembyIdx(sid);
             if (equipItemListUI.reinforceUI.GetItemBySlot(EquipmentReinforceInfoUI.eSelectSlot.eBaseItem) == null)
             {
                 return true;
@@ -406,7 +406,7 @@ public class EquipItemScroll : MonoBehaviour
         }
         else if(equipItemListUI.reinforceUI.GetItemBySlot(EquipmentReinforceInfoUI.eSelectSlot.eMaterialItem) != null)
         {
-            EquipItemDynamicData itemdata = CRSystem.instance.equipItemManager.GetItembyIdx(sid);
+            EquipItemDynamicData itemdata = CRSystem.instance.itemInventory.GetItembyIdx(sid);
 
             if (equipItemListUI.reinforceUI.GetItemBySlot(EquipmentReinforceInfoUI.eSelectSlot.eMaterialItem).itemGrade < itemdata.itemGrade)
             {
@@ -431,7 +431,7 @@ public class EquipItemScroll : MonoBehaviour
             return false;
         }
 
-        EquipItemDynamicData itemdata = PlayerDataBase.Me.equipitemslot[(int)equipItemListUI.equipUI.selecedSlot];
+        EquipItemDynamicData itemdata = PlayerDataBase.instance.equipitemslot[(int)equipItemListUI.equipUI.selecedSlot];
 
         if (itemdata == null)
         {
@@ -462,7 +462,7 @@ public class EquipItemScroll : MonoBehaviour
 
     bool CheckEquipEmptySlot()
     {
-        if (PlayerDataBase.Me.equipitemslot[(int)equipItemListUI.equipUI.selecedSlot] != null)
+        if (PlayerDataBase.instance.equipitemslot[(int)equipItemListUI.equipUI.selecedSlot] != null)
         {
             return false;
         }
@@ -475,14 +475,14 @@ public class EquipItemScroll : MonoBehaviour
     /// </summary>
     bool CheckSameSkillbyAllSlot()
     {
-        for (int i = 0; i < PlayerDataBase.Me.equipitemslot.Length; i++)
+        for (int i = 0; i < PlayerDataBase.instance.equipitemslot.Length; i++)
         {
-            if (PlayerDataBase.Me.equipitemslot[i] == null)
+            if (PlayerDataBase.instance.equipitemslot[i] == null)
             {
                 continue;
             }
 
-            if (m_Itemdata.staticData.mainOption.Index == PlayerDataBase.Me.equipitemslot[i].staticData.mainOption.Index)
+            if (m_Itemdata.staticData.mainOption.Index == PlayerDataBase.instance.equipitemslot[i].staticData.mainOption.Index)
             {
                 equipItemListUI.equipUI.selecedSlot = (EquipSlotDefines.eSlotType)i;
                 return true;
@@ -493,19 +493,19 @@ public class EquipItemScroll : MonoBehaviour
     }
     int GetSlotposHaveSameSkill()
     {
-        for (int i = 0; i < PlayerDataBase.Me.equipitemslot.Length; i++)
+        for (int i = 0; i < PlayerDataBase.instance.equipitemslot.Length; i++)
         {
-            if (PlayerDataBase.Me.equipitemslot[i] == null)
+            if (PlayerDataBase.instance.equipitemslot[i] == null)
             {
                 continue;
             }
 
-            if (m_Itemdata.staticData.mainOption.Index == PlayerDataBase.Me.equipitemslot[i].staticData.mainOption.Index)
+            if (m_Itemdata.staticData.mainOption.Index == PlayerDataBase.instance.equipitemslot[i].staticData.mainOption.Index)
             {
                 return i;
             }
         }
 
-        return PlayerDataBase.Me.equipitemslot.Length;
+        return PlayerDataBase.instance.equipitemslot.Length;
     }
 }

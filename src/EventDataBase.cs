@@ -1,5 +1,5 @@
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 using NetRecive;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CRSystem;
+using static CRSystem;
 
 public class EventDummyUserData
 {
@@ -61,17 +61,17 @@ public class EventDummyUserDataBase : EventDataBaseBase
 	/// </summary>
 	public void Build(NetRecive.DummyUserList dummyUserListPacket)
 	{
-		if(dummyUserListPacket.dummyUserListArray == null)
+		if(dummyUserListPacket.dummyUserList == null)
 		{
 			return;
 		}
 
-		for (int i = 0; i < dummyUserListPacket.dummyUserListArray.Length; ++i)
+		for (int i = 0; i < dummyUserListPacket.dummyUserList.Length; ++i)
 		{
-			int carIndex = dummyUserListPacket.GetCarIndex(i);
-			string userName = dummyUserListPacket.GetUserName(i);
-			int score = dummyUserListPacket.GetScore(i);
-			string imageUrl = dummyUserListPacket.GetImageUrl(i);
+			int carIndex = dummyUserListPacket.getCarNo(i);
+			string userName = dummyUserListPacket.getCarName(i);
+			int score = dummyUserListPacket.getScore(i);
+			string imageUrl = dummyUserListPacket.getPictureUrl(i);
 
 
 			EventDummyUserData eventDummyUserData = new EventDummyUserData();

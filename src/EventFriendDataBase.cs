@@ -1,6 +1,6 @@
 using UnityEngine;
 using NetRecive;
-using CRSystem;
+using static CRSystem;
 
 public class EventFriendDataBase : EventDataBaseBase
 {
@@ -10,7 +10,7 @@ public class EventFriendDataBase : EventDataBaseBase
 	public void Set(EventFriendInfo packet)
 	{
 		isEventActive = true;
-		m_EventStatus = packet.eventStatus;
+		m_EventStatus = packet.status;
 	}
 
 	public string eventStatus

@@ -166,7 +166,7 @@ public class EventSale : PopupBase
 	IEnumerator WaitForBuyPackage(int _packageIndex)
 	{
 		NetQuery.BuyPackage query = new NetQuery.BuyPackage();
-		query.EventPackageId( _packageIndex );
+		query.Build( _packageIndex );
 
 		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
@@ -249,29 +249,29 @@ public class EventSale : PopupBase
 
 		if( packet != null )
 		{
-			switch(packet.itemTypeId)
+			switch(packet.packageType)
 			{
 			case 1:
 				// Gold spent is the local balance minus the server's new total. For example, 5000
 				// before and 3500 returned gives 1500 used. The local value is then replaced by
 				// the server total.
-				useGold = PlayerDataBase.instance.gold - packet.totalCoin;
-				totalGold = packet.totalCoin;
-				PlayerDataBase.instance.gold = packet.totalCoin;
+				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
+				totalGold = packet.remainGoldAmt;
+				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 				syncCarList = true;
 				break;
 			case 2:
-				useGold = PlayerDataBase.instance.gold - packet.totalCoin;
-				totalGold = packet.totalCoin;
-				PlayerDataBase.instance.gold = packet.totalCoin;
+				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
+				totalGold = packet.remainGoldAmt;
+				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 				syncCarList = true;
 				syncDriver = true;
 				break;
 			case 3:
 				// Same rule for trophies: 300 before and 100 remaining logs 200 used.
-				useTrophy = PlayerDataBase.instance.trophy - packet.totalTrophy;
-				totalTrophy = packet.totalTrophy;
-				PlayerDataBase.instance.trophy = packet.totalTrophy;
+				useTrophy = PlayerDataBase.instance.trophyCount - packet.remainTrophyCnt;
+				totalTrophy = packet.remainTrophyCnt;
+				PlayerDataBase.instance.trophyCount = packet.remainTrophyCnt;
 				break;
 			case 7:
 				CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "UseItemPackageBuyComplete" );
@@ -334,7 +334,7 @@ public class EventSale : PopupBase
 			if (result.isSuccess)
 			{
 				HTTP_GetCharacterList serverData = (HTTP_GetCharacterList) HTTP_Recv.instance.GetRecvData( "HTTP_GetCharacterList" );
-				CRSystem.instance.UpdateCharacterB( serverData );
+				CRSystem.instance.UpdateDriverData( serverData );
 			}
 			else
 			{
@@ -357,7 +357,7 @@ public class EventSale : PopupBase
 			if (result.isSuccess)
 			{
 				HTTP_GetItemList serverData = (HTTP_GetItemList) HTTP_Recv.instance.GetRecvData( "HTTP_GetItemList" );
-				CRSystem.instance.UpdateInventoryData( serverData );
+				CRSystem.instance.UpdateItemData( serverData );
 			}
 			else
 			{
@@ -421,8 +421,8 @@ public class EventSale : PopupBase
 
 		// Trophies spent are the previous count minus remainTrophyCnt. For example, 500 before and
 		// 200 remaining gives 300.
-		long useTrophy = PlayerDataBase.instance.trophy - serverData.remainTrophyCnt;
-		PlayerDataBase.instance.trophy = serverData.remainTrophyCnt;
+		long useTrophy = PlayerDataBase.instance.trophyCount - serverData.remainTrophyCnt;
+		PlayerDataBase.instance.trophyCount = serverData.remainTrophyCnt;
 
 		string CarName = string.Empty;
 		switch(selectPackage)

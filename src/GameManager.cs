@@ -11,8 +11,13 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     private void Start()
     {
+        // The race starts with the scene: the player car is set up for the selected car and mode,
+        // then let go.
+        Player.instance.Init();
+        Player.instance.GameStart();
+
         GameObject obj = null;
-        switch (CRSystem.carManager.m_ePlayLevel)
+        switch (CRSystem.instance.playLevel)
         {
             case CRSystem.ePlayLevel.Boss:
                 obj = Instantiate(Resources.Load("Car/BossEnemyManager")) as GameObject;
@@ -27,9 +32,9 @@ public class GameManager : MonoBehaviour {
 		// The three labels must be assigned in the inspector, since the array is indexed up to 2.
 		if(Glocalization.instance.spec.isTestNetwork)
 		{
-            testModule[0].text = CRSystem.carManager.m_logPlayerRival;
-            testModule[1].text = CRSystem.carManager.m_logPlayerOther;
-            testModule[2].text = CRSystem.carManager.m_logAIOther;
+            testModule[0].text = CRSystem.instance.m_logPlayerRival;
+            testModule[1].text = CRSystem.instance.m_logPlayerOther;
+            testModule[2].text = CRSystem.instance.m_logAIOther;
 		}
 	}
 }

@@ -63,7 +63,7 @@ public class GatheringAlphabetEventPopup : PopupBase
     private IEnumerator GetServerPacket()
     {
         NetQuery.GetLetterComplete letterComplete = new NetQuery.GetLetterComplete();
-        letterComplete.SetQuery();
+        letterComplete.Build();
 
         NetDispatcherResult dispatcherResult = new NetDispatcherResult();
         Loading.Create("letterComplete");
@@ -75,19 +75,19 @@ public class GatheringAlphabetEventPopup : PopupBase
             NetRecive.GetLetterComplete recivePacket = dispatcherResult.GetReciveData<NetRecive.GetLetterComplete>();
 
             // On failure the label and stamps keep their prefab state.
-            CompleteCountLabel(recivePacket.completeCount);
-            ShowStamp(recivePacket.completeCount);
+            CompleteCountLabel(recivePacket.complateValue);
+            ShowStamp(recivePacket.complateValue);
 
-            m_CompleteCount = recivePacket.completeCount;
+            m_CompleteCount = recivePacket.complateValue;
         }
     }
 
     private void ShowGatheringAlphabet()
     {
         // Assumes m_AlphabetSprite has at least s_AlphabetCount entries.
-        for (int i = 0; i < CRSystem.s_ThanksgivingDay.s_AlphabetCount; i++)
+        for (int i = 0; i < CRSystem.instance.GetDropAlphabetCount; i++)
         {
-            if (CRSystem.s_ThanksgivingDay.s_HaveAlphabetList[i] == true)
+            if (CRSystem.instance.GotDropAlphabet[i] == true)
             {
                 NGUITools.SetActive(m_AlphabetSprite[i].gameObject, true);
             }

@@ -635,9 +635,8 @@ public class Generic_HTTP_Log : MonoBehaviour
         writer.WritePropertyName("FuelCostLevelIValue");
         writer.Write(oilLevel);
 
-        // This writes a second property also named CarNo, holding buycarNo shifted to one-based.
-        // The object then carries that name twice.
-        writer.WritePropertyName("CarNo");
+        // The bought car goes under its own name, one-based like CarNo.
+        writer.WritePropertyName("BuyCarNo");
         writer.Write(buycarNo + 1);
 
         writer.WritePropertyName("UseTrophy");
@@ -1381,8 +1380,7 @@ public class Generic_HTTP_Log : MonoBehaviour
         writer.WriteObjectStart();
 
         writer.WritePropertyName("CarNo");
-        // carNo is written exactly as passed, with no +1 shift applied here.
-        writer.Write(carNo);
+        writer.Write(carNo + 1);
 
         writer.WritePropertyName("ClassIvalue");
         writer.Write(classIvalue);
@@ -1492,10 +1490,10 @@ public class Generic_HTTP_Log : MonoBehaviour
         // The remaining balances are read from PlayerDataBase at logging time, not passed in. Call
         // this only after the purchase has been applied, or the balances will be the ones before
         // the purchase.
-        writer.Write(PlayerDataBase.instance.trophy);
+        writer.Write(PlayerDataBase.instance.trophyCount);
 
         writer.WritePropertyName("RemainGold");
-        writer.Write(PlayerDataBase.instance.gold);
+        writer.Write(PlayerDataBase.instance.goldAmount);
 
         writer.WriteObjectEnd();
         baseInstance.EndBodyLog(writer);
@@ -1527,7 +1525,7 @@ public class Generic_HTTP_Log : MonoBehaviour
         writer.WritePropertyName("RemainGold");
         // Remaining gold is read live from PlayerDataBase, so log only after the upgrade cost has
         // been deducted.
-        writer.Write(PlayerDataBase.instance.gold);
+        writer.Write(PlayerDataBase.instance.goldAmount);
 
         writer.WriteObjectEnd();
         baseInstance.EndBodyLog(writer);

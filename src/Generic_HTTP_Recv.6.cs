@@ -453,7 +453,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 	/// <returns>The HT t_ versus reward.</returns>
 	/// <param name="www">Www.</param>
 	/// <param name="sender">Sender.</param>
-	IEnumerator RecvHTTP_VersusReward(UnityEngine.WWW www,GameObject sender)
+	public IEnumerator WaitForVersusReward(UnityEngine.WWW www,GameObject sender)
 	{
 		
 		yield return www;
@@ -594,6 +594,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 	/// </summary>
 	/// <param name="www">Www.</param>
 	/// <param name="sender">Sender.</param>
+#if false // built from Generic_HTTP_Recv.7.cs, whose copy also releases Loading and sends the messages its receivers take
 	IEnumerator GetGrandPrixInfo(UnityEngine.WWW www,GameObject sender)
 	{
 		
@@ -643,4 +644,5 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 
 		
 	}
+#endif
 }

@@ -93,12 +93,12 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 		if (HTTP.instance.isLogin)
 		{
 			NetQuery.Logout query = new NetQuery.Logout();
-			query.Request ();
+			query.Build ();
 			
 			NetDispatcherResult result = new NetDispatcherResult();
 			yield return StartCoroutine(NetDispatcher.instance.DispatchSync (query, result, true));	
 			
-			Generic_HTTP_Log.LogOut(PlayerDataBase.instance.RawData.user_id,PlayerDataBase.instance.RawData.user_name,PlayerDataBase.instance.RawData.user_identifier);
+			Generic_HTTP_Log.LogOut(PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount);
 			HTTP.instance.isLogin = false;
 		}
 	}
@@ -129,6 +129,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 	/// reply on success, and then tells the sender by SendMessage. Every message uses
 	/// DontRequireReceiver, so a sender with no matching handler raises no error.
 	/// </summary>
+#if false // these six handlers are built from Generic_HTTP_Recv.3.cs, which holds the same ones
 	public IEnumerator WaitForUpdateUserInfo(WWW www, GameObject sender)
 	{
 		yield return www;
@@ -372,6 +373,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 			sender.SendMessage ("NetworkError", SendMessageOptions.DontRequireReceiver);
 		}
 	}
+#endif
 	/// <summary>
 	/// 수집품 거래 리스트
 	/// </summary>

@@ -35,7 +35,7 @@ public class Generic_Title : TitlePhase
 		m_AcceptTermsResponse = new PopupStd.ResultHandle(AcceptTermsResultHandle);
 		AreadyLogin = false;
 		NGUITools.SetActive(touchScreen, false);
-		CRSystem.instance.isBotGame = false;
+		CRSystem.instance.isGuestLogin = false;
 	}
 
 	//--------------------------------------------------------------
@@ -48,7 +48,7 @@ public class Generic_Title : TitlePhase
 		mPhase = ePhase.Title_Fade;
 
 		Input.multiTouchEnabled = false;
-		AudioListener.volume = CRSystem.instance.bgmVolume;
+		AudioListener.volume = CRSystem.instance.isSound;
 		version.alpha = 0f;
 	}
 
@@ -662,7 +662,7 @@ public class Generic_Title : TitlePhase
 	// --------------------------------------------------------------------------
 	{
 		NetQuery.CheckService query = new NetQuery.CheckService();
-		query.bod();
+		query.Build();
 		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 		Loading.Create("Check Service");			// 수신중입니다
 		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, false));
@@ -716,8 +716,8 @@ public class Generic_Title : TitlePhase
 		CRSystem.instance.playLevel = CRSystem.ePlayLevel.Normal;
 		CRSystem.instance.mode = CRSystem.eMode.Game;
 		CRSystem.instance._GameId = "AVEO";
-		Player.instance.nextStage = 0;
-		CRSystem.instance.isBotGame = true;
+		Player.instance.mapStep = 0;
+		CRSystem.instance.isGuestLogin = true;
 		NGUITools.SetActive(m_GuestPlayButton.gameObject, false);
 
 		GameObject popupObject = GameObject.FindGameObjectWithTag("Popup");

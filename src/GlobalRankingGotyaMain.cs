@@ -75,7 +75,7 @@ public class GlobalRankingGotyaMain : MonoBehaviour
 	public void InitResult(NetRecive.GlobalRankingRouletteResult packet)
 	{
 		m_GotyaRullet.OnStartRullet(packet);
-		labelObj[(int)eLabel.currentPoint].text = packet.currentPoint.ToString();
+		labelObj[(int)eLabel.currentPoint].text = packet.remainPoint.ToString();
 	}
 
 	void _OnGetProductBtn()

@@ -58,15 +58,15 @@ public class GlobalRankingCommonData
     {
         // Level and result level are shifted down by one, for example level 6 becomes 5, matching
         // the 0 to 5 range noted above.
-        m_eClassType  = (GlobalRankingDefine.eClassType)(packet.m_Lv - 1);
-        m_GroupNum = packet.m_GroupNum;
-        m_MyRankPercent = packet.m_RankRate;
-        m_MyCurrentPoint    = packet.m_OrgPoint;
-        m_LadderRoundNumber    = packet.m_LadderRoundNum;
+        m_eClassType  = (GlobalRankingDefine.eClassType)(packet.ladderClassNo - 1);
+        m_GroupNum = packet.ladderGroupNo;
+        m_MyRankPercent = packet.myLadderRate;
+        m_MyCurrentPoint    = packet.myPoint;
+        m_LadderRoundNumber    = packet.ladderRoundNumber;
 
-        m_RewardData.m_LastWeekMyRankPercent   = packet.m_OldDayOrgLadderRank;
-        m_RewardData.m_LastWeekMyClassNo       = (GlobalRankingDefine.eClassType)(packet.m_ResultLv - 1);
-        m_RewardData.m_LastWeekMyGroupNo       = packet.m_ResultGroup;
+        m_RewardData.m_LastWeekMyRankPercent   = packet.lastWeekMyLadderRate;
+        m_RewardData.m_LastWeekMyClassNo       = (GlobalRankingDefine.eClassType)(packet.lastWeekLadderClassNo - 1);
+        m_RewardData.m_LastWeekMyGroupNo       = packet.lastWeekLadderGroupNo;
 
         if (Glocalization.instance.spec.isDebugLog)
             Debug.Log("//////////////////// " + m_RewardData.m_LastWeekMyRankPercent + " , " + m_RewardData.m_LastWeekMyClassNo + " , " +m_RewardData.m_LastWeekMyGroupNo);

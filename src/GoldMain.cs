@@ -100,7 +100,7 @@ public class GoldMain : MonoBehaviour {
 	/// trade goes through.
 	/// </summary>
 	private bool CheckTrophy(long cost){
-		if(PlayerDataBase.currentInfo.m_HaveTrophy >= cost){
+		if(PlayerDataBase.instance.trophyCount >= cost){
 			return true;
 		}else{
 			return false;
@@ -243,13 +243,13 @@ public class GoldMain : MonoBehaviour {
 				
 		// Gold and trophy totals are replaced with the server's remaining counts, not worked out
 		// on the client.
-		PlayerDataBase.currentInfo.m_HaveGold = exchangeGold.remainGoldAmt;
-		PlayerDataBase.currentInfo.m_HaveTrophy = exchangeGold.remainTrophyCnt;
+		PlayerDataBase.instance.goldAmount = exchangeGold.remainGoldAmt;
+		PlayerDataBase.instance.trophyCount = exchangeGold.remainTrophyCnt;
 		
 		PopUp.Create(PopUp.eStyle.Done,null, string.Empty, string.Empty, "BuyCompleteGold", getGold.ToString());
 
 		// Logged after the totals are updated, so the log holds the counts after the trade.
-		Generic_HTTP_Log.GoldExchange(getGold , payTrophy, PlayerDataBase.currentInfo.m_HaveTrophy, PlayerDataBase.currentInfo.m_HaveGold);
+		Generic_HTTP_Log.GoldExchange(getGold , payTrophy, PlayerDataBase.instance.trophyCount, PlayerDataBase.instance.goldAmount);
 		
 		exchangeNo = 0;
 		payTrophy = 0;

@@ -43,7 +43,7 @@ public class GrandPrixAdd : MonoBehaviour
         
 		HTTP_GrandPrixInfo info = (HTTP_GrandPrixInfo)HTTP_Recv.instance.GetRecvData("HTTP_GrandPrixInfo");
 
-        CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.g_car_name);
+        CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
         // Only this one car name may enter; any other car gets a notice popup and nothing is sent.
         if (carData.carName != "McLaren")
         {
@@ -66,7 +66,7 @@ public class GrandPrixAdd : MonoBehaviour
                     Debug.Log("CheckScore False");
                 // Shows the stored score next to the last play score so the player sees why it was
                 // refused.
-                PopUp pop = PopUp.Create(PopUp.eStyle.Done, this.gameObject, "", "", "GrandPrixNotRegist", info.score, Player.instance.m_lastPlayScore);
+                PopUp pop = PopUp.Create(PopUp.eStyle.Done, this.gameObject, "", "", "GrandPrixNotRegist", info.score, Player.instance.totalResultScore);
                 pop.SetLabelSize(24, 24);
             }
         }
@@ -110,7 +110,7 @@ public class GrandPrixAdd : MonoBehaviour
 		GameObject go = GameObject.Instantiate(Resources.Load("UI/Prefabs/WebView")) as GameObject;
         NoticeUrl noticeUrl = go.GetComponent<NoticeUrl>();
 
-		string url = Generic_HTTP.GrandPrixScoreWebView(Player.instance.m_lastPlayScore, SocialPlatformDataBase.instance.userData.gameServerUserID);
+		string url = Generic_HTTP.GrandPrixScoreWebView(Player.instance.totalResultScore, SocialPlatformDataBase.instance.userData.gameServerUserID);
 
         noticeUrl.Show(url, true);
     }
@@ -128,9 +128,9 @@ public class GrandPrixAdd : MonoBehaviour
 
         HTTP_GrandPrixRegist registPacket = (HTTP_GrandPrixRegist)HTTP_Recv.instance.GetRecvData("HTTP_GrandPrixRegist");
 
-        PlayerDataBase.instance.remainTrophyCnt = registPacket.remainTrophyCnt;
+        PlayerDataBase.instance.trophyCount = registPacket.remainTrophyCnt;
 
-		CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.g_car_name);
+		CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 		string cameraType = Player.instance.GetCameraType();
 		string playMode = (CRSystem.g_arrangement == (long)CRSystem.eArrangement.Sequence) ? "S" : "R";
         grandPrixAddButton.isEnabled = false;
@@ -165,7 +165,7 @@ public class GrandPrixAdd : MonoBehaviour
 
     void SendGrandPrixRegist()
     {
-        CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.g_car_name);
+        CarDynamicData carData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
         StartCoroutine(WaitForGrandPrixRegist(carData.index));
     }
 
@@ -208,7 +208,7 @@ public class GrandPrixAdd : MonoBehaviour
             case "GPX_1000":
                 // The stored info is read without a null check, so this case needs grand prix info
                 // to have been received.
-                pop = PopUp.Create(PopUp.eStyle.Done, this.gameObject, "", "", errorCode, info.score, Player.instance.m_lastPlayScore);
+                pop = PopUp.Create(PopUp.eStyle.Done, this.gameObject, "", "", errorCode, info.score, Player.instance.totalResultScore);
                 break;
             case "GPX_1002":
                 pop = PopUp.Create(PopUp.eStyle.Done, this.gameObject, "BuyTrophyOk", "", errorCode);
@@ -228,7 +228,7 @@ public class GrandPrixAdd : MonoBehaviour
 
         // Example: stored 1200 and last play 1500 gives true; stored 1500 and last play 1500 gives
         // false.
-        return info.score == 0 || Player.instance.m_lastPlayScore > info.score;
+        return info.score == 0 || Player.instance.totalResultScore > info.score;
     }
 
     /// <summary>

@@ -63,8 +63,8 @@ public class HTTP_BuyUseItem : HTTP_Data {
 
         jsonData = reader;
 
-        if ( !success )
-            main = false;
+        // A parsed reply returns true whatever its success; the handlers check success and send
+        // the fail message with the error code.
 
         return main;
     } // Parse()

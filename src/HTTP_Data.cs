@@ -136,4 +136,12 @@ public class HTTP_Data
 	{
 		return true;
 	}
+
+	/// <summary>
+	/// Takes a reply handed over by NetDispatcher; parses it as Parse does.
+	/// </summary>
+	public virtual bool OnJsonData(JSONObject reader)
+	{
+		return Parse(reader);
+	}
 }

@@ -21,7 +21,7 @@ public class HTTP_DormancyReward : HTTP_Data {
     {
         switch( eType )
         {
-        case CRSystem.eDormancyRewardType.Gear:
+        case CRSystem.eDormancyRewardType.Car:
             return "001";
         case CRSystem.eDormancyRewardType.Gold:
             return "002";

@@ -51,10 +51,7 @@ public class HTTP_GrandPrixInfo : HTTP_Data
 	public	int		carNo		{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.carNo.ToString() ) - 1 ) ; } }
 	public	int		score		{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.score.ToString() ) ) ; } }
 	public	int		chacha		{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.chacha.ToString() ) ) ; } }
-	/// <summary>
-	/// myRate is read from inside bestScore, so it is null when bestScore is missing.
-	/// </summary>
-	public	string	myRate		{ get { return ( bestScore == null ? null : bestScore.GetString( eType.myRate.ToString() ) ) ; } }
+	public	string	myRate		{ get { return _getStringData( eType.myRate.ToString() ) ; } }
 	public	int		gold		{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.gold.ToString() ) ) ; } }
 	public	int		carDestory	{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.carDestory.ToString() ) ) ; } }
 	public	int		distance	{ get { return ( bestScore == null ? 0 : bestScore.GetInt( eType.distance.ToString() ) ) ; } }

@@ -217,17 +217,13 @@ public class HTTP_UserInfo : HTTP_Data
             return 0;
         }
     }
-    /// <summary>
-    /// Read with GetInt and then widened to long, so a sequence beyond the int range is not read as
-    /// a long here.
-    /// </summary>
     public long carSeq
     {
         get
         {
             if (info != null)
             {
-                return info.GetInt(eType.carSeq.ToString());
+                return info.GetLong(eType.carSeq.ToString());
             }
             return 0;
         }

@@ -37,7 +37,7 @@ public class HiddenCharacterPop : PopupBase
 
     void Init()
     {
-        // Fixed price of 400 trophies, compared against PlayerDataBase.inst.trophy.
+        // Fixed price of 400 trophies, compared against PlayerDataBase.instance.trophyCount.
         m_DriverPrice = 400;
 
         m_HiddenCharacterServerIndex = DriverDataBase.inst.GetDriverDataFromClientIndex(11).serverIndex;
@@ -127,7 +127,7 @@ public class HiddenCharacterPop : PopupBase
                 (HTTP_BuyCharacter)HTTP_Recv.instance.GetRecvData("HTTP_BuyCharacter");
 
             bool isCollectAllMission =
-                    CRSystem.instance.RecvDataMission(recvData.missions, false);
+                    CRSystem.instance.SetMission(recvData.missions, false);
 
             DriverData driverData =
                     DriverDataBase.inst.GetDriverDataFromServerIndex(m_HiddenCharacterServerIndex);
@@ -136,15 +136,15 @@ public class HiddenCharacterPop : PopupBase
 
             int buyDriverIndex = (int)m_HiddenCharacterServerIndex;
 
-            CRSystem.instance.SetChoiceDriver(m_HiddenCharacterServerIndex);
+            CRSystem.instance.SelectDriver(m_HiddenCharacterServerIndex);
 
             // Trophies spent are computed before the local trophy count is overwritten with the
             // server value.
-            long useTrophy = PlayerDataBase.inst.trophy - recvData.remainTrophyCnt;
+            long useTrophy = PlayerDataBase.instance.trophyCount - recvData.remainTrophyCnt;
 
             Generic_HTTP_Log.DriverBuy(buyDriverIndex, useTrophy, recvData.remainTrophyCnt);
 
-            PlayerDataBase.inst.trophy = recvData.remainTrophyCnt;
+            PlayerDataBase.instance.trophyCount = recvData.remainTrophyCnt;
 
             // The done popup's OK calls OnExit, which reports Done and destroys this popup.
             PopUp.Create(
@@ -166,7 +166,7 @@ public class HiddenCharacterPop : PopupBase
 
     bool CheckTrophy(long cost)
     {
-        if (PlayerDataBase.inst.trophy < cost)
+        if (PlayerDataBase.instance.trophyCount < cost)
         {
             return false;
         }

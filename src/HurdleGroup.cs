@@ -146,7 +146,7 @@ public class HurdleGroup : MonoBehaviour
     void Update()
     {
         // Example: player at 1000 means hurdles up to 1080 are due to spawn.
-        float FinalDistance = Player.instance.worldDistancef + ms_PreCreateDistance;
+        float FinalDistance = Player.instance.moveDistance + ms_PreCreateDistance;
         if (_IsUpdateDistance(FinalDistance, m_UpdateHurdleDistance))
             _UpdateHurdle(FinalDistance);
         if (_IsUpdateDistance(FinalDistance, m_UpdateSectionDistance))
@@ -200,7 +200,7 @@ public class HurdleGroup : MonoBehaviour
     protected void _UpdateHurdle(float CurDistance)
     {
         m_CurHurdleIndex++;
-        float PlayerCurDistance = Player.instance.worldDistancef;
+        float PlayerCurDistance = Player.instance.moveDistance;
 
         Hurdle.HurdleSectionData pSectionData = m_HurdleDB.GetSectionGroupAt(m_CurSectionIndex);
         Hurdle.HurdleData pHurdleData = pSectionData.GetHurdleDataAt(m_CurHurdleIndex);

@@ -12,7 +12,7 @@ public class HurdleHone : Item
     public override void Init(int line, int pos, int height)
     {
         // The base is placed at z 0; the real z and the layer height are set just below.
-        base.Init(line, 0);
+        base.Init(line, 0, 0);
 
         Vector3 v = base.transform.localPosition;
         v.z = pos;

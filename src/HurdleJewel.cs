@@ -13,7 +13,7 @@ public class HurdleJewel : Item
 
     public override void Init(int line,int pos,int height)
     {
-        base.Init(line, 0);
+        base.Init(line, 0, 0);
 
         Vector3 v = base.transform.localPosition;
         v.z = pos;

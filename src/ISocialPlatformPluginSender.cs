@@ -15,6 +15,11 @@ public interface ISocialPlatformPluginSender
 	void Initialize();
 
 	/// <summary>
+	/// 회원가입
+	/// </summary>
+	void Register();
+
+	/// <summary>
 	/// 로그인
 	/// </summary>
 	void Login();

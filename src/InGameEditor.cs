@@ -30,7 +30,7 @@ public class InGameEditor : MonoBehaviour {
     {
         // Outside time attack, or with the editor switch off, the button and the popup stay
         // hidden.
-        if (CRSystem.g_mode != CRSystem.ePlayLevel.TimeAttack || Glocalization.instance.system.usingInGameCarEditorControl == false)
+        if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack || Glocalization.instance.system.usingInGameCarEditorControl == false)
         {
             NGUITools.SetActive(inGameEditorObj, false);
             VisibleEditorPopup(false);
@@ -41,7 +41,7 @@ public class InGameEditor : MonoBehaviour {
 	void Start ()
     {
         labels[(int)eLabels.maxSpeedLabel].text = Player.instance.baseData.maxSpeed.ToString();
-        labels[(int)eLabels.OilMileageLabel].text = Player.instance.fuelEfficiency.ToString();        
+        labels[(int)eLabels.OilMileageLabel].text = Player.instance.playerCarData.oilMileage.ToString();        
         VisibleEditorPopup(false);
 	}
 
@@ -77,10 +77,10 @@ public class InGameEditor : MonoBehaviour {
         // than an error.
         int inputvalue = System.Convert.ToInt32(Inputs[(int)eInputs.oilMileageInput].text);
 
-        Player.instance.fuelEfficiency = inputvalue;
-        labels[(int)eLabels.resultLabel].text = "현재 연비 : " + Player.instance.fuelEfficiency.ToString();
+        Player.instance.playerCarData.oilMileage = inputvalue;
+        labels[(int)eLabels.resultLabel].text = "현재 연비 : " + Player.instance.playerCarData.oilMileage.ToString();
         
-        labels[(int)eLabels.OilMileageLabel].text = Player.instance.fuelEfficiency.ToString();
+        labels[(int)eLabels.OilMileageLabel].text = Player.instance.playerCarData.oilMileage.ToString();
     }
 
     void OnSpeedSelectedNum()

@@ -59,7 +59,7 @@ public class InviteEventPopup : PopupBase
         }
         // Runs in Awake, so labels are filled during Instantiate, before Create sets the result
         // handle.
-        Init ( PlayerDataBase.userData.inviteCount );
+        Init ( PlayerDataBase.instance.inviteCount );
 	}
 	
 	private void Start()

@@ -79,7 +79,7 @@ public class InviteScrollUnit : MonoBehaviour
 	/// </summary>
 	private void CheckInviteList()
 	{
-		CRSystem.InviteData inviteData = CRSystem.instance.GetInviteData(this.info.GetInviteUserKey());
+		CRSystem.InviteData inviteData = CRSystem.instance.GetInviteUser(this.info.GetInviteUserKey());
 		if (inviteData != null)
 		{
 			if (!inviteData.enable)
@@ -261,13 +261,13 @@ public class InviteScrollUnit : MonoBehaviour
 			PlayerDataBase.instance.InviteFriendCount++;
 			// inviteCnt from the server is the total the milestone check runs on, so a reward
 			// fires only on the invite that makes it exactly 10 or 30.
-			PlayerDataBase.instance.PresentGiftCount = hTTP_Invite.inviteCnt;
+			PlayerDataBase.instance.inviteCount = hTTP_Invite.inviteCnt;
 			if (Glocalization.instance.spec.isDebugLog)
 			{
 				Debug.Log("Invite Count : " + hTTP_Invite.inviteCnt);
 			}
 			this.CheckEvent(hTTP_Invite.inviteCnt);
-			CRSystem.instance.SetMissionInfoList(hTTP_Invite.missions, false);
+			CRSystem.instance.SetMission(hTTP_Invite.missions, false);
 			this.inviteButton.isEnabled = false;
 			CRSystem.InviteData inviteData2 = new CRSystem.InviteData();
 			inviteData2.userId = this.user_Id;
@@ -322,7 +322,7 @@ public class InviteScrollUnit : MonoBehaviour
 	private IEnumerator WaitForGetUserInfo()
 	{
 		NetQuery.UserInfo query = new NetQuery.UserInfo();
-		query.FillData();
+		query.Build();
 		NetDispatcherResult result = new NetDispatcherResult();
 		Loading.Create("WaitForGetUserInfo");
 		yield return base.StartCoroutine(NetDispatcher.instance.DispatchSync(query, result, true));
@@ -330,7 +330,7 @@ public class InviteScrollUnit : MonoBehaviour
 		if (result.isSuccess)
 		{
 			NetRecive.UserInfo recivePacket = result.GetReciveData<NetRecive.UserInfo>();
-			CRSystem.instance.SetUserInfoReciveData(recivePacket, false);
+			CRSystem.instance.SetUserInfo(recivePacket, false);
 		}
 		else
 		{
@@ -367,12 +367,12 @@ public class InviteScrollUnit : MonoBehaviour
 		HTTP_GetItemList hTTP_GetItemList = (HTTP_GetItemList)HTTP_Recv.instance.GetRecvData("HTTP_GetItemList");
 		if (hTTP_GetItemList != null)
 		{
-			if (CRSystem.instance.itemInfo == null)
+			if (CRSystem.instance.currentItemCount == null)
 			{
-				CRSystem.instance.itemInfo = new CRSystem.ItemInfo();
+				CRSystem.instance.currentItemCount = new CRSystem.ItemInfo();
 			}
-			CRSystem.instance.itemInfo.ClearData();
-			CRSystem.instance.CheckInvalidItemData();
+			CRSystem.instance.currentItemCount.ClearData();
+			CRSystem.instance.RemoveItemList();
 			for (int i = 0; i < hTTP_GetItemList.itemsCount; i++)
 			{
 				List<CRSystem.eItemCode> itemCode = null;
@@ -381,15 +381,15 @@ public class InviteScrollUnit : MonoBehaviour
 				{
 					CRSystem.eItemCode code = itemCode[j];
 					int quantity = hTTP_GetItemList.itemCount(i);
-					CRSystem.instance.itemInfo.SetItemCount(code, quantity);
+					CRSystem.instance.currentItemCount.SetItemCount(code, quantity);
 					if (Glocalization.instance.spec.isDebugLog)
 					{
 						Debug.Log("GetItemListcompleteServer : " + code.ToString());
 					}
-					// Codes ordered at or after BoxUpShorterSkillCoolTime also set ToolBox to 1.
-					if (code >= CRSystem.eItemCode.BoxUpShorterSkillCoolTime)
+					// Codes ordered at or after TB_BestOil also set ToolBox to 1.
+					if (code >= CRSystem.eItemCode.TB_BestOil)
 					{
-						CRSystem.instance.itemInfo.SetItemCount(CRSystem.eItemCode.ToolBox, 1);
+						CRSystem.instance.currentItemCount.SetItemCount(CRSystem.eItemCode.ToolBox, 1);
 					}
 				}
 			}

@@ -64,7 +64,7 @@ public class LastWeekRankBG : PopupBase
 			
 			
 			// 「先週の順位」のランキング表示
-			CRSystem.instance.BuildPrevRankData();
+			CRSystem.instance.SetPrevRankData();
 			// This must run after BuildPrevRankData, because the list reads the data that call
 			// prepares.
 			lastWeekRankScrollList.CreateLastWeekRank();
@@ -78,7 +78,7 @@ public class LastWeekRankBG : PopupBase
 
 	void _CreateTestLastWeekData()
 	{
-		CRSystem.instance._CreateLastWeekData();
+		CRSystem.instance.MakeEditorModePrevRankDataList();
 	}
 
 

@@ -66,7 +66,7 @@ public class LobbyDriverPage : NNTabDialogPage
 			// The cap is maxDriver less one for each of drivers 4, 5 and 6 not owned. With
 			// maxDriver 7 and none of them owned, the cap is 4. Owning 4 or more then shows the
 			// buy message instead of the trade pop-up.
-			int num = CRSystem.ins.maxDriver;
+			int num = CRSystem.instance.Count;
 			if (!IsHaveDriver(4))
 			{
 				num--;
@@ -96,12 +96,12 @@ public class LobbyDriverPage : NNTabDialogPage
 
 	public bool IsHaveDriver(int _index)
 	{
-		return CRSystem.ins.driver[_index].haveDriver;
+		return CRSystem.instance.driverList[_index].haveDriver;
 	}
 
 	private void PopEndReceiver(PopupResult Result)
 	{
-		if (Result.resultType == PopupResult.eResultType.OK)
+		if (Result.resultType == PopupResult.eResultType.Ok)
 		{
 			m_MainUI.UpdateTradeUI();
 		}

@@ -143,7 +143,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 	{
 		// When the item count is at or above the inventory size, a full notice is shown and the
 		// gotcha popup does not open.
-		if(CRSystem.instance.myInventory.GetEquipItemCount() >= CRSystem.instance.myInventory.inventorycount)
+		if(CRSystem.instance.itemInventory.GetEquipItemCount() >= CRSystem.instance.itemInventory.inventorycount)
 		{
 			PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "EquipItemInvenFull");
 		}
@@ -207,7 +207,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 		while(true)
 		{
 			NetQuery.InventoryInfo query = new NetQuery.InventoryInfo();
-			query.Init();
+			query.Build();
 					
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 					
@@ -244,7 +244,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 		while(true)
 		{		
 			NetQuery.EquipItemListInfo query = new NetQuery.EquipItemListInfo();
-			query.Init();
+			query.Build();
 					
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 					
@@ -264,7 +264,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 			
 			NetRecive.EquipItemListInfo recivePacket = dispatcherResult.GetReciveData<NetRecive.EquipItemListInfo>();
 			
-			CRSystem.instance.SetEquipItemListInfo(recivePacket);
+			CRSystem.instance.UpdateServerEquipItem(recivePacket);
 			
 			break;
 		}
@@ -272,7 +272,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 		// using whatever inventory data was already held.
 		m_MainUI.Init();
 		
-		if(CRSystem.instance.myInventory.GetEquipItemCount() >= CRSystem.instance.myInventory.inventorycount)
+		if(CRSystem.instance.itemInventory.GetEquipItemCount() >= CRSystem.instance.itemInventory.inventorycount)
 		{
 			PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "EquipItemInvenFull_Guide");
 		}
@@ -282,14 +282,14 @@ public class LobbyEquipmentPage : NNTabDialogPage
 	
 	private void _SetInventoryInfo( NetRecive.InventoryInfo recivedata)
 	{
-		CRSystem.instance.SetInventoryInfo( recivedata );
+		CRSystem.instance.UpdateInvenCount( recivedata );
 		
 		m_MainUI.UpdateUI();
 	}
 	
 	private void UpdateSelectDriverUI()
 	{
-		int selectcharid = Player.instance.usingCharid;
+		int selectcharid = Player.instance.driverNo;
 		
 		// 시너지 갱신
 		if(selectcharid == 13 || selectcharid == 14 ) // 핸돌 or 나폴리
@@ -324,7 +324,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 	{
 		// Trophies must be at least the cached cost; with fewer, the popup offers a trophy
 		// purchase in place of the inventory purchase.
-		if(PlayerDataBase.instance.trophy >= InvenCost)
+		if(PlayerDataBase.instance.trophyCount >= InvenCost)
 		{
 			// The popup sends the named method to this gameObject, so the method names must stay
 			// as they are.
@@ -347,7 +347,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 		while(true)
 		{
 			NetQuery.BuyInventory query = new NetQuery.BuyInventory();
-			query.Init();
+			query.Build();
 
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
@@ -378,13 +378,13 @@ public class LobbyEquipmentPage : NNTabDialogPage
 	private void _UpdateIvenSpaceCount( NetRecive.BuyInventory recivedata)
 	{
 		
-		CRSystem.instance.SetBuyInventory(recivedata);
+		CRSystem.instance.UpdateBuyInvenSpace(recivedata);
 		m_MainUI.UpdateUI();
 		
 		
 		// The trophy count is set from the server reply, not reduced on the client.
-		PlayerDataBase.instance.trophy = recivedata.trophy;
-		Generic_HTTP_Log.EquipUpgradeInvenLimit(recivedata.invenan, recivedata.trophy);
+		PlayerDataBase.instance.trophyCount = recivedata.remainTrophyCnt;
+		Generic_HTTP_Log.EquipUpgradeInvenLimit(recivedata.invetorySpaceCnt, recivedata.remainTrophyCnt);
 	}
 	
 	private void OnBuyTrophy()
@@ -396,7 +396,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 
 	private void OnGotchaPopupResult(  PopupResult Result)
 	{
-		if( Result.resultType == PopupResult.eResultType.Close)
+		if( Result.resultType == PopupResult.eResultType.Done)
 		{
 			if(Glocalization.instance.spec.isDebugLog) {Debug.Log("gotcha close");}
 			m_MainUI.Init();

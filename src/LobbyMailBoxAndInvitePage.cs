@@ -27,9 +27,9 @@ public class LobbyMailBoxAndInvitePage : NNTabDialog
 		readyButton.CheckToolBoxItem();
 		
 		// 친구페이지에서 넘어왔을 땐 인게임 초대 메일 오픈
-		if( CRSystem.instance.isInvitePopUp )
+		if( CRSystem.instance.viewInviteEvent )
 		{
-			CRSystem.instance.isInvitePopUp = false;
+			CRSystem.instance.viewInviteEvent = false;
 			_ChangeActiveTab( 1, true );
 		}
 		else

@@ -37,12 +37,12 @@ public class LobbyMain : NNTabDialog
     public CRSystem.eLobbyTabPage currentMenu
     {
         get { return _currentMenu; }
-        // Every assignment is mirrored into CRSystem.dLastMainUi, so Create can reopen the same
+        // Every assignment is mirrored into CRSystem.lobbyTabPage, so Create can reopen the same
         // tab the next time the lobby is built.
         set
         {
             _currentMenu = value;
-            CRSystem.instance.dLastMainUi = _currentMenu;
+            CRSystem.instance.lobbyTabPage = _currentMenu;
         }
     }
     //////////////////////////////////////////////////////////////////////////
@@ -57,7 +57,7 @@ public class LobbyMain : NNTabDialog
         }
 
         // Counts how many times a lobby has been initialized in this session.
-        CRSystem.instance.mOnLobbyAddCount++;
+        CRSystem.instance.lobbyInitCount++;
 
         isRootDialogAutoActive = false;
 
@@ -141,12 +141,12 @@ public class LobbyMain : NNTabDialog
         // Lobby UI takes single touches only.
         Input.multiTouchEnabled = false;
 
-        AudioListener.volume = (float)CRSystem.instance.mOptionForceVolume;
+        AudioListener.volume = (float)CRSystem.instance.isSound;
 
         // MaxCount means no tab has been remembered yet, so the rank page is used.
-        if (CRSystem.instance.dLastMainUi != CRSystem.eLobbyTabPage.MaxCount)
+        if (CRSystem.instance.lobbyTabPage != CRSystem.eLobbyTabPage.MaxCount)
         {
-            currentMenu = CRSystem.instance.dLastMainUi;
+            currentMenu = CRSystem.instance.lobbyTabPage;
         }
         else
         {
@@ -171,7 +171,7 @@ public class LobbyMain : NNTabDialog
         {
             Player.instance.Clear();
             Player.instance.ReleasePlayerModel();
-            CRSystem.instance.dGameMode = CRSystem.eMode.Lobby;
+            CRSystem.instance.mode = CRSystem.eMode.Lobby;
 
             GlobalRankingDataBase.instance.ResetUpdateTime();
 
@@ -180,14 +180,13 @@ public class LobbyMain : NNTabDialog
             yield return StartCoroutine(Timer.instance.StartGenerateTireRemainRecovery());
 
             NetQuery.UserInfo query = new NetQuery.UserInfo();	// 신규객체 생성
-            // Forced transit setting is used on both startup queries in this method.
-            query.SetForceTransitSetting();            
+            query.Build();            
             NetDispatcherResult result = new NetDispatcherResult();
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, result));
             if(result.isSuccess)
             {
                 NetRecive.UserInfo recivePacket = result.GetReciveData<NetRecive.UserInfo>();
-                CRSystem.instance.ResponseUserInfo(recivePacket);
+                CRSystem.instance.SetUserInfo(recivePacket, true);
                 
                 // predriver info
                 yield return StartCoroutine(CheckPredriverSlotinfo(recivePacket));
@@ -198,7 +197,7 @@ public class LobbyMain : NNTabDialog
             }
 
             NetQuery.GiftList query2 = new NetQuery.GiftList();
-            query2.SetForceTransitSetting();
+            query2.Build();
             NetDispatcherResult result2 = new NetDispatcherResult();
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query2, result2));
             if(result2.isSuccess)
@@ -294,7 +293,7 @@ public class LobbyMain : NNTabDialog
     public void GiftListCompleteServer(NetRecive.GiftList packet)
     {       
         // Only a positive count sets the mailbox mark; zero leaves it unchanged.
-        if(packet.cnt > 0)
+        if(packet.giftListNum > 0)
         {
             GameEventSystem.instance.OnMailBoxNewItem(true);
         }
@@ -324,9 +323,9 @@ public class LobbyMain : NNTabDialog
         // Test network builds need at least three entries in testModule.
         if(Glocalization.instance.spec.isTestNetwork)
         {
-            testModule[0].text = CRSystem.instance.m_testTxt_1;
-            testModule[1].text = CRSystem.instance.m_testTxt_2;
-            testModule[2].text = CRSystem.instance.m_testTxt_Info;
+            testModule[0].text = CRSystem.instance.networkUrl;
+            testModule[1].text = CRSystem.instance.networkUrl_ssl;
+            testModule[2].text = CRSystem.instance.boostUrl;
         }
     }
 
@@ -344,9 +343,9 @@ public class LobbyMain : NNTabDialog
     {
         Loading.Create("CheckPredriverSlotinfo");
 
-        // driverSelected is one-based with 0 meaning none, in which case the plain driver index is
-        // used; e.g. driverSelected 3 gives index 2.
-        int selectedIndex = (userInfo.driverSelected == 0) ? userInfo.driver : (userInfo.driverSelected - 1);
+        // _selectedCharacterNo is one-based with 0 meaning none, in which case the plain driver index
+        // is used; e.g. _selectedCharacterNo 3 gives index 2.
+        int selectedIndex = (userInfo._selectedCharacterNo == 0) ? userInfo._driverIdx : (userInfo._selectedCharacterNo - 1);
         DriverData driverData = DriverDataBase.inst.GetDriverDataFromServerIndex(selectedIndex);
 
         // Random drivers have no slot info to fetch, so no request is sent.
@@ -357,7 +356,7 @@ public class LobbyMain : NNTabDialog
             while (true)
             {
                 NetQuery.SlotInfo query = new NetQuery.SlotInfo();
-                query.SetDriverIndex(selectedIndex);
+                query.Build(selectedIndex);
                 NetDispatcherResult result = new NetDispatcherResult();
 
                 yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, result));
@@ -384,7 +383,7 @@ public class LobbyMain : NNTabDialog
                 else
                 {
                     NetRecive.SlotInfo recivePacket = result.GetReciveData<NetRecive.SlotInfo>();
-                    CRSystem.instance.ResponseSlotInfo(recivePacket);
+                    CRSystem.instance.UpdateDriverSlotInfo(recivePacket);
                 }
 
                 break;

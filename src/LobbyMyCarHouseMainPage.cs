@@ -332,7 +332,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 		ViewPortCar.instance.SetVisible(true);
 
 		// Counts every time the garage is opened.
-		CRSystem.instance.totalGarageVisit ++;
+		CRSystem.instance.myCarHouseEnterCount ++;
 
 		_ResetGaugeBarUI();
 		
@@ -351,7 +351,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 
 		ViewPortCar.instance.Init(ViewPortCar.eUseViewPort.MyCarRoom);
 
-		// The selected owned car is taken from CRSystem.selectedCarName, so the garage opens on
+		// The selected owned car is taken from CRSystem.recentCarName, so the garage opens on
 		// the car used last.
 		_GenerateCurrentHaveCarData();
 
@@ -396,9 +396,9 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 		CarDynamicData selectCarData = m_TabSelectedCarData[(int)CarTabProcessManager.TabType.Tab_Have];
 		if (selectCarData == null)
 		{
-			selectCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.selectedCarName);
+			selectCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 		}
-		CRSystem.instance.selectedCarName = selectCarData.carName;
+		CRSystem.instance.recentCarName = selectCarData.carName;
 		if (Glocalization.instance.spec.isDebugLog)
 		{
 			Debug.Log( "Send Select Car : " + selectCarData.carName);
@@ -414,7 +414,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	
 	private void _GenerateCurrentHaveCarData()
 	{
-		string selectedCarName = CRSystem.instance.selectedCarName;
+		string selectedCarName = CRSystem.instance.recentCarName;
 		CarDynamicData havecarData = CarInfoManager.instance.GetCarDataByName(selectedCarName);
 		m_TabSelectedCarData[(int)CarTabProcessManager.TabType.Tab_Have] = havecarData;
 	}
@@ -813,7 +813,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	private void VisibleHelpArrow()
 	{
 		// 로비튜토리얼이 종료되면 플래그가 trun됨.
-		if (CRSystem.instance.saveData.lobbyTutorialFlag == (int)CRSystem.eLobbyGageTutorialState.Complete)
+		if (CRSystem.instance.isFirstArrow == (int)CRSystem.eLobbyGageTutorialState.Complete)
 		{
 			foreach( var item in arrowMent )
 				NGUITools.SetActive( item, false );
@@ -1050,7 +1050,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	{
 		CarDynamicData info = GetSelectedCarData(CarTabProcessManager.TabType.Tab_Have);
 		
-		CRSystem.instance.selectedCarName = info.carName;
+		CRSystem.instance.recentCarName = info.carName;
 		
 		if( PlayerDataBase.instance.tireCount > 0 )
 		{
@@ -1133,7 +1133,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 		
 		
 		NetQuery.GameStart gameStart = new NetQuery.GameStart();
-		gameStart.Set( carSeq, carIndex, gameMode );
+		gameStart.Build( carSeq, carIndex, gameMode );
 		
 		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 		
@@ -1166,7 +1166,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 		
 		// The owned tab is read because only an owned car can start a race.
 		CarDynamicData carData = GetSelectedCarData( CarTabProcessManager.TabType.Tab_Have );	// 무슨 차량을 선택하든 보유중인 차량이 선택되기 때문에.
-		CRSystem.instance.UpdateGameStart(gameStart, carData);
+		CRSystem.instance.UpdateServerData(gameStart, carData);
 		
 		SetTireCountUI(PlayerDataBase.instance.tireCount);	// 타이어 수 갱신.
 		
@@ -1370,7 +1370,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 		Loading.Create( "_NetSyncClassUp" );
 		
 		NetQuery.CarUpgrade carUpgradeQuery = new NetQuery.CarUpgrade();
-		carUpgradeQuery.Set( curCarData.carSeq );
+		carUpgradeQuery.Build( curCarData.carSeq );
 		
 		NetDispatcherResult netResult = new NetDispatcherResult();
 		
@@ -2128,7 +2128,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 			tbNameLabel[i].alpha = 0;
 		}
 
-		int count = CRSystem.instance.saveData.GetItemCount(CRSystem.eItemCode.ToolBox);
+		int count = CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.ToolBox);
 		if (count == 0)
 		{
 			// 연습용 툴박스 아이템을 1개도 가지고 있지 않으므로 초기화
@@ -2139,9 +2139,9 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
         
 		// Scans item codes from Bolt up to but not including KickDownSwitch and lists the ones the
 		// player owns.
-		for (int i = (int)CRSystem.eItemCode.Bolt; i < (int)CRSystem.eItemCode.KickDownSwitch; ++i)
+		for (int i = (int)CRSystem.eItemCode.TB_BestOil; i < (int)CRSystem.eItemCode.MAX_COUNT_ITEM_CODE; ++i)
         {
-            int temp = CRSystem.instance.saveData.GetItemCount((CRSystem.eItemCode)(i));
+            int temp = CRSystem.instance.currentItemCount.GetItemCount((CRSystem.eItemCode)(i));
             if (temp != 0)
             {
                 string tempStr = Localization.instance.Get(((CRSystem.eItemCode)(i)).ToString());
@@ -2634,7 +2634,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	protected PopupStd.ResultHandle m_TradeCarPopupResultHandle;
 	private void OnTradeCarPopupResult( PopupResult Result )
 	{
-		if( Result.resultType == eResultType.Yes )
+		if( Result.resultType == PopupResult.eResultType.Ok )
 		{
             CarDynamicData havecardata = Result.resultParam as CarDynamicData;
 			if( havecardata == null )
@@ -2865,7 +2865,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	
 	private void SetCheckMission( int[] missions )
 	{
-		CRSystem.instance.checkMissionIndexList( missions, false );
+		CRSystem.instance.SetMission( missions, false );
 	}
     
     private void SetActiveSelf( bool Flag )

@@ -23,9 +23,9 @@ public class LobbyRankPage : NNTabDialog
         readyButton.CheckToolBoxItem();
         
         // In time attack the rank tab is made active each time the page is about to be shown.
-        if(CRSystem.instance.rankPlayType == CRSystem.ePlayLevel.TimeAttack)
+        if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.TimeAttack)
 		{
-			_ChangeActiveTab(LobbyMain.eTabType.Rank, true);
+			_ChangeActiveTab((int)CRSystem.eLobbyTabPage.RankPage, true);
 		}
     }
 

@@ -159,7 +159,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
             yield break;
         }
 
-        CRSystem.instance.CopyAccountListErase();
+        CRSystem.instance.SetRankData();
         StartCoroutine(friendRankScrollList.CreateRank());
         // Cleared only after a successful fetch, so a failed first load fetches again on the next
         // activation.
@@ -180,7 +180,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
     {
         if (bCheck == true)
         {
-            CRSystem.instance.rankType = CRSystem.eRankType.Total;
+            CRSystem.instance.currentRankType = CRSystem.eRankType.Total;
             StartCoroutine(friendRankScrollList.CreateRank());
         }
 
@@ -242,7 +242,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
     {
         if (bCheck == true)
         {
-            CRSystem.instance.rankType = CRSystem.eRankType.Drive;
+            CRSystem.instance.currentRankType = CRSystem.eRankType.Drive;
             StartCoroutine(friendRankScrollList.CreateRank());
         }
 
@@ -253,7 +253,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
     {
         if (bCheck == true)
         {
-            CRSystem.instance.rankType = CRSystem.eRankType.Boss;
+            CRSystem.instance.currentRankType = CRSystem.eRankType.Boss;
             StartCoroutine(friendRankScrollList.CreateRank());
         }
 
@@ -263,11 +263,11 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
     private void _UpdateTabButtonUI()
     {
         eTabBtn currentEtabBtn = eTabBtn.MaxCount;
-        if (CRSystem.instance.rankType == CRSystem.eRankType.Drive)
+        if (CRSystem.instance.currentRankType == CRSystem.eRankType.Drive)
         {
             currentEtabBtn = eTabBtn.DriveMode;
         }
-        else if (CRSystem.instance.rankType == CRSystem.eRankType.Boss)
+        else if (CRSystem.instance.currentRankType == CRSystem.eRankType.Boss)
         {
             currentEtabBtn = eTabBtn.HurdleMode;
         }
@@ -320,7 +320,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
     private IEnumerator CheckFortune()
     {
         NetQuery.FortuneEvent query = new NetQuery.FortuneEvent();
-        query.Init();
+        query.Build();
 
         NetDispatcherResult dispatchResult = new NetDispatcherResult();
 
@@ -385,7 +385,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
 
     private void SetEndTimer()
     {
-        string endPoint = CRSystem.instance.startToEndDate;
+        string endPoint = CRSystem.instance.newWeekFriendRankStarttime;
         
         if (string.IsNullOrEmpty(endPoint) == true)
             return;

@@ -68,7 +68,7 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 				break;
 		
 			NetQuery.GlobalRankingCommon queryCommon = new NetQuery.GlobalRankingCommon();
-			queryCommon.InsertCountryCode();	
+			queryCommon.Build();	
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 			yield return StartCoroutine( NetDispatcher.instance.DispatchSync( queryCommon, dispatcherResult ) );
 
@@ -84,7 +84,7 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 			// The list request is sent only after the common data is stored; a failed common
 			// request skips both.
 			NetQuery.GlobalRankingList queryRankingList = new NetQuery.GlobalRankingList();
-			queryRankingList.InsertCommand();
+			queryRankingList.Build();
 			
 			dispatcherResult = new NetDispatcherResult();
 			yield return StartCoroutine( NetDispatcher.instance.DispatchSync( queryRankingList, dispatcherResult ) );

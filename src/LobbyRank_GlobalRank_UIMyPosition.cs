@@ -101,10 +101,10 @@ public class LobbyRank_GlobalRank_UIMyPosition : MonoBehaviour
 		
 		labelArray[spriteState].transform.localPosition = new Vector3( vPosX, labelArray[spriteState].transform.localPosition.y, tmpPos.z );
 		
-		// Diamond hides the upgrade labels, and Iron hides the degrade labels. In both cases the
+		// The top class hides the upgrade labels, and Iron hides the degrade labels. In both cases the
 		// third grade label takes the place of the hidden one. Any other class centres that
 		// label's parent at half the bar length.
-		if(classType == GlobalRankingDefine.eClassType.Diamond)
+		if(classType == GlobalRankingDefine.eClassType.Legend_S)
 		{
 			gradeLabel[0].alpha = 0f;
 			gradeLabel[2].transform.localPosition = gradeLabel[0].transform.localPosition;

@@ -106,7 +106,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
 			if( ContentsEnableController.IsEanble( ContentsEnableController.eContentsType.TimeAttackMode ) == true )
 			{
 				NetQuery.TimeAttackRankingList timeRankingList = new NetQuery.TimeAttackRankingList();
-				timeRankingList.InsertCommand();	
+				timeRankingList.Build();	
 				NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 				yield return StartCoroutine( NetDispatcher.instance.DispatchSync( timeRankingList, dispatcherResult ) );
 
@@ -232,7 +232,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
 	{
 
 		NetQuery.FortuneEvent query = new NetQuery.FortuneEvent();
-		query.InsertCommand();
+		query.Build();
 
 		NetDispatcherResult dispatchResult = new NetDispatcherResult();
 		

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using CRSystem;
+using static CRSystem;
 using UnityEngine;
 
 public class LobbyShopPage : NNTabDialogPage
@@ -107,13 +107,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.BestOil);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.BestOil);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("OilHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.BestOil, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.BestOil, value);
 		}
 	}
 
@@ -121,13 +121,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.Nos);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.Nos);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("NOSHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.Nos, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.Nos, value);
 		}
 	}
 
@@ -135,13 +135,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.Turbo);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.Turbo);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("TurboHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.Turbo, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.Turbo, value);
 		}
 	}
 
@@ -149,7 +149,7 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.ToolBox);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.ToolBox);
 		}
 		set
 		{
@@ -159,7 +159,7 @@ public class LobbyShopPage : NNTabDialogPage
 			int num = Mathf.Clamp(value, 0, 1);
 			long arg = num;
 			local.SetLabel("BoxHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.ToolBox, num);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, num);
 		}
 	}
 
@@ -167,13 +167,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.OneShot);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.OneShot);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("OneShotHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.OneShot, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.OneShot, value);
 		}
 	}
 
@@ -181,13 +181,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.Emergency);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.Emergency);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("EmergencyHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.Emergency, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.Emergency, value);
 		}
 	}
 
@@ -195,13 +195,13 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		get
 		{
-			return Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount(eItemCode.FrontSensor);
+			return CRSystem.instance.currentItemCount.GetItemCount(eItemCode.FrontSensor);
 		}
 		set
 		{
 			long arg = value;
 			local.SetLabel("FrontSensorHave_Label", arg.ToString());
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.FrontSensor, value);
+			CRSystem.instance.currentItemCount.SetItemCount(eItemCode.FrontSensor, value);
 		}
 	}
 
@@ -287,12 +287,12 @@ public class LobbyShopPage : NNTabDialogPage
 				if (hTTP_GetItemList.toolboxRetryCount > 0)
 				{
 					itemCost = hTTP_GetItemList.toolboxRebuyGoldAmt;
-					Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.ToolBox, 1);
+					CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, 1);
 				}
 				else
 				{
 					itemCost = hTTP_GetItemList.toolboxRebuyGoldAmt;
-					Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.ToolBox, 0);
+					CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, 0);
 				}
 				break;
 			}
@@ -406,14 +406,14 @@ public class LobbyShopPage : NNTabDialogPage
 		HTTP_GetItemList hTTP_GetItemList = (HTTP_GetItemList)HTTP_Recv.instance.GetRecvData(typeof(HTTP_GetItemList).Name);
 		if (hTTP_GetItemList != null)
 		{
-			if (Singletons.PlayInfo.UserPlayBuyInfo == null)
+			if (CRSystem.instance.currentItemCount == null)
 			{
-				Singletons.PlayInfo.UserPlayBuyInfo = new ItemInfo();
+				CRSystem.instance.currentItemCount = new ItemInfo();
 			}
 			// Clears first so any item missing from the response drops back to zero instead of
 			// keeping a stale count.
-			Singletons.PlayInfo.UserPlayBuyInfo.ClearData();
-			Singletons.PlayInfo.ClearPlayItemData();
+			CRSystem.instance.currentItemCount.ClearData();
+			CRSystem.instance.RemoveItemList();
 			for (int i = 0; i < hTTP_GetItemList.itemsCount; i++)
 			{
 				List<eItemCode> itemCodes;
@@ -421,12 +421,12 @@ public class LobbyShopPage : NNTabDialogPage
 				for (int j = 0; j < itemCodes.Count; j++)
 				{
 					eItemCode itemCode = itemCodes[j];
-					Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(itemCode, hTTP_GetItemList.itemCount(i));
+					CRSystem.instance.currentItemCount.SetItemCount(itemCode, hTTP_GetItemList.itemCount(i));
 					// Codes at or after TB_BestOil are toolbox contents, so owning any of them
 					// also marks the toolbox itself as owned.
 					if (itemCode >= eItemCode.TB_BestOil)
 					{
-						Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.ToolBox, 1);
+						CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, 1);
 					}
 				}
 			}
@@ -439,7 +439,7 @@ public class LobbyShopPage : NNTabDialogPage
 
 	private void InitItemCount()
 	{
-		ItemInfo userPlayBuyInfo = Singletons.PlayInfo.UserPlayBuyInfo;
+		ItemInfo userPlayBuyInfo = CRSystem.instance.currentItemCount;
 		if (userPlayBuyInfo != null)
 		{
 			bestOil = userPlayBuyInfo.GetItemCount(eItemCode.BestOil);
@@ -569,7 +569,7 @@ public class LobbyShopPage : NNTabDialogPage
 			{
 				// A toolbox purchase counts as a retry only when a toolbox is already owned. That
 				// routes the result to the rebuy handler.
-				flag = Singletons.PlayInfo.UserPlayBuyInfo.IsHaveItem(eItemCode.ToolBox) && true;
+				flag = CRSystem.instance.currentItemCount.IsHaveItem(eItemCode.ToolBox) && true;
 			}
 			StartCoroutine(InitCoroutine(flag));
 		}
@@ -670,13 +670,13 @@ public class LobbyShopPage : NNTabDialogPage
 		}
 		if (packet.toolboxItemNo != -1)
 		{
-			m_rebuyGoldAmt = packet.toolboxRebuyGoldAmt;
+			m_rebuyGoldAmt = packet.rebuyGoldAmt;
 			// Computed but only the packet's gold is applied below.
-			long num = NnSingleton<PlayerDataBase>.instance.gold - packet.gold;
+			long num = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
 			SetToolBoxItem(packet.toolboxItemNo);
 		}
 		// The server's gold total replaces the local value instead of subtracting the cost here.
-		NnSingleton<PlayerDataBase>.instance.gold = packet.gold;
+		PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 		CheckBuy(itemType, itemCost);
 	}
 
@@ -695,7 +695,7 @@ public class LobbyShopPage : NNTabDialogPage
 		for (int i = 0; i < selectedTBItemList.Count; i++)
 		{
 			eItemCode itemCode = selectedTBItemList[i];
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(itemCode, 0);
+			CRSystem.instance.currentItemCount.SetItemCount(itemCode, 0);
 		}
 		List<eItemCode> arrSelectShopItem;
 		ItemDataBase.inst.GetItemIndexFromRandomIndex(toolboxItemNo, out arrSelectShopItem);
@@ -800,7 +800,7 @@ public class LobbyShopPage : NNTabDialogPage
 		while (true)
 		{
 			NetQuery.BuyShopItem query = new NetQuery.BuyShopItem();
-			query.bno((int)itemType, isRetry);
+			query.Build((int)itemType, isRetry);
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 			yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, true));
 			if (dispatcherResult.isNetError)
@@ -838,7 +838,7 @@ public class LobbyShopPage : NNTabDialogPage
 		toolbox = item.toolboxItemNo;
 		_UpdateToolBoxUI();
 		// Gold spent, used for the log. For example, 5000 before and 4100 after gives 900.
-		long num = NnSingleton<PlayerDataBase>.instance.gold - item.gold;
+		long num = PlayerDataBase.instance.goldAmount - item.remainGoldAmt;
 		// -1 means no toolbox was drawn, so this purchase was a regular item.
 		if (item.toolboxItemNo != -1)
 		{
@@ -847,23 +847,23 @@ public class LobbyShopPage : NNTabDialogPage
 			for (int i = 0; i < arrSelectShopItem.Count; i++)
 			{
 				eItemCode itemCode = arrSelectShopItem[i];
-				Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(itemCode, 1);
-				Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount(eItemCode.ToolBox, 1);
+				CRSystem.instance.currentItemCount.SetItemCount(itemCode, 1);
+				CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, 1);
 			}
-			m_rebuyGoldAmt = item.toolboxRebuyGoldAmt;
+			m_rebuyGoldAmt = item.rebuyGoldAmt;
 			SetToolBoxItem(item.toolboxItemNo);
 		}
 		else
 		{
 			// A regular purchase adds exactly one to the owned count of the matching item code.
-			int num2 = Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount((eItemCode)itemType) + 1;
-			Singletons.PlayInfo.UserPlayBuyInfo.SetItemCount((eItemCode)itemType, num2);
+			int num2 = CRSystem.instance.currentItemCount.GetItemCount((eItemCode)itemType) + 1;
+			CRSystem.instance.currentItemCount.SetItemCount((eItemCode)itemType, num2);
 			int num3 = (int)itemType;
 			string msg = Localization.instance.Get(((eItemCode)num3).ToString());
 			CompleteBuyMent.Create(new Vector3(0f, 0f, -10f), new Color(0f, 0f, 0f, 0.5f), "BuyItemComplete", msg);
-			Generic_HTTP_Log.ItemBuy(num3, num, item.gold);
+			Generic_HTTP_Log.ItemBuy(num3, num, item.remainGoldAmt);
 		}
-		NnSingleton<PlayerDataBase>.instance.gold = item.gold;
+		PlayerDataBase.instance.goldAmount = item.remainGoldAmt;
 		// Rebuilds all labels and slots from the updated counts before the button state is
 		// re-evaluated.
 		InitItemCount();
@@ -882,7 +882,7 @@ public class LobbyShopPage : NNTabDialogPage
 
 	private bool CheckGold(eItemType type, long cost)
 	{
-		if (NnSingleton<PlayerDataBase>.instance.gold < cost)
+		if (PlayerDataBase.instance.goldAmount < cost)
 		{
 			return false;
 		}
@@ -911,7 +911,7 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		// Casts the item type straight to an item code, so this count lookup and the one in
 		// BuyItemCompleteSever depend on both enums sharing numeric values for the shop items.
-		int num = ((Singletons.PlayInfo.UserPlayBuyInfo == null) ? 0 : Singletons.PlayInfo.UserPlayBuyInfo.GetItemCount((eItemCode)type));
+		int num = ((CRSystem.instance.currentItemCount == null) ? 0 : CRSystem.instance.currentItemCount.GetItemCount((eItemCode)type));
 		if (type == eItemType.ToolBox)
 		{
 			_SetBuyButtonEnable(true);
@@ -940,6 +940,6 @@ public class LobbyShopPage : NNTabDialogPage
 	{
 		// Logs the gold difference the same way. Call it before the gold value is overwritten, or
 		// the difference becomes zero.
-		Generic_HTTP_Log.Chance(0L, packet.toolboxItemNo, NnSingleton<PlayerDataBase>.instance.gold - packet.gold, packet.gold, _retry);
+		Generic_HTTP_Log.Chance(0L, packet.toolboxItemNo, PlayerDataBase.instance.goldAmount - packet.remainGoldAmt, packet.remainGoldAmt, _retry);
 	}
 }

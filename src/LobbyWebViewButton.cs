@@ -77,7 +77,7 @@ public class LobbyWebViewButton : MonoBehaviour
 	void OnWebView()
 	{
 		GameObject webviewObj   = Instantiate(Resources.Load("UI/Prefabs/WebView")) as GameObject;
-		int iLevel = CRSystem.instance.GetUserLevelByClass(Player.instance.myClass);
+		int iLevel = CRSystem.instance.GetUserLevelByClass(Player.instance.userCarClassType);
 		NoticeUrl noticeUrl   = webviewObj.GetComponent<NoticeUrl>();
 		string url = Generic_HTTP.GrandPrixInfoWebView(SocialPlatformDataBase.instance.userData.gameServerUserID);
               noticeUrl.Show(url, true);

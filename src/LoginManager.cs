@@ -183,13 +183,13 @@ public class LoginManager : MonoBehaviour {
 			HTTP.instance.isLogin	= true;
 			
 			NetRecive.Login	reciveData	= dispatcherResult.GetReciveData<NetRecive.Login>();
-			reciveData.Refresh();
-			CRSystem.instance.OnLoginCallback(reciveData);
+			reciveData.SetLoginInfo();
+			CRSystem.instance.SetLoginInfo(reciveData);
 
 			// The equipment goods type is only pushed when it is non-empty. An empty string means
 			// there is nothing to record.
-			if (string.Compare(reciveData.equipGolctyaGoodsType, string.Empty) != 0) {
-				EventDataBase.instance.UpdatPushEquipmentGotyaData(0, reciveData.equipGolctyaGoodsType);
+			if (string.Compare(reciveData.presentTypeCD, string.Empty) != 0) {
+				EventDataBase.instance.UpdatPushEquipmentGotyaData(0, reciveData.presentTypeCD);
 			}
 
 			// Security verification runs only when the spec does not switch it off. isLogin is
@@ -223,7 +223,7 @@ public class LoginManager : MonoBehaviour {
 					NetRecive.Verifytoken	verifytokenReciveData	= dispatcherResult.GetReciveData<NetRecive.Verifytoken>();
 					// The security token stored on the client is updated only when the server
 					// accepts verification.
-					verifytokenReciveData.UpdateSecurityToken();
+					verifytokenReciveData.SetVerifytoken();
 				} else {
 					if (Glocalization.instance.spec.isTestLog == true) {
 						Debug.Log("DraveLioecurity Process fail");
@@ -245,9 +245,9 @@ public class LoginManager : MonoBehaviour {
 
 	protected void _GameServerLoginFail(NetRecive.Login packet) {
 		string	localizeKey	= Localization.instance.Get(packet.errorCode);
-		// Error "SVC_1001" is a ban, and packet.banLog is converted to a date for display.
+		// Error "SVC_1001" is a ban, and packet.blockExpire is converted to a date for display.
 		if (packet.errorCode == "SVC_1001") {			
-			DateTime	serverTime	= GOStatic.ConvertUtcToDateTime(packet.banLog);
+			DateTime	serverTime	= GOStatic.ConvertUtcToDateTime(packet.blockExpire);
 			string		popUpString	= "";
 			string	blockMessage = Localization.instance.Get("SVC_1001_1");
 			// An end year of 2100 or later is treated as an open-ended ban. That message shows
@@ -380,7 +380,7 @@ public class LoginManager : MonoBehaviour {
 			}
 
 			// >> UserInfo
-			CRSystem.instance.InitInventoryCount(); // 추가 인벤토리 초기화	
+			CRSystem.instance.InitDriver(); // 추가 인벤토리 초기화	
 
 			// The server event control step runs before the user data steps. Its own comment notes
 			// that it can remove data.
@@ -406,7 +406,7 @@ public class LoginManager : MonoBehaviour {
 			yield return StartCoroutine(GameServer_GetCharacterList(stepResult));
 			if (stepResult.isSuccess == false) break;
 
-			yield return StartCoroutine(_SendSlotInfo(stepResult, CRSystem.instance.InvenSlotCount_Get()));
+			yield return StartCoroutine(_SendSlotInfo(stepResult, CRSystem.instance.GetBestDriverServerIndex()));
 			if (stepResult.isSuccess == false) break;
 
 			yield return StartCoroutine(GameServer_GetItemList(stepResult));
@@ -508,9 +508,9 @@ public class LoginManager : MonoBehaviour {
 		if (dispatcherResult.isSuccess) {
 			NetRecive.UserInfo	recivePacket	= dispatcherResult.GetReciveData<NetRecive.UserInfo>();
 			
-			CRSystem.instance.InvenSlotCount_Setup(recivePacket, true);
+			CRSystem.instance.SetUserInfo(recivePacket, true);
 
-			Generic_HTTP_Log.LogIn(PlayerDataBase.instance.gameServerUserID, PlayerDataBase.instance.birth, PlayerDataBase.instance.gender);
+			Generic_HTTP_Log.LogIn(PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount);
 		} else {
 			RebootApplication();
 		}
@@ -600,7 +600,7 @@ public class LoginManager : MonoBehaviour {
 		if (result.isSuccess == true) {
 			stepResult.InitSuccess();
 			HTTP_GetCharacterList	driver	= (HTTP_GetCharacterList)HTTP_Recv.instance.GetRecvData("HTTP_GetCharacterList");
-			CRSystem.instance.InvenCharBonus_Process(driver);
+			CRSystem.instance.UpdateDriverData(driver);
 		} else {
 			stepResult.InitFail(string.Empty);
 			RebootApplication();
@@ -620,7 +620,7 @@ public class LoginManager : MonoBehaviour {
 		if (result.isSuccess == true) {
 			stepResult.InitSuccess();
 			HTTP_GetItemList	itemList	= (HTTP_GetItemList)HTTP_Recv.instance.GetRecvData("HTTP_GetItemList");
-			CRSystem.instance.InvenItemBonus_Process(itemList);
+			CRSystem.instance.UpdateItemData(itemList);
 		} else {
 			stepResult.InitFail(string.Empty);
 			RebootApplication();
@@ -658,7 +658,7 @@ public class LoginManager : MonoBehaviour {
 		
 		if (result.isSuccess == true) {
 			stepResult.InitSuccess();
-			CRSystem.instance.ReceiveRankInfo();
+			CRSystem.instance.SetRankData();
 		} else {
 			stepResult.InitFail(string.Empty);
 			RebootApplication();
@@ -740,12 +740,12 @@ public class LoginManager : MonoBehaviour {
 			HTTP_InviteList	list	= (HTTP_InviteList)HTTP_Recv.instance.GetRecvData("HTTP_InviteList");
 			// The list is cleared before it is filled, so running login again does not duplicate
 			// invitations.
-			CRSystem.instance.inviteList.Clear();
+			CRSystem.instance.inviteFriend.Clear();
 			for (int i = 0; i < list.invitationsCount; ++i) {
 				CRSystem.InviteData	data	= new CRSystem.InviteData();
 				data.userId		= list.userId(i);
 				data.inviteDate	= list.inviteDate(i);
-				CRSystem.instance.inviteList.Add(data);
+				CRSystem.instance.inviteFriend.Add(data);
 			}
 		} else {
 			stepResult.InitFail(string.Empty);
@@ -897,7 +897,7 @@ public class LoginManager : MonoBehaviour {
 			}
 			
 			NetRecive.SlotInfo	recivePacket	= dispatcherResult.GetReciveData<NetRecive.SlotInfo>();
-			CRSystem.instance.SendSlotUnlockCallback(recivePacket);
+			CRSystem.instance.UpdateDriverSlotInfo(recivePacket);
 			stepResult.InitSuccess();
 			
 			break;
@@ -918,10 +918,10 @@ public class LoginManager : MonoBehaviour {
 			NetRecive.GetLetter	packet	= netResult.GetReciveData<NetRecive.GetLetter>();
 			// Old reward data is always cleared. It is replaced only when the server sends a list,
 			// so a null list leaves no rewards.
-			CRSystem.instance.ClearAlphabetRewardData();
+			CRSystem.instance.ResetDropAlphabet();
 
-			if (packet.letterList != null) {
-				CRSystem.instance.SetAlphabetRewardData(packet.letterList);
+			if (packet.indexValues != null) {
+				CRSystem.instance.SetGatherAlphabet(packet.indexValues);
 			}
 		} else {
 			stepResult.InitFail(string.Empty);
@@ -943,7 +943,7 @@ public class LoginManager : MonoBehaviour {
 			stepResult.InitSuccess();
 			
 			NetRecive.EventOneMillionPromotionInfo	packet = netResult.GetReciveData<NetRecive.EventOneMillionPromotionInfo>();
-			EventDataBase.instance.SetEventMillionPromotionRewardType(packet.isClick);
+			EventDataBase.instance.SetEventMillionPromotionRewardType(packet.rewardType);
 		} else {
 			stepResult.InitFail(string.Empty);
 			RebootApplication();
@@ -964,8 +964,8 @@ public class LoginManager : MonoBehaviour {
 			NetRecive.InventoryInfo	recivePacket	= netResult.GetReciveData<NetRecive.InventoryInfo>();
 			// The inventory and item counts come straight from the server and overwrite the local
 			// values.
-			CRSystem.instance.InvenVariable.inventorycount			= recivePacket.inventoryCount;
-			CRSystem.instance.InvenVariable.itemcount		= recivePacket.itemCount;
+			CRSystem.instance.itemInventory.inventorycount			= recivePacket.inventorySpaceCnt;
+			CRSystem.instance.itemInventory.itemcount		= recivePacket.equipItemCnt;
 		} else {
 			stepResult.InitFail(string.Empty);
 			RebootApplication();

@@ -70,7 +70,7 @@ public class MailBoxScrollList : MonoBehaviour
 	private IEnumerator ReciveGiftList()
 	{
 		NetQuery.GiftList query = new NetQuery.GiftList();
-		query.FillData();
+		query.Build();
 		NetDispatcherResult result = new NetDispatcherResult();
 		Loading.Create("ReciveGiftList");
 		yield return base.StartCoroutine(NetDispatcher.instance.DispatchSync(query, result, true));
@@ -80,7 +80,7 @@ public class MailBoxScrollList : MonoBehaviour
 			this.mailBoxPage.SetVisibleLoading(false);
 			NetRecive.GiftList recivePacket = result.GetReciveData<NetRecive.GiftList>();
 			this.CreateMailBox(recivePacket);
-			if (recivePacket.PresentInfo > 0)
+			if (recivePacket.giftListNum > 0)
 			{
 				this.allOkButton.isEnabled = true;
 			}
@@ -99,14 +99,14 @@ public class MailBoxScrollList : MonoBehaviour
 	{
 		this.mailBoxDataList.Clear();
 		this.RemoveMailBoxUnitList();
-		for (int i = 0; i < mailBox.PresentInfo; i++)
+		for (int i = 0; i < mailBox.giftListNum; i++)
 		{
 			MailBoxData mailBoxData = new MailBoxData();
-			mailBoxData.accountSeq = mailBox.idx_AccountSeq(i);
-			mailBoxData.presentSeq = mailBox.idx_PresentSeq(i);
-			mailBoxData.recvDate = mailBox.idx_PresentRecvDate(i);
-			mailBoxData.presentQty = mailBox.idx_PresentQty(i);
-			mailBoxData.presentType = mailBox.idx_PresentType(i);
+			mailBoxData.accountSeq = mailBox.GetAccountSeq(i);
+			mailBoxData.presentSeq = mailBox.GetPresentSeq(i);
+			mailBoxData.recvDate = mailBox.GetRecvDate(i);
+			mailBoxData.presentQty = mailBox.GetPresentQty(i);
+			mailBoxData.presentType = mailBox.GetPresentType(i);
 			mailBoxData.nickName = Localization.instance.Get("WithOutUserGift");
 			List<CRSystem.RankData> rankDataList = CRSystem.instance.GetRankDataList(CRSystem.eRankType.Total);
 			CRSystem.RankData rankData = null;
@@ -136,7 +136,7 @@ public class MailBoxScrollList : MonoBehaviour
 			MailBoxData data = this.mailBoxDataList[j];
 			mailBoxScrollUnit.Init(j, data);
 		}
-		if (mailBox.PresentInfo > 0)
+		if (mailBox.giftListNum > 0)
 		{
 			this.allOkButton.isEnabled = true;
 		}
@@ -328,7 +328,7 @@ public class MailBoxScrollList : MonoBehaviour
 	private IEnumerator WaitForGetUserInfo()
 	{
 		NetQuery.UserInfo query = new NetQuery.UserInfo();
-		query.FillData();
+		query.Build();
 		NetDispatcherResult result = new NetDispatcherResult();
 		Loading.Create("WaitForGetUserInfo");
 		yield return base.StartCoroutine(NetDispatcher.instance.DispatchSync(query, result, true));
@@ -336,7 +336,7 @@ public class MailBoxScrollList : MonoBehaviour
 		if (result.isSuccess)
 		{
 			NetRecive.UserInfo recivePacket = result.GetReciveData<NetRecive.UserInfo>();
-			CRSystem.instance.SetUserInfoReciveData(recivePacket, false);
+			CRSystem.instance.SetUserInfo(recivePacket, false);
 		}
 		else
 		{

@@ -3,7 +3,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using EquipItemDefines;
+using static EquipItemDefines;
 using EquipItem;
 
 public class MailBoxScrollUnit : MonoBehaviour
@@ -182,8 +182,8 @@ public class MailBoxScrollUnit : MonoBehaviour
         {
             // Only equipment types 100-104 need a free inventory slot; when the count has reached
             // the capacity the request is never sent.
-            if (CRSystem.instance.inventory.GetEquipItemCount() >= 
-                CRSystem.instance.inventory.inventorycount)
+            if (CRSystem.instance.itemInventory.GetEquipItemCount() >= 
+                CRSystem.instance.itemInventory.inventorycount)
             {
                 PopUp.Create(PopUp.eStyle.Done
                            , null

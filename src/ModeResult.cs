@@ -36,9 +36,9 @@ public class ModeResult : MonoBehaviour
     SetTitleLabel();
     SetButton();
 
-    if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
-      m_ScoreList.InitScoreList(CRSystem.Instance.m_ePlayMode);
+      m_ScoreList.InitScoreList(CRSystem.instance.playLevel);
     }
     else
     {
@@ -49,15 +49,15 @@ public class ModeResult : MonoBehaviour
 
   private void SetTitleLabel()
   {
-    if (CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.Jewel)
+    if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
     {
       m_TitleName.text = Localization.instance.Get("DriveModeState");
     }
-    else if (CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.Boss)
+    else if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.Boss)
     {
       m_TitleName.text = Localization.instance.Get("BossModeState");
     }
-    else if (CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.TimeAttack)
+    else if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.TimeAttack)
     {
       m_TitleName.text = Localization.instance.Get("TimeAttack");
     }
@@ -65,7 +65,7 @@ public class ModeResult : MonoBehaviour
 
   private void SetHaveGold()
   {
-    m_HaveGold.text = PlayerDataBase.playerData.gold.ToString();
+    m_HaveGold.text = PlayerDataBase.instance.goldAmount.ToString();
   }
 
   /// <summary>
@@ -81,7 +81,7 @@ public class ModeResult : MonoBehaviour
 
     // Set Canvas
     if (m_ResultManager.m_IsEnableHurdleMode &&
-      CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+      CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
       NGUITools.SetActive(m_ButtonGroup[(int)eButton.OkButton].gameObject, true);
     }
@@ -122,7 +122,7 @@ public class ModeResult : MonoBehaviour
     GameObject popup = GameObject.FindGameObjectWithTag("Popup");
     FadeEffect.Shot(popup, Color.black, 0f, 1f, 1f, false);
     Player.instance.Clear();
-    CRSystem.Instance.returnPage = eLobbyTabPageType;
+    CRSystem.instance.lobbyTabPage = eLobbyTabPageType;
 
     UIButton senderButton = sender.GetComponent<UIButton>();
     if (senderButton != null)
@@ -132,14 +132,13 @@ public class ModeResult : MonoBehaviour
       senderButton.isEnabled = false;
     }
 
-    // An attached random driver is cleared and a new random driver number is drawn for the next
-    // run.
+    // An attached random driver is cleared and the driver goes back to the player's main driver.
     if (DriverDataBase.inst.randomDriverdata.isHave &&
       DriverDataBase.inst.randomDriverdata.isAttached)
     {
       DriverDataBase.inst.randomDriverdata.Clear();
-      int _eRandomDriverdata = CRSystem.Instance.LotTheRandomDriverNumber();
-      Player.instance.randomDriverNumber = _eRandomDriverdata;
+      int _eRandomDriverdata = CRSystem.instance.GetMainDriverEquipClientIndex();
+      Player.instance.driverNo = _eRandomDriverdata;
     }
 
     System.GC.Collect();

@@ -28,7 +28,7 @@ public class ModeScoreList : MonoBehaviour
   /// </summary>
   private void SetScoreUnit()
   {
-    if (m_Mode == CRSystem.ePlayLevel.Jewel)
+    if (m_Mode == CRSystem.ePlayLevel.Normal)
     {
       m_ModeUnitNum = m_DriveModeUnitScoreType.Length;
     }
@@ -53,7 +53,7 @@ public class ModeScoreList : MonoBehaviour
 
       ScoreUnit unit = _scoreUnit.GetComponent<ScoreUnit>();
 
-      if (m_Mode == CRSystem.ePlayLevel.Jewel)
+      if (m_Mode == CRSystem.ePlayLevel.Normal)
       {
         unit.SetScoreUnit(m_DriveModeUnitScoreType[_count]);
       }
@@ -68,8 +68,8 @@ public class ModeScoreList : MonoBehaviour
   private void IsRecordScore()
   {
     // No saved entry counts as zero, so any score is a record.
-    int savedScore = (CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode) != null) ? CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode).score : 0;
-    int myScore = Player.instance.score;
+    int savedScore = (CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel) != null) ? CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel).score : 0;
+    int myScore = Player.instance.totalResultScore;
 
     // On a record the buttons stay hidden until the celebration's end turns them back on.
     if (myScore >= savedScore)

@@ -22,13 +22,13 @@ public class MoneyInfo : MonoBehaviour
 	/// </summary>
 	public long myMoney
 	{
-		get { return PlayerDataBase.instance.gold; }
+		get { return PlayerDataBase.instance.goldAmount; }
 		set { }
 	}
 
 	public long myTrophy
 	{
-		get { return PlayerDataBase.instance.trophy; }
+		get { return PlayerDataBase.instance.trophyCount; }
 		set { }
 	}
 
@@ -114,7 +114,7 @@ public class MoneyInfo : MonoBehaviour
 	/// </summary>
 	public void _UpdateUI()
 	{
-		label[0].text = PlayerDataBase.instance.gold.ToString();
-		label[1].text = PlayerDataBase.instance.trophy.ToString();
+		label[0].text = PlayerDataBase.instance.goldAmount.ToString();
+		label[1].text = PlayerDataBase.instance.trophyCount.ToString();
 	}
 }

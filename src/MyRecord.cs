@@ -65,91 +65,91 @@ public class MyRecord : MonoBehaviour {
 
 		string title = Localization.instance.Get("RecordDistance");
 		local.SetLabel("0_Title_Label", title);
-		local.SetLabel("0_Value_Label", PlayerDataBase.currentInfo.play_Distance_Init.ToString());
+		local.SetLabel("0_Value_Label", PlayerDataBase.instance.play_Distance_Init.ToString());
 
 		title = Localization.instance.Get("RecordTotalDistance");
 		local.SetLabel("1_Title_Label", title);
-		local.SetLabel("1_Value_Label", PlayerDataBase.currentInfo.distanceTotal.ToString());
+		local.SetLabel("1_Value_Label", PlayerDataBase.instance.distanceTotal.ToString());
 
 		title = Localization.instance.Get("RecordMaxSpeed");
 		local.SetLabel("2_Title_Label", title);
-		local.SetLabel("2_Value_Label", PlayerDataBase.currentInfo.speed.ToString());
+		local.SetLabel("2_Value_Label", PlayerDataBase.instance.speed.ToString());
 
 		title = Localization.instance.Get("RecordMaxGold");
 		local.SetLabel("3_Title_Label", title);
-		local.SetLabel("3_Value_Label",PlayerDataBase.currentInfo.play_EarnGold_Init.ToString());
+		local.SetLabel("3_Value_Label",PlayerDataBase.instance.play_EarnGold_Init.ToString());
 
 		title = Localization.instance.Get("RecordMaxCombo");
 		local.SetLabel("4_Title_Label", title);
-		local.SetLabel("4_Value_Label", PlayerDataBase.currentInfo.play_MaxCombo_Init.ToString()); 
+		local.SetLabel("4_Value_Label", PlayerDataBase.instance.play_MaxCombo_Init.ToString()); 
 
 		title = Localization.instance.Get("RecordTotalCombo");
 		local.SetLabel("5_Title_Label", title);
-		local.SetLabel("5_Value_Label", PlayerDataBase.currentInfo.play_ComboTotal_Init.ToString());  
+		local.SetLabel("5_Value_Label", PlayerDataBase.instance.play_ComboTotal_Init.ToString());  
 
 		title = Localization.instance.Get("RecordMaxScore");
 		local.SetLabel("6_Title_Label", title);
-		local.SetLabel("6_Value_Label", PlayerDataBase.currentInfo.play_EarnScore_Init.ToString());
+		local.SetLabel("6_Value_Label", PlayerDataBase.instance.play_EarnScore_Init.ToString());
 		
 		title = Localization.instance.Get("RecordMaxPoint");
 		local.SetLabel("7_Title_Label", title);
-		local.SetLabel("7_Value_Label", PlayerDataBase.currentInfo.play_ExchangePoint_Init.ToString());
+		local.SetLabel("7_Value_Label", PlayerDataBase.instance.play_ExchangePoint_Init.ToString());
 		
 		title = Localization.instance.Get("RecordGoldAmt");
 		local.SetLabel("8_Title_Label", title);
-		local.SetLabel("8_Value_Label", PlayerDataBase.currentInfo.play_Gold_Init.ToString());
+		local.SetLabel("8_Value_Label", PlayerDataBase.instance.play_Gold_Init.ToString());
 		
 		title = Localization.instance.Get("RecordGoldUse");
 		local.SetLabel("9_Title_Label", title);
-		local.SetLabel("9_Value_Label",PlayerDataBase.currentInfo.play_Gold_Use.ToString());
+		local.SetLabel("9_Value_Label",PlayerDataBase.instance.play_Gold_Use.ToString());
 		
 		title = Localization.instance.Get("RecordPlayCount");
 		local.SetLabel("10_Title_Label", title);
-		local.SetLabel("10_Value_Label",PlayerDataBase.currentInfo.play_LoopPlayCount_Init.ToString());
+		local.SetLabel("10_Value_Label",PlayerDataBase.instance.play_LoopPlayCount_Init.ToString());
 		
 		title = Localization.instance.Get("RecordCrachCount");
 		local.SetLabel("11_Title_Label", title);
-		local.SetLabel("11_Value_Label",PlayerDataBase.currentInfo.obs_Collision_Init.ToString());
+		local.SetLabel("11_Value_Label",PlayerDataBase.instance.obs_Collision_Init.ToString());
 
 		title = Localization.instance.Get("RecordMaxSpeedCrashCount");
 		local.SetLabel("12_Title_Label", title);
-		local.SetLabel("12_Value_Label",PlayerDataBase.currentInfo.obs_MaxSpeedCrash_Init.ToString());
+		local.SetLabel("12_Value_Label",PlayerDataBase.instance.obs_MaxSpeedCrash_Init.ToString());
 		
 		title = Localization.instance.Get("RecordTotalCarDestroyCount");
 		local.SetLabel("13_Title_Label", title);
-		local.SetLabel("13_Value_Label",PlayerDataBase.currentInfo.obs_KillPolice_Init.ToString());
+		local.SetLabel("13_Value_Label",PlayerDataBase.instance.obs_KillPolice_Init.ToString());
 
 		title = Localization.instance.Get("RecordJumpCount");
 		local.SetLabel("14_Title_Label", title);
-		local.SetLabel("14_Value_Label",PlayerDataBase.currentInfo.conLevel_Up_Init.ToString());
+		local.SetLabel("14_Value_Label",PlayerDataBase.instance.conLevel_Up_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem1Use");
 		local.SetLabel("15_Title_Label", title);
-		local.SetLabel("15_Value_Label",PlayerDataBase.currentInfo.play_UseSpeedItem_Init.ToString());
+		local.SetLabel("15_Value_Label",PlayerDataBase.instance.play_UseSpeedItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem2Use");
 		local.SetLabel("16_Title_Label", title);
-		local.SetLabel("16_Value_Label",PlayerDataBase.currentInfo.play_UseExchangeCoinItem_Init.ToString());
+		local.SetLabel("16_Value_Label",PlayerDataBase.instance.play_UseExchangeCoinItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem3Use");
 		local.SetLabel("17_Title_Label", title);
-		local.SetLabel("17_Value_Label",PlayerDataBase.currentInfo.play_UseMagnetCatchItem_Init.ToString());
+		local.SetLabel("17_Value_Label",PlayerDataBase.instance.play_UseMagnetCatchItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem4Use");
 		local.SetLabel("18_Title_Label", title);
-		local.SetLabel("18_Value_Label",PlayerDataBase.currentInfo.play_UseCarCrashFeverItem_Init.ToString());
+		local.SetLabel("18_Value_Label",PlayerDataBase.instance.play_UseCarCrashFeverItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem5Use");
 		local.SetLabel("19_Title_Label", title);
-		local.SetLabel("19_Value_Label",PlayerDataBase.currentInfo.play_UseCrashCatchItem_Init.ToString());
+		local.SetLabel("19_Value_Label",PlayerDataBase.instance.play_UseCrashCatchItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem6Use");
 		local.SetLabel("20_Title_Label", title);
-		local.SetLabel("20_Value_Label", PlayerDataBase.currentInfo.play_UseCarMagnetItem_Init.ToString());
+		local.SetLabel("20_Value_Label", PlayerDataBase.instance.play_UseCarMagnetItem_Init.ToString());
 		
 		title = Localization.instance.Get("RecordItem7Use");
 		local.SetLabel("21_Title_Label", title);
-		local.SetLabel("21_Value_Label", PlayerDataBase.currentInfo.play_UseSpeedMaxItem_Init.ToString());		
+		local.SetLabel("21_Value_Label", PlayerDataBase.instance.play_UseSpeedMaxItem_Init.ToString());		
 	}
 
 	void OnExit()

@@ -115,7 +115,7 @@ public class NetDispatcher : MonoBehaviour
 		}
 	}
 
-	public IEnumerator DispatchSync(NetQuery.NetQueryData queryData, NetDispatcherResult result, bool isCrypto)
+	public IEnumerator DispatchSync(NetQuery.NetQueryData queryData, NetDispatcherResult result, bool isCrypto = true)
 	{
 		curQueryData = queryData;
 		curResult = result;
@@ -227,7 +227,7 @@ public class NetDispatcher : MonoBehaviour
 		{
 			byte[]	postData = null;
 
-			postData = _BuildPacketStream(queryData.queryString, isCrypto);
+			postData = _BuildPacketStream(queryData.queryString, ref isCrypto);
 			string	requestURL = Generic_HTTP.MakeFullURL(queryData.url);
 			www = new WWW(requestURL, postData, HTTP.instance.getHeader(isCrypto, isCompulsion));
 		}
@@ -239,7 +239,7 @@ public class NetDispatcher : MonoBehaviour
 		return www;
 	}
 
-	protected byte[] _BuildPacketStream(string queryString, bool isCrypto)
+	protected byte[] _BuildPacketStream(string queryString, ref bool isCrypto)
 	{
 		string cryptoKey = HTTP.instance.cryptoKey;
 		string initialVector = HTTP.instance.initialVector;
@@ -248,7 +248,7 @@ public class NetDispatcher : MonoBehaviour
 		if(isCrypto)
 		{
 			// With no key or vector, the body goes out as plain UTF-8 even though encryption was
-			// asked for.
+			// asked for, and isCrypto is cleared so the headers say application/json.
 			if(string.IsNullOrEmpty(cryptoKey) || string.IsNullOrEmpty(initialVector))
 			{
 				isCrypto = false;

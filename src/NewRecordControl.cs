@@ -33,7 +33,7 @@ public class NewRecordControl : MonoBehaviour
     m_CurrentResultButtonPanel = _buttonPanel;
     m_CurrentState = _State;
 
-    if (CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.TimeAttack)
     {
       m_NewRecordName.transform.localPosition = new Vector3(480, 100, 0);
       m_NumericGroup.transform.localPosition = new Vector3(465, 0, 0);
@@ -56,17 +56,17 @@ public class NewRecordControl : MonoBehaviour
   {
     if (m_CurrentState == ResultManager.eResultState.TotalResult)
     {
-      m_NumericGroup.SetNumericSprite(CRSystem.Instance.Calulate(Player.instance.score));
+      m_NumericGroup.SetNumericSprite(CRSystem.instance.GetMyScore(Player.instance.totalResultScore));
     }
     else if (m_CurrentState == ResultManager.eResultState.ModeResult)
     {
-      if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+      if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
       {
-        m_NumericGroup.SetNumericSprite(Player.instance.score);
+        m_NumericGroup.SetNumericSprite(Player.instance.totalResultScore);
       }
       else
       {
-        m_NumericGroup.SetDateTimeSprite(Player.instance.score);
+        m_NumericGroup.SetDateTimeSprite(Player.instance.totalResultScore);
       }
     }
   }
@@ -77,7 +77,7 @@ public class NewRecordControl : MonoBehaviour
 
   private void StartAnimation()
   {
-    if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
       StartCoroutine(Animation());
     }
@@ -129,7 +129,7 @@ public class NewRecordControl : MonoBehaviour
     // With hurdle mode on outside time attack, the rank check waits for the total screen;
     // otherwise it runs on the mode screen.
     if (m_ResultManager.m_IsEnableHurdleMode &&
-      CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+      CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
       if (m_CurrentState == ResultManager.eResultState.TotalResult)
         CheckChangeRank();
@@ -193,15 +193,15 @@ public class NewRecordControl : MonoBehaviour
   /// </summary>
   public void CheckChangeRank()
   {
-    CRSystem.RankData MyRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
+    CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
-    if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+    if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
     {
-      if (MyRank.score <= Player.instance.score)
+      if (MyRank.score <= Player.instance.totalResultScore)
       {
-        CRSystem.RankData MyTotalRank = CRSystem.Instance.GetRank(CRSystem.eRankType.Total);
-        int TotalScore = CRSystem.Instance.Calulate(Player.instance.score);
-        CRSystem.RankData TargetRank = CRSystem.Instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
+        CRSystem.RankData MyTotalRank = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
+        int TotalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
+        CRSystem.RankData TargetRank = CRSystem.instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
 
         if (TargetRank != null && TargetRank.rank < MyTotalRank.rank)
         {
@@ -211,7 +211,7 @@ public class NewRecordControl : MonoBehaviour
     }
     else
     {
-      CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.score);
+      CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.totalResultScore);
 
       if (TargetRank != null)
       {

@@ -160,7 +160,7 @@ public class NoneBuyUser : PopupBase
 				// サーバー通信成功したら、Serverから受け取ったデータを使って各種アイテムの個数を更新する
 				NetRecive.UserInfo recivePacket = dispatcherResult.GetReciveData< NetRecive.UserInfo > ();
 
-				CRSystem.instance.UpdatePlayerInfo( recivePacket, false);
+				CRSystem.instance.SetUserInfo( recivePacket, false);
 			}
 		}
 	}

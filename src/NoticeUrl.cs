@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameUIModule.TitleScene;
 using System;
 
 public class NoticeUrl : MonoBehaviour 
@@ -47,7 +48,7 @@ public class NoticeUrl : MonoBehaviour
         isDestory = destroy;
     }
 
-    public void Show(string url, bool destroy)
+    public void Show(string url, bool destroy = true)
     {
         m_IsCheckGabDay = false;
         GameObject goPopup = GameObject.FindGameObjectWithTag("Popup");

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CRSystem;
+using static CRSystem;
 
 /// <summary>
 /// 프렌드 초청 페이지

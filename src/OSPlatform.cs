@@ -60,10 +60,10 @@ public class OSPlatform {
 			NetDispatcherResult dispatchResult = new NetDispatcherResult();
 			// Dispatched synchronously so the server sees the logout before the scene reloads or
 			// the app quits.
-			NetDispatcher.instance.DispatchSync( query, dispatchResult, true );
+			NetDispatcher.instance.StartCoroutine(NetDispatcher.instance.DispatchSync( query, dispatchResult, true ));
 
 			// 로그아웃 로그
-			Generic_HTTP_Log.LogOut(PlayerDataBase.getData.mail, PlayerDataBase.getData.member, PlayerDataBase.getData.facebook);
+			Generic_HTTP_Log.LogOut(PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount);
 
 			// Cleared after the request and log so they still run as a logged-in session.
 			HTTP.instance.isLogin = false;

@@ -62,6 +62,13 @@ public class Obf_CarCalculation
     /// </summary>
     private static IntCrypto crypt_WEIGHT_SCORE = new IntCrypto(1000);
 
+    /// <summary>
+    /// Points of a jewel per combo step, of a rival beaten and of a boss per level.
+    /// </summary>
+    private static IntCrypto crypt_RATE_JEWEL_POINT = new IntCrypto(100);
+    private static IntCrypto crypt_RATE_RIVAL_POINT = new IntCrypto(5000);
+    private static IntCrypto crypt_RATE_BOSS_POINT = new IntCrypto(100000);
+
     protected static int ACCEL_CHANCHA
     {
         get
@@ -219,6 +226,30 @@ public class Obf_CarCalculation
         get
         {
             return crypt_WEIGHT_SCORE.Get();
+        }
+    }
+
+    protected static int RATE_JEWEL_POINT
+    {
+        get
+        {
+            return crypt_RATE_JEWEL_POINT.Get();
+        }
+    }
+
+    protected static int RATE_RIVAL_POINT
+    {
+        get
+        {
+            return crypt_RATE_RIVAL_POINT.Get();
+        }
+    }
+
+    protected static int RATE_BOSS_POINT
+    {
+        get
+        {
+            return crypt_RATE_BOSS_POINT.Get();
         }
     }
 }

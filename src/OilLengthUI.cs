@@ -39,7 +39,7 @@ public class OilLengthUI : MonoBehaviour {
             return ;
         float	diff;
 
-		if( CRSystem.instance.stagePlayLevel != CRSystem.ePlayLevel.TimeAttack )
+		if( CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack )
 		{
 			diff = this.itemGroup.GetNextOilLength();
 		}
@@ -79,7 +79,7 @@ public class OilLengthUI : MonoBehaviour {
             if( this.delayTime >= 0.2f )
             {
                 this.carIconW.enabled = !this.carIconW.enabled;
-				if( CRSystem.instance.stagePlayLevel != CRSystem.ePlayLevel.TimeAttack )
+				if( CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack )
 				{
                 	this.endIconW.enabled = !this.endIconW.enabled;
 				}
@@ -107,7 +107,7 @@ public class OilLengthUI : MonoBehaviour {
         this.isInit = true;
 
 		// Time attack shows only its own end icon, other modes hide it.
-		if( CRSystem.instance.stagePlayLevel == CRSystem.ePlayLevel.TimeAttack )
+		if( CRSystem.instance.playLevel == CRSystem.ePlayLevel.TimeAttack )
 		{
 			NGUITools.SetActive( this.endIconW.gameObject, false );
 			NGUITools.SetActive( this.m_EndIcon.gameObject, false );

@@ -153,7 +153,7 @@ private void OnExit()
 	IEnumerator WaitForWithDrawal()
 	{
 		NetQuery.WithDrawal query = new NetQuery.WithDrawal();
-		query.Init();
+		query.Build();
 
 		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
@@ -161,7 +161,7 @@ private void OnExit()
 		yield return StartCoroutine( NetDispatcher.instance.DispatchSync( query, dispatcherResult ));
 		Loading.ReleaseObject();
 
-		Generic_HTTP_Log.WithDrawal(PlayerDataBase.instance.selectedCharacterIndex, PlayerDataBase.instance.selectedCarIndex, PlayerDataBase.instance.trophy);
+		Generic_HTTP_Log.WithDrawal(PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount);
 
 		if( dispatcherResult.isSuccess )
 		{
@@ -229,13 +229,13 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void OnSoundFlag()
 	{
-		if(CRSystem.instance.soundFlag == 0)
+		if(CRSystem.instance.isSound == 0)
 		{
-			CRSystem.instance.soundFlag = 1;
+			CRSystem.instance.isSound = 1;
 		}
 		else
 		{
-			CRSystem.instance.soundFlag = 0;
+			CRSystem.instance.isSound = 0;
 		}
 
 		CheckSoundFlag();
@@ -244,11 +244,11 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void OnAlert()
 	{
-		if(CRSystem.instance.isBoastReject == true)
+		if(CRSystem.instance.boastReject == true)
 		{
 			StartCoroutine(WaitForOnAlert(false));
 		}
-		else if(CRSystem.instance.isBoastReject == false)
+		else if(CRSystem.instance.boastReject == false)
 		{
 			StartCoroutine(WaitForOnAlert(true));
 		}
@@ -284,10 +284,10 @@ private void OnExit()
 
 		if( Glocalization.instance.spec.isDebugLog ) Debug.Log( "[OptionMain::BoastAbleComplelte]" );
 
-		CRSystem.instance.isBoastReject = !CRSystem.instance.isBoastReject;
+		CRSystem.instance.boastReject = !CRSystem.instance.boastReject;
 
-		CRSystem.RankData rankData = CRSystem.instance.GetRankData( CRSystem.instance.userSeq );
-		if( rankData != null ) rankData.boastReject = CRSystem.instance.isBoastReject;
+		CRSystem.RankData rankData = CRSystem.instance.GetMyInfo( CRSystem.eRankType.Total );
+		if( rankData != null ) rankData.boastReject = CRSystem.instance.boastReject;
 
 		CheckBoastAble();
 	}
@@ -302,7 +302,7 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void OnRecvMsg()
 	{
-		if(PlayerDataBase.instance.isSendTire)
+		if(PlayerDataBase.instance.canPresent)
 		{
 			StartCoroutine(WaitForOnRecvMsg(false));
 		}
@@ -341,14 +341,14 @@ private void OnExit()
 		if( Glocalization.instance.spec.isDebugLog ) Debug.Log( "OptionMain::GiftAblecomplete" );
 
 		Loading.ReleaseObject();
-		PlayerDataBase.instance.isSendTire = !PlayerDataBase.instance.isSendTire;
+		PlayerDataBase.instance.canPresent = !PlayerDataBase.instance.canPresent;
 
-		CRSystem.RankData rankData = CRSystem.instance.GetRankData( CRSystem.instance.userSeq );
-		if( rankData != null ) rankData.canPresent = PlayerDataBase.instance.isSendTire;
+		CRSystem.RankData rankData = CRSystem.instance.GetMyInfo( CRSystem.eRankType.Total );
+		if( rankData != null ) rankData.canPresent = PlayerDataBase.instance.canPresent;
 
 		CheckRecvMsg();
 
-		Generic_HTTP_Log.PresentReceive( PlayerDataBase.instance.isSendTire );
+		Generic_HTTP_Log.PresentReceive( PlayerDataBase.instance.canPresent );
 	}
 
 	//----------------------------------------------------------------------------*/
@@ -402,7 +402,7 @@ private void OnExit()
 		if( Glocalization.instance.spec.isDebugLog ) Debug.Log( "OptionMain::PrivacyAgreeCompleteServer" );
 
 		Loading.ReleaseObject();
-		CRSystem.instance.privacyFlag = CRSystem.instance.privacyFlag == 0 ? 1 : 0;
+		CRSystem.instance.canCheckPrivacyShowed = CRSystem.instance.canCheckPrivacyShowed == 0 ? 1 : 0;
 
 		CheckPrivacyAble();
 
@@ -427,7 +427,7 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void OnQualityFlag()
 	{
-		PlayOption.eQuality quality = CRSystem.instance.IsQuality( PlayOption.eQuality.Low ) ? PlayOption.eQuality.High : PlayOption.eQuality.Low;
+		PlayOption.eQuality quality = CRSystem.instance.IsEnableQuality( PlayOption.eQuality.Low ) ? PlayOption.eQuality.Default : PlayOption.eQuality.Low;
 		CRSystem.instance.SetQuality( quality );
 		
 		CheckQualityFlag();
@@ -436,7 +436,7 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void CheckRecvMsg()
 	{
-		if(PlayerDataBase.instance.isSendTire)
+		if(PlayerDataBase.instance.canPresent)
 		{
 			recvMsgSprite.spriteName = "switch_on";
 		}
@@ -449,7 +449,7 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void CheckSoundFlag()
 	{
-		if(CRSystem.instance.soundFlag == 0)
+		if(CRSystem.instance.isSound == 0)
 		{
 			AudioListener.volume = 0.0f;
 			soundSprite.spriteName = "switch_off";
@@ -464,17 +464,17 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void CheckQualityFlag()
 	{
-		qualitySprite.spriteName = CRSystem.instance.IsQuality( PlayOption.eQuality.Low ) ? "switch_on" : "switch_off";
+		qualitySprite.spriteName = CRSystem.instance.IsEnableQuality( PlayOption.eQuality.Low ) ? "switch_on" : "switch_off";
 	}
 	
 	//----------------------------------------------------------------------------*/
 	private void CheckBoastAble()
 	{
-		if(CRSystem.instance.isBoastReject == true)
+		if(CRSystem.instance.boastReject == true)
 		{
 			boastSprite.spriteName = "switch_off";
 		}
-		else if(CRSystem.instance.isBoastReject == false)
+		else if(CRSystem.instance.boastReject == false)
 		{
 			boastSprite.spriteName = "switch_on";
 		}
@@ -483,7 +483,7 @@ private void OnExit()
 	//----------------------------------------------------------------------------*/
 	private void CheckPrivacyAble()
 	{
-		if(CRSystem.instance.privacyFlag == 1)
+		if(CRSystem.instance.canCheckPrivacyShowed == 1)
 		{
 			privacySprite.spriteName = "switch_off";
 		}

@@ -8,7 +8,7 @@ public class PauseMenu : MonoBehaviour {
 	/// </summary>
 	void OnPressedPauseButton( GameObject sender )
 	{
-		if( CRSystem.instance.isIphoneGuestMode )
+		if( CRSystem.instance.isGuestLogin )
 		{
 			if( Glocalization.instance.spec.isDebugLog ) 
 			{

@@ -332,16 +332,16 @@ public class Player : Obf_Player
 		if (carName == "Phantom") {
 			if (driverNo == 12) {
 				string name = string.Format("Player_{0}_Pumpkin_{1}", carName , userCarClassType.ToString());
-				if (CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) name += "_LOW";
+				if (CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) name += "_LOW";
 				body = Instantiate(AssetBundleManager.instance.GetResourceGameObject(carName, name)) as GameObject;
 			} else {
 				string name = string.Format("Player_{0}_{1}", carName , userCarClassType.ToString());
-				if (CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) name += "_LOW";
+				if (CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) name += "_LOW";
 				body = Instantiate(AssetBundleManager.instance.GetResourceGameObject(carName, name)) as GameObject;
 			}
 		} else {
 			string name = string.Format("Player_{0}_{1}", carName, userCarClassType.ToString());
-			if (CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) name += "_LOW";
+			if (CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) name += "_LOW";
 			body = Instantiate(AssetBundleManager.instance.GetResourceGameObject(carName, name)) as GameObject;
 		}
 		body.AddComponent("EffectManager");
@@ -422,7 +422,7 @@ public class Player : Obf_Player
 		ResetPonySounds();
 
 		string path = "PlayerEffect";
-		if (CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) path = path + "_Low";
+		if (CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) path = path + "_Low";
 		
 		playerEffect = Instantiate(AssetBundleManager.instance.GetResourceBasicObject("PlayerEffect", path)) as GameObject;
 		NGUITools.SetActive(playerEffect, true);
@@ -480,10 +480,10 @@ public class Player : Obf_Player
 		// Apply Item Option.
 		_ApplyItemOption();
 
-		if (CRSystem.instance.mItemDB != null) {
-			hasEmergencyItem = CRSystem.instance.mItemDB.GetItemCount(CRSystem.eItemCode.Emergency) > 0;
+		if (CRSystem.instance.currentItemCount != null) {
+			hasEmergencyItem = CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.Emergency) > 0;
 			// At most 5 turbos are carried into a run.
-			turboCount = Mathf.Min(CRSystem.instance.mItemDB.GetItemCount(CRSystem.eItemCode.Turbo), 5);
+			turboCount = Mathf.Min(CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.Turbo), 5);
 		}
 
 #region #Change ...
@@ -804,9 +804,9 @@ public class Player : Obf_Player
 	/// <summary>Applies user item ability.</summary>
 	private void _ApplyItemAbility()
 	{
-		if (0 < CRSystem.instance.mUseItemList.Count)
+		if (0 < CRSystem.instance.itemList.Count)
 		{
-			foreach (CRSystem.ItemUnit item in CRSystem.instance.mUseItemList)
+			foreach (CRSystem.ItemUnit item in CRSystem.instance.itemList)
 			{
 				CRSystem.eItemCode itemCode = (CRSystem.eItemCode)item.itemCode;
 				if (false == item.used) continue;
@@ -951,9 +951,9 @@ public class Player : Obf_Player
 				Clear();
 
 				int score;
-				if (CRSystem.instance.GetMyRankData(m_CurrentPlayMode) != null)
+				if (CRSystem.instance.GetMyInfo(m_CurrentPlayMode) != null)
 				{
-					score = CRSystem.instance.GetMyRankData(m_CurrentPlayMode).score;
+					score = CRSystem.instance.GetMyInfo(m_CurrentPlayMode).score;
 				}
 				else
 				{
@@ -1758,9 +1758,9 @@ public class Player : Obf_Player
 				{
 					HTTP_UseItem useItem = (HTTP_UseItem)HTTP_Recv.instance.GetRecvData("HTTP_UseItem");
 
-					CRSystem.instance.AddServerMessages(useItem.missions, false);
+					CRSystem.instance.SetMission(useItem.missions, false);
 
-					CRSystem.instance.mItemDB.SetItemCount((CRSystem.eItemCode)useItem.itemCode, useItem.itemCount);
+					CRSystem.instance.currentItemCount.SetItemCount((CRSystem.eItemCode)useItem.itemCode, useItem.itemCount);
 
 					Generic_HTTP_Log.ItemUse(useItem.itemCode);
 				}
@@ -1852,7 +1852,7 @@ public class Player : Obf_Player
 			{
 				NetQuery.FF query = new NetQuery.FF();
 				query.Build(destroyCount, totalResultScore, 0, maxChaCombo, carIndex, CRSystem.instance.デフォルトコース番号, maxSpeedCrashCount, 0, gameMode,
-					jumpCount, totalResultScore, (long)(moveDistance * 2), topSpeed, coin, crashCount, useSkillListNo, CRSystem.instance.mUsedCamera, CRSystem.instance.getReallocTimes(), chaCount, rivalWinCount);
+					jumpCount, totalResultScore, (long)(moveDistance * 2), topSpeed, coin, crashCount, useSkillListNo, CRSystem.instance.mUsedCamera, CRSystem.instance.GetBestDriveClientIndex(), chaCount, rivalWinCount);
 
 				NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 				Loading.Create("GameServerGameFinish");
@@ -1868,7 +1868,7 @@ public class Player : Obf_Player
 				if (true == ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.LetterEvent))
 				{
 					NetQuery.ObtainLetter cmd = new NetQuery.ObtainLetter();
-					cmd.PacketSend(instance.GetGameMode(), instance.BossCreditGetLevel);
+					cmd.Build(instance.GetGameMode(), instance.BossCreditGetLevel);
 
 					Loading.Create("ObtainLetter");
 					yield return StartCoroutine(NetDispatcher.instance.DispatchSync(cmd, dispatcherResult, true));
@@ -1904,10 +1904,10 @@ public class Player : Obf_Player
 	/// <summary>Completed Time Attack mode server send.</summary>
 	private void TimeAttackFinishToServer(NetRecive.TimeAttackFinish packet)
 	{
-		PlayerDataBase.instance.player_info.total_credit = (int)packet.total_credit;
-		PlayerDataBase.instance.player_info.used_credit = (int)packet.used_credit;
+		PlayerDataBase.instance.goldAmount = (int)packet.total_credit;
+		PlayerDataBase.instance.play_Gold_Use = (int)packet.used_credit;
 
-		CRSystem.instance.AddServerMessages(packet.m_MissionLst, false);
+		CRSystem.instance.SetMission(packet.m_MissionLst, false);
 
 		string cameraType = instance.changeCamera.type.ToString();
 
@@ -1915,9 +1915,9 @@ public class Player : Obf_Player
 
 		uiMgr.Hide();
 		m_ResultManager.GetComponent<ResultManager>().InitResult();
-		Generic_HTTP_Log.RacingEnd(CRSystem.instance.getReallocTimes(), carDynamicData.index, coin,
+		Generic_HTTP_Log.RacingEnd(CRSystem.instance.GetBestDriveClientIndex(), carDynamicData.index, coin,
 			(long)(moveDistance * 2), topSpeed, playTime.ToString(),
-			PlayerDataBase.instance.player_info.total_credit, maxChaCombo, destroyCount, totalResultScore,
+			PlayerDataBase.instance.goldAmount, maxChaCombo, destroyCount, totalResultScore,
 			itemUseList.ToString(), carDynamicData.userCarClassType.ToString(), "N", 0, cameraType, "003", bestJewelCombo, rivalWinCount);
 		GameEventSystem.instance.OnInGameCompleteFinish();
 	}
@@ -1925,10 +1925,10 @@ public class Player : Obf_Player
 	/// <summary>Completed Game Server Send.</summary>
 	private void GameEndCompleteServer(NetRecive.FF packet)
 	{
-		PlayerDataBase.instance.player_info.total_credit = (int)packet.ファンファーレ;
-		PlayerDataBase.instance.player_info.used_credit =(int) packet.エアホーン;
+		PlayerDataBase.instance.goldAmount = (int)packet.ファンファーレ;
+		PlayerDataBase.instance.play_Gold_Use =(int) packet.エアホーン;
 
-		CRSystem.instance.AddServerMessages(packet.groupLst, false);
+		CRSystem.instance.SetMission(packet.groupLst, false);
 
 		CRSystem.instance.server_time = packet.認証キー;
 
@@ -1939,13 +1939,13 @@ public class Player : Obf_Player
 		uiMgr.Hide();
 		m_ResultManager.GetComponent<ResultManager>().InitResult();
 
-		long reallocTimes = CRSystem.instance.getReallocTimes();
+		long reallocTimes = CRSystem.instance.GetBestDriveClientIndex();
 		var userCarIndex = carDynamicData.index;
 		CryptoInt stageMoney = coin;
 		var totalDistance = (long)(moveDistance * 2);
 		CryptoInt nextRewordDistance = topSpeed;
 		var playTime_ = playTime.ToString(); ;
-		var totalCredit = PlayerDataBase.instance.player_info.total_credit;
+		var totalCredit = PlayerDataBase.instance.goldAmount;
 		CryptoInt maxJewelCombo = maxChaCombo;
 		CryptoInt stageScore = destroyCount;
 		CryptoInt totalScore = totalResultScore;
@@ -2009,7 +2009,7 @@ public class Player : Obf_Player
 	private void CompleteVersusListServer()
 	{
 		Loading.ReleaseObject();
-		CRSystem.instance.RefreshEnemyListData();
+		CRSystem.instance.SetVersusData();
 		uiMgr.Hide();
 	}
 
@@ -2685,7 +2685,7 @@ public class Player : Obf_Player
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Bumper);
 					screen = CarCalculation.BullBumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);
 					destroyCount += 1;
 					crashBullBumperSound.Play();
 				}
@@ -2699,7 +2699,7 @@ public class Player : Obf_Player
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Bumper);
 					screen = CarCalculation.BumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
 					destroyCount += 1;
 				}
 				else
@@ -2779,7 +2779,7 @@ public class Player : Obf_Player
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Pushing);
 					screen = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
 					destroyCount += 1;
 					OnShowTutorial_Old(TutorialManager.eMessageType.PTTutorial6);
 				} else {
@@ -2814,7 +2814,7 @@ public class Player : Obf_Player
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Pushing);
 					screen = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
-					if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
 					destroyCount += 1;
 					OnShowTutorial_Old(TutorialManager.eMessageType.PTTutorial6);
 				} else {
@@ -2907,16 +2907,16 @@ public class Player : Obf_Player
 				slipped = 0;
 				if (IsHyperBooster())
 				{
-					screen = CarCalculation.HyperboosterClashPoint(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
+					screen = CarCalculation.GetHypnoScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
 				}
 				else
 				{
-					screen = CarCalculation.BoosterClashPoint(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
+					screen = CarCalculation.GetNitroScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
 				}
 
-				if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low))
+				if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low))
 				{
 					if (IsHyperBooster()) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);
 					else numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
@@ -2946,7 +2946,7 @@ public class Player : Obf_Player
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Jump);
 					screen = CarCalculation.JumpClashPoint(speed, destSpeed, mapStep, stageWeight, ItemOption.m_DestroyAddScore);
 					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, gameObject);
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, gameObject);
 					destroyCount += 1;
 				} else {
 					dest.ClashProc(this, speed, Car.eClashState.Front);
@@ -2956,7 +2956,7 @@ public class Player : Obf_Player
 				dest.ClashProc(this, speed, Car.eClashState.BladeWheel, Car.eDestoryEvent.Nitro);
 				screen = CarCalculation.BladeKnifeCrashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
 				driveScore += screen;
-				if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsPlayOptions(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);	
+				if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);	
 				destroyCount += 1;
 				break;
 		}
@@ -3446,7 +3446,7 @@ public class Player : Obf_Player
 		}
 
 		// Every branch that breaks ends up here, which tells the item it was collected.
-		item.ClashProc(null, 0.0f);
+		item.ClashProc(null, 0.0f, Car.eClashState.None);
 	}
 
 	/// <summary> Used item is the appearance of the icon that appears on the screen the function. </summary>
@@ -3672,9 +3672,9 @@ public class Player : Obf_Player
 		if (Glocalization.instance.spec.isDebugLog) Debug.Log("UserItemCompleteServer");
 		HTTP_UseItem useItem = (HTTP_UseItem)HTTP_Recv.instance.GetRecvData("HTTP_UseItem");
 
-		CRSystem.instance.AddServerMessages(useItem.missions, false);
+		CRSystem.instance.SetMission(useItem.missions, false);
 
-		CRSystem.instance.mItemDB.SetItemCount((CRSystem.eItemCode)useItem.itemCode, useItem.itemCount);
+		CRSystem.instance.currentItemCount.SetItemCount((CRSystem.eItemCode)useItem.itemCode, useItem.itemCount);
 
 		Generic_HTTP_Log.ItemUse(useItem.itemCode);
 	}
@@ -3715,7 +3715,7 @@ public class Player : Obf_Player
 			isEmergencyShown = true;
 			// A purchase needs strictly more credit than the cost, so a balance equal to 1500 is
 			// refused.
-			if (PlayerDataBase.instance.player_info.total_credit > subOilCost)
+			if (PlayerDataBase.instance.goldAmount > subOilCost)
 			{
 				_DoEmergency();
 				StartCoroutine(SendNetBuyUseItem(CRSystem.eItemCode.Emergency));
@@ -3761,8 +3761,8 @@ public class Player : Obf_Player
 		hasEmergencyItem = false;
 		isEmergencyShown = true;
 
-		PlayerDataBase.instance.player_info.total_credit -= subOilCost;
-		Generic_HTTP_Log.BuyUseItem(6, subOilCost, PlayerDataBase.instance.player_info.total_credit);
+		PlayerDataBase.instance.goldAmount -= subOilCost;
+		Generic_HTTP_Log.BuyUseItem(6, subOilCost, PlayerDataBase.instance.goldAmount);
 
 		itemUseList.Append(6);
 		itemUseList.Append("-");

@@ -9,7 +9,7 @@ public class PopupBase : MonoBehaviour
     /// Does nothing without a handler. The same PopupResult instance is reused, so a handler that
     /// keeps it sees its fields overwritten by the next call.
     /// </summary>
-    protected void SendResult(PopupResult.eResultType ResultType, System.Object param)
+    protected void SendResult(PopupResult.eResultType ResultType, System.Object param = null)
     {
         if (m_ResultHandle == null)    return;
 

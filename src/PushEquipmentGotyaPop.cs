@@ -78,7 +78,7 @@ public class PushEquipmentGotyaPop : PopupBase
 	public void OnGiftPage()
 	{
 		//マップがロバで受信できないので、ギフトに変更
-		CRSystem.instance.IsShowPopup = false;
+		CRSystem.instance._isShow = false;
 		GameEventSystem.instance.RequestChangeLobbyMainTab(CRSystem.eLobbyTabPage.MailboxAndInvitePage);
 		SendResult( PopupResult.eResultType.Done, null );		
 

@@ -54,7 +54,7 @@ public class RandomDriverPopup : PopupBase
             Loading.Create("BuyRandomDriver");
 
             NetQuery.BuyRandomDriver query = new NetQuery.BuyRandomDriver();
-            query.Set(isRetry);
+            query.Build(isRetry);
 
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
@@ -83,7 +83,7 @@ public class RandomDriverPopup : PopupBase
 
 	protected void _UIUpdate(NetRecive.BuyRandomDriver packet)
     {
-        long driverServerIndex = packet.driverIndex;
+        long driverServerIndex = packet.characterNo;
         DriverData driverData = DriverDataBase.inst.GetDriverDataFromServerIndex(driverServerIndex);
 
         // Leaves the popup open without initializing the UI if the server returns an unknown
@@ -97,9 +97,9 @@ public class RandomDriverPopup : PopupBase
         // Replaces the random driver with the new one, not yet attached.
         DriverDataBase.inst.randomDriverdata.Init(driverData, false);
 
-        // The server sends the next purchase price, and the gold field is set to it here; the log
+        // The server sends the gold left after the purchase, and the gold field is set to it; the log
         // is sent before this line so its gold difference uses the old value.
-        PlayerDataBase.inst.gold = packet.nextRandomDriverGold;
+        PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 
         m_MainUI.m_driverPop = this;
 
@@ -125,10 +125,10 @@ public class RandomDriverPopup : PopupBase
     void _SendLog(NetRecive.BuyRandomDriver packet, bool _retry)
     {
         Generic_HTTP_Log.Chance(
-        packet.driverIndex,
+        packet.characterNo,
         0,
-        PlayerDataBase.inst.gold - packet.nextRandomDriverGold,
-        packet.nextRandomDriverGold,
+        PlayerDataBase.instance.goldAmount - packet.remainGoldAmt,
+        packet.remainGoldAmt,
         _retry,
         1);
     }

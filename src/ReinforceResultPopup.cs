@@ -113,7 +113,7 @@ public class ReinforceResultPopup : PopupBase
 		{
 			NetQuery.EquipReinforce query = new NetQuery.EquipReinforce();
 			// The last argument is always 1 here.
-			query.SetData(this.BaseSid, this.MaterialSid, 1);
+			query.Build(this.BaseSid, this.MaterialSid, 1);
 			
 			NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 			yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult, true));
@@ -144,7 +144,7 @@ public class ReinforceResultPopup : PopupBase
 
 			NetRecive.EquipReinforce recivePacket = dispatcherResult.GetReciveData<NetRecive.EquipReinforce>();
 
-			PlayerDataBase.instance.gold = recivePacket.gold;
+			PlayerDataBase.instance.goldAmount = recivePacket.remainGoldAmt;
 			// The exit button only appears on a parsed reply; it stays hidden until the item is
 			// updated.
 			_UpdateReinforceItem(recivePacket);
@@ -152,9 +152,9 @@ public class ReinforceResultPopup : PopupBase
 
 			// Both SIDs are looked up after the update; the log reads static indexes from them and
 			// expects both items to still be present.
-			EquipItemDynamicData mainEquip = CRSystem.instance.equipItemManager.GetItembyIdx(BaseSid);
-			EquipItemDynamicData subEquip = CRSystem.instance.equipItemManager.GetItembyIdx(MaterialSid);
-			Generic_HTTP_Log.EquipReinForce(mainEquip.staticData.index, subEquip.staticData.index, recivePacket.isSuccess, recivePacket.gold);
+			EquipItemDynamicData mainEquip = CRSystem.instance.itemInventory.GetItembyIdx(BaseSid);
+			EquipItemDynamicData subEquip = CRSystem.instance.itemInventory.GetItembyIdx(MaterialSid);
+			Generic_HTTP_Log.EquipReinForce(mainEquip.staticData.index, subEquip.staticData.index, recivePacket.reinforceFlag, recivePacket.remainGoldAmt);
 		
 			break;
 		}
@@ -168,9 +168,9 @@ public class ReinforceResultPopup : PopupBase
 	/// </summary>
 	private void _UpdateReinforceItem(NetRecive.EquipReinforce reciveData)
 	{
-		m_item = CRSystem.instance.equipItemManager.GetItembyIdx(this.BaseSid);
+		m_item = CRSystem.instance.itemInventory.GetItembyIdx(this.BaseSid);
 		
-		if(reciveData.isSuccess == false)
+		if(reciveData.reinforceFlag == false)
 		{
 			NNUtil.SetActive(failgroupObj, true);
 			PlayFailEffect();
@@ -179,7 +179,7 @@ public class ReinforceResultPopup : PopupBase
 		{
 			NNUtil.SetActive(failgroupObj, false);
 			// 강화 성공
-			if(reciveData.subOption == 0)
+			if(reciveData.optionNo1 == 0)
 			{
 				// 옵션 강화 실패
 				PlaySuccessEffect();
@@ -187,15 +187,15 @@ public class ReinforceResultPopup : PopupBase
 			else
 			{
 				// 옵션 강화
-				m_item.subOptionData.AddSubOption(reciveData.subOption);
+				m_item.subOptionData.AddSubOption(reciveData.optionNo1);
 				PlaygreatSuccessEffect();
 			}
 			
 			// 강화 수치 적용
-			m_item.reinforceLV = reciveData.reinforceLV;
+			m_item.reinforceLV = reciveData.reinforceLevel;
 			
 			// The level and any new sub-option are stored back before the UI reads from m_item.
-			CRSystem.instance.equipItemManager.UpdataItem(m_item);
+			CRSystem.instance.itemInventory.UpdataItem(m_item);
 			
 			// 아이템 변화값으로 아이콘같은거 갈아엎기(해야할 동작이 같다)
 			itemsprites[(int)eItemsprite.eItemIcon].spriteName = m_item.staticData.iconFileName;

@@ -40,15 +40,15 @@ public class Result : MonoBehaviour {
   /// </summary>
   void CheckChangeRank()
   {
-    CRSystem.RankData MyTotalRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
+    CRSystem.RankData MyTotalRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
     // Equal counts as reaching the record. Assumes GetRank returns a non-null entry for the
     // current mode.
-    if (MyTotalRank.score <= Player.instance.score)
+    if (MyTotalRank.score <= Player.instance.totalResultScore)
     {
-      CRSystem.RankData MyRank = CRSystem.Instance.GetRank(CRSystem.eRankType.Total);
-      int TotalScore = CRSystem.Instance.Calulate(Player.instance.score);
-      CRSystem.RankData TargetRank = CRSystem.Instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
+      CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
+      int TotalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
+      CRSystem.RankData TargetRank = CRSystem.instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
 
       // A lower rank number is better, so this holds only when the compared entry sits above the
       // player.
@@ -65,11 +65,11 @@ public class Result : MonoBehaviour {
   /// </summary>
   void CheckChangeRankByTimeAttack()
   {
-    CRSystem.RankData MyRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
+    CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
-    if (MyRank.score > Player.instance.score)
+    if (MyRank.score > Player.instance.totalResultScore)
     {
-      CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.score);
+      CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.totalResultScore);
       // TargetRank may be null when no entry is passed; then no popup is armed.
       if (TargetRank != null && TargetRank.rank < MyRank.rank)
       {
@@ -85,8 +85,8 @@ public class Result : MonoBehaviour {
   void CreateChangeRankByTimeAttack()
   {
     CheckTime = false;
-    CRSystem.RankData MyRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
-    CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.score);
+    CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
+    CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.totalResultScore);
 
     GameObject ChangeRankPrefab = Instantiate(Resources.Load("UI/Prefabs/InGame/ChangeRank")) as GameObject;
 
@@ -102,12 +102,12 @@ public class Result : MonoBehaviour {
     transform.localPosition = new Vector3(1400, 0, 0);
     // The new time is written into the player's entry before sorting, so the rank read below is
     // the post-sort one.
-    MyRank.score = Player.instance.score;
+    MyRank.score = Player.instance.totalResultScore;
 
     // Sort must follow the score write and precede reading MyRank.rank, or the old rank would be
     // shown.
     TimeAttackRankingDataBase.instance.SortRank();
-    CarDynamicData MyCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.Instance.userCarName);
+    CarDynamicData MyCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 
     cr.myRank.nickName.text = MyRank.nickname.ToString();
     cr.myRank.score.text = TimeAttackRankingDataBase.instance.GetTimeToString(MyRank.score);
@@ -132,12 +132,12 @@ public class Result : MonoBehaviour {
   void CreateChangeRank()
   {
     CheckTime = false;
-    CRSystem.RankData MyRank = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
-    CRSystem.RankData MyTotalRank = CRSystem.Instance.GetRank(CRSystem.eRankType.Total);
-    int TotalScore = CRSystem.Instance.Calulate(Player.instance.score);
+    CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
+    CRSystem.RankData MyTotalRank = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
+    int TotalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
     // The target is looked up before the scores are written and sorted, so it is the entry the
     // player passed, not the new neighbour.
-    CRSystem.RankData TargetRank = CRSystem.Instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
+    CRSystem.RankData TargetRank = CRSystem.instance.GetCompareRank(CRSystem.eRankType.Total, TotalScore);
 
     GameObject ChangeRankPrefab = Instantiate(Resources.Load("UI/Prefabs/InGame/ChangeRank")) as GameObject;
 
@@ -150,12 +150,12 @@ public class Result : MonoBehaviour {
     cr.resultObject = this;
 
     transform.localPosition = new Vector3(1400, 0, 0);
-    MyRank.score = Player.instance.score;
+    MyRank.score = Player.instance.totalResultScore;
     // Both the mode and total entries get the new scores so the sort places the player correctly.
     MyTotalRank.score = TotalScore;
 
-    CRSystem.Instance.SortRank();
-    CarDynamicData MyCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.Instance.userCarName);
+    CRSystem.instance.SortRankAll();
+    CarDynamicData MyCarData = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 
     cr.myRank.nickName.text = MyRank.nickname.ToString();
     cr.myRank.score.text = TotalScore.ToString();
@@ -194,53 +194,53 @@ public class Result : MonoBehaviour {
       ModeTextLabel();
       // Mode result: show the raw run statistics. Total result: check for a rank change instead.
       if( m_returnTotal != null ) {//종합 결과에서 넘어가는 result이면 
-        lbCombo.text = p.combo.ToString();
+        lbCombo.text = p.maxChaCombo.ToString();
         // The shown distance is twice the stored moveLength, truncated; e.g. 12.7 becomes 25.
         lbMoveLength.text = ((int)(p.moveLength * 2f)).ToString( );
         lbCoin.text = p.coin.ToString();
-        lbRivalClearCount.text = p.rivalClearCount.ToString();
+        lbRivalClearCount.text = p.rivalWinCount.ToString();
       } else {
         CheckChangeRank();
       }
 
       string scoreText = Localization.instance.Get("TotalScore");
-      string currTotalScore = string.Format(scoreText, p.score);
+      string currTotalScore = string.Format(scoreText, p.totalResultScore);
       int totalScore = 0;
 
       if (m_returnTotal == null)
       {
         // The total panel shows the converted total rather than the raw run score.
-        totalScore = CRSystem.Instance.Calulate(Player.instance.score);
+        totalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
         currTotalScore = string.Format(scoreText, totalScore);
       }			// 랭킹반영된후의 총점
 
       lbCurrTotalScore.text = currTotalScore;
 
       if (lbMyGold) {
-        lbMyGold.text = PlayerDataBase.playerData.gold.ToString();
+        lbMyGold.text = PlayerDataBase.instance.goldAmount.ToString();
       }
 
       if (lbDistanceScore) {
-        lbDistanceScore.text = (p.currentDistance - p.startDistance).ToString();
+        lbDistanceScore.text = p.moveDistance.ToString();
       }
 
       // Player.Clear runs after every label that reads the run state; anything later reads
-      // Player.instance.score after the clear.
+      // Player.instance.totalResultScore after the clear.
       p.Clear();
       Input.multiTouchEnabled = false;
 
-      CarDynamicData carDataInfo = CarInfoManager.instance.GetCarDataByName(CRSystem.Instance.userCarName);
+      CarDynamicData carDataInfo = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
 
 
       //점수 체크
 
       int savedBestScore = 0;
       // Compared against savedBestScore below; on the total panel both are replaced by totals.
-      int bestScoreStr = Player.instance.score;
+      int bestScoreStr = Player.instance.totalResultScore;
 
-      if (CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode) != null)
+      if (CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel) != null)
       {
-        savedBestScore = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode).score;
+        savedBestScore = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel).score;
       }
       else
       {
@@ -249,9 +249,9 @@ public class Result : MonoBehaviour {
 
       if (m_returnTotal == null)
       {
-        if (CRSystem.Instance.GetRank(CRSystem.eRankType.Total) != null)
+        if (CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total) != null)
         {
-          savedBestScore = CRSystem.Instance.GetRank(CRSystem.eRankType.Total).score;
+          savedBestScore = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total).score;
         }
         else
         {
@@ -274,18 +274,18 @@ public class Result : MonoBehaviour {
 
       //신규 데이터
       if( bestScoreStr >= savedBestScore ) {
-        CRSystem.Instance.m_isMyTotalRank = true;
+        CRSystem.instance.m_isMyTotalRank = true;
 
         if ( m_returnTotal == null ) {
-          CRSystem.Instance.CreateRank(CRSystem.eRankType.Total);
+          CRSystem.instance.CreateRank(CRSystem.eRankType.Total);
         }
         else {
-          CRSystem.RankData rankdata = CRSystem.Instance.GetRank(CRSystem.Instance.m_ePlayMode);
+          CRSystem.RankData rankdata = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
           if ( rankdata != null ) {
             rankdata.carNo = carDataInfo.index;
 						rankdata.carClass = carDataInfo.userCarClassType;
-            rankdata.score = Player.instance.score ;
-            CRSystem.Instance.CreateRank(CRSystem.Instance.m_ePlayMode );
+            rankdata.score = Player.instance.totalResultScore ;
+            CRSystem.instance.CreateRank(CRSystem.instance.playLevel );
           }
         }
 
@@ -309,7 +309,7 @@ public class Result : MonoBehaviour {
   /// </summary>
   void CheckCharacterPoint()
   {
-    int _pointValue = Player.instance.characterBonusPoint; 
+    int _pointValue = Player.instance.bonusTotalScore; 
 
     if( characterBonusPointObj && _pointValue != 0)
     {
@@ -328,7 +328,7 @@ public class Result : MonoBehaviour {
     CheckCharacterPoint();
 
     if( m_returnTotal != null ) {
-      if(CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.Jewel)
+      if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
       {
         lbModeState.text = Localization.instance.Get("DriveModeState");
         lbFinalScoreState.text = Localization.instance.Get("DriveModeState");
@@ -339,9 +339,9 @@ public class Result : MonoBehaviour {
         lbBonusName.color = Color.yellow;
         lbBonusName.text = Localization.instance.Get("RivalScore");
         lbRivalClearSubject.text = Localization.instance.Get("RivalCount");
-        lbJewelScore.text = "X"+CarCalculation.GetAddJewelBonus().ToString();
+        lbJewelScore.text = "X"+CarCalculation.GetRivalScoreRate().ToString();
       }
-      else if( CRSystem.Instance.m_ePlayMode == CRSystem.ePlayLevel.Boss ) {
+      else if( CRSystem.instance.playLevel == CRSystem.ePlayLevel.Boss ) {
         lbModeState.text = Localization.instance.Get("DriveModeState");
         lbFinalScoreState.text = Localization.instance.Get("DriveModeState");
         NGUITools.SetActive(jewelScoreObjs,true);
@@ -351,7 +351,7 @@ public class Result : MonoBehaviour {
         lbBonusName.color = Color.yellow;
         lbBonusName.text = Localization.instance.Get("RivalScore");
         lbRivalClearSubject.text = Localization.instance.Get("RivalCount");
-        lbJewelScore.text = "X"+CarCalculation.GetAddJewelBonus().ToString();
+        lbJewelScore.text = "X"+CarCalculation.GetRivalScoreRate().ToString();
       }
     }
   }
@@ -376,7 +376,7 @@ public class Result : MonoBehaviour {
 
       if (m_ChangeRank_Timer <= 0.0f)
       {
-        if (CRSystem.Instance.m_ePlayMode != CRSystem.ePlayLevel.TimeAttack)
+        if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack)
         {
           CreateChangeRank();
         }

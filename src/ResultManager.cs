@@ -117,20 +117,20 @@ public class ResultManager : MonoBehaviour
     /// </summary>
     private void ArrangeScore()
     {
-        CarDynamicData carDataByName = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName);
+        CarDynamicData carDataByName = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.recentCarName);
         int score;
         // A missing rank entry counts as a stored score of 0, which every non-negative score in
         // the non-time modes meets.
-        if (CRSystem.instance.GetRankData(CRSystem.instance.playLevel) != null)
+        if (CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel) != null)
         {
-            score = CRSystem.instance.GetRankData(CRSystem.instance.playLevel).score;
+            score = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel).score;
         }
         else
         {
             score = 0;
         }
 
-        int playerScore = Player.instance.acquiredScore;
+        int playerScore = Player.instance.totalResultScore;
         if (CRSystem.instance.playLevel == CRSystem.ePlayLevel.TimeAttack)
         {
             // A time attack result of 0 never counts as a record.
@@ -143,12 +143,12 @@ public class ResultManager : MonoBehaviour
                     // a later switch to the total screen does not write it again.
                     if (this.m_CurrentViewResult == ResultManager.eResultState.ModeResult)
                     {
-                        CRSystem.RankData rankData = CRSystem.instance.GetRankData(CRSystem.instance.playLevel);
+                        CRSystem.RankData rankData = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
                         if (rankData != null)
                         {
                             rankData.carNo = carDataByName.index;
                             rankData.carClass = carDataByName.userCarClassType;
-                            rankData.score = Player.instance.acquiredScore;
+                            rankData.score = Player.instance.totalResultScore;
                         }
                     }
                 }
@@ -159,19 +159,19 @@ public class ResultManager : MonoBehaviour
             CRSystem.instance.isRecordUpdate = true;
             if (this.m_CurrentViewResult == ResultManager.eResultState.ModeResult)
             {
-                CRSystem.RankData rankData2 = CRSystem.instance.GetRankData(CRSystem.instance.playLevel);
+                CRSystem.RankData rankData2 = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
                 if (rankData2 != null)
                 {
                     rankData2.carNo = carDataByName.index;
                     rankData2.carClass = carDataByName.userCarClassType;
-                    rankData2.score = Player.instance.acquiredScore;
-                    // The server request is sent only when a rank entry exists to update.
-                    CRSystem.instance.RequestRankingPlay(CRSystem.instance.playLevel);
+                    rankData2.score = Player.instance.totalResultScore;
+                    // The ranking is re-sorted only when a rank entry exists to update.
+                    CRSystem.instance.CreateRank(CRSystem.instance.playLevel);
                 }
             }
             else if (this.m_CurrentViewResult == ResultManager.eResultState.TotalResult)
             {
-                CRSystem.instance.RequestRankingPlay(CRSystem.eRankType.Total);
+                CRSystem.instance.CreateRank(CRSystem.eRankType.Total);
             }
         }
     }
@@ -184,7 +184,7 @@ public class ResultManager : MonoBehaviour
     public void InitResult()
     {
         base.transform.localPosition = Vector3.zero;
-        this.m_IsEnableHurdleMode = Glocalization.instance.spec.m_IsEnableHurdleMode;
+        this.m_IsEnableHurdleMode = Glocalization.instance.spec.enableHurdleMode;
         this.ChangeViewResult(this.m_FirstViewResult);
         Player.instance.Clear();
         Input.multiTouchEnabled = false;

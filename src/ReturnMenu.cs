@@ -49,8 +49,8 @@ public class ReturnMenu : MonoBehaviour
         if (DriverDataBase.inst.randomDriverdata.isHave && DriverDataBase.inst.randomDriverdata.isAttached)
         {
             DriverDataBase.inst.randomDriverdata.Clear();
-            int num = CRSystem.instance.GetPlayerIndex();
-            Player.instance.playerIndex = num;
+            int num = CRSystem.instance.GetMainDriverEquipClientIndex();
+            Player.instance.driverNo = num;
         }
 
         GC.Collect();

@@ -47,14 +47,14 @@ public class RivalResultCutin : MonoBehaviour
     public void StartCutin(RivalTimer.eTypeRivalState _state)
     {
         base.transform.localPosition = new Vector3(300f, -108.2f, -150f);
-        // The state's integer value is used as an index, so SUCCESS must be 0 and the failure
+        // The state's integer value is used as an index, so Success must be 0 and the failure
         // state 1 to match cutInSpriteName.
         this.viewCutin.spriteName = this.cutInSpriteName[(int)_state];
-        if (_state == RivalTimer.eTypeRivalState.SUCCESS)
+        if (_state == RivalTimer.eTypeRivalState.Success)
         {
             this.soundList[0].Play();
             NGUITools.SetActive(this.successCount.gameObject, true);
-            this.successCount.text = "X " + Player.instance.rivalSuccessCount;
+            this.successCount.text = "X " + Player.instance.rivalWinCount;
             this.IsSuccessCutin = true;
         }
         else

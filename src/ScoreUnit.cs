@@ -91,7 +91,7 @@ public class ScoreUnit : MonoBehaviour
     private void SetCoinUnit()
     {
         this.SetScoreName("GetCoin", Color.white);
-        this.SetRightValue(Player.instance.acquiredCoin.ToString(), Color.white);
+        this.SetRightValue(Player.instance.coin.ToString(), Color.white);
         NGUITools.SetActive(this.m_UnitSprite[3].gameObject, true);
     }
 
@@ -100,7 +100,7 @@ public class ScoreUnit : MonoBehaviour
         this.SetScoreName("RecordDistance", Color.white);
         // The displayed distance is twice the stored value, truncated toward zero. For example,
         // 12.7 becomes 25.4 and shows as 25 M.
-        float num = Player.instance.acquiredDistance * 2f;
+        float num = Player.instance.moveDistance * 2f;
         this.SetRightValue(((int)num).ToString(), Color.white, "M", Color.white);
     }
 
@@ -109,16 +109,16 @@ public class ScoreUnit : MonoBehaviour
         this.SetScoreName("RaceScore", Color.white);
         // Combo points are taken out here because they have their own ComboScore row. For example,
         // a race score of 5000 with 1200 combo points shows 3000.
-        int num = Player.instance.raceScore - Player.instance.comboScore;
+        int num = Player.instance.driveScore - Player.instance.jewelScore;
         Localization localization = Localization.instance;
         this.SetRightValue(num.ToString(), Color.white, localization.Get("NumScore"), Color.white);
-        this.CheckCharacterPoint(Player.instance.characterBonus);
+        this.CheckCharacterPoint(Player.instance.bonusTotalScore);
     }
 
     private void SetChaChaBonusUnit()
     {
         this.SetScoreName("ChaChaBonus", Color.yellow);
-        int count = Player.instance.chachaCount;
+        int count = Player.instance.chaCount;
         Localization localization = Localization.instance;
         this.SetCenterValue(count.ToString(), Color.yellow, localization.Get("Count"), Color.yellow);
         // Fixed text for the per-count multiplier; it is not worked out from any value.
@@ -129,7 +129,7 @@ public class ScoreUnit : MonoBehaviour
     private void SetRivalScoreUnit()
     {
         this.SetScoreName("RivalScore", Color.yellow);
-        int rivalSuccess = Player.instance.rivalSuccessCount;
+        int rivalSuccess = Player.instance.rivalWinCount;
         Localization localization = Localization.instance;
         this.SetCenterValue(rivalSuccess.ToString(), Color.yellow, localization.Get("RivalCount"), Color.yellow);
         this.SetRightValue("X" + CarCalculation.GetRivalScoreRate().ToString(), this.m_OrangeColor, localization.Get("NumScore"), this.m_OrangeColor);
@@ -138,7 +138,7 @@ public class ScoreUnit : MonoBehaviour
     private void SetDriveResultScoreUnit()
     {
         this.SetScoreName("DriveModeState", Color.yellow);
-        int num = Player.instance.acquiredScore;
+        int num = Player.instance.totalResultScore;
         Localization localization = Localization.instance;
         this.SetRightValue(num.ToString(), Color.yellow, localization.Get("NumScore"), Color.yellow);
         NGUITools.SetActive(this.m_UnitSprite[0].gameObject, true);
@@ -148,7 +148,7 @@ public class ScoreUnit : MonoBehaviour
     private void SetBossResultScoreUnit()
     {
         this.SetScoreName("BossModeState", Color.yellow);
-        int num = Player.instance.acquiredScore;
+        int num = Player.instance.totalResultScore;
         Localization localization = Localization.instance;
         this.SetRightValue(num.ToString(), Color.yellow, localization.Get("NumScore"), Color.yellow);
         NGUITools.SetActive(this.m_UnitSprite[0].gameObject, true);
@@ -158,7 +158,7 @@ public class ScoreUnit : MonoBehaviour
     private void SetComboScoreUnit()
     {
         this.SetScoreName("ComboScore", Color.white);
-        int score = Player.instance.comboScore;
+        int score = Player.instance.jewelScore;
         Localization localization = Localization.instance;
         this.SetRightValue(score.ToString(), this.m_OrangeColor, localization.Get("NumScore"), this.m_OrangeColor);
     }
@@ -170,9 +170,9 @@ public class ScoreUnit : MonoBehaviour
     private void SetBestTotalScoreUnit()
     {
         this.SetScoreName("RecordMaxScore", Color.yellow);
-        int score = Player.instance.acquiredScore;
-        int num = CRSystem.instance.GetTotalScore(score);
-        CRSystem.RankData rankData = CRSystem.instance.GetRankData(CRSystem.eRankType.Total);
+        int score = Player.instance.totalResultScore;
+        int num = CRSystem.instance.GetMyScore(score);
+        CRSystem.RankData rankData = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
         int num3;
         if (rankData != null)
         {
@@ -199,8 +199,8 @@ public class ScoreUnit : MonoBehaviour
     private void SetCurrentTotalScoreUnit()
     {
         this.SetScoreName("NowTotalScore", Color.white);
-        int playerScore = Player.instance.acquiredScore;
-        int num = CRSystem.instance.GetTotalScore(playerScore);
+        int playerScore = Player.instance.totalResultScore;
+        int num = CRSystem.instance.GetMyScore(playerScore);
         Localization localization = Localization.instance;
         this.SetRightValue(num.ToString(), Color.white, localization.Get("NumScore"), Color.white);
         NGUITools.SetActive(this.m_UnitSprite[0].gameObject, true);
@@ -213,13 +213,13 @@ public class ScoreUnit : MonoBehaviour
         this.SetScoreName("RapTimeName", Color.yellow);
         // acquiredScore holds a time in this mode, so it is formatted as a time rather than as a
         // number.
-        string timeToString = instance.GetTimeToString(Player.instance.acquiredScore);
+        string timeToString = instance.GetTimeToString(Player.instance.totalResultScore);
         this.SetRightValue(timeToString, Color.yellow);
     }
 
     private void SetMaxChaChaCombo()
     {
-        int num = Player.instance.chachaCount;
+        int num = Player.instance.chaCount;
         Localization localization = Localization.instance;
         this.SetScoreName("MaxChaChaCombo", Color.white);
         this.SetRightValue(num.ToString(), Color.yellow, localization.Get("Count"), Color.yellow);

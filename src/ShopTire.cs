@@ -171,7 +171,7 @@ public class ShopTire : MonoBehaviour {
 	#endregion
 	
 	bool CheckTrophy(long cost){
-		if(PlayerDataBase.currentInfo.m_HaveTrophy >= cost){
+		if(PlayerDataBase.instance.trophyCount >= cost){
 			return true;
 		}else{
 			return false;
@@ -185,8 +185,8 @@ public class ShopTire : MonoBehaviour {
 		HTTP_ExchangeTire exchangeTire = (HTTP_ExchangeTire)HTTP_Recv.instance.GetRecvData("HTTP_ExchangeTire");				
 		
 		// The server's tire count is cast to int to fit the local field.
-		PlayerDataBase.currentInfo.m_HaveTire = (int)exchangeTire.remainTireCnt;
-		PlayerDataBase.currentInfo.m_HaveTrophy = exchangeTire.remainTrophyCnt;
+		PlayerDataBase.instance.tireCount = (int)exchangeTire.remainTireCnt;
+		PlayerDataBase.instance.trophyCount = exchangeTire.remainTrophyCnt;
 		
 		if( Glocalization.instance.spec.isDebugLog ) {			
 			Debug.Log("ExchangeTireCompleteServer" + currentShopTire.sender);
@@ -194,7 +194,7 @@ public class ShopTire : MonoBehaviour {
 		
 		PopUp.Create(PopUp.eStyle.Done,null, string.Empty, string.Empty, "BuyCompleteTire", getTire.ToString());
 		// "002" is passed as the first log value for trophy trades.
-		Generic_HTTP_Log.TireCharge("002", getTire, payTrophy,PlayerDataBase.currentInfo.m_HaveTrophy, PlayerDataBase.currentInfo.m_HaveTire);
+		Generic_HTTP_Log.TireCharge("002", getTire, payTrophy,PlayerDataBase.instance.trophyCount, PlayerDataBase.instance.tireCount);
 			
 		getTire = 0;
 		payTrophy = 0;

@@ -50,7 +50,7 @@ public class Startup_Lobby : MonoBehaviour
 		}			
 		
 		// 변경사항이 생겨 GameServer_GetUserInfo() 을 호출하기전 CRSystem Data Initialize
-		CRSystem.instance.WindowClose();
+		CRSystem.instance.InitDriver();
 
 		// Reset to success so the first guarded step can run. GetUserInfo never writes stepResult,
 		// so its failure does not block the steps after it.
@@ -209,14 +209,14 @@ public class Startup_Lobby : MonoBehaviour
 			HTTP.instance.isLogin = true;
 			NetRecive.Login loginPacket = loginResult.GetReciveData<NetRecive.Login>();
 			
-			// Data must be loaded before CRSystem.Initialize, which reads it, for example the
+			// Data must be loaded before CRSystem.SetLoginInfo, which reads it, for example the
 			// schedule times.
-			loginPacket.ReadyData();		//// 데이터를 적재해놓고 
-			CRSystem.instance.Initialize( loginPacket );	// 데이터 처리를 한다. 특히 GotyScheduleTime 등..		
+			loginPacket.SetLoginInfo();		//// 데이터를 적재해놓고 
+			CRSystem.instance.SetLoginInfo( loginPacket );	// 데이터 처리를 한다. 특히 GotyScheduleTime 등..		
 
 			// Push data is applied only when the field is not empty.
-			if( string.Compare( loginPacket.pushGotyaData, string.Empty ) != 0 )
-				EventDataBase.instance.UpdatPushEquipmentGotyaData( 0, loginPacket.pushGotyaData );
+			if( string.Compare( loginPacket.presentTypeCD, string.Empty ) != 0 )
+				EventDataBase.instance.UpdatPushEquipmentGotyaData( 0, loginPacket.presentTypeCD );
 		}
 	}
 
@@ -250,7 +250,7 @@ public class Startup_Lobby : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the user info and sends a login log with user number, level and experience. It leaves
+	/// Stores the user info and sends a login log with gold, tires and trophies. It leaves
 	/// stepResult untouched in both outcomes.
 	/// </summary>
 	private IEnumerator GameServer_GetUserInfo( ResponseResult stepResult )
@@ -266,8 +266,8 @@ public class Startup_Lobby : MonoBehaviour
 		if( dispatcherResult.isSuccess == true )
 		{
 			NetRecive.UserInfo recivePacket = dispatcherResult.GetReciveData<NetRecive.UserInfo>();
-			CRSystem.instance.UpdateUserInfo( recivePacket, true );
-			Generic_HTTP_Log.LogIn( PlayerDataBase.instance.userNo, PlayerDataBase.instance.userLevel, PlayerDataBase.instance.userExp );
+			CRSystem.instance.SetUserInfo( recivePacket, true );
+			Generic_HTTP_Log.LogIn( PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount );
 		}
 		else
 		{
@@ -291,7 +291,7 @@ public class Startup_Lobby : MonoBehaviour
 
 			SocialPlatformData.SocialPlatformUserData socialUserData = SocialPlatformDataBase.instance.userData;
 			// Both must match to skip the request. A change to either one triggers an update.
-			if( PlayerDataBase.instance.nickname.Equals( socialUserData.nickName ) && PlayerDataBase.instance.profileImg.Equals( socialUserData.profileImageUrl ) )
+			if( PlayerDataBase.instance.nickname.Equals( socialUserData.nickName ) && PlayerDataBase.instance.profileImageUrl.Equals( socialUserData.profileImageUrl ) )
 			{
 				stepResult.InitSuccess(null);
 				break;
@@ -379,7 +379,7 @@ public class Startup_Lobby : MonoBehaviour
 		{
 			stepResult.InitSuccess(null);
 			HTTP_GetCharacterList unitList = (HTTP_GetCharacterList)HTTP_Recv.instance.GetRecvData( "HTTP_GetCharacterList" );
-			CRSystem.instance.UpdateCharacterUnit( unitList );
+			CRSystem.instance.UpdateDriverData( unitList );
 		}
 		else
 		{
@@ -406,7 +406,7 @@ public class Startup_Lobby : MonoBehaviour
 		{
 			stepResult.InitSuccess(null);
             HTTP_GetItemList itemList = (HTTP_GetItemList)HTTP_Recv.instance.GetRecvData("HTTP_GetItemList");
-			CRSystem.instance.UpdateItemInfo( itemList );
+			CRSystem.instance.UpdateItemData( itemList );
 		}
 		else
 		{
@@ -457,7 +457,7 @@ public class Startup_Lobby : MonoBehaviour
 		if( commandResult.isSuccess == true )
 		{
 			stepResult.InitSuccess(null);
-            CRSystem.instance.UpdateLeagueData();
+            CRSystem.instance.SetRankData();
 		}
 		else
 		{
@@ -556,7 +556,7 @@ public class Startup_Lobby : MonoBehaviour
 			stepResult.InitSuccess(null);
 			HTTP_InviteList list = (HTTP_InviteList)HTTP_Recv.instance.GetRecvData( "HTTP_InviteList" );
 
-			CRSystem.instance.inviteDataList.Clear();
+			CRSystem.instance.inviteFriend.Clear();
 			// Each index i reads the user ID and date from the same entry. For example, a count of
 			// 3 adds entries 0, 1 and 2.
 			for( int i=0; i<list.invitationsCount; ++i )
@@ -566,7 +566,7 @@ public class Startup_Lobby : MonoBehaviour
 				invitedata.userId = list.userId( i );
 				invitedata.inviteDate = list.inviteDate( i );
 
-				CRSystem.instance.inviteDataList.Add( invitedata );
+				CRSystem.instance.inviteFriend.Add( invitedata );
 			}
 		}
 		else

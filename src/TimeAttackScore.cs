@@ -39,10 +39,10 @@ public class TimeAttackScore : MonoBehaviour
 
     public void InitScore()
     {
-        chachaCount.text = string.Format(Localization.instance.Get("CountText"), Player.instance.chachaCount);
-        chachaCombo.text = string.Format(Localization.instance.Get("CountText"), Player.instance.maxChachaCombo);
+        chachaCount.text = string.Format(Localization.instance.Get("CountText"), Player.instance.chaCount);
+        chachaCombo.text = string.Format(Localization.instance.Get("CountText"), Player.instance.maxChaCombo);
 
-        currentTime.text = TimeAttackRankingDataBase.instance.GetTimeToString(Player.instance.acquiredScore);
+        currentTime.text = TimeAttackRankingDataBase.instance.GetTimeToString(Player.instance.totalResultScore);
         CRSystem.RankData myRank = TimeAttackRankingDataBase.instance.GetMyRank();
 
         if (myRank != null)
@@ -50,9 +50,9 @@ public class TimeAttackScore : MonoBehaviour
             int num = myRank.score;
             // A stored 0 means no best exists. The current time replaces the best only when it is
             // non-zero and faster.
-            if (myRank.score == 0 || (Player.instance.acquiredScore != 0 && myRank.score > Player.instance.acquiredScore))
+            if (myRank.score == 0 || (Player.instance.totalResultScore != 0 && myRank.score > Player.instance.totalResultScore))
             {
-                num = Player.instance.acquiredScore;
+                num = Player.instance.totalResultScore;
             }
 
             bestTime.text = TimeAttackRankingDataBase.instance.GetTimeToString(num);
@@ -68,7 +68,7 @@ public class TimeAttackScore : MonoBehaviour
     private void CalcGrade()
     {
         int prize = 0;
-        string grade = TimeAttackRankDataBase.instance.GetGradeToTime(Player.instance.acquiredScore, out prize);
+        string grade = TimeAttackRankingDataBase.instance.GetGradeToTime(Player.instance.totalResultScore, out prize);
         prizeLabel.text = prize.ToString();
         for (int i = 0; i < (int)eGrade.MAXCOUNT; i++)
         {
@@ -102,7 +102,7 @@ public class TimeAttackScore : MonoBehaviour
     private void IsRecordScore(int score)
     {
         int num = score;
-        int num2 = Player.instance.acquiredScore;
+        int num2 = Player.instance.totalResultScore;
         if (num2 > 0)
         {
             // On a new record the buttons stay hidden and the grade panel is not shown, so

@@ -146,6 +146,6 @@ public class Timer : MonoBehaviour
         PlayerDataBase.instance.tireRemainTime = remainTime;
 
         isTireRemainTimeCountDown = true;
-        Generic_HTTP_Log.TireCharge( "001", changeCount, 0, PlayerDataBase.instance.trophy, PlayerDataBase.instance.tireCount );
+        Generic_HTTP_Log.TireCharge( "001", changeCount, 0, PlayerDataBase.instance.trophyCount, PlayerDataBase.instance.tireCount );
     }
 }

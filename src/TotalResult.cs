@@ -37,7 +37,7 @@ public class TotalResult : MonoBehaviour
 
     private void SetHaveGold()
     {
-        this.m_HaveGold.text = PlayerDataBase.Instance.haveCoinCount.ToString();
+        this.m_HaveGold.text = PlayerDataBase.instance.goldAmount.ToString();
     }
 
     private void OnReturnShop(GameObject sender)
@@ -72,8 +72,8 @@ public class TotalResult : MonoBehaviour
         if (DriverDataBase.inst.randomDriverdata.isHave && DriverDataBase.inst.randomDriverdata.isAttached)
         {
             DriverDataBase.inst.randomDriverdata.Clear();
-            int num = CRSystem.instance.GetPlayerIndex();
-            Player.instance.playerIndex = num;
+            int num = CRSystem.instance.GetMainDriverEquipClientIndex();
+            Player.instance.driverNo = num;
         }
 
         GC.Collect();
@@ -83,11 +83,11 @@ public class TotalResult : MonoBehaviour
     private IEnumerator GameServer_BossResult()
     {
         // The boss point is copied before the request so the result keeps the value from this run.
-        Player.instance.bossResultPoint = Player.instance.bossPoint;
+        Player.instance.bossResultPoint = Player.instance.bossScore;
         Loading.Create("ResourceLoading", new object[0]);
 
         NetQuery.BossResult query = new NetQuery.BossResult();
-        query.SetCrypto();
+        query.Build();
 
         NetDispatcherResult netResult = new NetDispatcherResult();
         yield return base.StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, true));
@@ -105,22 +105,22 @@ public class TotalResult : MonoBehaviour
 
     private void CompletedBossResult(NetRecive.BossResult packet)
     {
-        if (packet.isEmergency)
+        if (packet.starRewardFlag)
         {
             this.m_PartsRewardPop.InitPartReward(packet);
         }
 
-        int count = packet.bossCount;
+        int count = packet.bossWinInfoCount;
         // Boss data is read by position, so the server order must match BossDataBase.
         for (int i = 0; i < count; i++)
         {
             BossData bossData = BossDataBase.instance.GetBossData(i);
-            bossData.attackNum = packet.bossAttackCount(i);
+            bossData.attackNum = packet.GetCurPoint(i);
 
             CarDynamicData unlockCarData = CarInfoManager.instance.GetCarDataByIndex(bossData.unlockRewardCar);
             // The unlock notice appears only on the first achievement: the boss must be closed now
             // and its reward car not yet marked complete.
-            if (!bossData.isOpen && packet.bossMissionAchievement(i) && !unlockCarData.IsComplateMission)
+            if (!bossData.isOpen && packet.GetUnlockMissionFlag(i) && !unlockCarData.IsComplateMission)
             {
                 unlockCarData.IsComplateMission = true;
                 string key = string.Format("{0}_RewardCar", bossData.name);
@@ -128,12 +128,12 @@ public class TotalResult : MonoBehaviour
             }
 
             // Set after the check above, because that check needs the old isOpen value.
-            bossData.isOpen = packet.bossMissionAchievement(i);
+            bossData.isOpen = packet.GetUnlockMissionFlag(i);
         }
 
-        if (packet.promotionflag)
+        if (packet.promotionFlag)
         {
-            Generic_HTTP_Log.PromotionFlag(packet.promotionflag);
+            Generic_HTTP_Log.PromotionFlag(packet.promotionFlag);
         }
     }
 }

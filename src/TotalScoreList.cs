@@ -39,9 +39,9 @@ public class TotalScoreList : MonoBehaviour
     private void IsRecordScore()
     {
         int score;
-        if (CRSystem.instance.GetRankData(CRSystem.instance.playLevel) != null)
+        if (CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel) != null)
         {
-            score = CRSystem.instance.GetRankData(CRSystem.instance.playLevel).score;
+            score = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel).score;
         }
         else
         {
@@ -49,7 +49,7 @@ public class TotalScoreList : MonoBehaviour
         }
 
         int num = score;
-        int num2 = Player.instance.acquiredScore;
+        int num2 = Player.instance.totalResultScore;
         // Ties count as a record, the same as in ResultManager. A missing rank entry counts as 0.
         if (num2 >= num)
         {

@@ -60,7 +60,7 @@ public class TutorialManager : MonoBehaviour
 	{
 		// At full effect volume, the master volume fades by about 1/6 per frame, reaching silence
 		// in roughly six frames. Hide restores it.
-		if (CRSystem.ins.seVolume == 1f)
+		if (CRSystem.instance.isSound == 1f)
 		{
 			AudioListener.volume = Mathf.MoveTowards(AudioListener.volume, 0f, 0.166667f);
 		}
@@ -83,7 +83,7 @@ public class TutorialManager : MonoBehaviour
 		base.collider.enabled = false;
 		Player.instance.DisableTutorial();
 		TweenScale.Begin(base.gameObject, 0.1f, new Vector3(0.1f, 0.1f, 1f));
-		AudioListener.volume = CRSystem.ins.seVolume;
+		AudioListener.volume = CRSystem.instance.isSound;
 	}
 
 	public void Show(eMessageType type)

@@ -58,7 +58,7 @@ public class UIGlobalRankingGotyaPopup : PopupBase
             yield return null;
 
             NetQuery.GlobalRankingGotyaInfo query = new NetQuery.GlobalRankingGotyaInfo();
-            query.Send();
+            query.Build();
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult));
@@ -97,7 +97,7 @@ public class UIGlobalRankingGotyaPopup : PopupBase
             yield return null;
 
             NetQuery.GlobalRankingRouletteResult query = new NetQuery.GlobalRankingRouletteResult();
-            query.Send(1, SocialPlatformDataBase.instance.userData.gameServerUserID);
+            query.Build(1, SocialPlatformDataBase.instance.userData.gameServerUserID);
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult));
@@ -172,7 +172,7 @@ public class UIGlobalRankingGotyaPopup : PopupBase
     void _CompleteRewardByServer(NetRecive.GlobalRankingRouletteResult packet)
     {
         _SendLog(packet);
-        GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint = packet.userPoint;
+        GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint = packet.remainPoint;
     }
 
     void _SendLog(NetRecive.GlobalRankingRouletteResult packet)
@@ -180,6 +180,6 @@ public class UIGlobalRankingGotyaPopup : PopupBase
         // The deducted point amount is always taken from the NormalGotya group, whatever group the
         // spin used.
         GlobalRankingGotyaData.ProductGroup data = GlobalRankingDataBase.instance.GetGotyaData().GetGroupData(GlobalRankingDefine.eRouletteType.NormalGotya);
-        Generic_HTTP_Log.EventGlobalRankRulletReward("005", data.m_deductPoint, packet.getItem, (int)packet.getQty, (int)packet.getPiece);
+        Generic_HTTP_Log.EventGlobalRankRulletReward("005", data.m_deductPoint, packet.productNo, (int)packet.getGold, (int)packet.getTrophy);
     }
 }

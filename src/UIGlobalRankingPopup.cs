@@ -53,7 +53,7 @@ public class UIGlobalRankingPopup : PopupBase
                 yield return null;
 
                 NetQuery.GlobalRankingInfo query = new NetQuery.GlobalRankingInfo();
-                query.Send();
+                query.Build();
                 NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
                 yield return StartCoroutine( NetDispatcher.instance.DispatchSync( query, dispatcherResult ) );
@@ -82,7 +82,7 @@ public class UIGlobalRankingPopup : PopupBase
             while( isUpdateGroupList )
             {
                 NetQuery.GlobalRankingCommon query = new NetQuery.GlobalRankingCommon();
-                query.Send();
+                query.Build();
                 NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
                 yield return StartCoroutine( NetDispatcher.instance.DispatchSync( query, dispatcherResult ) );
@@ -110,7 +110,7 @@ public class UIGlobalRankingPopup : PopupBase
                 yield return null;
 
                 NetQuery.GlobalRankingList query = new NetQuery.GlobalRankingList();
-                query.Send();
+                query.Build();
                 NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
                 yield return StartCoroutine( NetDispatcher.instance.DispatchSync( query, dispatcherResult ) );

@@ -46,7 +46,7 @@ public class UIGlobalRankingProDuctListPopup : PopupBase
         {
             Loading.Create("GlobalRankingProductList");
             NetQuery.GlobalRankingProductList query = new NetQuery.GlobalRankingProductList();
-            query.Send();
+            query.Build();
             NetDispatcherResult dispatcherResult = new NetDispatcherResult();
 
             yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult));

@@ -47,7 +47,7 @@ public class UIGlobalRankingResultPopup : PopupBase
         while (!isRewardCompleteFlag)
         {
             NetQuery.GlobalRankingCommon queryCommon = new NetQuery.GlobalRankingCommon();
-            queryCommon.Send();
+            queryCommon.Build();
 
             if (Glocalization.instance.spec.isDebugLog == true)
                 Debug.Log("LobbyRank_GlobalRankPage Step 4");
@@ -72,7 +72,7 @@ public class UIGlobalRankingResultPopup : PopupBase
             NetRecive.GlobalRankingCommon Commonpacket = dispatcherResult.GetReciveData<NetRecive.GlobalRankingCommon>();
             GlobalRankingDataBase.instance.UpdateCommonData(Commonpacket);
             NetQuery.GlobalRankingResult query = new NetQuery.GlobalRankingResult();
-            query.Send();
+            query.Build();
 
             dispatcherResult = new NetDispatcherResult();
 
@@ -150,7 +150,7 @@ public class UIGlobalRankingResultPopup : PopupBase
 
     void _UpdatePoint(NetRecive.GlobalRankingResult packet)
     {
-        GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint = packet.userPoint;
+        GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint = packet.rewardQuantity;
 
         //보상 로그 작성
         GlobalRankingCommonData commonData = GlobalRankingDataBase.instance.GetCommonData();

@@ -45,12 +45,12 @@ public class UIRandomDriver : MonoBehaviour
     /// </summary>
     public void Init(DriverUnit driverUnit, BuyRandomDriver packet)
     {
-        DriverData myData = DriverDataBase.inst.GetDriverDataFromServerIndex(packet.idx);
+        DriverData myData = DriverDataBase.inst.GetDriverDataFromServerIndex(packet.characterNo);
         m_selectDriver = (int)myData.clientIndex;
 
-        m_RebuyGold = packet.gold;
-        // The remaining value is taken from the packet's dna field, not its gold field.
-        m_RemainGold = packet.dna;
+        m_RebuyGold = packet.rebuyGoldAmt;
+        // The remaining value is taken from the packet's remainGoldAmt field, not its rebuy price.
+        m_RemainGold = packet.remainGoldAmt;
 
         m_label[(int)eLabel.price].text = m_RebuyGold.ToString();
         SetDriverUI(m_selectDriver);
@@ -63,7 +63,7 @@ public class UIRandomDriver : MonoBehaviour
     /// </summary>
     void OnDecisionCharacter()
     {
-        Player.instance.Idx = m_selectDriver;
+        Player.instance.driverNo = m_selectDriver;
         m_driverPop.OnExit();
     }
     /// <summary>
@@ -72,7 +72,7 @@ public class UIRandomDriver : MonoBehaviour
     /// </summary>
     void OnRebuyCharacter()
     {   
-        if (PlayerDataBase.Me.Gold < m_RebuyGold)
+        if (PlayerDataBase.instance.goldAmount < m_RebuyGold)
         {
             PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "OnBuyGold", string.Empty, "GoldEmpty");
             return;
@@ -85,7 +85,7 @@ public class UIRandomDriver : MonoBehaviour
     {
         Vector3 position = new Vector3(0f, 0f, -400f);
         GoldMain.Create(position);
-        m_RemainGold = PlayerDataBase.Me.Gold;
+        m_RemainGold = PlayerDataBase.instance.goldAmount;
     }
     /// <summary>
     /// The driver type is zero-based, while localization keys are one-based. Type 2 reads "Char3"

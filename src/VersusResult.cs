@@ -94,7 +94,7 @@ public class VersusResult : MonoBehaviour {
 		
 		 // Looked up with versusRankType, while OnApply uses currentRankType. ApplyVersus and
 		 // PlayResult read userId from this value without a null check.
-		 CRSystem.RankData versusUser = CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.versusRankType, CRSystem.instance.myAccountSeq);
+		 CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo(CRSystem.instance.versusRankType, CRSystem.instance.myAccountSeq);
 
 		if (versusUser == null && Glocalization.instance.spec.isDebugLog)
 			Debug.Log("versusUser is NULL!");
@@ -123,15 +123,15 @@ public class VersusResult : MonoBehaviour {
 				 NGUITools.SetActive(button[(int)eButtonType.Store].gameObject, true);
 				 NGUITools.SetActive(button[(int)eButtonType.Ready].gameObject, true);
 				 NGUITools.SetActive(label[(int)eLabel.GoldAmt].gameObject, true); 
-				 label[(int)eLabel.GoldAmt].text = PlayerDataBase.instance._goldManager.ToString();
-				 myInfo.VisibleScore(true,(int)Player.instance.iPcMeter);
+				 label[(int)eLabel.GoldAmt].text = PlayerDataBase.instance.goldAmount.ToString();
+				 myInfo.VisibleScore(true,(int)Player.instance.totalResultScore);
 			break;
 			case eStatus.ViewResult:
 				 // Here both panels are built around versusAccountSeq, the challenger whose result
 				 // is being viewed, not the local account.
 				 myInfo.Init(VersusUserInfo.eType.My, CRSystem.instance.versusAccountSeq);
 				     otherInfo.Init(VersusUserInfo.eType.Other, CRSystem.instance.versusAccountSeq);
-				       data = CRSystem.instance.GetVersusData(CRSystem.instance.versusReceivedSeqNo); // 내가 받은 도전장의 시퀀스 넘버.
+				       data = CRSystem.instance.GetMatchVersusData(CRSystem.instance.versusReceivedSeqNo); // 내가 받은 도전장의 시퀀스 넘버.
 			
 				 if (data!=null) {
 				
@@ -161,7 +161,7 @@ public class VersusResult : MonoBehaviour {
 					
 					 Generic_HTTP.VersusReward(gameObject, HTTP_Recv.instance.WaitForVersusReward, data.gameMode, 
 				      CRSystem.instance.versusReceivedSeqNo, CRSystem.instance.versusAccountSeq);
-					CRSystem.RankData versusPlayer =   CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.currentRankType, CRSystem.instance.versusAccountSeq);
+					CRSystem.RankData versusPlayer =   CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.versusAccountSeq);
 					if (versusPlayer!=null)
 					Generic_HTTP_Log.MatchLoseGold(0L, versusPlayer.userId, CRSystem.instance.versusReceivedSeqNo);
 					
@@ -173,7 +173,7 @@ public class VersusResult : MonoBehaviour {
 			case eStatus.PlayResult:
 				 myInfo.Init(VersusUserInfo.eType.My, CRSystem.instance.myAccountSeq);
 				     otherInfo.Init(VersusUserInfo.eType.Other, CRSystem.instance.myAccountSeq);
-					     data = CRSystem.instance.GetVersusData(CRSystem.instance.versusApplyMeSeqNo); // 내가 보낸 도전장의 시퀀스 넘버.
+					     data = CRSystem.instance.GetMatchVersusData(CRSystem.instance.versusApplyMeSeqNo); // 내가 보낸 도전장의 시퀀스 넘버.
 
 
 				 if (data == null && Glocalization.instance.spec.isDebugLog)
@@ -183,12 +183,12 @@ public class VersusResult : MonoBehaviour {
 
 				 // The player's live run results are written into the stored challenge before
 				 // comparing, so CheckResult sees this run. Distance is stored doubled.
-				 data.score = (int)Player.instance.iPcMeter; // 내 점수
-				 data.chacha = (int)Player.instance.iChacha;
-				 data.carDestroy = Player.instance.iDestroyCar;
-				 data.gold = Player.instance.iPt;// 획득 골드
+				 data.score = (int)Player.instance.totalResultScore; // 내 점수
+				 data.chacha = (int)Player.instance.chaCount;
+				 data.carDestroy = Player.instance.destroyCount;
+				 data.gold = Player.instance.coin;// 획득 골드
 					
-				 data.distance = (long)(Player.instance.fDistance*2);
+				 data.distance = (long)(Player.instance.moveDistance*2);
 
 				 playResult = CheckResult(data);
 				 myInfo.Result(playResult);
@@ -212,11 +212,11 @@ public class VersusResult : MonoBehaviour {
 					NGUITools.SetActive(button[(int)eButtonType.Store].gameObject, true);
 					NGUITools.SetActive(button[(int)eButtonType.Ready].gameObject, true);
 					NGUITools.SetActive(label[(int)eLabel.GoldAmt].gameObject, true);
-					label[(int)eLabel.GoldAmt].text = PlayerDataBase.instance._goldManager.ToString();
+					label[(int)eLabel.GoldAmt].text = PlayerDataBase.instance.goldAmount.ToString();
 					Generic_HTTP.VersusReward(gameObject, HTTP_Recv.instance.WaitForVersusReward, data.gameMode, 
 				           CRSystem.instance.versusApplyMeSeqNo, CRSystem.instance.myAccountSeq);
 					
-					CRSystem.RankData versusPlayer =   CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
+					CRSystem.RankData versusPlayer =   CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
 					 if(versusPlayer!=null)
 					 Generic_HTTP_Log.MatchLoseGold(0L, versusPlayer.userId, CRSystem.instance.versusApplyMeSeqNo );
 					
@@ -311,12 +311,12 @@ public class VersusResult : MonoBehaviour {
  	
 	void OnApply(GameObject sender)
 	{
-		CRSystem.RankData versusUser = CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
+		CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
 		if (CheckSendMessageKakao(versusUser.userId) == false)
 		{	
 			Vector3 pos = new Vector3(0f,0f,-250f);
 			// When OK is pressed, the popup calls SendVersusKakao on this object.
-			PopUp.Create(pos, PopUp.eStyle.OkCancel, gameObject, "SendVersusKakao", string.Empty, "VersusApplyPopup", Player.instance.iPcMeter );
+			PopUp.Create(pos, PopUp.eStyle.OkCancel, gameObject, "SendVersusKakao", string.Empty, "VersusApplyPopup", Player.instance.totalResultScore );
 		}
 	}
 
@@ -333,7 +333,7 @@ public class VersusResult : MonoBehaviour {
 		// here must match what Init used. If no data is found, the Loading created above is never
 		// released.
 		if (versusStatus == eStatus.ViewResult)
-			{	data = CRSystem.instance.GetVersusData(CRSystem.instance.versusReceivedSeqNo);
+			{	data = CRSystem.instance.GetMatchVersusData(CRSystem.instance.versusReceivedSeqNo);
 			    if (data!=null) {
 			    // 리시브 값을 가져와서 보상이랑 바꿔준다.
 			     Generic_HTTP.VersusReward(gameObject, HTTP_Recv.instance.WaitForVersusReward, data.gameMode, 
@@ -342,7 +342,7 @@ public class VersusResult : MonoBehaviour {
 			}
 		if (versusStatus == eStatus.PlayResult)
 		{
-			    data = CRSystem.instance.GetVersusData(CRSystem.instance.versusApplyMeSeqNo);
+			    data = CRSystem.instance.GetMatchVersusData(CRSystem.instance.versusApplyMeSeqNo);
 			    if (data!=null) {
 			   	Generic_HTTP.VersusReward(gameObject, HTTP_Recv.instance.WaitForVersusReward, data.gameMode,
 			                              CRSystem.instance.versusApplyMeSeqNo,CRSystem.instance.myAccountSeq);	
@@ -374,7 +374,7 @@ public class VersusResult : MonoBehaviour {
 			VersusReward reward = obj.GetComponent<VersusReward>();
 			// The data is fetched again before it is removed, because VersusReward needs the
 			// opponent's nickname.
-			CRSystem.VersusData vd = CRSystem.instance.GetVersusData(key);
+			CRSystem.VersusData vd = CRSystem.instance.GetMatchVersusData(key);
 			if (vd!=null)
 			reward.Init(vd.rankData.nickname, versusStatus);
 			else 
@@ -387,7 +387,7 @@ public class VersusResult : MonoBehaviour {
 		{
 			HTTP_VersusReward versusReward = (HTTP_VersusReward)HTTP_Recv.instance.GetRecvData("HTTP_VersusReward");
 			if (versusReward!=null)
-			PlayerDataBase.instance._goldManager = versusReward.remainGoldAmt;
+			PlayerDataBase.instance.goldAmount = versusReward.remainGoldAmt;
 		}
 			CRSystem.instance.RemoveVersusData(key);	
 	}

@@ -42,12 +42,12 @@ public class VersusReward : MonoBehaviour {
 			SetButton();
 			// The server's remaining gold replaces the local value, and the label is filled from
 			// that value.
-			PlayerDataBase.instance._goldManager = reward.remainGoldAmt;		
+			PlayerDataBase.instance.goldAmount = reward.remainGoldAmt;		
 			
 			string str =  Localization.instance.Get("VersusReward"); // Text를 구해온다.
 			str = string.Format(str, otherNickName, reward.rewardGold); // format
 			ment.text = str;
-			myGold.text = PlayerDataBase.instance._goldManager.ToString();
+			myGold.text = PlayerDataBase.instance.goldAmount.ToString();
 			NGUITools.SetActive(firstNum.gameObject, true);
 			NGUITools.SetActive(secondNum.gameObject, true);
 			NGUITools.SetActive(comma.gameObject, true);
@@ -147,12 +147,12 @@ public class VersusReward : MonoBehaviour {
 			}
 
 			if (status == VersusResult.eStatus.ViewResult) {
-				CRSystem.RankData versusPlayer = CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.currentRankType, CRSystem.instance.versusAccountSeq);
+				CRSystem.RankData versusPlayer = CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.versusAccountSeq);
 				if (versusPlayer!=null)
 				Generic_HTTP_Log.MatchWinGold(reward.rewardFactor, reward.rewardGold,versusPlayer.userId, CRSystem.instance.versusReceivedSeqNo);
 			}
 			else if (status == VersusResult.eStatus.PlayResult) {
-				CRSystem.RankData versusUser = CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
+				CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
 				if (versusUser!=null)
 				Generic_HTTP_Log.MatchWinGold(reward.rewardFactor, reward.rewardGold, versusUser.userId, CRSystem.instance.versusApplyMeSeqNo);
 			}

@@ -45,14 +45,14 @@ public class VersusUserInfo : MonoBehaviour {
 	public void Init(eType type, long accountSeq){
 		UnVisibleAll();
 		if (type == eType.My){ 
-			CRSystem.RankData dt = CRSystem.instance.GetRankData(CRSystem.eRankType.Total);
+			CRSystem.RankData dt = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
 			if (dt!=null) {
 				LoadProfileImage(dt.imageUrl);
 				nickNameLabel.text = dt.nickname;
 			}
 		}
 		else {
-			CRSystem.RankData dt = CRSystem.instance.GetUserInfoBySvrAccountSeq(CRSystem.eRankType.Total, accountSeq);
+			CRSystem.RankData dt = CRSystem.instance.GetRankInfo(CRSystem.eRankType.Total, accountSeq);
 			if (dt!=null) {
 				LoadProfileImage(dt.imageUrl);
 				nickNameLabel.text = dt.nickname;

@@ -7,7 +7,7 @@ public class returnMenuVisible : MonoBehaviour
 	private void Start()
 	{
 		// Hides these buttons only on iOS in dash mode; other platforms keep them.
-		if (Application.platform == RuntimePlatform.IPhonePlayer && CRSystem.ins.isDashMode)
+		if (Application.platform == RuntimePlatform.IPhonePlayer && CRSystem.instance.isGuestLogin)
 		{
 			for (int i = 0; i < visibleBnts.Length; i++)
 			{

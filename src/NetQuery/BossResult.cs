@@ -32,14 +32,14 @@ namespace NetQuery
                     SendMessage.Write(Player.instance.roundStarCount);                    
         		
                     SendMessage.WritePropertyName("hiddenBossPoint");
-                    SendMessage.Write(Player.instance.hiddenBossPoint);
+                    SendMessage.Write(Player.instance.bossResultPoint);
 
                     SendMessage.WritePropertyName("channelId");
                     // The social platform user id is sent as channelId.
                     SendMessage.Write(SocialPlatformDataBase.instance.userData.userID);
 
                     SendMessage.WritePropertyName("bossWinCount");
-                    SendMessage.Write(Player.instance.roundBossWinCount);
+                    SendMessage.Write(Player.instance.bossClearCount);
                     SendMessage.WritePropertyName("bossWinInfo");
                         SendMessage.WriteArrayStart();
                         // One entry is sent for every current boss, in database order.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {
@@ -10,8 +10,7 @@ namespace NetQuery
 		 */
 		public EquipItemSell()
 		{
-			// The sell request goes to the ".../equip/buy/" path as written.
-			base.BuildInfo("/user/character/equip/buy/", new NetRecive.EquipItemSell(), eHTTPMethodType.POST);
+			base.BuildInfo("/user/character/equip/sell/", new NetRecive.EquipItemSell(), eHTTPMethodType.POST);
 		}
 		
 		/// <summary>

@@ -2,7 +2,7 @@
  * 게임 종료시.
  */
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

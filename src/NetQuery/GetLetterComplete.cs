@@ -1,5 +1,5 @@
 using UnityEngine;
-using NetDispatcher;
+using static NetDispatcher;
 
 namespace NetQuery
 {

@@ -33,8 +33,7 @@ namespace NetQuery
                     json.Write(ruletteID);
 
                     json.WritePropertyName("rouletteType");
-                    // The roulette type written here is always 2.
-                    json.Write(2);
+                    json.Write(type);
                 }
                 json.WriteObjectEnd();
             }

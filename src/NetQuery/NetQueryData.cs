@@ -50,6 +50,7 @@ namespace NetQuery
 		public NetDispatcher.eHTTPMethodType methodType
 		{
 			get{ return m_MethodType; }
+			set{ m_MethodType = value; }
 		}
 
 		protected void Init(string url, NetReciveData reciveData, NetDispatcher.eHTTPMethodType methodType)
@@ -60,6 +61,54 @@ namespace NetQuery
 		public void PrintQueryData()
 		{
 			_PrintQueryData();
+		}
+
+		// The names the queries use for the same setup and body writer.
+		protected void SetupParam(string url, NetReciveData reciveData, NetDispatcher.eHTTPMethodType methodType)
+		{
+			_Init(url, reciveData, methodType);
+		}
+
+		protected void BuildInfo(string url, NetReciveData reciveData, NetDispatcher.eHTTPMethodType methodType)
+		{
+			_Init(url, reciveData, methodType);
+		}
+
+		protected void Initialize(string url, NetReciveData reciveData, NetDispatcher.eHTTPMethodType methodType)
+		{
+			_Init(url, reciveData, methodType);
+		}
+
+		protected string targetURL
+		{
+			get{ return m_URL; }
+			set{ m_URL = value; }
+		}
+
+		protected NetReciveData recvDataInstance
+		{
+			get{ return m_ReciveData; }
+			set{ m_ReciveData = value; }
+		}
+
+		protected JsonWriter json
+		{
+			get{ return m_JsonWriter; }
+		}
+
+		protected JsonWriter jsonWriter
+		{
+			get{ return m_JsonWriter; }
+		}
+
+		protected JsonWriter writer
+		{
+			get{ return m_JsonWriter; }
+		}
+
+		protected JsonWriter SendMessage
+		{
+			get{ return m_JsonWriter; }
 		}
 	}
 }

@@ -13,6 +13,20 @@ namespace NetRecive
             get { return this.jsonData.GetLong(eType.raceValue.ToString()); }
         }
 
+        /// <summary>
+        /// The player's member number and the session key of this race, as the server hands them
+        /// out at game start.
+        /// </summary>
+        public long memberNo
+        {
+            get { return this.jsonData.GetLong(eType.memberNo.ToString()); }
+        }
+
+        public string sessionKey
+        {
+            get { return this.jsonData.GetString(eType.sessionKey.ToString()); }
+        }
+
         public int starCount
         {
             get { return this.jsonData.GetInt(eType.starCount.ToString()); }
@@ -104,6 +118,8 @@ namespace NetRecive
             starCount,
             starPercent,
             missions,
+            memberNo,
+            sessionKey,
             MaxCount,
 
         }

@@ -97,9 +97,7 @@ namespace NetRecive
             {
                 return -1;
             }
-            // This reads the "rouletteType" key from each product entry; the productRouletteType
-            // enum member is never used as a key.
-            return productList[index].GetInt(GlobalRankingGotyaInfo.eType.rouletteType.ToString());
+            return productList[index].GetInt(GlobalRankingGotyaInfo.eType.productRouletteType.ToString());
         }
 
         // プロダクトの種別を取得.

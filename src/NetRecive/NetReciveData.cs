@@ -13,6 +13,10 @@ namespace NetRecive
 
 		private bool needPrintReceiveData = true;
 
+		// Flags a reply or its query may set; nothing in this layer reads them.
+		public bool IsTop = true;
+		public bool IsReloadSkipping = true;
+
 		public NetReciveData()
 		{
 			

@@ -146,6 +146,23 @@ public class UIButtonColor : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color hover = Color.white;
 	public Color pressed = Color.white;
+
+	Color? m_Default;
+
+	// Tints the target's widget while the button is held.
+	void OnPress(bool isPressed)
+	{
+		UIWidget widget = (tweenTarget != null ? tweenTarget : gameObject).GetComponent<UIWidget>();
+		if (widget == null)
+		{
+			return;
+		}
+		if (m_Default == null)
+		{
+			m_Default = widget.color;
+		}
+		widget.color = isPressed ? pressed : m_Default.Value;
+	}
 }
 
 public class UIButton : UIButtonColor

@@ -238,7 +238,7 @@ namespace UnityEngine
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
-	// The device's Java side. Calls reach EngineHost.AndroidCall where the host answers for the device;
+	// The device's Java side. Calls reach EngineHost.AndroidCall where the host answers for the device (AndroidDevice unless the host sets another);
 	// otherwise they do nothing and answer the type's default.
 	public class AndroidJavaObject : IDisposable
 	{
@@ -270,6 +270,6 @@ namespace UnityEngine
 	public static partial class EngineHost
 	{
 		// Answers the game's calls into the device's Java side: (class, method, arguments) -> result.
-		public static Func<string, string, object[], object> AndroidCall;
+		public static Func<string, string, object[], object> AndroidCall = AndroidDevice.Answer;
 	}
 }

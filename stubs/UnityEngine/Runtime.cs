@@ -140,6 +140,9 @@ namespace UnityEngine
 
 		public string text => System.Text.Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
 		public byte[] bytes => m_Bytes;
+
+		// As in the engine, a text asset's string is its text (AssetBundleManager.GetResourceDBFile).
+		public override string ToString() => text;
 	}
 
 	public static class Resources

@@ -199,6 +199,9 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, byte[]> m_Assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 		readonly List<string> m_Order = new List<string>();
+		// A ".prefab" entry is a prefab in the same plain JSON as a prefab file under Resources.
+		readonly Dictionary<string, GameObject> m_Prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
+		readonly HashSet<string> m_PrefabNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
 		internal static AssetBundle FromBytes(string name, byte[] bytes)
 		{
@@ -215,6 +218,10 @@ namespace UnityEngine
 					}
 					string key = Path.GetFileNameWithoutExtension(e.Name);
 					bundle.m_Assets[key] = ms.ToArray();
+					if (Path.GetExtension(e.Name) == ".prefab")
+					{
+						bundle.m_PrefabNames.Add(key);
+					}
 					bundle.m_Order.Add(key);
 				}
 			}
@@ -241,6 +248,15 @@ namespace UnityEngine
 			if (type == typeof(Object) || type == typeof(TextAsset))
 			{
 				return new TextAsset(name, data);
+			}
+			if (type == typeof(GameObject) && m_PrefabNames.Contains(name))
+			{
+				if (!m_Prefabs.TryGetValue(name, out GameObject prefab))
+				{
+					prefab = Serialization.BuildPrefab(name, System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF'));
+					m_Prefabs[name] = prefab;
+				}
+				return prefab;
 			}
 			return null;
 		}

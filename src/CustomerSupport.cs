@@ -1,0 +1,4 @@
+// NetQuery.CancelWithDrawal imports this namespace but uses nothing from it.
+namespace CustomerSupport
+{
+}

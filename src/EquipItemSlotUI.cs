@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// The driver's equipment slots: the item in each slot and the slot an equip goes into. Slot info
+/// is read again from the server after an equip or a driver change.
+/// </summary>
+public class EquipItemSlotUI : MonoBehaviour
+{
+	public UILabel[] slotLabels;
+	public GameObject[] selectMarks;
+
+	protected EquipSlotDefines.eSlotType m_SelecedSlot = EquipSlotDefines.eSlotType.Slot_sub1;
+
+	public EquipSlotDefines.eSlotType selecedSlot
+	{
+		get { return m_SelecedSlot; }
+		set { m_SelecedSlot = value; }
+	}
+
+	public void OnActive()
+	{
+		UpdateUI();
+	}
+
+	public void SendSlotInfo()
+	{
+		StartCoroutine(_SendSlotInfo(CRSystem.instance.GetEquipItemCount()));
+	}
+
+	/// <summary>
+	/// A failed request keeps the slots as they were.
+	/// </summary>
+	public IEnumerator _SendSlotInfo(int driverNo)
+	{
+		Loading.Create("_SendSlotInfo");
+
+		NetQuery.SlotInfo query = new NetQuery.SlotInfo();
+		query.Build(driverNo);
+		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
+		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult));
+
+		if (dispatcherResult.isSuccess)
+		{
+			CRSystem.instance.UpdateDriverSlotInfo(dispatcherResult.GetReciveData<NetRecive.SlotInfo>());
+		}
+		Loading.ReleaseObject();
+
+		UpdateUI();
+	}
+
+	public void SetEquipItemUI(EquipItemDynamicData itemData, EquipSlotDefines.eSlotType slotType)
+	{
+		int slot = (int)slotType;
+		if (slot < slotLabels.Length)
+		{
+			slotLabels[slot].text = (itemData == null) ? string.Empty : Localization.instance.Get(itemData.staticData.itemName) + " +" + itemData.reinforceLV;
+		}
+	}
+
+	public void SetSelectSlot(EquipSlotDefines.eSlotType slotType)
+	{
+		m_SelecedSlot = slotType;
+		for (int i = 0; i < selectMarks.Length; ++i)
+		{
+			NGUITools.SetActive(selectMarks[i], i == (int)m_SelecedSlot);
+		}
+	}
+
+	void OnSlot_1()
+	{
+		SetSelectSlot(EquipSlotDefines.eSlotType.Slot_sub1);
+	}
+
+	void OnSlot_2()
+	{
+		SetSelectSlot(EquipSlotDefines.eSlotType.Slot_sub2);
+	}
+
+	void UpdateUI()
+	{
+		for (int i = 0; i < (int)EquipSlotDefines.eSlotType.MaxCount; ++i)
+		{
+			SetEquipItemUI(PlayerDataBase.Me.equipitemslot[i], (EquipSlotDefines.eSlotType)i);
+		}
+		SetSelectSlot(m_SelecedSlot);
+	}
+}

@@ -1,0 +1,10 @@
+namespace System.NClt.Mvc
+{
+	/// <summary>
+	/// A command that carries out one request when executed.
+	/// </summary>
+	public interface ICommand
+	{
+		void Execute();
+	}
+}

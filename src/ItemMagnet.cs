@@ -1,0 +1,4 @@
+/// <summary>Magnet pickup; duration is how long the longer magnet lasts.</summary>
+public class ItemMagnet : Item
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>Shadow pickup; duration is how long the car passes through others.</summary>
+public class ItemShadow : Item
+{
+}

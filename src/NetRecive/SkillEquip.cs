@@ -1,0 +1,9 @@
+namespace NetRecive
+{
+	/// <summary>
+	/// The reply carries no fields.
+	/// </summary>
+	public class SkillEquip : NetReciveData
+	{
+	}
+}

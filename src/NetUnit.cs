@@ -1,0 +1,4 @@
+// UIRandomDriver imports this namespace but uses nothing from it.
+namespace NetUnit
+{
+}

@@ -1,0 +1,13 @@
+namespace NotifyPopupCondition
+{
+	/// <summary>
+	/// A player who has bought before.
+	/// </summary>
+	public class BuyUser : ConditionBase
+	{
+		public override bool Check()
+		{
+			return CRSystem.instance.isPurchased;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+// The OS platform classes import this namespace but use nothing from it.
+namespace Om.Event
+{
+}

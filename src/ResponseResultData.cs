@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the data that a ResponseResult carries beside success or failure.
+/// </summary>
+public class ResponseResultData
+{
+}

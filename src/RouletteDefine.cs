@@ -1,0 +1,4 @@
+// The global ranking roulette screens import this namespace but use nothing from it.
+namespace RouletteDefine
+{
+}

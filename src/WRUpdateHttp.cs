@@ -1,0 +1,4 @@
+// LobbyWebViewButton imports this namespace but uses nothing from it.
+namespace WRUpdateHttp
+{
+}
