@@ -46,13 +46,7 @@ public class BossData : Obf_BossData
 	public int[]	skillDamage;
 
 	/// <summary>
-	/// Server state of the boss: its unlock points as last synced, the points with this run's
-	/// gain, whether its mission is achieved, whether its reward car was bought by unlock, and
-	/// the attack count.
+	/// Unlock points as the server last reported them; curPoint adds this run's gain to them.
 	/// </summary>
 	[NonSerialized] public int point;
-	[NonSerialized] public int curPoint;
-	[NonSerialized] public bool isOpen;
-	[NonSerialized] public bool unlockone;
-	[NonSerialized] public int attackNum;
 }

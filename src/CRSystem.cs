@@ -524,9 +524,9 @@ public class CRSystem
         {
             gameModeStr = "003";
         }
-        PlayerDataBase.instance.trophyCount -= newWeekTryRemaimCnt;
+        PlayerDataBase.instance.tireCount -= newWeekTryRemaimCnt;
 
-        Generic_HTTP_Log.RacingStart(CRSystem.inst.GetBestDriveClientIndex(), a_CarData.index, PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.trophyCount, sb.ToString(), gameModeStr); 
+        Generic_HTTP_Log.RacingStart(CRSystem.inst.GetBestDriveClientIndex(), a_CarData.index, PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, sb.ToString(), gameModeStr); 
     }
 
     public int getVersusListCount()
@@ -1889,7 +1889,7 @@ public class CRSystem
 
         for (int i = 0; i < data.slotCount; ++i)
         {
-            PlayerDataBase.instance.SetSlotState((EquipSlotDefines.eSlotType)data.slotType(i), data.isOpen(i) ? EquipSlotDefines.eSlotState.Open : EquipSlotDefines.eSlotState.Lock);
+            PlayerDataBase.instance.SetSlotState((EquipSlotDefines.eSlotType)data.slotType(i), data.isOpen(i) ? EquipSlotDefines.eSlotState.UnLock : EquipSlotDefines.eSlotState.Lock);
 
             EquipItem.EquipItemData equipItemData = null;
             if (data.itemIndex(i) != 0)

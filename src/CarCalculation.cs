@@ -413,12 +413,12 @@ public class CarCalculation : Obf_CarCalculation
     }
 
     /// <summary>
-    /// Oil used over deltaTime: one unit a second at mileage 1, less with more mileage and with
-    /// the consume factor (0.6 makes the oil last 1.6 times as long).
+    /// Oil used over deltaTime: one unit a second at mileage 100, less with more mileage and with
+    /// the consume factor. Mileage 110 with a factor of 0.6 uses 100 / (110 * 1.6) = 0.57 a second.
     /// </summary>
     public static float CalcOilWaste(float deltaTime, float oilMileage, float consumeFactor)
     {
-        return deltaTime / (oilMileage * (1f + consumeFactor));
+        return deltaTime * 100f / (oilMileage * (1f + consumeFactor));
     }
 
     /// <summary>

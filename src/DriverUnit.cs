@@ -254,7 +254,7 @@ public class DriverUnit : MonoBehaviour
         CRSystem.instance.after = 0;
 
         // If the sub selection is the current main driver, the main choice goes back to
-        // backNormalDriverChoice; random or non-store drivers are not highlighted.
+        // boast; random or non-store drivers are not highlighted.
         if (CRSystem.instance.before == CRSystem.instance.current)
         {
             long mainDriverCurrent = CRSystem.instance.before;
@@ -321,7 +321,7 @@ public class DriverUnit : MonoBehaviour
         }
         else if (CRSystem.instance.newMyCarHouse)
         {
-            // The old selection is looked up through normalSelectCurSelectIndex, which is used
+            // The old selection is looked up through after, which is used
             // here as a driver server index.
             if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.after).isRandom)
             {

@@ -255,7 +255,7 @@ public class EquipItemSkillList : MonoBehaviour {
 		m_IconList[index].SetData(optionType, spriteName);
 
 		// Passive skills are shown active at once and never self-deactivate.
-		if(skillType == EquipItemDefines.eSkillType.PASSVE)
+		if(skillType == EquipItemDefines.eSkillType.Passive)
 		{
 			m_IconList[index].OnActivate(true, false);
 		}

@@ -25,7 +25,7 @@ public class EquipItemSlotUI : MonoBehaviour
 
 	public void SendSlotInfo()
 	{
-		StartCoroutine(_SendSlotInfo(CRSystem.instance.GetEquipItemCount()));
+		StartCoroutine(_SendSlotInfo(CRSystem.instance.GetBestDriverServerIndex()));
 	}
 
 	/// <summary>
@@ -81,7 +81,7 @@ public class EquipItemSlotUI : MonoBehaviour
 	{
 		for (int i = 0; i < (int)EquipSlotDefines.eSlotType.MaxCount; ++i)
 		{
-			SetEquipItemUI(PlayerDataBase.Me.equipitemslot[i], (EquipSlotDefines.eSlotType)i);
+			SetEquipItemUI(PlayerDataBase.instance.equipitemslot[i], (EquipSlotDefines.eSlotType)i);
 		}
 		SetSelectSlot(m_SelecedSlot);
 	}

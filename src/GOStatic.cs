@@ -16,11 +16,6 @@ public class GOStatic
 		child.SetParent(parent);
 	}
 
-	public static void SetParent(GameObject child, Transform parent)
-	{
-		child.SetParent(parent.gameObject);
-	}
-
 	/// <summary>
 	/// The camera that draws t: the nearest one in the UI tree above t (on an ancestor or under one),
 	/// else the main camera.

@@ -1214,7 +1214,7 @@ public class Generic_HTTP_Log : MonoBehaviour
     /// <param name="RemainGold">남은 골드수</param>
     /// <param name="Retry">크레딧 리트라이 여부</param>
     /// <param name="Type">1:pvp 2:npc 3:matching</param>
-    public static void Chance(long DriverNo, int ItemNo, long UseGold, long RemainGold, bool Retry, int Type)
+    public static void Chance(long DriverNo, int ItemNo, long UseGold, long RemainGold, bool Retry, int Type = 1)
     {
         JsonWriter writer = new JsonWriter();
         // The chance reward uses category 15. Type 1 is pvp, 2 is npc and 3 is matching.

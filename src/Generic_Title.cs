@@ -715,7 +715,7 @@ public class Generic_Title : TitlePhase
 		}
 		CRSystem.instance.playLevel = CRSystem.ePlayLevel.Normal;
 		CRSystem.instance.mode = CRSystem.eMode.Game;
-		CRSystem.instance._GameId = "AVEO";
+		CRSystem.instance.recentCarName = "AVEO";
 		Player.instance.mapStep = 0;
 		CRSystem.instance.isGuestLogin = true;
 		NGUITools.SetActive(m_GuestPlayButton.gameObject, false);

@@ -391,7 +391,7 @@ public class LobbyRank_FriendRankPage : NNTabDialogPage
             return;
 
         System.DateTime curTime = System.DateTime.Now;
-        // startToEndDate must match yyyyMMddHHmm, e.g. "201401051200"; any other format makes
+        // newWeekFriendRankStarttime must match yyyyMMddHHmm, e.g. "201401051200"; any other format makes
         // ParseExact throw every second.
         System.DateTime endTimer = System.DateTime.ParseExact(endPoint, "yyyyMMddHHmm", null);
 

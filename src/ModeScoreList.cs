@@ -23,7 +23,7 @@ public class ModeScoreList : MonoBehaviour
   }
 
   /// <summary>
-  /// Only Jewel and Boss set a unit count; any other mode keeps the previous count, zero by
+  /// Only Normal and Boss set a unit count; any other mode keeps the previous count, zero by
   /// default.
   /// </summary>
   private void SetScoreUnit()

@@ -43,7 +43,7 @@ public class NotifyPopupStageMyCarHouse : NotifyPopupStage
 
 		// Assumes result is set whenever the condition passed; PopupResultCheck has to have filled
 		// it in.
-		if (m_PopupStateData.result.resultType != PopupResult.eResultType.Done) 
+		if (m_PopupStateData.result.resultType != PopupResult.eResultType.Ok) 
 		{
 			return false;
 		}
@@ -56,7 +56,7 @@ public class NotifyPopupStageMyCarHouse : NotifyPopupStage
 		yield return StartCoroutine("PopDormancyRewardUserEvent");
 		yield return StartCoroutine("PopGotyaNoneBuyUser");
 		// The event sale follows only if the non-purchaser gacha popup was actually shown and
-		// closed with Done.
+		// closed with Ok.
 		if (_IsPassConditionAndResultOK())
 		{
 			yield return StartCoroutine("PopEventSale");

@@ -24,7 +24,7 @@ public class OSPlatformPluginReciver : PluginReciver {
 
 	public static T MakeInstance<T>() where T : OSPlatformPluginReciver {
     // The GameObject name must match the name the native side sends its messages to.
-    return NNUtil.MakeGameObject< T >( "OSPlatform_PluginReciver" );
+    return NNUtil.MakeGameObject< T >( "OSPlatform_PluginReciver", true );
   }
 
   #endregion  // static

@@ -1928,7 +1928,7 @@ public class Player : Obf_Player
 		PlayerDataBase.instance.goldAmount = (int)packet.ファンファーレ;
 		PlayerDataBase.instance.play_Gold_Use =(int) packet.エアホーン;
 
-		CRSystem.instance.SetMission(packet.groupLst, false);
+		CRSystem.instance.SetMission(packet.successMissions, false);
 
 		CRSystem.instance.server_time = packet.認証キー;
 

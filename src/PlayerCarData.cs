@@ -11,7 +11,7 @@ public class PlayerCarData : MonoBehaviour
 	/// <summary>Acceleration from nextStepSpeed on.</summary>
 	public float NS_SpeedPerSecond = 5f;
 	public float nextStepSpeed = 100f;
-	public float oilMileage = 1f;
+	public float oilMileage = 100f;
 	/// <summary>After a crash the car recovers quickly up to this share of its speed before the hit.</summary>
 	public float recovery = 0.8f;
 	public int speedLevelUp;

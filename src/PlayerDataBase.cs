@@ -63,7 +63,7 @@ public class PlayerDataBase
 
 		due = data.isExistGroup;
 		dud = data.isRewardCompleteFlag;
-		resetTime = data.totalRankRewardInit;
+		resetTime = data.newWeekStart;
 
 		play_Distance_Init = data.maxDistance;
 		distanceTotal = data.totalDistance;

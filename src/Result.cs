@@ -42,7 +42,7 @@ public class Result : MonoBehaviour {
   {
     CRSystem.RankData MyTotalRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
-    // Equal counts as reaching the record. Assumes GetRank returns a non-null entry for the
+    // Equal counts as reaching the record. Assumes GetMyInfo returns a non-null entry for the
     // current mode.
     if (MyTotalRank.score <= Player.instance.totalResultScore)
     {
@@ -320,7 +320,7 @@ public class Result : MonoBehaviour {
   }
 
   /// <summary>
-  /// On the mode panel only, switches the labels to the Jewel or Boss layout; other modes keep the
+  /// On the mode panel only, switches the labels to the Normal or Boss layout; other modes keep the
   /// prefab's text.
   /// </summary>
   void ModeTextLabel()

@@ -32,7 +32,7 @@ namespace NetRecive
 			dormancyScore,
 			isExistGroup,
 			isRewardCompleteFlag,
-			totalRankRewardInit,
+			newWeekStart,
 
 			maxDistance,
 			totalDistance,
@@ -175,11 +175,11 @@ namespace NetRecive
 		public bool isRewardCompleteFlag { get { return _GetInfoBool(eType.isRewardCompleteFlag); } }
 
 		/// <summary>
-		/// When the ladder resets, as yyyyMMddHHmm.
+		/// When the new ranking week starts, as yyyyMMddHHmm.
 		/// </summary>
-		public string totalRankRewardInit
+		public string newWeekStart
 		{
-			get { return (info == null) ? string.Empty : info.GetString(eType.totalRankRewardInit.ToString()); }
+			get { return (info == null) ? string.Empty : info.GetString(eType.newWeekStart.ToString()); }
 		}
 
 		// Record stats.

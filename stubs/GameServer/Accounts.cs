@@ -47,8 +47,8 @@ public sealed partial class GameServer
 		public long token;
 		public string nickName = string.Empty, pictureUrl = string.Empty;
 
-		public long gold = 5000;
-		public long trophy = 30;
+		public long gold = 20000;
+		public long trophy = 50;
 		public int tires = TireMax;
 		public DateTime tireClock = DateTime.UtcNow;	// when the next tire started recovering
 
@@ -58,8 +58,8 @@ public sealed partial class GameServer
 		public int selectedCharacterNo = 1;
 		public int randomDriverNo;		// the random driver drawn last, 0 for none
 		public int randomCharacterNo;	// that driver when it sits in the seat, else 0
-		public readonly SortedDictionary<int, int> items = new SortedDictionary<int, int>();
-		public int toolboxRetryCount;
+		public readonly SortedDictionary<int, int> items = new SortedDictionary<int, int>();	// CRSystem.eItemCode -> count
+		public int toolboxDraw, toolboxRetryCount;
 		public readonly List<Equip> equips = new List<Equip>();
 		public readonly Dictionary<string, string> equipSlots = new Dictionary<string, string>();	// "driverNo/slotNo" -> key
 		public readonly HashSet<string> openSlots = new HashSet<string>();
@@ -86,7 +86,6 @@ public sealed partial class GameServer
 		public readonly Dictionary<int, int> bossPoints = new Dictionary<int, int>();
 		public int attendDay;
 		public DateTime attendDate;
-		public long grandPrixScore;
 		public Record grandPrixBest;
 		public bool reviewed, purchased, withdrawal;
 		public string blockExpire = string.Empty;

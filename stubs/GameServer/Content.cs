@@ -16,7 +16,6 @@ public sealed partial class GameServer
 	const long ToolBoxGold = 1000;
 	const long MissionGold = 5000;
 	const long TrophyGold = 1000;			// gold one trophy is worth
-	const int TiresPerTrophy = 1;
 	const long RandomDriverGold = 3000;		// a draw after the first
 	const long SkillGold = 2000, SkillTrophy = 5;
 	const long SlotTrophy = 10;
@@ -38,6 +37,27 @@ public sealed partial class GameServer
 		}
 	}
 
+	// The exchange offers the gold and tire shops show: trophies paid, gold given, tires given.
+	static long[] ExchangeOffer(int exchangeNo)
+	{
+		switch (exchangeNo)
+		{
+			case 1: return new long[] { 5, 0, 5 };
+			case 2: return new long[] { 10, 0, 12 };
+			case 5: return new long[] { 20, 0, 30 };
+			case 6: return new long[] { 30, 0, 50 };
+			case 7: return new long[] { 50, 0, 90 };
+			case 8: return new long[] { 100, 0, 200 };
+			case 3: return new long[] { 5, 2500, 0 };
+			case 4: return new long[] { 10, 6000, 0 };
+			case 9: return new long[] { 20, 14000, 0 };
+			case 10: return new long[] { 30, 24000, 0 };
+			case 11: return new long[] { 50, 45000, 0 };
+			case 12: return new long[] { 100, 100000, 0 };
+			default: return null;
+		}
+	}
+
 	// Event packages (EventPackage.eSelectType): gold, trophies, cars, drivers, then item and count pairs.
 	static int[] Package(int packageNo)
 	{
@@ -45,8 +65,8 @@ public sealed partial class GameServer
 		{
 			case 1: return new[] { 30000, 0, 1, 0 };
 			case 2: return new[] { 50000, 0, 1, 1 };
-			case 7: return new[] { 3000, 0, 0, 0, 1, 1, 2, 1, 3, 1, 5, 1, 6, 1, 7, 1 };
-			case 8: return new[] { 4000, 0, 0, 0, 1, 5 };
+			case 7: return new[] { 30000, 0, 0, 0, 1, 3, 2, 3, 3, 3, 5, 3, 6, 3, 7, 3 };		// the shop's use-item package
+			case 8: return new[] { 10000, 0, 0, 0, 1, 5, 6, 5 };		// the shop's oil package
 			default: return null;
 		}
 	}
@@ -150,8 +170,9 @@ public sealed partial class GameServer
 		return Encoding.UTF8.GetBytes(new JsonObject { ["success"] = true, ["patchList"] = list }.ToJsonString());
 	}
 
-	/// <summary>Name to PatchLoadType: the data bases and the string table from their files, and the
-	/// art the race loads (background, the map's themes and tunnels, the cars), which is blank here.</summary>
+	/// <summary>Name to PatchLoadType: the data bases and the string table from their files; the art the
+	/// race loads (background, the map's themes and tunnels, the cars), blank unless given; and each
+	/// folder of Resources/Bundles, a bundle of the files in it, kept loaded.</summary>
 	List<KeyValuePair<string, string>> PatchEntries()
 	{
 		List<KeyValuePair<string, string>> entries = new List<KeyValuePair<string, string>>();
@@ -181,10 +202,22 @@ public sealed partial class GameServer
 				entries.Add(new KeyValuePair<string, string>(name, "Car"));
 			}
 		}
+		if (Directory.Exists(Path.Combine(resourcesPath, "Bundles")))
+		{
+			foreach (string folder in Directory.GetDirectories(Path.Combine(resourcesPath, "Bundles")))
+			{
+				string name = Path.GetFileName(folder);
+				if (seen.Add(name))
+				{
+					entries.Add(new KeyValuePair<string, string>(name, Array.IndexOf(s_LoadTypes, name) >= 0 ? name : "Atlas"));
+				}
+			}
+		}
 		return entries;
 	}
 
 	const string StringTableName = "StringTable";
+	static readonly string[] s_LoadTypes = { "DataBase", "StringTable", "Atlas", "PlayerEffect", "Load_Basic", "Audio", "Map", "Car", "Boss" };
 
 	// The data bases the game reads from downloaded bundles (AssetBundleManager.GetResourceDBFile),
 	// decrypted with the session key.
@@ -236,6 +269,14 @@ public sealed partial class GameServer
 		MemoryStream zip = new MemoryStream();
 		using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
 		{
+			string folder = Path.Combine(resourcesPath, "Bundles", name);
+			if (Directory.Exists(folder))
+			{
+				foreach (string asset in Directory.GetFiles(folder))
+				{
+					archive.CreateEntryFromFile(asset, Path.GetFileName(asset));
+				}
+			}
 			string file = DataPath(name);
 			if (file != null && (name == StringTableName || DataBaseNames().Contains(name)))
 			{
@@ -250,32 +291,48 @@ public sealed partial class GameServer
 		return zip.ToArray();
 	}
 
-	// The bundle's version follows its file, so a changed file is downloaded again.
+	// The bundle's version follows its files, so a changed file is downloaded again.
 	int Version(string name)
 	{
-		string file = DataPath(name);
-		if (file == null)
+		List<string> files = new List<string>();
+		string folder = Path.Combine(resourcesPath, "Bundles", name);
+		if (Directory.Exists(folder))
 		{
-			return 1;
+			files.AddRange(Directory.GetFiles(folder));
+		}
+		if (DataPath(name) != null)
+		{
+			files.Add(DataPath(name));
 		}
 		int hash = 17;
-		foreach (byte b in File.ReadAllBytes(file))
+		foreach (string file in files)
 		{
-			hash = hash * 31 + b;
+			foreach (byte b in File.ReadAllBytes(file))
+			{
+				hash = hash * 31 + b;
+			}
 		}
 		return (hash & 0x7fffffff) % 1000000 + 1;
 	}
 
 	// ---------------------------------------------------------------- the catalogue, from the data files
 
-	/// <summary>A data base's table, found as the game finds it: the data base's prefab names the file
-	/// (m_EditModePath + m_Filename), whose root object holds the table.</summary>
+	/// <summary>A data base's table, found as the game finds it: the data base's prefab (its component
+	/// named with or without its namespace) names the file (m_EditModePath + m_Filename), whose root
+	/// object holds the table.</summary>
 	JsonObject Table(string dataBase, string root)
 	{
 		try
 		{
 			string prefab = Path.Combine(resourcesPath, "DataBase", dataBase + ".prefab");
-			JsonNode fields = JsonNode.Parse(File.ReadAllText(prefab))["components"][dataBase];
+			JsonNode fields = null;
+			foreach (KeyValuePair<string, JsonNode> component in (JsonObject)JsonNode.Parse(File.ReadAllText(prefab))["components"])
+			{
+				if (component.Key == dataBase || component.Key.EndsWith("." + dataBase))
+				{
+					fields = component.Value;
+				}
+			}
 			string file = Path.Combine(resourcesPath, fields["m_EditModePath"] + "" + fields["m_Filename"]);
 			foreach (string ext in new[] { ".txt", ".json", ".bytes", string.Empty })
 			{
@@ -372,6 +429,11 @@ public sealed partial class GameServer
 			}
 		}
 		return 1;
+	}
+
+	string CarName(int carNo)
+	{
+		return Text(CarRow(carNo), "CarName");
 	}
 
 	string StartClass(int carNo)
@@ -569,20 +631,43 @@ public sealed partial class GameServer
 		return equip != null && equip["SellCost"] is JsonArray sell && at >= 0 && at < sell.Count ? (int)sell[at] : 0;
 	}
 
-	// ItemDB.ItemList: the game's item numbers and the item codes each stands for. The numbers whose
-	// codes are all tool box items ("TB_...") are what a tool box draw can give.
+	// ItemDB.ItemList: the game's item numbers and the item codes (CRSystem.eItemCode names) each
+	// stands for. The numbers whose codes are all tool box items ("TB_...") are the tool box draws.
+	static readonly string[] s_ItemCodes =
+	{
+		null, "BestOil", "Nos", "FrontSensor", "ToolBox", "OneShot", "Emergency", "Turbo", "TB_BestOil", "TB_Nos", "TB_Magnet",
+		"TB_DoubleGold", "TB_Emergency", "TB_OneShot", "TB_FrontSensor", "TB_NosEx", "TB_OneShotEx", "TB_EmergencyEx", "TB_FrontSensorEx",
+	};
+
+	List<int> ToolBoxCodes(int draw)
+	{
+		List<int> codes = new List<int>();
+		foreach (JsonObject row in Rows(Table("ItemDataBase", "ItemDB"), "ItemList"))
+		{
+			if (draw != 0 && Num(row, "RandomIndex") == draw && row["ItemCodes"] is JsonArray names)
+			{
+				foreach (JsonNode name in names)
+				{
+					int code = Array.IndexOf(s_ItemCodes, name?.ToString());
+					if (code > 0)
+					{
+						codes.Add(code);
+					}
+				}
+			}
+		}
+		return codes;
+	}
+
 	List<int> ToolBoxDraws()
 	{
 		List<int> draws = new List<int>();
 		foreach (JsonObject row in Rows(Table("ItemDataBase", "ItemDB"), "ItemList"))
 		{
 			bool toolBox = row["ItemCodes"] is JsonArray codes && codes.Count > 0;
-			if (toolBox)
+			foreach (JsonNode code in toolBox ? (JsonArray)row["ItemCodes"] : new JsonArray())
 			{
-				foreach (JsonNode code in (JsonArray)row["ItemCodes"])
-				{
-					toolBox &= code != null && code.ToString().StartsWith("TB_");
-				}
+				toolBox &= code != null && code.ToString().StartsWith("TB_");
 			}
 			if (toolBox)
 			{

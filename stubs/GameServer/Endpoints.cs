@@ -44,7 +44,7 @@ public sealed partial class GameServer
 		m_Routes["/user/character/list/"] = CharacterList;
 		m_Routes["/user/character/select/"] = SelectCharacter;
 		m_Routes["/user/character/random/select/"] = SelectRandomDriver;
-		m_Routes["/user/dummy/list/get/"] = r => new JsonObject { ["dummyUserList"] = new JsonArray() };
+		m_Routes["/user/dummy/list/get/"] = DummyUsers;
 		m_Routes["/user/boss/get/"] = BossInfo;
 		m_Routes["/user/boss/star/reward/"] = BossResult;
 		m_Routes["/skill/get/list/"] = SkillList;
@@ -85,7 +85,7 @@ public sealed partial class GameServer
 		m_Routes["/user/character/equip/info/"] = EquipList;
 		m_Routes["/user/character/equip/"] = EquipItem;
 		m_Routes["/user/character/equip/gatya/"] = EquipGacha;
-		m_Routes["/user/character/equip/buy/"] = SellEquip;
+		m_Routes["/user/character/equip/sell/"] = SellEquip;
 		m_Routes["/user/character/equip/reinforce/"] = Reinforce;
 		m_Routes["/user/character/slot/buy/"] = BuySlot;
 		m_Routes["/user/character/slot/info/"] = SlotInfo;
@@ -242,11 +242,11 @@ public sealed partial class GameServer
 
 		// Attendance: the first login of a day stamps the next day of the board and gives its reward.
 		int attendResult = 0;
-		if (a.attendDate != now.Date)
+		if (a.attendDate != DateTime.Now.Date)
 		{
 			JsonArray board = AttendRewards();
 			a.attendDay = a.attendDay % board.Count + 1;
-			a.attendDate = now.Date;
+			a.attendDate = DateTime.Now.Date;
 			JsonObject reward = (JsonObject)board[a.attendDay - 1];
 			Give(a, (int)reward["attend_reward_type"], (int)reward["attend_reward_cnt"]);
 			attendResult = 1;
@@ -530,6 +530,18 @@ public sealed partial class GameServer
 		return new JsonObject();
 	}
 
+	// Rivals for a ranking with few friends: one per car of the data base (up to three), named after it.
+	JsonObject DummyUsers(Request r)
+	{
+		JsonArray list = new JsonArray();
+		List<int> cars = CarNos();
+		for (int i = 0; i < cars.Count && i < 3; i++)
+		{
+			list.Add(new JsonObject { ["carNo"] = cars[i], ["carName"] = CarName(cars[i]), ["score"] = (i + 1) * 5000, ["pictureUrl"] = string.Empty });
+		}
+		return new JsonObject { ["dummyUserList"] = list };
+	}
+
 	// The bosses met so far (one-based, the first from the start) and the points won against each.
 	JsonObject BossInfo(Request r)
 	{
@@ -566,9 +578,17 @@ public sealed partial class GameServer
 		};
 	}
 
+	// Each owned car's own skill (type 1, always fitted) and the skills bought for it (type 2).
 	JsonObject SkillList(Request r)
 	{
 		JsonArray list = new JsonArray();
+		foreach (Car car in r.account.cars)
+		{
+			if (OriginSkill(car.carNo) > 0)
+			{
+				list.Add(new JsonObject { ["skillNo"] = OriginSkill(car.carNo), ["carNo"] = car.carNo, ["skillLevel"] = 1, ["equipFlag"] = "Y", ["skillType"] = 1 });
+			}
+		}
 		foreach (int[] s in r.account.skills)
 		{
 			list.Add(new JsonObject { ["skillNo"] = s[0], ["carNo"] = s[1], ["skillLevel"] = s[2], ["equipFlag"] = s[3] != 0 ? "Y" : "N", ["skillType"] = s[4] });
@@ -576,13 +596,14 @@ public sealed partial class GameServer
 		return new JsonObject { ["skillList"] = list };
 	}
 
-	// A skill bought for a car, paid in gold or trophies as the skill says; it starts at level 1.
+	// An added skill ("Addtion") bought for a car, paid in gold or trophies as the skill says; it
+	// starts at level 1.
 	JsonObject BuySkill(Request r)
 	{
 		Account a = r.account;
 		int skillNo = r.Int("skillNo"), carNo = r.Int("carNo");
 		JsonObject skill = SkillRow(skillNo);
-		if (skill == null || a.CarByNo(carNo) == null)
+		if (skill == null || Text(skill, "SlotType") != "Addtion" || a.CarByNo(carNo) == null)
 		{
 			return Fail(NotOwned);
 		}
@@ -884,21 +905,32 @@ public sealed partial class GameServer
 		return new JsonObject { ["characterNo"] = buy, ["remainTrophyCnt"] = a.trophy };
 	}
 
+	// Items by code; the tool box draw goes by its number (what ItemDB turns into its items) while
+	// any of its items is left.
 	JsonObject ItemList(Request r)
 	{
+		Account a = r.account;
 		JsonArray items = new JsonArray();
-		foreach (KeyValuePair<int, int> i in r.account.items)
+		foreach (KeyValuePair<int, int> i in a.items)
 		{
-			if (i.Value > 0)
+			if (i.Value > 0 && !ToolBoxCodes(a.toolboxDraw).Contains(i.Key))
 			{
 				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value });
 			}
 		}
-		return new JsonObject { ["toolboxRetryCount"] = r.account.toolboxRetryCount, ["toolboxRebuyGoldAmt"] = ToolBoxGold, ["items"] = items };
+		foreach (int code in ToolBoxCodes(a.toolboxDraw))
+		{
+			if (a.items.TryGetValue(code, out int left) && left > 0)
+			{
+				items.Add(new JsonObject { ["itemCode"] = a.toolboxDraw, ["itemCount"] = 1 });
+				break;
+			}
+		}
+		return new JsonObject { ["toolboxRetryCount"] = a.toolboxRetryCount, ["toolboxRebuyGoldAmt"] = ToolBoxGold, ["items"] = items };
 	}
 
-	// Item codes follow CRSystem.eItemType; the toolbox (4) draws a set of toolbox items, kept under
-	// the drawn number in place of the previous draw.
+	// Item codes follow CRSystem.eItemType; the tool box (4) draws one of ItemDB's tool box sets in
+	// place of the last one.
 	JsonObject BuyItem(Request r, bool retry)
 	{
 		Account a = r.account;
@@ -917,12 +949,15 @@ public sealed partial class GameServer
 		int drawn = -1;
 		if (code == ToolBoxCode)
 		{
-			foreach (int box in draws)
+			foreach (int old in ToolBoxCodes(a.toolboxDraw))
 			{
-				a.items.Remove(box);
+				a.items.Remove(old);
 			}
-			drawn = draws[m_Random.Next(draws.Count)];
-			a.items[drawn] = 1;
+			drawn = a.toolboxDraw = draws[m_Random.Next(draws.Count)];
+			foreach (int item in ToolBoxCodes(drawn))
+			{
+				a.items[item] = 1;
+			}
 			a.toolboxRetryCount = retry ? a.toolboxRetryCount + 1 : 1;
 		}
 		else
@@ -971,27 +1006,26 @@ public sealed partial class GameServer
 		return new JsonObject { ["packageType"] = r.Int("packageNo"), ["remainGoldAmt"] = a.gold, ["remainTrophyCnt"] = a.trophy, ["missions"] = Missions(a) };
 	}
 
-	// Trophies exchanged for gold, or for tires.
+	// Trophies exchanged for gold, or for tires, by the exchange table.
 	JsonObject Exchange(Request r, bool tires)
 	{
 		Account a = r.account;
-		int no = r.Int("exchangeNo");
-		if (no < 1 || no > 3)
+		long[] offer = ExchangeOffer(r.Int("exchangeNo"));
+		if (offer == null || (offer[1] > 0) == tires)
 		{
 			return Fail(NotOwned);
 		}
-		long trophies = no == 1 ? 1 : no == 2 ? 5 : 10;
-		JsonObject refused = Pay(a, 0, trophies);
+		JsonObject refused = Pay(a, 0, offer[0]);
 		if (refused != null)
 		{
 			return refused;
 		}
+		a.gold += offer[1];
+		a.tires += (int)offer[2];
 		if (tires)
 		{
-			a.tires += (int)trophies * TiresPerTrophy;
 			return new JsonObject { ["remainTrophyCnt"] = a.trophy, ["remainTireCnt"] = a.tires };
 		}
-		a.gold += trophies * TrophyGold * (no == 3 ? 12 : no == 2 ? 11 : 10) / 10;
 		return new JsonObject { ["remainGoldAmt"] = a.gold, ["remainTrophyCnt"] = a.trophy };
 	}
 
@@ -1127,7 +1161,7 @@ public sealed partial class GameServer
 		};
 	}
 
-	// Posted to .../equip/buy/ by the game's sell request: the item goes for its sale price.
+	// The item goes for its sale price.
 	JsonObject SellEquip(Request r)
 	{
 		Equip e = r.account.EquipByKey(r.Str("equipItemNoKey"));
@@ -1276,7 +1310,8 @@ public sealed partial class GameServer
 		return new JsonObject { ["missions"] = Missions(r.account) };
 	}
 
-	/// <summary>Ranks a finished race: the week's best per mode, with the car it was run in.</summary>
+	/// <summary>Ranks a finished race: the week's best per mode, with the car it was run in. A time
+	/// attack's score is its finish time in milliseconds (0 when it did not finish): less is better.</summary>
 	void RecordRace(Account a, string mode, long score, int carNo, long gold, long distance)
 	{
 		a.RollWeek();
@@ -1287,7 +1322,8 @@ public sealed partial class GameServer
 		a.maxGold = Math.Max(a.maxGold, gold);
 		Car car = a.CarByNo(carNo) ?? a.Car(a.selectedCarSeq);
 		Record rec = CurrentRecord(a, mode);
-		if (rec == null || score > rec.score)
+		bool better = mode == "003" ? score > 0 && (rec == null || score < rec.score) : rec == null || score > rec.score;
+		if (better)
 		{
 			a.best[mode] = new Record { score = score, carNo = car == null ? carNo : car.carNo, carClass = car == null ? "C" : car.carClass };
 		}
@@ -1313,7 +1349,7 @@ public sealed partial class GameServer
 		return new JsonObject { ["missions"] = Missions(a), ["remainGoldAmt"] = a.gold, ["remainTireCnt"] = a.tires, ["matchNo"] = r.Long("matchNo"), ["rewardCarNo"] = 0 };
 	}
 
-	// The time attack keeps its best time-attack score (mode "003") like any race.
+	// The time attack keeps its best time (mode "003") like any race.
 	JsonObject TimeAttackFinish(Request r)
 	{
 		Account a = r.account;
@@ -1427,33 +1463,30 @@ public sealed partial class GameServer
 		return new JsonObject { ["friends"] = friends };
 	}
 
-	// Time attack records (mode "003") of the ids the game sends that have an account, best first.
+	// Time attack records (mode "003") of the ids the game sends that have an account, fastest first;
+	// carInfo is the car number and class joined by '_'.
 	JsonObject TimeAttackList(Request r, bool previous)
 	{
-		List<Account> users = new List<Account>();
+		List<Account> users = new List<Account> { r.account };
 		foreach (JsonNode id in r.Array("friendsUserIds"))
 		{
 			Account who = AccountByUser(id == null ? null : id.ToString());
 			if (who != null && !users.Contains(who))
 			{
-				who.RollWeek();
 				users.Add(who);
 			}
-		}
-		if (!users.Contains(r.account))
-		{
-			users.Add(r.account);
 		}
 		List<JsonObject> entries = new List<JsonObject>();
 		foreach (Account who in users)
 		{
+			who.RollWeek();
 			(previous ? who.lastWeek : who.best).TryGetValue("003", out Record rec);
 			if (rec != null)
 			{
-				entries.Add(new JsonObject { ["userId"] = who.userId, ["nickName"] = who.nickName, ["record"] = rec.score, ["carInfo"] = rec.carNo + "," + rec.carClass });
+				entries.Add(new JsonObject { ["userId"] = who.userId, ["nickName"] = who.nickName, ["record"] = rec.score, ["carInfo"] = rec.carNo + "_" + rec.carClass });
 			}
 		}
-		entries.Sort((x, y) => ((long)y["record"]).CompareTo((long)x["record"]));
+		entries.Sort((x, y) => ((long)x["record"]).CompareTo((long)y["record"]));
 		JsonArray list = new JsonArray();
 		foreach (JsonObject e in entries)
 		{

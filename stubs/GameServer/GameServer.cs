@@ -83,7 +83,8 @@ public sealed partial class GameServer : IDisposable
 		m_Listener.Close();
 	}
 
-	/// <summary>The "body" field of every game log form post, in order of arrival.</summary>
+	/// <summary>The "body" field of every game log form post, in order of arrival. A form post is told
+	/// from a game request by its fields: cipher text (Base64) holds no '&amp;'.</summary>
 	public List<string> gameLogs
 	{
 		get
@@ -153,7 +154,7 @@ public sealed partial class GameServer : IDisposable
 				contentType = "text/html; charset=utf-8";
 				reply = Encoding.UTF8.GetBytes(WebPage(path, context.Request.Url.Query));
 			}
-			else if ((context.Request.ContentType ?? string.Empty).StartsWith("application/x-www-form-urlencoded") && !text.TrimStart().StartsWith("{"))
+			else if (!text.TrimStart().StartsWith("{") && (text.Contains("&") || text.StartsWith("destination=")))
 			{
 				contentType = "text/plain";
 				reply = Encoding.UTF8.GetBytes(TakeLog(text));
