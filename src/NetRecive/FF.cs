@@ -40,6 +40,21 @@ namespace NetRecive
                 return this.successMissions.Length;
             }
         }
+        /// <summary>
+        /// Read under the names Player.GameEndCompleteServer reads them by.
+        /// </summary>
+        public long ファンファーレ
+        {
+            get { return this.jsonData.GetLong(eType.ファンファーレ.ToString()); }
+        }
+        public long エアホーン
+        {
+            get { return this.jsonData.GetLong(eType.エアホーン.ToString()); }
+        }
+        public long 認証キー
+        {
+            get { return this.jsonData.GetLong(eType.認証キー.ToString()); }
+        }
         #endregion
 
         public enum eType
@@ -49,6 +64,9 @@ namespace NetRecive
             cm,   //CompulsionMission Count
             ms,   //SuccessMissions
             nd,   //RewardDayCount
+            ファンファーレ,
+            エアホーン,
+            認証キー,
 
             Count,
         }

@@ -170,6 +170,30 @@ namespace NetRecive
             }
         }
 
+        /// <summary>
+        /// Logins refused in a row because the account is being withdrawn (SVC_1002), counted as
+        /// their replies arrive.
+        /// </summary>
+        protected static int ms_WithDrawalFailCount = 0;
+
+        public override bool OnJsonData(JSONObject jsonData)
+        {
+            bool result = base.OnJsonData(jsonData);
+            if (errorCode == "SVC_1002")
+            {
+                ms_WithDrawalFailCount++;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Clears the count once the player has been offered to cancel the withdrawal.
+        /// </summary>
+        public void ResetWithDrawalFailCount()
+        {
+            ms_WithDrawalFailCount = 0;
+        }
+
         public void _SetLoginInfo()
         {
             // ここでトークンの書き換え.

@@ -98,10 +98,12 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => new AnimationState[0].GetEnumerator();
 	}
 
+	[Serializable]
 	public class Keyframe
 	{
 	}
 
+	[Serializable]
 	public class AnimationCurve
 	{
 		public float Evaluate(float time) => 1f;
