@@ -49,21 +49,32 @@ public static class Host
 	}
 
 	// A link the scene makes: the blank child that stood in for it goes.
-	static T Link<T>(T blank, T linked) where T : Component
+	static T Link<T>(T blank, T linked) where T : UnityEngine.Object
 	{
 		if (blank)
 		{
-			UnityEngine.Object.DestroyImmediate(blank.gameObject);
+			UnityEngine.Object.DestroyImmediate(blank is Component c ? c.gameObject : blank);
 		}
 		return linked;
 	}
 
-	static T[] Children<T>(GameObject parent, int count) where T : Component
+	// A prefab the scene links to (see EngineHost.Prefab), under another one when a parent is given.
+	static T Prefab<T>(string name, GameObject parent, params Type[] more) where T : Component
 	{
-		T[] list = new T[count];
-		for (int i = 0; i < count; i++)
+		Type[] types = new Type[more.Length + 1];
+		types[0] = typeof(T);
+		more.CopyTo(types, 1);
+		GameObject go = EngineHost.Prefab(name, types);
+		go.transform.parent = parent == null ? null : parent.transform;
+		return go.GetComponent<T>();
+	}
+
+	static T[] Children<T>(GameObject parent, params string[] names) where T : Component
+	{
+		T[] list = new T[names.Length];
+		for (int i = 0; i < names.Length; i++)
 		{
-			list[i] = Spawn<T>(typeof(T).Name + i, parent);
+			list[i] = Spawn<T>(names[i], parent);
 		}
 		return list;
 	}
@@ -102,20 +113,61 @@ public static class Host
 		GameObject ui = UIRoot();
 
 		LobbyTopBarContents topBar = Spawn<LobbyTopBarContents>("TopBarContents", ui);
-		topBar.m_MoneyInfo.label = Children<UILabel>(topBar.m_MoneyInfo.gameObject, 2);
-		topBar.m_MoneyInfo.sprite = Children<UISprite>(topBar.m_MoneyInfo.gameObject, 2);
+		topBar.m_MoneyInfo.label = Children<UILabel>(topBar.m_MoneyInfo.gameObject, "MyMoney", "MyTrophy");
+		topBar.m_MoneyInfo.sprite = Children<UISprite>(topBar.m_MoneyInfo.gameObject, "MoneyIcon", "TrophyIcon");
+		topBar.m_TireBoard.sprite = Children<UISprite>(topBar.m_TireBoard.gameObject, "Tire1", "Tire2", "Tire3", "Tire4", "Tire5", "Tire6");
+		Children<UILabel>(EngineHost.Spawn("EndTimerGroup"), "EndTime")[0].transform.parent.parent = ui.transform;
 
 		LobbyMain lobby = Spawn<LobbyMain>("LobbyMain", ui);
 		lobby.m_StartupLobby = Link(lobby.m_StartupLobby, Spawn<Startup_Lobby>("Startup_Lobby", ui));
 
-		Type[] pages = { typeof(LobbyRankPage), typeof(LobbyShopPage), typeof(LobbyMyCarHouseMainPage), typeof(LobbyDriverPage), typeof(LobbyMailBoxAndInvitePage), typeof(LobbyEquipmentPage) };
-		lobby.m_TabCount = pages.Length;
-		lobby.m_TabPageArray = new GameObject[pages.Length];
-		lobby.m_TabCheckBoxArray = Children<UICheckbox>(lobby.gameObject, pages.Length);
+		LobbyRankPage rank = Page<LobbyRankPage>(lobby);
+		LobbyRank_FriendRankPage friendRank = Page<LobbyRank_FriendRankPage>(rank);
+		FriendRankScrollList friendList = Prefab<FriendRankScrollList>("Grid", Prefab<UIPanel>("FriendScrollList", null).gameObject, typeof(UIGrid));
+		friendList.friendRankScrollUnit = Link(friendList.friendRankScrollUnit, Prefab<FriendRankScrollLayerUnit>("FriendRankScrollLayerUnit", null).gameObject);
+		friendList.friendRankScrollContentsUnit = Link(friendList.friendRankScrollContentsUnit, Prefab<FriendRankScrollUnit>("Contents", null).gameObject);
+		friendRank.FriendScrollList_Obj = Link(friendRank.FriendScrollList_Obj, friendList.transform.parent.gameObject);
+		friendRank.tabBtn = Children<UICheckbox>(friendRank.gameObject, "DriveMode", "HurdleMode", "Total");
+		string[] rankTypes = { "OnDriveScoreRankType", "OnBossScoreRankType", "OnAllScoreRankType" };
+		for (int i = 0; i < rankTypes.Length; i++)
+		{
+			friendRank.tabBtn[i].eventReceiver = Link(friendRank.tabBtn[i].eventReceiver, friendRank.gameObject);
+			friendRank.tabBtn[i].functionName = rankTypes[i];
+		}
+		Tabs(rank, friendRank, Page<LobbyRank_GlobalRankPage>(rank), Page<LobbyRank_TimeAttackRankPage>(rank));
+		LobbyShopPage shop = Page<LobbyShopPage>(lobby);
+		LobbyMyCarHouseMainPage carHouse = Page<LobbyMyCarHouseMainPage>(lobby, typeof(LocalizePool));
+		carHouse.m_MainMenu = Link(carHouse.m_MainMenu, lobby);
+		carHouse.saleMark.AddComponent<MyCarHouseSaleMark>();
+		Spawn<SynergyView>("SynergyView", carHouse.m_SynergyObj);
+		LobbyDriverPage driver = Page<LobbyDriverPage>(lobby);
+		LobbyMailBoxAndInvitePage mail = Page<LobbyMailBoxAndInvitePage>(lobby);
+		Tabs(mail, Page<LobbyMailBoxAndInvite_MailBoxPage>(mail), Page<LobbyMailBoxAndInvite_InvitePage>(mail));
+		LobbyEquipmentPage equipment = Page<LobbyEquipmentPage>(lobby);
+		Tabs(lobby, rank, shop, carHouse, driver, mail, equipment);
+
+		foreach (LobbyGameReadyButton ready in new[] { rank.readyButton, shop.readyButton, driver.readyButton, mail.readyButton, equipment.readyButton })
+		{
+			ready.tbNameLabel = Children<UILabel>(ready.gameObject, "ToolName1", "ToolName2");
+		}
+	}
+
+	// A tab page of a dialog, placed under it.
+	static T Page<T>(Component dialog, params Type[] more) where T : NNTabDialogPage
+	{
+		return Spawn<T>(typeof(T).Name, dialog.gameObject, more);
+	}
+
+	// The dialog's pages in tab order, each with its tab's checkbox.
+	static void Tabs(NNTabDialog dialog, params NNTabDialogPage[] pages)
+	{
+		dialog.m_TabCount = pages.Length;
+		dialog.m_TabPageArray = new GameObject[pages.Length];
+		dialog.m_TabCheckBoxArray = new UICheckbox[pages.Length];
 		for (int i = 0; i < pages.Length; i++)
 		{
-			lobby.m_TabPageArray[i] = EngineHost.Spawn(pages[i].Name, pages[i]);
-			lobby.m_TabPageArray[i].transform.parent = lobby.transform;
+			dialog.m_TabPageArray[i] = pages[i].gameObject;
+			dialog.m_TabCheckBoxArray[i] = Spawn<UICheckbox>(pages[i].name + "Tab", dialog.gameObject);
 		}
 	}
 

@@ -799,6 +799,22 @@ namespace UnityEngine
 			return go;
 		}
 
+		// An asset a scene links to, as the editor would have made it: outside the scene, never woken;
+		// Instantiate makes its copies. Links it leaves unset get blank children, as in Spawn.
+		public static GameObject Prefab(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name, true);
+			foreach (Type t in components)
+			{
+				go.AddComponent(t);
+			}
+			foreach (Component c in go.m_Components.ToArray())
+			{
+				Serialization.FillLinks(c, new List<Type>(), 0);
+			}
+			return go;
+		}
+
 		// Every object in the scene, for the host's inspection.
 		public static GameObject[] Objects => Engine.s_GameObjects.ToArray();
 

@@ -66,6 +66,7 @@ public class InterfaceTests : EngineTest
 		Assert.True(Appears<NoneBuyUser>());
 		Assert.False(Shown<SendTireEvent>() || Shown<RecvGiftNotify>() || Shown<ChaChaAwardsResultPop>());
 		Close<NoneBuyUser>("OnExit");
+		EngineHost.Run(0.3f);
 
 		// Two more races the same day: the offer waits for tomorrow.
 		Races(2);

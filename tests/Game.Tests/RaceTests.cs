@@ -131,6 +131,11 @@ public class RaceTests : EngineTest
 		Assert.True(player.speed < before);
 		Assert.Equal(0, player.chaCombo);
 		Assert.Empty(EngineHost.Errors);
+
+		// Out of oil the car rolls to a stop and the run ends with its total by the rules.
+		player.oil = 0f;
+		Assert.True(EngineHost.RunUntil(() => !player.isGameStart, 10f));
+		Assert.Equal(CarCalculation.TotalResultScore(player.driveScore, player.chaCount, player.bonusTotalScore, CRSystem.ePlayLevel.Normal), player.totalResultScore);
 	}
 
 	[Fact]
@@ -198,6 +203,7 @@ public class RaceTests : EngineTest
 		Assert.True(player.TimeAttackFinishMode);
 		Assert.Equal(0f, player.speed);
 		Assert.Equal(time, manager.m_UIManager.m_TimeAttackTimer.GetPlayTime());
+		Assert.Equal((int)(time * 1000), player.totalResultScore);
 	}
 
 	[Fact]
