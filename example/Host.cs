@@ -69,6 +69,13 @@ public static class Host
 		return go.GetComponent<T>();
 	}
 
+	static GameObject Node(string name, GameObject parent)
+	{
+		GameObject go = EngineHost.Spawn(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
 	static T[] Children<T>(GameObject parent, params string[] names) where T : Component
 	{
 		T[] list = new T[names.Length];
@@ -116,7 +123,7 @@ public static class Host
 		topBar.m_MoneyInfo.label = Children<UILabel>(topBar.m_MoneyInfo.gameObject, "MyMoney", "MyTrophy");
 		topBar.m_MoneyInfo.sprite = Children<UISprite>(topBar.m_MoneyInfo.gameObject, "MoneyIcon", "TrophyIcon");
 		topBar.m_TireBoard.sprite = Children<UISprite>(topBar.m_TireBoard.gameObject, "Tire1", "Tire2", "Tire3", "Tire4", "Tire5", "Tire6");
-		Children<UILabel>(EngineHost.Spawn("EndTimerGroup"), "EndTime")[0].transform.parent.parent = ui.transform;
+		Children<UILabel>(Node("EndTimerGroup", ui), "EndTime");
 
 		LobbyMain lobby = Spawn<LobbyMain>("LobbyMain", ui);
 		lobby.m_StartupLobby = Link(lobby.m_StartupLobby, Spawn<Startup_Lobby>("Startup_Lobby", ui));
@@ -171,14 +178,43 @@ public static class Host
 		}
 	}
 
+	// The race's objects, found by the race by name or by type.
 	static void BuildGame()
 	{
+		EngineHost.Spawn("Main Camera", typeof(Camera), typeof(CameraQuake));
 		GameObject ui = UIRoot();
-		Type[] roots = { typeof(GameManager), typeof(BackgroundHandler), typeof(HurdleGroup), typeof(UIManager), typeof(ResultManager), typeof(PauseMenu), typeof(TutorialManager) };
+		Type[] roots =
+		{
+			typeof(GameManager), typeof(BackgroundHandler), typeof(HurdleGroup), typeof(PauseMenu), typeof(ResultManager), typeof(CollectParts),
+			typeof(BossAppearCutin), typeof(ChaEffect), typeof(ChaChaEffect), typeof(HUDEco), typeof(HUDSensor), typeof(HUDPow), typeof(SkillIconList),
+			typeof(CenterItemButton), typeof(Cutin), typeof(OilLengthUI), typeof(CheckPointNumber), typeof(ChaComboNumeric), typeof(RivalTimer),
+			typeof(UIManager), typeof(SynergyUIEffect), typeof(TimeAttackTimer), typeof(TimeAttackBestRecord), typeof(TimeAttackSectionRapTime), typeof(ItemGroup),
+		};
 		foreach (Type t in roots)
 		{
 			EngineHost.Spawn(t.Name, t).transform.parent = ui.transform;
 		}
+		foreach (string name in new[] { "PTTurboCount", "PTgold", "Numeric_RivalScore", "Numeric_RivalRank", "TxtFont", "TxtSpeed" })
+		{
+			Spawn<SortNumericSprite>(name, ui);
+		}
+		Spawn<UILabel>("RivalNicknameLabel", ui);
+		Spawn<UISprite>("DefaultRivalPhoto", ui);
+		Spawn<UITexture>("RivalPhoto", ui);
+		Spawn<UICheckbox>("BTStop", ui);
+		Spawn<ChangeCamera>("Camera_Checkbox", ui);
+		Spawn<UIButton>("LeftHandle", ui);
+		Spawn<UIButton>("RightHandle", ui);
+		Spawn<UIButtonMessage>("PTJumpButton", ui);
+		Children<UISprite>(Node("GetItemIcon", ui), "Icon");
+		Node("Pause", ui);
+		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider));
+		RivalResultCutin cutin = Spawn<RivalResultCutin>("RivalResultCutin", ui);
+		cutin.soundList = Children<AudioSource>(cutin.gameObject, "Sound1", "Sound2");
+		EquipItemSkillList skills = Spawn<EquipItemSkillList>("EquipItemSkillList", ui);
+		skills.m_arrSkillIcon = Children<UISprite>(skills.gameObject, "Icon1", "Icon2");
+		skills.m_arrSkillEffect = Children<UISprite>(skills.gameObject, "Effect1", "Effect2");
+		skills.m_arrSkillCooltime = Children<UILabel>(skills.gameObject, "Cooltime1", "Cooltime2");
 	}
 
 	// ------------------------------------------------------------------ the player's hands and eyes

@@ -11,7 +11,6 @@ public class Car : MonoBehaviour
 	{
 		Enemy = 0,
 		Item,
-		Player,
 	}
 
 	public enum eClashState

@@ -24,11 +24,6 @@ public class SortNumericSprite : MonoBehaviour
 		_Show(num.ToString());
 	}
 
-	public void SetNumericSprite(long num)
-	{
-		_Show(num.ToString());
-	}
-
 	/// <summary>Shows a time in milliseconds as m:ss.cc; 83450 shows 1:23.45.</summary>
 	public void SetDateTimeSprite(int milliseconds)
 	{

@@ -1285,7 +1285,7 @@ public sealed partial class GameServer
 				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false });
 			}
 		}
-		return new JsonObject { ["raceValue"] = a.raceValue, ["items"] = items, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = Missions(a) };
+		return new JsonObject { ["raceValue"] = a.raceValue, ["memberNo"] = a.accountSeq, ["sessionKey"] = a.raceValue.ToString("x"), ["items"] = items, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = Missions(a) };
 	}
 
 	JsonObject UseItem(Request r)
@@ -1330,14 +1330,15 @@ public sealed partial class GameServer
 	}
 
 	// Keys are the game's short ones: to/rc score, lo gold, ed distance, mg mode, nc car, bm combo.
-	// The answer gives the gold held after the race (tt) and the gold spent in it (mt).
+	// The answer gives the gold held after the race and the gold spent in it, under the names the game
+	// reads them by, and the server's time.
 	JsonObject FF(Request r)
 	{
 		Account a = r.account;
 		string mode = r.Str("mg").Length > 0 ? r.Str("mg") : "001";
 		RecordRace(a, mode, Math.Max(r.Long("to"), r.Long("rc")), r.Int("nc"), r.Long("lo"), r.Long("ed"));
 		a.maxCombo = Math.Max(a.maxCombo, r.Long("bm"));
-		return new JsonObject { ["tt"] = a.gold, ["mt"] = a.raceSpent, ["cm"] = 0, ["nd"] = a.attendDay, ["ms"] = Missions(a) };
+		return new JsonObject { ["ファンファーレ"] = a.gold, ["エアホーン"] = a.raceSpent, ["認証キー"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ["cm"] = 0, ["nd"] = a.attendDay, ["ms"] = Missions(a) };
 	}
 
 	JsonObject GameFinish(Request r)
@@ -1590,8 +1591,8 @@ public sealed partial class GameServer
 			["productTypeList"] = new JsonArray { new JsonObject { ["rouletteType"] = RouletteType, ["deductPoint"] = RoulettePoints } },
 			["productList"] = new JsonArray
 			{
-				new JsonObject { ["productNo"] = 1, ["productName"] = "Gold", ["rouletteType"] = RouletteType, ["productType"] = 1, ["imgUrl"] = string.Empty, ["remainProductCount"] = 999 },
-				new JsonObject { ["productNo"] = 2, ["productName"] = "Trophy", ["rouletteType"] = RouletteType, ["productType"] = 2, ["imgUrl"] = string.Empty, ["remainProductCount"] = 999 },
+				new JsonObject { ["productNo"] = 1, ["productName"] = "Gold", ["productRouletteType"] = RouletteType, ["productType"] = 1, ["imgUrl"] = string.Empty, ["remainProductCount"] = 999 },
+				new JsonObject { ["productNo"] = 2, ["productName"] = "Trophy", ["productRouletteType"] = RouletteType, ["productType"] = 2, ["imgUrl"] = string.Empty, ["remainProductCount"] = 999 },
 			},
 		};
 	}
@@ -1744,7 +1745,8 @@ public sealed partial class GameServer
 		Record best = r.account.grandPrixBest;
 		if (best != null)
 		{
-			reply["bestScore"] = new JsonObject { ["carNo"] = best.carNo, ["score"] = best.score, ["chacha"] = 0, ["gold"] = 0, ["carDestory"] = 0, ["distance"] = 0, ["myRate"] = "1" };
+			reply["bestScore"] = new JsonObject { ["carNo"] = best.carNo, ["score"] = best.score, ["chacha"] = 0, ["gold"] = 0, ["carDestory"] = 0, ["distance"] = 0 };
+			reply["myRate"] = "1";
 		}
 		return reply;
 	}

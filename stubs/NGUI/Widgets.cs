@@ -278,6 +278,11 @@ public class UICheckbox : MonoBehaviour
 		get { return mChecked; }
 		set
 		{
+			// Before Start the value is also where the checkbox starts, whichever wakes first.
+			if (!mStarted)
+			{
+				startsChecked = value;
+			}
 			if (radioButtonRoot == null || value || optionCanBeNone || !mStarted)
 			{
 				Set(value);

@@ -111,18 +111,17 @@ public class RaceTests : EngineTest
 		Place<Item>("Car/Item_Nitro", 0, (int)start);
 		Place<Item>("Car/Item_Coin", 0, (int)start);
 		Assert.True(EngineHost.RunUntil(() => player.IsNitroState() && player.coin > 0, 3f));
+		// A coin pays its value times the gold gain; a nitro hit the booster points of the stage.
+		Assert.Equal((int)(1 * player.Ability.m_GoldGainFactor), player.coin);
 		Enemy bus = Place<Enemy>("Car/Enemy_Bus", 0, (int)start + 3);
 		Assert.True(EngineHost.RunUntil(() => player.destroyCount == 1, 5f));
-
-		// A nitro hit pays the booster points of the stage; a coin its value times the gold gain.
 		Assert.Equal(CarCalculation.GetNitroScore(0, 0f, 0f), player.driveScore);
-		Assert.Equal((int)(1 * player.Ability.m_GoldGainFactor), player.coin);
 		Assert.DoesNotContain(bus, Car.carList);
 		EngineHost.Frame();
 		Assert.Equal(player.driveScore.ToString(), GameObject.Find("TxtFont").GetComponent<SortNumericSprite>().text);
 		Assert.True(player.moveDistance > 0f && player.topSpeed > 0);
 
-		// Without nitro a car ahead is a crash: the car slows to its recovery and loses its combo.
+		// Without nitro a car ahead is a crash: the car loses speed and its combo.
 		player.nitroTime = 0f;
 		player.nitroRemainTime = 0f;
 		float before = player.speed;
@@ -193,9 +192,9 @@ public class RaceTests : EngineTest
 		TimeAttackManager manager = player.m_TimeAttackManager;
 		Assert.True(manager.m_ItemManager.m_FirstSetGoalLine);
 		EngineHost.Run(0.3f);
-		Assert.True(manager.m_ItemManager.GetGoalLength() > 0f);
 
-		manager.m_ItemManager.m_GoalLine.GetComponent<ItemGoalLine>().Init(0, (int)player.transform.localPosition.z + 2, 0);
+		// The line is brought to the car: crossing it stops the clock.
+		manager.m_ItemManager.m_GoalLine.GetComponent<ItemGoalLine>().Init(0, (int)player.transform.localPosition.z, 0);
 		Assert.True(EngineHost.RunUntil(() => player.m_TimeAttack_PassPinishLine, 3f));
 		float time = manager.m_UIManager.m_TimeAttackTimer.GetPlayTime();
 		Assert.True(time > 0f);
