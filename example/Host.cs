@@ -2,7 +2,6 @@
 // objects with the links the code needs between them, the game's framework objects, and the
 // typed commands that stand for the player's hands and eyes. The tests use it too.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
@@ -28,22 +27,27 @@ public static class Host
 		EngineHost.LoadScene("Title");
 	}
 
-	// The UI root of a scene: the camera, which is also the panel and the popups' parent.
+	// The UI root of a scene: its camera, which is also the panel, holds the scene's UI and the
+	// object the popups are put under.
 	static GameObject UIRoot()
 	{
-		GameObject root = EngineHost.Spawn("UI Root", typeof(UIRoot));
 		GameObject camera = EngineHost.Spawn("Camera", typeof(Camera), typeof(UICamera), typeof(UIPanel));
-		camera.tag = "Popup";
-		camera.transform.parent = root.transform;
+		camera.transform.parent = EngineHost.Spawn("UI Root", typeof(UIRoot)).transform;
+		Node("Popups", camera).tag = "Popup";
 		return camera;
+	}
+
+	static Type[] Types(Type first, Type[] more)
+	{
+		Type[] types = new Type[more.Length + 1];
+		types[0] = first;
+		more.CopyTo(types, 1);
+		return types;
 	}
 
 	static T Spawn<T>(string name, GameObject parent, params Type[] more) where T : Component
 	{
-		Type[] types = new Type[more.Length + 1];
-		types[0] = typeof(T);
-		more.CopyTo(types, 1);
-		GameObject go = EngineHost.Spawn(name, types);
+		GameObject go = EngineHost.Spawn(name, Types(typeof(T), more));
 		go.transform.parent = parent.transform;
 		return go.GetComponent<T>();
 	}
@@ -61,10 +65,7 @@ public static class Host
 	// A prefab the scene links to (see EngineHost.Prefab), under another one when a parent is given.
 	static T Prefab<T>(string name, GameObject parent, params Type[] more) where T : Component
 	{
-		Type[] types = new Type[more.Length + 1];
-		types[0] = typeof(T);
-		more.CopyTo(types, 1);
-		GameObject go = EngineHost.Prefab(name, types);
+		GameObject go = EngineHost.Prefab(name, Types(typeof(T), more));
 		go.transform.parent = parent == null ? null : parent.transform;
 		return go.GetComponent<T>();
 	}
@@ -74,6 +75,30 @@ public static class Host
 		GameObject go = EngineHost.Spawn(name);
 		go.transform.parent = parent.transform;
 		return go;
+	}
+
+	// Touchable children that send their message to the target, named after it.
+	static T[] Buttons<T>(GameObject parent, Component target, params string[] messages) where T : Component
+	{
+		T[] list = new T[messages.Length];
+		for (int i = 0; i < messages.Length; i++)
+		{
+			list[i] = Spawn<T>(messages[i].Substring(2), parent, typeof(UIButtonMessage), typeof(BoxCollider));
+			UIButtonMessage message = list[i].GetComponent<UIButtonMessage>();
+			message.target = Link(message.target, target.gameObject);
+			message.functionName = messages[i];
+		}
+		return list;
+	}
+
+	// Checkboxes of no radio group, whatever blank link stood for one.
+	static UICheckbox[] Plain(UICheckbox[] boxes)
+	{
+		foreach (UICheckbox box in boxes)
+		{
+			box.radioButtonRoot = Link(box.radioButtonRoot, null);
+		}
+		return boxes;
 	}
 
 	static T[] Children<T>(GameObject parent, params string[] names) where T : Component
@@ -106,8 +131,7 @@ public static class Host
 		terms.posObject = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			terms.posObject[i] = EngineHost.Spawn(((Terms.ePos)i).ToString());
-			terms.posObject[i].transform.parent = terms.transform;
+			terms.posObject[i] = Node(((Terms.ePos)i).ToString(), terms.gameObject);
 		}
 		terms.gameObject.SetActive(false);
 		title.m_AcceptTermsDialog = Link(title.m_AcceptTermsDialog, terms);
@@ -115,6 +139,7 @@ public static class Host
 		title.contentsGauge.gameObject.SetActive(false);
 	}
 
+	// The lobby: the top bar, the main dialog with its six pages, the tab bar.
 	static void BuildLobby()
 	{
 		GameObject ui = UIRoot();
@@ -127,36 +152,140 @@ public static class Host
 
 		LobbyMain lobby = Spawn<LobbyMain>("LobbyMain", ui);
 		lobby.m_StartupLobby = Link(lobby.m_StartupLobby, Spawn<Startup_Lobby>("Startup_Lobby", ui));
+		NNTabDialogPage[] pages = { RankPage(lobby), ShopPage(lobby), CarHousePage(lobby), DriverPage(lobby), MailPage(lobby), EquipmentPage(lobby) };
 
+		// Four of the main tabs are the tab bar's buttons.
+		LobbyTabButtonContents tabBar = Spawn<LobbyTabButtonContents>("TabButtonContents", ui);
+		LobbyTabButton[] barButtons = { tabBar.m_ShopButton, tabBar.m_MyCarHouseButton, tabBar.m_DriverButton, tabBar.m_MailBoxButton };
+		string[] barNames = { "ShopTab", "MyCarHouseTab", "DriverTab", "MailBoxTab" };
+		UICheckbox[] tabs = new UICheckbox[6];
+		tabs[0] = Plain(Children<UICheckbox>(tabBar.gameObject, "RankTab"))[0];
+		for (int i = 0; i < barButtons.Length; i++)
+		{
+			barButtons[i].name = barNames[i];
+			tabs[i + 1] = barButtons[i].gameObject.AddComponent<UICheckbox>();
+			barButtons[i].gameObject.AddComponent<UIButton>();
+		}
+		tabs[5] = Plain(Children<UICheckbox>(tabBar.gameObject, "EquipmentTab"))[0];
+		Tabs(lobby, tabs, pages);
+	}
+
+	static LobbyRankPage RankPage(LobbyMain lobby)
+	{
 		LobbyRankPage rank = Page<LobbyRankPage>(lobby);
 		LobbyRank_FriendRankPage friendRank = Page<LobbyRank_FriendRankPage>(rank);
-		FriendRankScrollList friendList = Prefab<FriendRankScrollList>("Grid", Prefab<UIPanel>("FriendScrollList", null).gameObject, typeof(UIGrid));
-		friendList.friendRankScrollUnit = Link(friendList.friendRankScrollUnit, Prefab<FriendRankScrollLayerUnit>("FriendRankScrollLayerUnit", null).gameObject);
-		friendList.friendRankScrollContentsUnit = Link(friendList.friendRankScrollContentsUnit, Prefab<FriendRankScrollUnit>("Contents", null).gameObject);
-		friendRank.FriendScrollList_Obj = Link(friendRank.FriendScrollList_Obj, friendList.transform.parent.gameObject);
-		friendRank.tabBtn = Children<UICheckbox>(friendRank.gameObject, "DriveMode", "HurdleMode", "Total");
+		FriendRankScrollList list = Prefab<FriendRankScrollList>("Grid", Prefab<UIPanel>("FriendScrollList", null).gameObject, typeof(UIGrid));
+		list.friendRankScrollUnit = Link(list.friendRankScrollUnit, Prefab<FriendRankScrollLayerUnit>("FriendRankScrollLayerUnit", null).gameObject);
+		list.friendRankScrollContentsUnit = Link(list.friendRankScrollContentsUnit, Prefab<FriendRankScrollUnit>("Contents", null).gameObject);
+		friendRank.FriendScrollList_Obj = Link(friendRank.FriendScrollList_Obj, list.transform.parent.gameObject);
+		friendRank.tabBtn = Plain(Children<UICheckbox>(friendRank.gameObject, "DriveMode", "HurdleMode", "Total"));
 		string[] rankTypes = { "OnDriveScoreRankType", "OnBossScoreRankType", "OnAllScoreRankType" };
 		for (int i = 0; i < rankTypes.Length; i++)
 		{
 			friendRank.tabBtn[i].eventReceiver = Link(friendRank.tabBtn[i].eventReceiver, friendRank.gameObject);
 			friendRank.tabBtn[i].functionName = rankTypes[i];
 		}
-		Tabs(rank, friendRank, Page<LobbyRank_GlobalRankPage>(rank), Page<LobbyRank_TimeAttackRankPage>(rank));
+		Tabs(rank, null, friendRank, Page<LobbyRank_GlobalRankPage>(rank), Page<LobbyRank_TimeAttackRankPage>(rank));
+		Ready(rank.readyButton);
+		return rank;
+	}
+
+	static LobbyShopPage ShopPage(LobbyMain lobby)
+	{
 		LobbyShopPage shop = Page<LobbyShopPage>(lobby);
+		shop.sprite = Children<UISprite>(shop.gameObject, "SelectItem");
+		shop.labels = Children<UILabel>(shop.gameObject, "ToolBoxItem1", "ToolBoxItem2");
+		shop.toolboxItemSprite = Children<UISprite>(shop.gameObject, "ToolBoxItemIcon1", "ToolBoxItemIcon2");
+		shop.toolboxExBgSprite = Children<UISprite>(shop.gameObject, "ToolBoxExBg1", "ToolBoxExBg2");
+		shop.toolboxNonItemSprite = Children<UISprite>(shop.gameObject, "ToolBoxNone1", "ToolBoxNone2");
+		GameObject items = Node("Items", shop.gameObject);
+		shop.checkBox = Buttons<UICheckbox>(items, shop, "OnBestOil", "OnNos", "OnTurbo", "OnBox", "OnOneShot", "OnEmergency", "OnFrontSensor");
+		foreach (UICheckbox item in shop.checkBox)
+		{
+			item.radioButtonRoot = Link(item.radioButtonRoot, items.transform);
+			item.eventReceiver = Link(item.eventReceiver, shop.gameObject);
+			item.functionName = "OnChangeCheckBoxState";
+		}
+		shop.m_eventSale.gameObject.SetActive(false);
+		Ready(shop.readyButton);
+		return shop;
+	}
+
+	static LobbyMyCarHouseMainPage CarHousePage(LobbyMain lobby)
+	{
 		LobbyMyCarHouseMainPage carHouse = Page<LobbyMyCarHouseMainPage>(lobby, typeof(LocalizePool));
 		carHouse.m_MainMenu = Link(carHouse.m_MainMenu, lobby);
 		carHouse.saleMark.AddComponent<MyCarHouseSaleMark>();
 		Spawn<SynergyView>("SynergyView", carHouse.m_SynergyObj);
-		LobbyDriverPage driver = Page<LobbyDriverPage>(lobby);
-		LobbyMailBoxAndInvitePage mail = Page<LobbyMailBoxAndInvitePage>(lobby);
-		Tabs(mail, Page<LobbyMailBoxAndInvite_MailBoxPage>(mail), Page<LobbyMailBoxAndInvite_InvitePage>(mail));
-		LobbyEquipmentPage equipment = Page<LobbyEquipmentPage>(lobby);
-		Tabs(lobby, rank, shop, carHouse, driver, mail, equipment);
-
-		foreach (LobbyGameReadyButton ready in new[] { rank.readyButton, shop.readyButton, driver.readyButton, mail.readyButton, equipment.readyButton })
+		carHouse.slider = Children<UISlider>(carHouse.gameObject, "Accel", "Speed", "Oil", "Weight");
+		carHouse.nextSlider = Children<UISlider>(carHouse.gameObject, "NextAccel", "NextSpeed", "NextOil", "NextWeight");
+		carHouse.sprite = Children<UISprite>(carHouse.gameObject, "ClassType", "Class", "ClassUpThrophy", "CostMark", "GameStart");
+		carHouse.tuneMax = Children<TuneMax>(carHouse.gameObject, "AccelMax", "SpeedMax", "OilMax");
+		carHouse.tbNameLabel = Children<UILabel>(carHouse.gameObject, "ToolName1", "ToolName2");
+		carHouse.particlePos = new GameObject[4];
+		for (int i = 0; i < carHouse.particlePos.Length; i++)
 		{
-			ready.tbNameLabel = Children<UILabel>(ready.gameObject, "ToolName1", "ToolName2");
+			carHouse.particlePos[i] = Node("ParticlePos" + i, carHouse.gameObject);
 		}
+		carHouse.m_TabButtons = Plain(Buttons<UICheckbox>(carHouse.gameObject, carHouse, "OnDontHaveCarList", "OnHaveCarList"));
+		carHouse.eventCarBtn.gameObject.AddComponent<BoxCollider>();
+		carHouse.tradeCarBtn.gameObject.AddComponent<BoxCollider>();
+		Children<UILabel>(carHouse.gameObject, "TireCount_Label", "CarName_Label", "Upgrade_Label", "ClassUpgradeCount_Label", "BuyCost_Label", "UnlockBuy_Label",
+			"Mission_Label", "GotYaStart_Label", "AccelTitle_Label", "AccelCurValue_Label", "AccelNextValue_Label", "AccelTuneCost_Label", "MaxSpeedTitle_Label",
+			"MaxSpeedCurValue_Label", "MaxSpeedNextValue_Label", "SpeedTuneCost_Label", "OilTitle_Label", "OilCurValue_Label", "OilNextValue_Label", "OilTuneCost_Label");
+		return carHouse;
+	}
+
+	static LobbyDriverPage DriverPage(LobbyMain lobby)
+	{
+		LobbyDriverPage driver = Page<LobbyDriverPage>(lobby);
+		DriverUnit unit = driver.m_MainUI;
+		DriverScroll scroll = Prefab<DriverScroll>("DriverScroll", null);
+		scroll.choiceDriver.gameObject.AddComponent<UIButtonMessage>();
+		scroll.choiceDriver.gameObject.AddComponent<UIButtonSound>();
+		unit.driverScroll = Link(unit.driverScroll, scroll.gameObject);
+		Spawn<DriverScroll>("RandomDriver", unit.gameObject);
+		unit.labels = Children<UILabel>(unit.gameObject, "RandomCharacterState", "RandomCharacterName", "RandomCharacterTitle");
+		unit.randomDriverLabel = Children<UILabel>(unit.gameObject, "RandomDriverCost");
+		unit.driverInfoLabel = Children<UILabel>(unit.gameObject, "DriverTitle", "DriverDesc");
+		unit.costInfo = new GameObject[DriverDataBase.inst.GetDriverListCount()];
+		for (int i = 0; i < unit.costInfo.Length; i++)
+		{
+			unit.costInfo[i] = Node("CostInfo" + i, unit.gameObject);
+		}
+		Ready(driver.readyButton);
+		return driver;
+	}
+
+	static LobbyMailBoxAndInvitePage MailPage(LobbyMain lobby)
+	{
+		LobbyMailBoxAndInvitePage mail = Page<LobbyMailBoxAndInvitePage>(lobby);
+		LobbyMailBoxAndInvite_MailBoxPage mailBox = Page<LobbyMailBoxAndInvite_MailBoxPage>(mail);
+		MailBoxScrollList list = Prefab<MailBoxScrollList>("Grid", Prefab<UIDraggablePanel>("MailBoxScrollList", null, typeof(UIPanel)).gameObject, typeof(UIGrid));
+		list.mailBoxScrollUnit = Link(list.mailBoxScrollUnit, Prefab<MailBoxScrollUnit>("MailBoxScrollUnit", null).gameObject);
+		mailBox.mailBoxScrollList_Obj = Link(mailBox.mailBoxScrollList_Obj, list.transform.parent.gameObject);
+		mailBox.allOkButton.gameObject.AddComponent<UIButtonMessage>();
+		LobbyMailBoxAndInvite_InvitePage invite = Page<LobbyMailBoxAndInvite_InvitePage>(mail);
+		Spawn<InviteScrollList>("InviteScrollList", invite.gameObject, typeof(UIGrid)).inviteScrollUnit = Prefab<InviteScrollUnit>("InviteScrollUnit", null).gameObject;
+		Tabs(mail, null, mailBox, invite);
+		Ready(mail.readyButton);
+		return mail;
+	}
+
+	static LobbyEquipmentPage EquipmentPage(LobbyMain lobby)
+	{
+		LobbyEquipmentPage equipment = Page<LobbyEquipmentPage>(lobby);
+		equipment.driverInfoLabel = Children<UILabel>(equipment.gameObject, "DriverTitle", "DriverDesc");
+		equipment.m_MainUI.gameObject.AddComponent<UIGrid>();
+		equipment.m_MainUI.equipitemScroll = Link(equipment.m_MainUI.equipitemScroll, Prefab<EquipItemScroll>("EquipItemScroll", null).gameObject);
+		Ready(equipment.readyButton);
+		return equipment;
+	}
+
+	// The ready button of a page names up to two tools of the tool box.
+	static void Ready(LobbyGameReadyButton ready)
+	{
+		ready.tbNameLabel = Children<UILabel>(ready.gameObject, "ToolName1", "ToolName2");
 	}
 
 	// A tab page of a dialog, placed under it.
@@ -165,16 +294,19 @@ public static class Host
 		return Spawn<T>(typeof(T).Name, dialog.gameObject, more);
 	}
 
-	// The dialog's pages in tab order, each with its tab's checkbox.
-	static void Tabs(NNTabDialog dialog, params NNTabDialogPage[] pages)
+	// The dialog's pages in tab order, each with its tab's checkbox (made under the dialog unless given).
+	static void Tabs(NNTabDialog dialog, UICheckbox[] tabs, params NNTabDialogPage[] pages)
 	{
 		dialog.m_TabCount = pages.Length;
 		dialog.m_TabPageArray = new GameObject[pages.Length];
-		dialog.m_TabCheckBoxArray = new UICheckbox[pages.Length];
+		dialog.m_TabCheckBoxArray = tabs ?? new UICheckbox[pages.Length];
 		for (int i = 0; i < pages.Length; i++)
 		{
 			dialog.m_TabPageArray[i] = pages[i].gameObject;
-			dialog.m_TabCheckBoxArray[i] = Spawn<UICheckbox>(pages[i].name + "Tab", dialog.gameObject);
+			if (tabs == null)
+			{
+				dialog.m_TabCheckBoxArray[i] = Plain(Children<UICheckbox>(dialog.gameObject, pages[i].name + "Tab"))[0];
+			}
 		}
 	}
 
@@ -201,7 +333,7 @@ public static class Host
 		Spawn<UILabel>("RivalNicknameLabel", ui);
 		Spawn<UISprite>("DefaultRivalPhoto", ui);
 		Spawn<UITexture>("RivalPhoto", ui);
-		Spawn<UICheckbox>("BTStop", ui);
+		Plain(Children<UICheckbox>(ui, "BTStop"));
 		Spawn<ChangeCamera>("Camera_Checkbox", ui);
 		Spawn<UIButton>("LeftHandle", ui);
 		Spawn<UIButton>("RightHandle", ui);
@@ -251,8 +383,11 @@ public static class Host
 		switch (words[0])
 		{
 			case "wait":
-				EngineHost.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
+			{
+				float seconds;
+				EngineHost.Run(words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? seconds : 1f);
 				return string.Empty;
+			}
 			case "tap":
 			{
 				Component target = words.Length > 1 ? Find(words[1]) : null;
@@ -300,26 +435,24 @@ public static class Host
 		return text;
 	}
 
-	/// <summary>The active labels' text and the active popups.</summary>
+	/// <summary>The active popups and the active labels' text.</summary>
 	public static string Screen()
 	{
 		StringBuilder screen = new StringBuilder("[" + EngineHost.LoadedScene + "]\n");
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		foreach (Transform popup in popups == null ? new GameObject().transform : popups.transform)
+		{
+			if (popup.gameObject.activeInHierarchy)
+			{
+				screen.Append("  popup ").Append(popup.name).Append('\n');
+			}
+		}
 		foreach (GameObject go in EngineHost.Objects)
 		{
-			if (!go || !go.activeInHierarchy)
+			UILabel label = go ? go.GetComponent<UILabel>() : null;
+			if (label != null && go.activeInHierarchy && label.text.Length > 0)
 			{
-				continue;
-			}
-			foreach (Component c in go.GetComponents<Component>())
-			{
-				if (c is UILabel label && label.text.Length > 0)
-				{
-					screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
-				}
-				else if (c is PopUp || c is PopupBase || c is Loading || c is Terms)
-				{
-					screen.Append("  popup ").Append(c.GetType().Name).Append(c is PopUp popUp ? " " + popUp.key : string.Empty).Append('\n');
-				}
+				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}
 		}
 		return screen.ToString();

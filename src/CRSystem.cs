@@ -91,6 +91,7 @@ public class CRSystem
     {
         InitRankDataAll();
         prevRankDataList.Clear();
+        InitDropAlphabet();
     }
 
     public const int lobbyVersion = 3;
@@ -1358,6 +1359,7 @@ public class CRSystem
     public void SetUserInfo(NetRecive.UserInfo data, bool currentUser)
     {
         PlayerDataBase.instance.SetServerData(data);
+        isShowDormancyReward = data.isDormancyRewardPopup;
         int charIndex;
         if( data._selectedCharacterNo == 0 )
         {

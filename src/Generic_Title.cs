@@ -202,13 +202,21 @@ public class Generic_Title : TitlePhase
 	private IEnumerator SocialPlayModeMainProcess()
 	// --------------------------------------------------------------------------
 	{
-		// The loop runs at most once; break is used as an early exit when the service check fails.
+		// The loop runs at most once; break is used as an early exit when a step fails.
 		while( true )
 		{
 			ResponseResult stepResult = new ResponseResult();
 			yield return StartCoroutine( CheckService(stepResult) );
 			if ( stepResult.isSuccess == false )
 				break;
+
+			stepResult = new ResponseResult();
+			yield return StartCoroutine( ReciveNotice(stepResult) );
+			if ( stepResult.isSuccess == false )
+				break;
+
+			yield return StartCoroutine( MainBannerAndNotice() );
+			SetNoticeNextStep();
 		
 			StartCoroutine( SocialInitializeProcess() );
 

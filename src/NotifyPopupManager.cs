@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Runs the automatic popups of a lobby place. Each stage is made on first use and kept across
-/// scene loads; lobby and garage entries are counted here for the first-enter conditions.
+/// scene loads; garage entries are counted here for the first-enter condition.
 /// </summary>
 public class NotifyPopupManager
 {
@@ -24,11 +24,8 @@ public class NotifyPopupManager
 
 	public void Execute(NotifyPopupDatabase.eStageType stageType)
 	{
-		if (stageType == NotifyPopupDatabase.eStageType.Lobby)
-		{
-			CRSystem.instance.lobbyInitCount++;
-		}
-		else if (stageType == NotifyPopupDatabase.eStageType.MyCarHouse)
+		// The lobby counts its own entries (LobbyMain.OnInitialize).
+		if (stageType == NotifyPopupDatabase.eStageType.MyCarHouse)
 		{
 			CRSystem.instance.myCarHouseEnterCount++;
 		}

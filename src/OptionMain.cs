@@ -402,6 +402,7 @@ private void OnExit()
 		if( Glocalization.instance.spec.isDebugLog ) Debug.Log( "OptionMain::PrivacyAgreeCompleteServer" );
 
 		Loading.ReleaseObject();
+		PlayerDataBase.instance.isPrivacyAgree = !PlayerDataBase.instance.isPrivacyAgree;
 		CRSystem.instance.canCheckPrivacyShowed = CRSystem.instance.canCheckPrivacyShowed == 0 ? 1 : 0;
 
 		CheckPrivacyAble();

@@ -223,6 +223,13 @@ public class ViewPortCar : MonoBehaviour
 
 		yield return new WaitForSeconds(startTime);
 
+		// The race's map and car bundles, reserved by the page, must be loaded before the race
+		// scene builds its background from them.
+		while (!AssetBundleManager.instance.isCompleteLoading)
+		{
+			yield return null;
+		}
+
 		CRSystem.instance.mode = CRSystem.eMode.Game;
 		Application.LoadLevel("Game");
 	}

@@ -30,6 +30,7 @@ namespace NetRecive
 			friendInviteCnt,
 			rivalWinCount,
 			dormancyScore,
+			isDormancyRewardPopup,
 			isExistGroup,
 			isRewardCompleteFlag,
 			newWeekStart,
@@ -171,6 +172,7 @@ namespace NetRecive
 		public int friendInviteCnt { get { return _GetInfoInt(eType.friendInviteCnt); } }
 		public int rivalWinCount { get { return _GetInfoInt(eType.rivalWinCount); } }
 		public int dormancyScore { get { return _GetInfoInt(eType.dormancyScore); } }
+		public bool isDormancyRewardPopup { get { return _GetInfoBool(eType.isDormancyRewardPopup); } }
 		public bool isExistGroup { get { return _GetInfoBool(eType.isExistGroup); } }
 		public bool isRewardCompleteFlag { get { return _GetInfoBool(eType.isRewardCompleteFlag); } }
 

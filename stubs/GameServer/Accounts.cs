@@ -81,13 +81,16 @@ public sealed partial class GameServer
 		public long raceValue, raceSpent;		// the race under way and the gold spent in it
 		public int playCount;
 		public long totalDistance, maxDistance, maxGold, maxCombo;
-		public readonly List<int> letters = new List<int>();
+		public readonly List<int> letters = new List<int>();	// one-based letters of the event word
+		public int wordsMade;
 		public int hiddenBossPoint;
 		public readonly Dictionary<int, int> bossPoints = new Dictionary<int, int>();
 		public int attendDay;
 		public DateTime attendDate;
 		public Record grandPrixBest;
 		public bool reviewed, purchased, withdrawal;
+		public bool dormant;			// a returning player whose reward waits
+		public int millionRewardType;	// the promotion's reward: 0 none, 1 VIP, else the plain one
 		public string blockExpire = string.Empty;
 		public readonly Dictionary<long, string> pendingPurchases = new Dictionary<long, string>();
 
@@ -200,7 +203,8 @@ public sealed partial class GameServer
 		}
 	}
 
-	Account CreateAccount(string userId)
+	/// <summary>A new account, as its first login makes it.</summary>
+	public Account CreateAccount(string userId)
 	{
 		Account a = new Account { accountSeq = ++m_NextSeq, userId = userId };
 		List<int> drivers = DriverNos(false);

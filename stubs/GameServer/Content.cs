@@ -21,6 +21,7 @@ public sealed partial class GameServer
 	const long SlotTrophy = 10;
 	const long ReviewGold = 3000;
 	const int GachaTrophy = 20, GachaRetryTrophy = 10;
+	const int LetterCount = 15;				// the letter event's word (CRSystem.GetDropAlphabetCount)
 
 	// Shop items by CRSystem.eItemType: the prices the shop page shows.
 	static long ItemGold(int itemType)

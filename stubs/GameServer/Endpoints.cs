@@ -133,7 +133,7 @@ public sealed partial class GameServer
 		m_Routes["/event/letter/get/"] = r => new JsonObject { ["indexValues"] = Ints(r.account.letters) };
 		m_Routes["/event/letter/ObtainLetter/"] = ObtainLetter;
 		m_Routes["/event/letter/complate/"] = LetterComplete;
-		m_Routes["/event/OneMillionPromotionInfo/"] = r => new JsonObject { ["rewardType"] = 0 };
+		m_Routes["/event/OneMillionPromotionInfo/"] = r => new JsonObject { ["rewardType"] = r.account.millionRewardType };
 		m_Routes["/event/Award/AwardRecordInfo/"] = r => new JsonObject();
 		m_Routes["/event/Award/AwardRecordMyInfo/"] = AwardMyInfo;
 		m_Routes["/event/getTurboCharterInfo/"] = r => new JsonObject { ["carNo"] = 0, ["carName"] = string.Empty, ["score"] = 0, ["pictureUrl"] = string.Empty, ["status"] = "004" };
@@ -347,7 +347,7 @@ public sealed partial class GameServer
 			["friendInviteCnt"] = a.invitations.Count,
 			["dormancyTireSendCnt"] = 0,
 			["dormancyScore"] = 0,
-			["isDormancyRewardPopup"] = false,
+			["isDormancyRewardPopup"] = a.dormant,
 			["isRewardFlag"] = !a.weekRewardTaken && a.lastWeek.Count > 0,
 			["newWeekStart"] = WeekEnd(),
 			["nickName"] = a.nickName,
@@ -736,7 +736,8 @@ public sealed partial class GameServer
 		{
 			return refused;
 		}
-		string carClass = s_Classes[1 + m_Random.Next(s_Classes.Length - 1)];
+		// A draw gives a class from the car's own up to S, the top a chance car reaches.
+		string carClass = s_Classes[1 + m_Random.Next(ClassIndex(StartClass(carNo)))];
 		Car car = r.account.CarByNo(carNo);
 		if (car == null)
 		{
@@ -1727,6 +1728,7 @@ public sealed partial class GameServer
 	// A returning player's reward: code "001" a car, otherwise gold.
 	JsonObject DormancyReward(Request r)
 	{
+		r.account.dormant = false;
 		int carNo = r.Int("carNo");
 		if (carNo > 0)
 		{
@@ -1827,13 +1829,16 @@ public sealed partial class GameServer
 		return new JsonObject();
 	}
 
-	// The word complete: the letters are handed in for a reward.
+	// The letter board asks how many times the word was made: a word whose letters are all
+	// gathered is handed in here and counts once more.
 	JsonObject LetterComplete(Request r)
 	{
-		int count = r.account.letters.Count;
-		r.account.letters.Clear();
-		r.account.gold += count * 100;
-		return new JsonObject { ["complateValue"] = count };
+		if (r.account.letters.Count >= LetterCount)
+		{
+			r.account.letters.Clear();
+			r.account.wordsMade++;
+		}
+		return new JsonObject { ["complateValue"] = r.account.wordsMade };
 	}
 
 	JsonObject AwardMyInfo(Request r)

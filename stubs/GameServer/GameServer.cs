@@ -21,11 +21,12 @@ public sealed partial class GameServer : IDisposable
 	public const string CryptoKey = "k7Qm2Vx9Lp4Rt8Zc";
 	public const string InitialVector = "Hn3Wb6Ys1Df5Gj0u";
 
-	// Replies the game reads as plain text (network.md §1.5).
+	// Replies the game reads as plain text (network.md §1.5); the logout's too, as the game has
+	// ended its session by the time the reply comes.
 	static readonly HashSet<string> s_PlainReplies = new HashSet<string>
 	{
 		"/service/inspection/check/", "/service/notice/get/", "/service/whitelist/",
-		"/user/auth/login/", "/user/auth/Verifytoken/",
+		"/user/auth/login/", "/user/auth/Verifytoken/", "/user/auth/logout/",
 	};
 
 	static readonly HashSet<string> s_NoAccount = new HashSet<string>

@@ -44,6 +44,7 @@ public class InterfaceTests : EngineTest
 	public void LobbyStageShowsWhatItsConditionsAllowOneAtATimeInItsOrder()
 	{
 		CRSystem.instance.isNewPresent = true;
+		CRSystem.instance.lobbyInitCount++;	// the lobby counts its entries
 		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.Lobby);
 
 		// First entry: the tire event, then, each once the one before has closed, the new presents
@@ -62,6 +63,7 @@ public class InterfaceTests : EngineTest
 
 		// Second entry after two races: nothing of the first entry again, and the offer shows.
 		Races(2);
+		CRSystem.instance.lobbyInitCount++;	// the lobby counts its entries
 		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.Lobby);
 		Assert.True(Appears<NoneBuyUser>());
 		Assert.False(Shown<SendTireEvent>() || Shown<RecvGiftNotify>() || Shown<ChaChaAwardsResultPop>());
@@ -70,6 +72,7 @@ public class InterfaceTests : EngineTest
 
 		// Two more races the same day: the offer waits for tomorrow.
 		Races(2);
+		CRSystem.instance.lobbyInitCount++;	// the lobby counts its entries
 		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.Lobby);
 		Assert.False(Appears<NoneBuyUser>());
 		// The tire event finds its car by a text of the downloaded string table, not loaded here.

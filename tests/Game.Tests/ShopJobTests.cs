@@ -1,0 +1,241 @@
+using UnityEngine;
+using Xunit;
+
+// The shop and payment jobs (jobs.md §3 F), run in the lobby against the server of each test.
+[Collection("engine")]
+public class ShopJobTests : EngineTest
+{
+	readonly GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+	readonly BillingPlatformDefines.eBillingPlatform m_Billing = Glocalization.instance.billingPlatform;
+
+	public ShopJobTests()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+	}
+
+	public override void Dispose()
+	{
+		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = false;
+		Glocalization.instance.billingPlatform = m_Billing;
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	// The title's download (texts and data), then the lobby, which logs in on its own; done when
+	// the lobby shows the player's gold and its first automatic popup.
+	GameServer.Account EnterLobby()
+	{
+		Host.Start();
+		AssetBundleManager.instance.Init();
+		Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 10f));
+		EngineHost.LoadScene("Lobby");
+		GameServer.Account account = null;
+		Assert.True(EngineHost.RunUntil(() => (account = m_Server.FindAccount("editor_user")) != null
+			&& Host.Screen().Contains("MyMoney: " + account.gold + "\n") && Host.Find("AttendEventPop") != null, 10f));
+		return account;
+	}
+
+	static string PopupKey()
+	{
+		PopUp popup = PopUp.GetCurrentPopUp();
+		return popup == null ? null : popup.key;
+	}
+
+	// The player answers the confirmation that the last step opened.
+	static void Confirm(string key)
+	{
+		Assert.True(EngineHost.RunUntil(() => PopupKey() == key, 5f));
+		Host.Execute("send PopUp OnOkClick");
+	}
+
+	[Fact]
+	public void ItemsAndToolBoxesAreBoughtWithGoldAndTheCouponPageOpens()
+	{
+		GameServer.Account account = EnterLobby();
+		Host.Execute("tap ShopTab");
+		long gold = account.gold;
+
+		Host.Execute("send LobbyShopPage OnNos");
+		Host.Execute("send LobbyShopPage OnBuyItem");
+		Assert.True(EngineHost.RunUntil(() => Host.Screen().Contains("MyMoney: " + (gold - (long)LobbyShopPage.eItemCost.Nos) + "\n"), 5f));
+		Assert.Equal(1, account.items[(int)CRSystem.eItemCode.Nos]);
+		Assert.Equal(1, CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.Nos));
+
+		// A tool box draws a set of items, shown in its slots, and offers a re-draw at the
+		// server's price.
+		gold = account.gold;
+		Host.Execute("send LobbyShopPage OnBox");
+		Host.Execute("send LobbyShopPage OnBuyItem");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("UIToolBoxInfo") != null, 5f));
+		long price = gold - account.gold;
+		Assert.Contains("gold: " + price + "\n", Host.Screen());
+		foreach (var item in account.items)
+		{
+			if (item.Key >= (int)CRSystem.eItemCode.TB_BestOil)
+			{
+				Assert.Contains(": " + Localization.instance.Get(((CRSystem.eItemCode)item.Key).ToString()) + "\n", Host.Screen());
+			}
+		}
+
+		Host.Execute("send UIToolBoxInfo OnRebuy");
+		Assert.True(EngineHost.RunUntil(() => account.toolboxRetryCount == 2 && Host.Screen().Contains("MyMoney: " + (gold - 2 * price) + "\n"), 5f));
+		Host.Execute("send UIToolBoxInfo OnCancel");
+		Assert.Null(Host.Find("UIToolBoxInfo"));
+
+		// The coupon page is the server's web page for this player, in the popup layer.
+		Host.Execute("send LobbyShopPage OnCoupon");
+		Assert.Contains("popup WebView(Clone)\n", Host.Screen());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AFullItemCannotBeBoughtAndShortGoldLeadsToTheGoldShop()
+	{
+		GameServer.Account account = m_Server.CreateAccount("editor_user");
+		account.items[(int)CRSystem.eItemCode.BestOil] = 9;
+		account.gold = 0;
+		EnterLobby();
+		Host.Execute("tap ShopTab");
+		LobbyShopPage shop = (LobbyShopPage)Host.Find("LobbyShopPage");
+
+		Host.Execute("send LobbyShopPage OnBestOil");
+		Assert.False(shop.buyButton.enabled);
+		Host.Execute("send LobbyShopPage OnNos");
+		Assert.True(shop.buyButton.enabled);
+
+		Host.Execute("send LobbyShopPage OnEmergency");
+		Host.Execute("send LobbyShopPage OnBuyItem");
+		Confirm("GoldEmpty");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("GoldMain") != null, 2f));
+		Assert.False(account.items.ContainsKey((int)CRSystem.eItemCode.Emergency));
+	}
+
+	[Fact]
+	public void TrophiesAreExchangedForGoldAndForTires()
+	{
+		GameServer.Account account = EnterLobby();
+		long gold = account.gold, trophy = account.trophy;
+		int tires = account.tires;
+
+		Host.Execute("send MoneyInfo OnBuyGold");
+		Host.Execute("send GoldMain OnBuyGold_2");
+		Confirm("BuyGoldExp");
+		Assert.True(EngineHost.RunUntil(() => PopupKey() == "BuyCompleteGold", 5f));
+		Assert.Equal(gold + 6000, account.gold);
+		Assert.Equal(trophy - 10, account.trophy);
+		Assert.Contains("MyMoney: " + account.gold + "\n", Host.Screen());
+		Assert.Contains("MyTrophy: " + account.trophy + "\n", Host.Screen());
+		Assert.Null(Host.Find("GoldMain"));
+
+		Host.Execute("send PopUp OnOkClick");
+		Host.Execute("send TireBoard OnBuyTire");
+		Host.Execute("send ShopTire OnBuyTire_1");
+		Confirm("BuyTireExp");
+		Assert.True(EngineHost.RunUntil(() => PopupKey() == "BuyCompleteTire", 5f));
+		Assert.Equal(tires + 5, account.tires);
+		Assert.Equal(account.tires, PlayerDataBase.instance.tireCount);
+		Assert.Contains("MyTrophy: " + (trophy - 15) + "\n", Host.Screen());
+
+		// Too few trophies for the offer: the trophy store is offered in its place.
+		Host.Execute("send PopUp OnOkClick");
+		Host.Execute("send TireBoard OnBuyTire");
+		Host.Execute("send ShopTire OnBuyTire_6");
+		Confirm("ShortTrophy");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ShopTrophy") != null && Host.Find("ShopTire") == null, 2f));
+		Assert.Equal(trophy - 15, account.trophy);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The store flow that registers the purchase with the game server, which gives the trophies
+	// once the store has been paid.
+	[Fact]
+	public void TrophiesBoughtInTheStoreArriveOnlyWhenPaid()
+	{
+		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
+		GameServer.Account account = EnterLobby();
+		long trophy = account.trophy;
+
+		Host.Execute("send MoneyInfo OnBuyTrophy");
+		Assert.Contains("0: 35\n", Host.Screen());
+		Host.Execute("send ShopTrophy OnBuyTrophy_1");
+		Confirm("BuyTrophyConfirm");
+		Assert.True(EngineHost.RunUntil(() => PopupKey() == BillingPlatformDefines.eResponseError.BilingPlatform_ER_1001.ToString(), 5f));
+		Assert.Equal(trophy, account.trophy);
+		Assert.Empty(account.pendingPurchases);
+
+		Host.Execute("send PopUp OnOkClick");
+		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = true;
+		Host.Execute("send ShopTrophy OnBuyTrophy_1");
+		Confirm("BuyTrophyConfirm");
+		Assert.True(EngineHost.RunUntil(() => Host.Screen().Contains("MyTrophy: " + (trophy + 35) + "\n"), 5f));
+		Assert.Equal(trophy + 35, account.trophy);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TrophiesBoughtAsAPresentGoToTheFriend()
+	{
+		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
+		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
+		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = true;
+		GameServer.Account account = EnterLobby();
+		long trophy = account.trophy;
+
+		// The friend's row on the friend ranking has the send-trophy button.
+		FriendRankScrollUnit row = null;
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			foreach (FriendRankScrollUnit unit in Object.FindObjectsOfType<FriendRankScrollUnit>())
+			{
+				if (unit.rankData != null && unit.rankData.accountSeq == friend.accountSeq && unit.sendTrophyButton.gameObject.activeSelf)
+				{
+					row = unit;
+				}
+			}
+			return row != null;
+		}, 5f));
+		row.SendMessage("OnGiveTrophyGift");
+		Host.Execute("send SendOrPleaseTrophy OnSendTrophy");
+		Confirm("SendPresentMent");
+		Host.Execute("send ShopTrophy OnBuyTrophy_2");
+		Confirm("SendTrophyConfirm");
+
+		Assert.True(EngineHost.RunUntil(() => friend.presents.Count == 1, 5f));
+		Assert.Equal("002", friend.presents[0].presentType);
+		Assert.Equal(60, friend.presents[0].presentQty);
+		Assert.Equal(account.accountSeq, friend.presents[0].fromAccountSeq);
+		Assert.Equal(trophy, account.trophy);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// The lobby offers a first purchase after two races; the garage's offer leads to the event sale.
+	[Fact]
+	public void TheOffersToNonBuyersShowAfterTwoRaces()
+	{
+		EnterLobby();
+		Host.Execute("tap MyCarHouseTab");
+		GameEventSystem.instance.OnInGameCompleteFinish();
+		GameEventSystem.instance.OnInGameCompleteFinish();
+		Host.Execute("send AttendRewardPop OnExit");
+		Host.Execute("send AttendEventPop OnExit");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("SendTireEvent") != null, 5f));
+		Host.Execute("send SendTireEvent OnExit");
+
+		// Unpaid, the store's failure is shown and the offer closes.
+		Assert.True(EngineHost.RunUntil(() => Host.Find("NoneBuyUser") != null, 5f));
+		Host.Execute("send NoneBuyUser BuyOk");
+		Confirm(BillingPlatformDefines.eResponseError.BilingPlatform_ER_1001.ToString());
+		Assert.True(EngineHost.RunUntil(() => Host.Find("NoneBuyUser") == null, 2f));
+	}
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class StartTests : EngineTest
+{
+	GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+
+	// The settings point the game and its content at the server of this test.
+	public StartTests()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+	}
+
+	// What the game's reboot clears goes for the next test too.
+	public override void Dispose()
+	{
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	[Fact]
+	public void TheGameGoesFromTheTitleIntoTheLobbyWithThePlayersCurrenciesFromTheServer()
+	{
+		Host.Start();
+
+		// The logo, the title animation, the download, the service check, and the social sign-in,
+		// which asks a new player to accept the terms.
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
+		Assert.Equal("The network connection failed. Try again?", Localization.instance.Get("RetryNetworkError"));
+
+		Host.Execute("send Terms OnOkTerms");
+		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
+		Host.Execute("tap Title");
+
+		// The lobby shows the currencies the server keeps for the player.
+		GameServer.Account account = null;
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby" && (account = m_Server.FindAccount("editor_user")) != null
+			&& Host.Screen().Contains("MyMoney: " + account.gold + "\n") && Host.Screen().Contains("MyTrophy: " + account.trophy + "\n"), 30f));
+		Assert.Null(Loading.currentLoading);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void APatchListThatCannotBeHadAsksToRetryAndTheRetryPatches()
+	{
+		int port = m_Server.port;
+		m_Server.Dispose();
+
+		AssetBundleManager.instance.Init();
+		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null, 10f));
+		Assert.Equal("RetryNetworkError", PopUp.GetCurrentPopUp().key);
+
+		m_Server = GameServer.Start(port);
+		Host.Execute("send PopUp OnCancelClick");
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
