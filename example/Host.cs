@@ -137,6 +137,7 @@ public static class Host
 		title.m_AcceptTermsDialog = Link(title.m_AcceptTermsDialog, terms);
 
 		title.contentsGauge.gameObject.SetActive(false);
+		title.version.gameObject.AddComponent<VersionLabel>();
 	}
 
 	// The lobby: the top bar, the main dialog with its six pages, the tab bar.
@@ -192,7 +193,9 @@ public static class Host
 
 	static LobbyShopPage ShopPage(LobbyMain lobby)
 	{
-		LobbyShopPage shop = Page<LobbyShopPage>(lobby);
+		LobbyShopPage shop = Page<LobbyShopPage>(lobby, typeof(LocalizePool));
+		Children<UILabel>(shop.gameObject, "OilHave_Label", "NOSHave_Label", "TurboHave_Label", "BoxHave_Label", "OneShotHave_Label", "EmergencyHave_Label",
+			"FrontSensorHave_Label", "ItemName_Label", "ItemCommnet_Label", "Cost_Label");
 		shop.sprite = Children<UISprite>(shop.gameObject, "SelectItem");
 		shop.labels = Children<UILabel>(shop.gameObject, "ToolBoxItem1", "ToolBoxItem2");
 		shop.toolboxItemSprite = Children<UISprite>(shop.gameObject, "ToolBoxItemIcon1", "ToolBoxItemIcon2");
@@ -216,6 +219,8 @@ public static class Host
 		LobbyMyCarHouseMainPage carHouse = Page<LobbyMyCarHouseMainPage>(lobby, typeof(LocalizePool));
 		carHouse.m_MainMenu = Link(carHouse.m_MainMenu, lobby);
 		carHouse.saleMark.AddComponent<MyCarHouseSaleMark>();
+		carHouse.m_GotYaObject = Link(carHouse.m_GotYaObject, null);
+		carHouse.classUpGuide.sprite = Children<UISprite>(carHouse.classUpGuide.gameObject, "Back", "CarIcon");
 		Spawn<SynergyView>("SynergyView", carHouse.m_SynergyObj);
 		carHouse.slider = Children<UISlider>(carHouse.gameObject, "Accel", "Speed", "Oil", "Weight");
 		carHouse.nextSlider = Children<UISlider>(carHouse.gameObject, "NextAccel", "NextSpeed", "NextOil", "NextWeight");
@@ -278,6 +283,8 @@ public static class Host
 		equipment.driverInfoLabel = Children<UILabel>(equipment.gameObject, "DriverTitle", "DriverDesc");
 		equipment.m_MainUI.gameObject.AddComponent<UIGrid>();
 		equipment.m_MainUI.equipitemScroll = Link(equipment.m_MainUI.equipitemScroll, Prefab<EquipItemScroll>("EquipItemScroll", null).gameObject);
+		equipment.m_MainUI.equipUI = Link(equipment.m_MainUI.equipUI, equipment.equipslotUI);
+		equipment.m_MainUI.reinforceUI = Link(equipment.m_MainUI.reinforceUI, equipment.reinforceInfoUI);
 		Ready(equipment.readyButton);
 		return equipment;
 	}

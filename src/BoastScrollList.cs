@@ -22,15 +22,12 @@ public class BoastScrollList : MonoBehaviour
 		m_RowList.Clear();
 		m_BoastList.Clear();
 
-		CRSystem.RankData me = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
-		if (me == null)
-		{
-			return;
-		}
+		// The run's new total, as the rank change shows it: the stored total is not yet updated.
+		int total = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
 
 		foreach (CRSystem.RankData data in CRSystem.instance.GetRankDataList(CRSystem.eRankType.Total))
 		{
-			if (data.isMe || data.boastReject || data.score >= me.score)
+			if (data.isMe || data.boastReject || data.score >= total)
 			{
 				continue;
 			}

@@ -72,9 +72,46 @@ public class EquipItemSlotUI : MonoBehaviour
 		SetSelectSlot(EquipSlotDefines.eSlotType.Slot_sub1);
 	}
 
+	/// <summary>
+	/// The second slot is bought for trophies before it can be chosen.
+	/// </summary>
 	void OnSlot_2()
 	{
+		if (PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2) == EquipSlotDefines.eSlotState.Lock)
+		{
+			PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "_BuySlotOk", null, "RequestUnlockSlot");
+			return;
+		}
 		SetSelectSlot(EquipSlotDefines.eSlotType.Slot_sub2);
+	}
+
+	void _BuySlotOk()
+	{
+		StartCoroutine(_SendBuySlot(EquipSlotDefines.eSlotType.Slot_sub2));
+	}
+
+	/// <summary>
+	/// A bought slot becomes the selected one once the slots are read again.
+	/// </summary>
+	IEnumerator _SendBuySlot(EquipSlotDefines.eSlotType slotType)
+	{
+		Loading.Create("_SendBuySlot");
+
+		NetQuery.BuyEquipSlot query = new NetQuery.BuyEquipSlot();
+		query.Build(CRSystem.instance.GetBestDriverServerIndex(), (int)slotType);
+		NetDispatcherResult dispatcherResult = new NetDispatcherResult();
+		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, dispatcherResult));
+		Loading.ReleaseObject();
+
+		if (!dispatcherResult.isSuccess)
+		{
+			PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, dispatcherResult.errorCode);
+			yield break;
+		}
+
+		PlayerDataBase.instance.trophyCount = dispatcherResult.GetReciveData<NetRecive.BuyEquipSlot>().remainTrophyCnt;
+		m_SelecedSlot = slotType;
+		yield return StartCoroutine(_SendSlotInfo(CRSystem.instance.GetBestDriverServerIndex()));
 	}
 
 	void UpdateUI()

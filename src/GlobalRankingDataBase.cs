@@ -52,7 +52,7 @@ public class GlobalRankingDataBase
 
 	/// <summary>
 	/// Replaces the group's user list, best score first; rank is the position from 1. The entry
-	/// whose user id is the player's own is marked as me.
+	/// whose user id is the player's own is marked as me, and its rank is the player's.
 	/// </summary>
 	public void UpdateGroupData(NetRecive.GlobalRankingList packet)
 	{
@@ -79,6 +79,10 @@ public class GlobalRankingDataBase
 		for (int i = 0; i < m_UserDataList.Count; i++)
 		{
 			m_UserDataList[i].rank = i + 1;
+			if (m_UserDataList[i].isMe)
+			{
+				m_CommonData.m_MyRank = i + 1;
+			}
 		}
 	}
 

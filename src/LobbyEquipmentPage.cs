@@ -396,7 +396,7 @@ public class LobbyEquipmentPage : NNTabDialogPage
 
 	private void OnGotchaPopupResult(  PopupResult Result)
 	{
-		if( Result.resultType == PopupResult.eResultType.Done)
+		if( Result.resultType == PopupResult.eResultType.Ok)
 		{
 			if(Glocalization.instance.spec.isDebugLog) {Debug.Log("gotcha close");}
 			m_MainUI.Init();

@@ -181,6 +181,11 @@ public class PlayerDataBase
 		m_SlotState[(int)slotType] = slotState;
 	}
 
+	public EquipSlotDefines.eSlotState GetSlotState(EquipSlotDefines.eSlotType slotType)
+	{
+		return m_SlotState[(int)slotType];
+	}
+
 	public void ClearEquipItem()
 	{
 		for (int i = 0; i < equipitemslot.Length; i++)

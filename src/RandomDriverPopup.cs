@@ -116,8 +116,7 @@ public class RandomDriverPopup : PopupBase
 
     public void OnExit()
     {
-		// Ok, not Done, so OnRandomPopFinished does not equip the driver on this close.
-		SendResult(PopupResult.eResultType.Ok);
+		SendResult(PopupResult.eResultType.Done);
 
         ReleaseObject();
     }

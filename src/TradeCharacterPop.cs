@@ -155,8 +155,12 @@ public class TradeCharacterPop : PopupBase
 		}
 
 		NetRecive.CharacterRewardBuy packet = dispatcherResult.GetReciveData<NetRecive.CharacterRewardBuy>();
-		CRSystem.instance.driverList[DriverDataBase.inst.GetDriverDataFromClientIndex(sellDriverNo).serverIndex].haveDriver = false;
-		CRSystem.instance.driverList[DriverDataBase.inst.GetDriverDataFromClientIndex(packet.characterNo).serverIndex].haveDriver = true;
+		// The numbers are server indices; the driver page rebuilds from the one sold (current)
+		// and the one to seat if that was seated (boast), as the server does.
+		CRSystem.instance.driverList[sellDriverNo].haveDriver = false;
+		CRSystem.instance.driverList[packet.characterNo].haveDriver = true;
+		CRSystem.instance.current = sellDriverNo;
+		CRSystem.instance.boast = packet.characterNo;
 		PlayerDataBase.instance.trophyCount = packet.remainTrophyCnt;
 
 		SendResult(PopupResult.eResultType.Ok);

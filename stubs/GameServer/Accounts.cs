@@ -184,7 +184,7 @@ public sealed partial class GameServer
 
 	static string Date(DateTime day)
 	{
-		return day.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+		return day.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 	}
 
 	readonly Dictionary<long, Account> m_AccountsBySeq = new Dictionary<long, Account>();

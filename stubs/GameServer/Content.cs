@@ -453,10 +453,10 @@ public sealed partial class GameServer
 		return Num(CarRow(carNo), "UnlockTrophy");
 	}
 
-	// The gacha's price is the server's own (it sends it in the event control).
-	static long CarGotyaCost(int carNo, bool retry)
+	// The gacha's price is the car's, as the garage shows and checks it.
+	long CarGotyaCost(int carNo, bool retry)
 	{
-		return retry ? GachaRetryTrophy : GachaTrophy;
+		return Num(CarRow(carNo), retry ? "GotyaRetryCost" : "GotyaCost");
 	}
 
 	// One-based boss number of a boss car (BossConnectIndex 0 and up), 0 for any other car.

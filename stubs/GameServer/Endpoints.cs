@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the answer of every path the game posts (network.md §2), each
 // computed from the request and the account's state. Error codes the game acts on: SVC_5002 not
 // enough gold, SVC_5015 not enough trophies, SVC_5008 top class, SVC_1001 banned, SVC_1002
-// withdrawal pending, SVC_8012/8013 no weekly reward / already taken, SVC_9001 inspection.
+// withdrawal pending, SVC_8012/8013 weekly reward already taken / none due, SVC_9001 inspection.
 // Codes of this stand-in for refusals the game has no code for: SVC_5001 no tire left, SVC_5003
 // not owned or unknown, SVC_5004 already owned, SVC_5005 inventory full; SVC_9000 anything else.
 using System;
@@ -89,7 +89,7 @@ public sealed partial class GameServer
 		m_Routes["/user/character/equip/reinforce/"] = Reinforce;
 		m_Routes["/user/character/slot/buy/"] = BuySlot;
 		m_Routes["/user/character/slot/info/"] = SlotInfo;
-		m_Routes["/user/character/inventory/info/"] = r => new JsonObject { ["inventorySpaceCnt"] = r.account.inventorySpace, ["equipItemCnt"] = r.account.equips.Count };
+		m_Routes["/user/character/inventory/info/"] = r => new JsonObject { ["inventorySpaceCnt"] = r.account.inventorySpace, ["equipItemCnt"] = Inventory(r.account).Count };
 		m_Routes["/user/character/inventory/buy/"] = BuyInventory;
 
 		// the race
@@ -352,7 +352,7 @@ public sealed partial class GameServer
 			["newWeekStart"] = WeekEnd(),
 			["nickName"] = a.nickName,
 			["pictureUrl"] = a.pictureUrl,
-			["isRewardCompleteFlag"] = a.weekRewardTaken,
+			["isRewardCompleteFlag"] = a.ladderRewardTaken || LadderScore(a, true) < 0,
 			["isExistGroup"] = LadderScore(a, false) >= 0,
 			["isProfileDisplayAgreement"] = a.privacyAgree,
 			["totalRankRewardInit"] = "N",
@@ -518,10 +518,18 @@ public sealed partial class GameServer
 		return new JsonObject();
 	}
 
-	// A random driver put in (equip) or out of the driver's seat.
+	// A random driver put in (equip) or out of the driver's seat; the game names it by its
+	// RandomIndex, one-based.
 	JsonObject SelectRandomDriver(Request r)
 	{
-		int no = r.Int("randomCharacterNo");
+		int no = 0;
+		foreach (JsonObject row in DriverRows())
+		{
+			if (Num(row, "IsRandom") != 0 && Num(row, "RandomIndex") + 1 == r.Int("randomCharacterNo"))
+			{
+				no = (int)Num(row, "ServerIndex") + 1;
+			}
+		}
 		if (r.Bool("equip") && r.account.randomDriverNo != no)
 		{
 			return Fail(NotOwned);
@@ -831,6 +839,7 @@ public sealed partial class GameServer
 			return refused;
 		}
 		r.account.drivers.Add(no);
+		r.account.selectedCharacterNo = no;	// the game seats the driver it bought
 		return new JsonObject { ["remainTrophyCnt"] = r.account.trophy, ["missions"] = Missions(r.account) };
 	}
 
@@ -1085,7 +1094,7 @@ public sealed partial class GameServer
 	JsonObject EquipList(Request r)
 	{
 		JsonArray list = new JsonArray();
-		foreach (Equip e in r.account.equips)
+		foreach (Equip e in Inventory(r.account))
 		{
 			list.Add(EquipJson(e));
 		}
@@ -1109,6 +1118,20 @@ public sealed partial class GameServer
 			r.account.equipSlots[slot] = key;
 		}
 		return new JsonObject();
+	}
+
+	// The inventory: the items in no driver's slot.
+	static List<Equip> Inventory(Account a)
+	{
+		List<Equip> list = new List<Equip>();
+		foreach (Equip e in a.equips)
+		{
+			if (!a.equipSlots.ContainsValue(e.key))
+			{
+				list.Add(e);
+			}
+		}
+		return list;
 	}
 
 	static void Unequip(Account a, string key)
@@ -1139,7 +1162,7 @@ public sealed partial class GameServer
 	JsonObject EquipGacha(Request r)
 	{
 		Account a = r.account;
-		if (a.equips.Count >= a.inventorySpace)
+		if (Inventory(a).Count >= a.inventorySpace)
 		{
 			return Fail(InventoryFull);
 		}
@@ -1483,12 +1506,11 @@ public sealed partial class GameServer
 		{
 			who.RollWeek();
 			(previous ? who.lastWeek : who.best).TryGetValue("003", out Record rec);
-			if (rec != null)
-			{
-				entries.Add(new JsonObject { ["userId"] = who.userId, ["nickName"] = who.nickName, ["record"] = rec.score, ["carInfo"] = rec.carNo + "_" + rec.carClass });
-			}
+			// One with no time yet is listed with 0, which the game ranks after the times.
+			rec = rec ?? new Record { carNo = (who.Car(who.selectedCarSeq) ?? who.cars[0]).carNo };
+			entries.Add(new JsonObject { ["userId"] = who.userId, ["nickName"] = who.nickName, ["record"] = rec.score, ["carInfo"] = rec.carNo + "_" + rec.carClass });
 		}
-		entries.Sort((x, y) => ((long)x["record"]).CompareTo((long)y["record"]));
+		entries.Sort((x, y) => ((long)x["record"] == 0 ? long.MaxValue : (long)x["record"]).CompareTo((long)y["record"] == 0 ? long.MaxValue : (long)y["record"]));
 		JsonArray list = new JsonArray();
 		foreach (JsonObject e in entries)
 		{
@@ -1505,11 +1527,11 @@ public sealed partial class GameServer
 		a.lastWeek.TryGetValue("001", out Record mine);
 		if (mine == null)
 		{
-			return Fail("SVC_8012");
+			return Fail("SVC_8013");
 		}
 		if (a.weekRewardTaken)
 		{
-			return Fail("SVC_8013");
+			return Fail("SVC_8012");
 		}
 		int rank = 1;
 		HashSet<Account> seen = new HashSet<Account> { a };
@@ -1573,11 +1595,11 @@ public sealed partial class GameServer
 		a.RollWeek();
 		if (LadderScore(a, true) < 0)
 		{
-			return Fail("SVC_8012");
+			return Fail("SVC_8013");
 		}
 		if (a.ladderRewardTaken)
 		{
-			return Fail("SVC_8013");
+			return Fail("SVC_8012");
 		}
 		int quantity = (int)LadderClasses()[LadderClass(a, true) - 1]["rewardQuantity"];
 		a.ladderRewardTaken = true;
@@ -1705,7 +1727,7 @@ public sealed partial class GameServer
 		{
 			return Fail(NotOwned);
 		}
-		if (p.presentType.StartsWith("1") && r.account.equips.Count >= r.account.inventorySpace)
+		if (p.presentType.StartsWith("1") && Inventory(r.account).Count >= r.account.inventorySpace)
 		{
 			return Fail(InventoryFull);
 		}
@@ -1717,7 +1739,7 @@ public sealed partial class GameServer
 		foreach (JsonNode seq in r.Array("presentSeqs"))
 		{
 			Present p = PresentBySeq(r.account, (long)seq);
-			if (p != null && (!p.presentType.StartsWith("1") || r.account.equips.Count < r.account.inventorySpace))
+			if (p != null && (!p.presentType.StartsWith("1") || Inventory(r.account).Count < r.account.inventorySpace))
 			{
 				Receive(r.account, p);
 			}
@@ -1741,9 +1763,12 @@ public sealed partial class GameServer
 
 	// ---------------------------------------------------------------- events
 
+	/// <summary>The grand prix: "001" running, "002" its results, "003" ended, "004" none.</summary>
+	public string grandPrixStatus = "004";
+
 	JsonObject GrandPrixInfo(Request r)
 	{
-		JsonObject reply = new JsonObject { ["status"] = "004", ["grandprixTitle"] = string.Empty, ["carNo"] = 0, ["joinDate"] = string.Empty };
+		JsonObject reply = new JsonObject { ["status"] = grandPrixStatus, ["grandprixTitle"] = string.Empty, ["carNo"] = 0, ["joinDate"] = string.Empty };
 		Record best = r.account.grandPrixBest;
 		if (best != null)
 		{

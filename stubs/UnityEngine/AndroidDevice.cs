@@ -32,10 +32,6 @@ namespace UnityEngine
 				case "draveLioervice.Webview":
 					UnitySendMessage("DraveLioervice_PluginReciver", "OnCloseWebview", string.Empty);
 					return null;
-				case "draveLioervice.ShowExitPopup":
-					// The player chooses to quit in the device's exit dialog.
-					UnitySendMessage("OSPlatform_PluginReciver", "QuitApplication", string.Empty);
-					return null;
 				case "draveLioervice.SecurityInit":
 					// The security check passes the token on unchanged.
 					return args[0];

@@ -41,11 +41,11 @@ public class DataTests : EngineTest
 		Assert.Equal(DriverAbility.OilType.SubOil, (DriverAbility.OilType)db.GetDriverDataFromClientIndex(1).driverAbility.subOilType);
 		Assert.Equal(3, db.GetDriverDataFromClientIndex(11).serverIndex);
 		Assert.Null(db.GetDriverDataFromServerIndex(99));
-		Assert.Equal(4, db.GetDriverListCount());
+		Assert.Equal(7, db.GetDriverListCount());
 		Assert.Equal(3000, db.randomFirstBuyGold);
 
 		RandomDriverData random = db.randomDriverdata;
-		random.Init(db.GetDriverDataFromServerIndex(4), false);
+		random.Init(db.GetDriverDataFromServerIndex(7), false);
 		Assert.True(random.isHave && !random.isAttached && random.driverData.isRandom);
 		random.Attach(true);
 		random.Clear();

@@ -1,20 +1,19 @@
-using System;
-using Object = UnityEngine.Object;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
+using Object = UnityEngine.Object;
 
 [Collection("engine")]
 public class RaceResultJobTests : EngineTest
 {
-	GameServer m_Server = GameServer.Start(0);
+	readonly GameServer m_Server = GameServer.Start(0);
 	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-	readonly ITestOutputHelper m_Out;
+	readonly GameServer.Account m_Account;
 
-	public RaceResultJobTests(ITestOutputHelper output)
+	// The settings point the game at the server of this test; the player's account is there already.
+	public RaceResultJobTests()
 	{
-		m_Out = output;
 		Glocalization.instance.server = new Glocalization.ServerData
 		{
 			httpServerIP = m_Server.baseUrl,
@@ -24,26 +23,21 @@ public class RaceResultJobTests : EngineTest
 			channeldCode = m_Settings.channeldCode,
 		};
 		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+		m_Account = m_Server.CreateAccount("editor_user");
 	}
 
 	public override void Dispose()
 	{
 		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
 		Glocalization.instance.server = m_Settings;
+		Glocalization.instance.spec.enableHurdleMode = true;
 		m_Server.Dispose();
 		base.Dispose();
 	}
 
-	void Dump(string what)
-	{
-		m_Out.WriteLine("---- " + what + " scene " + EngineHost.LoadedScene);
-		m_Out.WriteLine(Host.Screen());
-		foreach (string e in EngineHost.Errors) m_Out.WriteLine("ERR " + e);
-		EngineHost.Errors.Clear();
-	}
-
-	[Fact]
-	public void Explore()
+	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
+	// the mode chosen. The Game scene gets the result screens the host's scene does not hold yet.
+	Player StartRace(string mode)
 	{
 		Host.Start();
 		Assert.True(EngineHost.RunUntil(() =>
@@ -52,37 +46,211 @@ public class RaceResultJobTests : EngineTest
 			return AssetBundleManager.instance.isCompletePatchResource;
 		}, 20f));
 		EngineHost.LoadScene("Lobby");
-		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null, 15f));
+		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null && CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total) != null, 15f));
 		Host.Execute("send AttendEventPop OnExit");
-		EngineHost.Run(0.2f);
-		Dump("lobby");
-		m_Out.WriteLine(Host.Execute("tap MyCarHouseTab"));
-		EngineHost.Run(1f);
-		m_Out.WriteLine(Host.Execute("send LobbyMyCarHouseMainPage OnGameStart"));
-		EngineHost.Run(0.3f);
-		m_Out.WriteLine(Host.Execute("send PopUp OnOkClick"));
-		m_Out.WriteLine(Host.Execute("send DriveModeInfo OnDriveMode"));
-		EngineHost.Run(1f);
-		Dump("after start");
-		EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 8f);
+		Host.Execute("tap MyCarHouseTab");
+		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
+		if (mode != null)
+		{
+			Host.Execute("send DriveModeInfo " + mode);
+		}
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
 		BuildResults();
-		EngineHost.Run(2f);
-		Dump("game");
-		Player p = Player.instance;
-		m_Out.WriteLine("start " + p.isGameStart + " speed " + p.speed + " oil " + p.oil);
-		p.oil = 0f;
-		EngineHost.RunUntil(() => !p.isGameStart, 15f);
-		EngineHost.Run(3f);
-		Dump("end");
-		EngineHost.Run(3f);
-		Dump("end2");
-		m_Out.WriteLine(Host.Execute("tap Ok"));
-		EngineHost.Run(3f);
-		Dump("total");
-		m_Out.WriteLine(Host.Execute("tap ReturnMyCarHouse"));
-		EngineHost.Run(3f);
-		Dump("lobby again");
+		BuildPauseMenu();
+		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));
+		return Player.instance;
 	}
+
+	static string Text(string name)
+	{
+		return GameObject.Find(name).GetComponent<UILabel>().text;
+	}
+
+	// The labels of the score rows on screen, name to value.
+	static Dictionary<string, string> Rows()
+	{
+		Dictionary<string, string> rows = new Dictionary<string, string>();
+		foreach (ScoreUnit unit in Object.FindObjectsOfType<ScoreUnit>())
+		{
+			if (unit.gameObject.activeInHierarchy)
+			{
+				rows[unit.m_UnitLabel[3].text] = unit.m_UnitLabel[5].text;
+			}
+		}
+		return rows;
+	}
+
+	[Fact]
+	public void ARaceFromTheGarageRunsWithItsSkillsBuysEmergencyOilAndSendsItsScoreToTheModeResult()
+	{
+		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
+		friend.best["001"] = new GameServer.Record { score = 3000, carNo = 1 };
+		Player player = StartRace("OnDriveMode");
+
+		// The scene built its road, traffic and coins; the car's own skill lit its icon; the
+		// friend ahead is the rival.
+		Assert.NotNull(Object.FindObjectOfType<Background>().GetCurrentMap());
+		Assert.True(EngineHost.RunUntil(() => Car.carList.Exists(c => c is Enemy) && Car.carList.Exists(c => c is ItemCoin), 3f));
+		Assert.Equal("icon_skill_01", GameObject.Find("MaxSpeedFactor").GetComponent<UISprite>().spriteName);
+		Assert.Equal(CRSystem.instance.GetRankDataList(CRSystem.ePlayLevel.Normal).Find(r => !r.isMe).nickname, Text("RivalNicknameLabel"));
+		Host.Execute("tap Camera_Checkbox");
+		Assert.Equal((int)ChangeCamera.eType.B, PlayerPrefs.GetInt("CameraType"));
+
+		// Twenty units on, the first hurdles of the data base stand on the road ahead: two cones.
+		player.moveDistance = 20f;
+		Assert.True(EngineHost.RunUntil(() => Car.carList.Count(c => c is HurdleHone) == 2, 2f));
+
+		// Out of oil, the emergency oil is offered for sale; bought, it fills the tank.
+		long gold = m_Account.gold;
+		player.oil = 0f;
+		Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<CenterItemButton>().itemSprite.spriteName == "buy_Emergency", 2f));
+		Host.Execute("tap CenterItemButton");
+		Assert.True(player.oil > 0f);
+		Assert.True(EngineHost.RunUntil(() => m_Account.gold == gold - 1500, 3f));
+
+		// Stopped with no oil, the race sends its score; the mode result shows what the server
+		// recorded, celebrates the first record, then offers the next screen.
+		player.driveScore = 1000;
+		player.oil = 0f;
+		player.speed = 0f;
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ModeResult") != null, 5f));
+		Assert.Equal(1, m_Account.playCount);
+		Assert.Equal(1, PlayerPrefs.GetInt("Camera_B_Type_Count"));
+		Dictionary<string, string> rows = Rows();
+		Assert.True(m_Account.best["001"].score >= 1000);
+		Assert.Equal(m_Account.best["001"].score.ToString(), rows[Localization.instance.Get("DriveModeState")]);
+		Assert.Equal(m_Account.totalDistance.ToString(), rows[Localization.instance.Get("RecordDistance")]);
+		Assert.NotNull(Host.Find("NewRecordControl"));
+		Assert.Null(Host.Find("Ok"));
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Ok") != null, 4f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ABossRaceSendsItsBossPointsFromTheTotalResultAndReturnsToTheShop()
+	{
+		// A best boss score the run will not reach: no record to celebrate.
+		m_Account.best["002"] = new GameServer.Record { score = 900000000, carNo = 1 };
+		Player player = StartRace("OnBossMode");
+
+		// Far enough down the road the scene sends the boss; a quick and weak one is beaten.
+		BossEnemyManager boss = Object.FindObjectOfType<BossEnemyManager>();
+		player.moveDistance = boss.appearDistance;
+		boss.readyTime = 0.1f;
+		boss.weaponCooltime = 0.05f;
+		boss.weaponDamage = 100000;
+		Assert.True(EngineHost.RunUntil(() => player.isBossFinished, 5f));
+		Assert.True(player.isBossSuccess);
+		int bossScore = player.bossScore;
+		Assert.True(bossScore > 0);
+
+		player.oil = 0f;
+		player.speed = 0f;
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Ok") != null, 5f));
+		Assert.Equal(1, m_Account.playCount);
+		Host.Execute("tap Ok");
+
+		// The total result claims the boss reward with this run's points.
+		Assert.NotNull(Host.Find("TotalResult"));
+		Assert.True(EngineHost.RunUntil(() => m_Account.hiddenBossPoint == bossScore, 3f));
+		Assert.Equal(PlayerDataBase.instance.goldAmount.ToString(), Text("m_HaveGold"));
+
+		Host.Execute("tap ReturnShop");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyShopPage") != null, 5f));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ATimeAttackSendsItsTimeShowsItsGradeAndReturnsToTheGarage()
+	{
+		Player player = StartRace("OnTimeAttackMode");
+
+		// The goal line is brought to the car: crossing it stops the clock and the car.
+		TimeAttackManager manager = player.m_TimeAttackManager;
+		EngineHost.Run(0.3f);
+		manager.m_ItemManager.m_GoalLine.GetComponent<ItemGoalLine>().Init(0, (int)player.transform.localPosition.z, 0);
+		Assert.True(EngineHost.RunUntil(() => player.m_TimeAttack_PassPinishLine, 3f));
+		player.speed = 0f;
+
+		// The server keeps the time; the result shows it as the new best with its grade and prize,
+		// then offers the way back.
+		Assert.True(EngineHost.RunUntil(() => Host.Find("TimeAttackScore") != null, 5f));
+		Assert.Equal(1, m_Account.playCount);
+		int time = (int)m_Account.best["003"].score;
+		Assert.Equal((int)(manager.m_UIManager.m_TimeAttackTimer.GetPlayTime() * 1000), time);
+		string shown = TimeAttackRankingDataBase.instance.GetTimeToString(time);
+		Assert.Equal(shown, Text("currentTime"));
+		Assert.Equal(shown, Text("bestTime"));
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ReturnMyCarHouse") != null, 4f));
+		int prize;
+		Assert.NotNull(Host.Find(TimeAttackRankingDataBase.instance.GetGradeToTime(time, out prize)));
+		Assert.Equal(prize.ToString(), Text("prizeLabel"));
+
+		Host.Execute("tap ReturnMyCarHouse");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null, 5f));
+	}
+
+	[Fact]
+	public void PauseAndTheBackgroundStopTheRaceContinueGoesOnAndThePauseMenuLeavesForTheGarage()
+	{
+		Player player = StartRace("OnDriveMode");
+
+		Host.Execute("send PauseMenu OnPressedPauseButton");
+		Assert.True(player.isPause);
+		Assert.Equal(0f, Time.timeScale);
+		float distance = player.moveDistance;
+		EngineHost.Run(0.3f);
+		Assert.Equal(distance, player.moveDistance);
+
+		Host.Execute("send PauseMenu OnPressedContinuePlayButton");
+		Assert.Null(Host.Find("ReturnMenu"));
+		Assert.True(EngineHost.RunUntil(() => player.moveDistance > distance, 2f));
+
+		// The device sends the game to the background: the race pauses itself.
+		Host.Execute("send OSPlatform_PluginReciver OnBackground");
+		Assert.True(player.isPause);
+		Assert.Equal(0f, Time.timeScale);
+
+		Host.Execute("tap ReturnMyCarRoom");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null, 5f));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0, m_Account.playCount);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Without the hurdle mode a race goes straight from the garage and its mode result leads back.
+	[Fact]
+	public void ARecordThatPassesAFriendShowsTheRankChangeAndTheBoastListThenTheRankingPage()
+	{
+		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
+		friend.best["001"] = new GameServer.Record { score = 3000, carNo = 1 };
+		Glocalization.instance.spec.enableHurdleMode = false;
+		Player player = StartRace(null);
+
+		// A run that scores past the friend: after the record, the change of rank.
+		player.driveScore = 4000;
+		player.oil = 0f;
+		player.speed = 0f;
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ChangeRankControl") != null, 6f));
+		ChangeRankControl change = Object.FindObjectOfType<ChangeRankControl>();
+		Assert.Equal(m_Account.best["001"].score.ToString(), change.m_MyRank.score.text);
+		Assert.Equal("Friend 1", change.m_OtherRank.nickName.text);
+		Assert.Equal("3000", change.m_OtherRank.score.text);
+
+		// The boast list names the friend passed; leaving it comes back to the change of rank.
+		Host.Execute("tap ViewBoast");
+		Assert.Equal("Friend 1", Object.FindObjectOfType<BoastScrollList>().GetComponentInChildren<UILabel>().text);
+		Host.Execute("tap Exit");
+		Assert.NotNull(Host.Find("ChangeRankControl"));
+		Host.Execute("tap Ok");
+		Assert.NotNull(Host.Find("ModeResult"));
+
+		Host.Execute("tap ReturnRanking");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyRankPage") != null && EngineHost.LoadedScene == "Lobby", 5f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
 	// ------------------------------------------------------------------ the Game scene's result screens
 
 	// A link the scene makes: the blank child that stood in for it goes.
@@ -151,6 +319,15 @@ public class RaceResultJobTests : EngineTest
 		record.gameObject.SetActive(false);
 	}
 
+	// The pause panel's ways back to the lobby, which a guest does not get.
+	static void BuildPauseMenu()
+	{
+		GameObject pause = Object.FindObjectOfType<UICamera>().transform.Find("Pause").gameObject;
+		ReturnMenu menu = Child<ReturnMenu>("ReturnMenu", pause);
+		UIButton[] buttons = Buttons(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
+		Object.FindObjectOfType<PauseMenu>().hiddenButton = buttons.Select(b => b.gameObject).ToArray();
+	}
+
 	// The five screens the result manager switches between, in its order, under it, hidden.
 	static void BuildResults()
 	{
@@ -189,6 +366,7 @@ public class RaceResultJobTests : EngineTest
 		timeAttack.gradeObjs = Children<Transform>(timeAttack.gradePanel, "F", "C", "B", "A", "S", "SS").Select(t => t.gameObject).ToArray();
 		timeAttack.m_NewRecord = Link(timeAttack.m_NewRecord, scores.m_NewRecord);
 		timeAttack.m_ButtonPanel = Link(timeAttack.m_ButtonPanel, scores.m_ButtonPanel);
+		scores.m_NewRecord.gradePanel = Link(scores.m_NewRecord.gradePanel, timeAttack.gradePanel);
 		timeAttack.gameObject.SetActive(false);
 		timeAttack.gradePanel.SetActive(false);
 

@@ -1,20 +1,18 @@
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 [Collection("engine")]
 public class RankMailJobTests : EngineTest
 {
 	GameServer m_Server = GameServer.Start(0);
 	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-	readonly ITestOutputHelper m_Out;
 
-	public RankMailJobTests(ITestOutputHelper output)
+	public RankMailJobTests()
 	{
-		m_Out = output;
 		Glocalization.instance.server = new Glocalization.ServerData
 		{
 			httpServerIP = m_Server.baseUrl,
@@ -34,26 +32,359 @@ public class RankMailJobTests : EngineTest
 		base.Dispose();
 	}
 
-	// A friend of the local user who has played: an account on the server.
-	void FriendPlays(string userId)
+	// A request to the server as another device of the settings' friend list sends it.
+	JsonObject Post(string path, JsonObject body, bool plain = false)
 	{
 		using (HttpClient client = new HttpClient())
 		{
-			client.PostAsync(m_Server.baseUrl + "/user/auth/login/", new StringContent("{\"wrapper\":{\"userId\":\"" + userId + "\"}}", Encoding.UTF8, "application/json")).Result.Dispose();
+			string text = new JsonObject { ["wrapper"] = body }.ToJsonString();
+			string reply = client.PostAsync(m_Server.baseUrl + path, new StringContent(plain ? text : GameServer.Encrypt(text), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+			return (JsonObject)JsonNode.Parse(plain ? reply : GameServer.Decrypt(reply));
 		}
 	}
 
-	[Fact]
-	public void Explore()
+	// A user plays on another device: its game signs in to the server, which makes its account,
+	// and gives its name.
+	GameServer.Account Plays(string userId, string nickName)
 	{
-		FriendPlays("editor_friend_1");
+		Post("/user/auth/login/", new JsonObject { ["userId"] = userId }, true);
+		GameServer.Account account = m_Server.FindAccount(userId);
+		Post("/user/info/update/", new JsonObject { ["accountSeq"] = account.accountSeq, ["token"] = account.token, ["nickName"] = nickName, ["pictureUrl"] = string.Empty });
+		return account;
+	}
+
+	void SendsTire(GameServer.Account from, GameServer.Account to)
+	{
+		Assert.True((bool)Post("/tire/present/send/", new JsonObject { ["accountSeq"] = from.accountSeq, ["token"] = from.token, ["targetAccountSeq"] = to.accountSeq })["success"]);
+	}
+
+	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
+	// signs in and loads the lobby data itself.
+	static void EnterLobby()
+	{
 		Host.Start();
-		EngineHost.LoadScene("Lobby");
-		for (int i = 0; i < 8; i++)
+		Assert.True(EngineHost.RunUntil(() =>
 		{
-			EngineHost.Run(1f);
-			m_Out.WriteLine(Host.Screen());
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		EngineHost.LoadScene("Lobby");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("FriendRankScrollUnit") != null && Loading.currentLoading == null, 15f));
+	}
+
+	// A popup of the lobby's chain, waited for and closed by its exit button.
+	static void Close(string popup, string exit = "OnExit")
+	{
+		Assert.True(EngineHost.RunUntil(() => Host.Find(popup) != null, 5f), popup);
+		Host.Execute("send " + popup + " " + exit);
+	}
+
+	// The message popup's key once it shows, then its OK.
+	static string Ok()
+	{
+		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null && Loading.currentLoading == null, 5f));
+		string key = PopUp.GetCurrentPopUp().key;
+		Host.Execute("send PopUp OnOkClick");
+		EngineHost.Frame();
+		return key;
+	}
+
+	// The friend ranking's row of a user.
+	static FriendRankScrollUnit Row(string userId)
+	{
+		foreach (GameObject go in EngineHost.Objects)
+		{
+			FriendRankScrollUnit unit = go ? go.GetComponent<FriendRankScrollUnit>() : null;
+			if (unit != null && go.activeInHierarchy && unit.rankData != null && unit.rankData.userId == userId)
+			{
+				return unit;
+			}
 		}
-		foreach (string e in EngineHost.Errors) m_Out.WriteLine("ERR " + e);
+		return null;
+	}
+
+	// The component wherever it is in the scene, shown or not.
+	static T Any<T>() where T : Component
+	{
+		foreach (GameObject go in EngineHost.Objects)
+		{
+			T c = go ? go.GetComponent<T>() : null;
+			if (c != null)
+			{
+				return c;
+			}
+		}
+		return null;
+	}
+
+	static GameObject Under(GameObject parent, string name, params Type[] types)
+	{
+		GameObject go = EngineHost.Spawn(name, types);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// The lobby scene's links that its building leaves out: the time attack list under its clip
+	// panel with its row prefabs, the invite list's recycling border under its panel and the rows
+	// it shows at once, the global ranking page's main interface as the ranking popup has it, and
+	// the mailbox's take-all button's message.
+	static void LinkLobbyLists()
+	{
+		LobbyRank_TimeAttackRankPage timeAttack = Any<LobbyRank_TimeAttackRankPage>();
+		GameObject grid = Under(Under(timeAttack.gameObject, "TimeAttackScrollList", typeof(UIPanel)), "Grid", typeof(UIGrid));
+		TimeAttackRankScrollList list = grid.AddComponent<TimeAttackRankScrollList>();
+		list.timeAttackRankScrollUnit = EngineHost.Prefab("TimeAttackRankScrollLayerUnit", typeof(TimeAttackRankScrollLayerUnit));
+		list.timeAttackRankScrollContentsUnit = EngineHost.Prefab("Contents", typeof(TimeAttackRankScrollUnit));
+		timeAttack.timeAttackRankScrollList = list;
+
+		InviteScrollList invite = Any<InviteScrollList>();
+		invite.transform.parent = Under(invite.transform.parent.gameObject, "InviteScrollPanel", typeof(UIPanel)).transform;
+		invite.gameObject.AddComponent<InviteScrollBorder>();
+		invite.m_CurrentViewUnitNumber = 4;
+
+		LobbyRank_GlobalRankPage global = Any<LobbyRank_GlobalRankPage>();
+		UIGlobalRankingPopup popup = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/Prefabs/GlobalRankingPopup"))).GetComponent<UIGlobalRankingPopup>();
+		popup.m_MainUI.transform.parent = global.transform;
+		global.m_MainUI = popup.m_MainUI;
+		UnityEngine.Object.DestroyImmediate(popup.gameObject);
+
+		Any<LobbyMailBoxAndInvite_MailBoxPage>().allOkButton.GetComponent<UIButtonMessage>().functionName = "OnAllRecvGift";
+	}
+
+	// The name on a row of last week's ranking, by its place.
+	static string RowOfLastWeek(int index)
+	{
+		return GameObject.Find(string.Format("{0:D4}_LastWeekRankUnit", index)).GetComponent<LastWeekRankScrollUnit>().nameLabel.text;
+	}
+
+	static bool Shows(string text)
+	{
+		return Host.Screen().Contains(text);
+	}
+
+	[Fact]
+	public void TheFriendRankingSendsAFriendATireAndTheOwnRowRefusesTires()
+	{
+		Plays("editor_friend_1", "Friend 1").best["001"] = new GameServer.Record { score = 5000 };
+		EnterLobby();
+
+		// Best score first; the countdown to the week's reset.
+		Assert.Equal(1, Row("editor_friend_1").rankData.rank);
+		Assert.Equal(2, Row("editor_user").rankData.rank);
+		Assert.True(EngineHost.RunUntil(() => Shows("EndTime: Resets in "), 3f));
+
+		Row("editor_friend_1").SendMessage("OnCanPresent");
+		Assert.Equal("SendTire", Ok());
+		Assert.Equal("SentTire", Ok());
+		GameServer.Account me = m_Server.FindAccount("editor_user");
+		GameServer.Present gift = Assert.Single(m_Server.FindAccount("editor_friend_1").presents);
+		Assert.Equal(me.accountSeq, gift.fromAccountSeq);
+		Assert.Equal("001", gift.presentType);
+		Assert.True(EngineHost.RunUntil(() => Row("editor_friend_1").rankData.sentPresent, 3f));
+		Assert.False(Row("editor_friend_1").tireGiftButton.isEnabled);
+
+		Row("editor_user").SendMessage("OnCanPresent");
+		Assert.Equal("Refusal", Ok());
+		Assert.True(EngineHost.RunUntil(() => !PlayerDataBase.instance.canPresent, 3f));
+		Assert.False(me.allowPresent);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AFriendIsAskedForTrophiesOnceADayAndSendingOpensTheTrophyShop()
+	{
+		Plays("editor_friend_1", "Friend 1");
+		EnterLobby();
+
+		Row("editor_friend_1").SendMessage("OnGiveTrophyGift");
+		Host.Execute("send SendOrPleaseTrophy OnPleaseTrophy");
+		Assert.Equal("PleaseMessage", Ok());
+		Assert.Equal("PleaseSendMessageOk", Ok());
+		Assert.Null(Host.Find("SendOrPleaseTrophy"));
+
+		Row("editor_friend_1").SendMessage("OnGiveTrophyGift");
+		Assert.False(((SendOrPleaseTrophy)Host.Find("SendOrPleaseTrophy")).pleaseButton.isEnabled);
+		Host.Execute("send SendOrPleaseTrophy OnSendTrophy");
+		Assert.Equal("SendPresentMent", Ok());
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ShopTrophy") != null, 3f));
+		Assert.Null(Host.Find("SendOrPleaseTrophy"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheGlobalRankingShowsThePlayersClassPlaceAndGroup()
+	{
+		Plays("editor_user", "Driver").best["001"] = new GameServer.Record { score = 9000 };
+		Plays("editor_friend_1", "Friend 1").best["001"] = new GameServer.Record { score = 5000 };
+		EnterLobby();
+		LinkLobbyLists();
+
+		Host.Execute("tap LobbyRank_GlobalRankPageTab");
+		Assert.True(EngineHost.RunUntil(() => Shows("Score: 9000\n") && Shows("EndTime: Resets in "), 5f));
+		Assert.True(Shows("rankLabel: 1\n") && Shows("percentLabel: 0%\n"));
+		Assert.False(Shows("Score: 5000"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void LastSeasonsLadderClassPaysPointsThatTheRouletteSpends()
+	{
+		GameServer.Account me = Plays("editor_user", "Driver");
+		me.lastWeek["001"] = new GameServer.Record { score = 9000 };
+		EnterLobby();
+
+		// The lobby's popups in turn: the reward of the ladder's top class.
+		Close("SendTireEvent");
+		Assert.True(EngineHost.RunUntil(() => Shows("rewardLabel: 2000\n"), 5f));
+		Assert.True(me.ladderRewardTaken);
+		Assert.Equal(2000, me.ladderPoint);
+		Close("UIGlobalRankingResultPopup", "OnExitResult");
+
+		long wealth = me.gold + me.trophy;
+		UIGlobalRankingGotyaPopup.Create(null);
+		Assert.True(EngineHost.RunUntil(() => Shows("0: Gold\n") && Shows("wastePoint: 500\n"), 5f));
+		Host.Execute("send GlobalRankingGotyaRullet OnSpin");
+		Assert.True(EngineHost.RunUntil(() => me.ladderPoint == 1500, 5f));
+		Assert.True(me.gold + me.trophy > wealth);
+		Assert.True(EngineHost.RunUntil(() => Shows("currentPoint: 1500\n"), 3f));
+
+		Host.Execute("send GlobalRankingGotyaMain _OnGetProductBtn");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("UIGlobalRankingProDuctListPopup") != null && Loading.currentLoading == null, 5f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheTimeAttackRankingListsTheFastestFirstAndLastWeeksPlaceIsShownOnce()
+	{
+		GameServer.Account me = Plays("editor_user", "Driver");
+		me.best["003"] = new GameServer.Record { score = 65000, carNo = 1 };
+		me.lastWeek["003"] = new GameServer.Record { score = 66000, carNo = 1 };
+		GameServer.Account friend = Plays("editor_friend_1", "Friend 1");
+		friend.best["003"] = new GameServer.Record { score = 61000, carNo = 1 };
+		friend.lastWeek["003"] = new GameServer.Record { score = 62000, carNo = 1 };
+		EnterLobby();
+		LinkLobbyLists();
+
+		Host.Execute("tap LobbyRank_TimeAttackRankPageTab");
+		Assert.True(EngineHost.RunUntil(() => Shows("timeLabel: 01:05.00\n") && GameObject.Find("0001_LastWeekRankUnit") != null, 5f));
+		Assert.Equal("Friend 1", TimeAttackRankingDataBase.instance.GetUserList()[0].m_rankData.nickname);
+		Assert.True(Shows("timeLabel: 01:01.00\n"));
+		Assert.Equal("Friend 1", RowOfLastWeek(0));
+		Assert.Equal("Driver", RowOfLastWeek(1));
+		Close("LastWeekTimeAttackBG");
+
+		Host.Execute("tap LobbyRank_FriendRankPageTab");
+		Host.Execute("tap LobbyRank_TimeAttackRankPageTab");
+		EngineHost.Run(0.5f);
+		Assert.Null(Host.Find("LastWeekTimeAttackBG"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ANewWeekShowsLastWeeksRankingAndPaysItsReward()
+	{
+		GameServer.Account me = Plays("editor_user", "Driver");
+		me.best["001"] = new GameServer.Record { score = 9000 };
+		me.week--;
+		GameServer.Account friend = Plays("editor_friend_1", "Friend 1");
+		friend.best["001"] = new GameServer.Record { score = 5000 };
+		friend.week--;
+		long trophies = me.trophy;
+		EnterLobby();
+
+		Assert.NotNull(Host.Find("LastWeekRankBG"));
+		Assert.Equal("rewardMent", Ok());
+		Assert.Equal("Driver", RowOfLastWeek(0));
+		Assert.Equal("Friend 1", RowOfLastWeek(1));
+		Assert.True(me.weekRewardTaken);
+		Assert.Equal(trophies + 3, me.trophy);
+		Close("LastWeekRankBG");
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ANewWeekAfterAWeekWithoutRacesTellsThereIsNoReward()
+	{
+		GameServer.Account me = Plays("editor_user", "Driver");
+		me.week--;
+		long trophies = me.trophy;
+		EnterLobby();
+
+		Assert.Equal("NotRewardUser", Ok());
+		Assert.Equal("Driver", RowOfLastWeek(0));
+		Assert.Equal(trophies, me.trophy);
+		Close("LastWeekRankBG");
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheRankPageOpensTheEquipmentPageTheTireEventAndTheNotice()
+	{
+		EnterLobby();
+
+		Host.Execute("send LobbyRank_FriendRankPage OnSendTireEventScore");
+		Assert.True(EngineHost.RunUntil(() => Shows("scoreLabel: " + PlayerDataBase.instance.sendTireScore + "\n") && Host.Find("SendTireEvent") != null, 3f));
+		Close("SendTireEvent");
+
+		Host.Execute("send LobbyRank_FriendRankPage OnAlertPop");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ResponseSyncReciver") == null, 3f));
+
+		Host.Execute("send LobbyRank_FriendRankPage OnEquipmentPage");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyEquipmentPage") != null && Host.Find("LobbyRankPage") == null, 3f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheMailboxTakesOnePresentThenAllTheRest()
+	{
+		GameServer.Account friend1 = Plays("editor_friend_1", "Friend 1");
+		GameServer.Account friend2 = Plays("editor_friend_2", "Friend 2");
+		EnterLobby();
+		GameServer.Account me = m_Server.FindAccount("editor_user");
+		SendsTire(friend1, me);
+		SendsTire(friend2, me);
+		int tires = me.tires;
+		LinkLobbyLists();
+
+		Host.Execute("tap MailBoxTab");
+		LobbyMailBoxAndInvite_MailBoxPage page = Any<LobbyMailBoxAndInvite_MailBoxPage>();
+		Assert.True(EngineHost.RunUntil(() => page.mailBoxList.mailBoxCount == 2 && Loading.currentLoading == null, 5f));
+		Assert.Equal("Friend 1", page.mailBoxList.mailBoxDataList[0].nickName);
+		Assert.True(page.allOkButton.isEnabled);
+
+		Host.Execute("send MailBoxScrollUnit OnGetGift");
+		Assert.Equal("RecvTireComplete", Ok());
+		Assert.Equal(tires + 1, me.tires);
+		Assert.Equal(tires + 1, PlayerDataBase.instance.tireCount);
+		Assert.Equal(1, page.mailBoxList.mailBoxCount);
+		Assert.Single(me.presents);
+
+		UICamera.Tap(page.allOkButton.gameObject);
+		Assert.Equal("RecvAllGiftComplete", Ok());
+		Assert.Empty(me.presents);
+		Assert.Equal(tires + 2, me.tires);
+		Assert.True(EngineHost.RunUntil(() => PlayerDataBase.instance.tireCount == tires + 2 && Loading.currentLoading == null, 5f));
+		Assert.Equal(0, page.mailBoxList.mailBoxCount);
+		Assert.False(page.allOkButton.isEnabled);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AFriendWhoDoesNotPlayIsInvitedOnce()
+	{
+		EnterLobby();
+		LinkLobbyLists();
+
+		Host.Execute("tap MailBoxTab");
+		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
+		Assert.True(EngineHost.RunUntil(() => Shows("userIdLabel: Contact 1\n"), 3f));
+		Host.Execute("send InviteScrollUnit OnInvite");
+		Assert.Equal("InviteMessage", Ok());
+		Assert.Equal("RecvInviteComplete", Ok());
+		GameServer.Account me = m_Server.FindAccount("editor_user");
+		Assert.Equal("editor_contact_1", Assert.Single(me.invitations)[0]);
+		Assert.Equal(1, PlayerDataBase.instance.inviteCount);
+		Assert.False(((InviteScrollUnit)Host.Find("InviteScrollUnit")).inviteButton.isEnabled);
+		Assert.Empty(EngineHost.Errors);
 	}
 }

@@ -64,6 +64,7 @@ public class ShopJobTests : EngineTest
 	{
 		GameServer.Account account = EnterLobby();
 		Host.Execute("tap ShopTab");
+		Host.Execute("wait 0.5");
 		long gold = account.gold;
 
 		Host.Execute("send LobbyShopPage OnNos");
@@ -92,10 +93,17 @@ public class ShopJobTests : EngineTest
 		Assert.True(EngineHost.RunUntil(() => account.toolboxRetryCount == 2 && Host.Screen().Contains("MyMoney: " + (gold - 2 * price) + "\n"), 5f));
 		Host.Execute("send UIToolBoxInfo OnCancel");
 		Assert.Null(Host.Find("UIToolBoxInfo"));
+		Host.Execute("wait 0.5");
 
-		// The coupon page is the server's web page for this player, in the popup layer.
+		// The oil package is bought through the event sale; the item list is read again after it.
+		Host.Execute("send LobbyShopPage OnBuyOilPacakage");
+		Host.Execute("send LobbyShopPage OnBuyItem");
+		Assert.True(EngineHost.RunUntil(() => CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.BestOil) == 5, 5f));
+		Assert.Equal(5, account.items[(int)CRSystem.eItemCode.BestOil]);
+
+		// The coupon page is a web view for this player (the page itself is the device's).
 		Host.Execute("send LobbyShopPage OnCoupon");
-		Assert.Contains("popup WebView(Clone)\n", Host.Screen());
+		Assert.NotNull(Host.Find("NoticeUrl"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -192,7 +200,8 @@ public class ShopJobTests : EngineTest
 		GameServer.Account account = EnterLobby();
 		long trophy = account.trophy;
 
-		// The friend's row on the friend ranking has the send-trophy button.
+		// The friend's row on the friend ranking shows the send-trophy button, which sends
+		// OnGiveTrophyGift.
 		FriendRankScrollUnit row = null;
 		Assert.True(EngineHost.RunUntil(() =>
 		{
@@ -237,5 +246,17 @@ public class ShopJobTests : EngineTest
 		Host.Execute("send NoneBuyUser BuyOk");
 		Confirm(BillingPlatformDefines.eResponseError.BilingPlatform_ER_1001.ToString());
 		Assert.True(EngineHost.RunUntil(() => Host.Find("NoneBuyUser") == null, 2f));
+
+		// The garage's offer waits for the lobby's popups (the player closes any other); its Ok
+		// opens the event sale.
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			Host.Execute("send PopUp OnOkClick");
+			return Host.Find("GotyaNoneBuyUser") != null;
+		}, 5f));
+		Host.Execute("send GotyaNoneBuyUser BuyOk");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("EventSale") != null, 2f));
+		Assert.Null(Host.Find("GotyaNoneBuyUser"));
+		Assert.Empty(EngineHost.Errors);
 	}
 }
