@@ -56,7 +56,7 @@ public class RaceResultJobTests : EngineTest
 		}
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
 		BuildResults();
-		BuildPauseMenu();
+		BuildButtons();
 		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));
 		return Player.instance;
 	}
@@ -95,6 +95,8 @@ public class RaceResultJobTests : EngineTest
 		Assert.Equal(CRSystem.instance.GetRankDataList(CRSystem.ePlayLevel.Normal).Find(r => !r.isMe).nickname, Text("RivalNicknameLabel"));
 		Host.Execute("tap Camera_Checkbox");
 		Assert.Equal((int)ChangeCamera.eType.B, PlayerPrefs.GetInt("CameraType"));
+		Host.Execute("tap PTJumpButton");
+		Assert.Equal(1, player.jumpCount);
 
 		// Twenty units on, the first hurdles of the data base stand on the road ahead: two cones.
 		player.moveDistance = 20f;
@@ -192,7 +194,7 @@ public class RaceResultJobTests : EngineTest
 	}
 
 	[Fact]
-	public void PauseAndTheBackgroundStopTheRaceContinueGoesOnAndThePauseMenuLeavesForTheGarage()
+	public void PauseAndTheBackgroundStopTheRaceThePauseMenuLeavesForTheGarageWhereTheNextRaceStarts()
 	{
 		Player player = StartRace("OnDriveMode");
 
@@ -216,6 +218,16 @@ public class RaceResultJobTests : EngineTest
 		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null, 5f));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, m_Account.playCount);
+
+		// From the garage the next race starts afresh.
+		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
+		Host.Execute("send DriveModeInfo OnDriveMode");
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game" && GameObject.Find("MaxSpeedFactor") != null, 8f));
+		Assert.NotNull(Object.FindObjectOfType<Background>().GetCurrentMap());
+		Assert.True(player.isGameStart && !player.isPause);
+		distance = player.moveDistance;
+		Assert.True(EngineHost.RunUntil(() => player.moveDistance > distance, 2f));
+		Assert.Equal(3, m_Account.tires);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -319,9 +331,10 @@ public class RaceResultJobTests : EngineTest
 		record.gameObject.SetActive(false);
 	}
 
-	// The pause panel's ways back to the lobby, which a guest does not get.
-	static void BuildPauseMenu()
+	// The jump button's message; the pause panel's ways back to the lobby, which a guest does not get.
+	static void BuildButtons()
 	{
+		GameObject.Find("PTJumpButton").GetComponent<UIButtonMessage>().functionName = "PressedJumpButton";
 		GameObject pause = Object.FindObjectOfType<UICamera>().transform.Find("Pause").gameObject;
 		ReturnMenu menu = Child<ReturnMenu>("ReturnMenu", pause);
 		UIButton[] buttons = Buttons(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
