@@ -1,0 +1,280 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class DriverEquipmentJobTests : EngineTest
+{
+	GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+
+	public DriverEquipmentJobTests()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+	}
+
+	public override void Dispose()
+	{
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
+	// signs in and loads the lobby data itself; the lobby's first popup closed.
+	static void EnterLobby()
+	{
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		EngineHost.LoadScene("Lobby");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null, 15f));
+		Host.Execute("send AttendEventPop OnExit");
+	}
+
+	static void Open(string tab, string page)
+	{
+		Host.Execute("tap " + tab);
+		Assert.True(EngineHost.RunUntil(() => Host.Find(page) != null && Loading.currentLoading == null, 5f));
+	}
+
+	// Taps the OK of the message that the step opened.
+	static void Ok(string text)
+	{
+		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null && Host.Screen().Contains(text), 5f), Host.Screen());
+		Host.Execute("send PopUp OnOkClick");
+	}
+
+	static bool Shows(string line)
+	{
+		return Host.Screen().Contains("  " + line + "\n");
+	}
+
+	static LobbyEquipmentPage OpenEquipment()
+	{
+		Open("EquipmentTab", "LobbyEquipmentPage");
+		return (LobbyEquipmentPage)Host.Find("LobbyEquipmentPage");
+	}
+
+	// An item of the equipment table of grade C, which sells for 500 gold.
+	static GameServer.Equip Item(GameServer.Account a, int equipItemNo)
+	{
+		GameServer.Equip e = new GameServer.Equip
+		{
+			key = "item" + a.equips.Count, equipItemNo = equipItemNo, name = EquipItem.EquipItemDataBase.instance.GetEquipItemDataByIndex(equipItemNo).itemName,
+			optionNo1 = 1, saleGoldAmt = 500,
+		};
+		a.equips.Add(e);
+		return e;
+	}
+
+	[Fact]
+	public void BuyingADriverSeatsItAndChoosingAnotherSeatsThatOne()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		a.trophy = 150;
+		EnterLobby();
+		Open("DriverTab", "DriverUnit");
+		Assert.True(Shows("DriverTitle: Char1"));
+
+		// Mike costs 200 trophies: the player is sent to the trophy shop instead.
+		Host.Execute("send DriverUnit OnChoiceDriver_2");
+		Ok("Short trophy");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ShopTrophy") != null, 5f));
+		ShopTrophy.ReleaseObject();
+
+		Host.Execute("send DriverUnit OnChoiceDriver_1");
+		Ok("Buy char: Char2");
+		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Shows("DriverTitle: Char2") && Shows("MyTrophy: 50"), 5f));
+		Assert.Equal(2, a.selectedCharacterNo);
+		Assert.Equal(50, a.trophy);
+
+		Host.Execute("send DriverUnit OnChoiceDriver_0");
+		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Shows("DriverTitle: Char1"), 5f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ARandomDriverIsDrawnDrawnAgainSeatedAndTakenOut()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		EnterLobby();
+		Open("DriverTab", "DriverUnit");
+		long gold = a.gold;
+
+		Host.Execute("send DriverUnit OnChoiceDriver_Random");
+		Ok("Question random driver buy.");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("UIRandomDriver") != null && Loading.currentLoading == null, 5f));
+		Host.Execute("send UIRandomDriver OnRebuyCharacter");
+		Assert.True(EngineHost.RunUntil(() => a.gold == gold - 3000 - 3000 && Loading.currentLoading == null, 5f));
+		string name = "Char" + (DriverDataBase.inst.GetDriverDataFromServerIndex(a.randomDriverNo - 1).clientIndex + 1);
+		Assert.True(Shows("popupDesc: You got " + name + "!"));
+
+		Host.Execute("send UIRandomDriver OnDecisionCharacter");
+		Assert.True(EngineHost.RunUntil(() => a.randomCharacterNo == a.randomDriverNo && Shows("DriverTitle: " + name) && Shows("RandomCharacterName: " + name), 5f));
+
+		// Choosing the seated normal driver again takes the random one out.
+		Host.Execute("send DriverUnit OnChoiceDriver_0");
+		Assert.True(EngineHost.RunUntil(() => a.randomCharacterNo == 0 && Shows("DriverTitle: Char1"), 5f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnOwnedDriverIsTradedForAnother()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		a.trophy = 300;
+		EnterLobby();
+		Open("DriverTab", "DriverUnit");
+
+		// One driver is not enough to trade.
+		Host.Execute("send LobbyDriverPage OnDriverTradePop");
+		Ok("Dont try trade character.");
+
+		Host.Execute("send DriverUnit OnChoiceDriver_1");
+		Ok("Buy char: Char2");
+		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Loading.currentLoading == null, 5f));
+		Host.Execute("send DriverUnit OnChoiceDriver_0");
+		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Loading.currentLoading == null, 5f));
+
+		// Handol, seated, goes for Mike, who takes the seat.
+		Host.Execute("send LobbyDriverPage OnDriverTradePop");
+		Assert.True(EngineHost.RunUntil(() => Shows("SellDriver: HANDOL") && Shows("BuyDriver: HANDOL"), 5f));
+		Host.Execute("send TradeCharacterPop OnNextBuyDriver");
+		Host.Execute("send TradeCharacterPop OnNextBuyDriver");
+		Host.Execute("send TradeCharacterPop OnTrade");
+		Ok("Trade HANDOL for MIKE?");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("TradeCharacterPop") == null, 5f));
+		Assert.Equal("2,3", string.Join(",", a.drivers));
+		Assert.Equal(3, a.selectedCharacterNo);
+		Assert.Equal(300 - 100 - 200, a.trophy);
+		Assert.True(Shows("DriverTitle: Char3"));
+		Assert.False(CRSystem.instance.driverList[0].haveDriver);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnEquipmentDrawTakesItsPriceAndAddsTheItemToTheList()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		a.trophy = 10;
+		EnterLobby();
+		OpenEquipment();
+		long gold = a.gold;
+		Assert.True(Shows("m_equipitemCount: 0/20"));
+
+		Host.Execute("send LobbyEquipmentPage OnEquipmentGotchaPop");
+		Host.Execute("send EquipItemGotchaPopup OnPremiumGotcha");
+		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: Short trophy"), 5f));
+		Host.Execute("send PopUp OnCancelClick");
+
+		Host.Execute("send EquipItemGotchaPopup OnGoldGotcha");
+		Assert.True(EngineHost.RunUntil(() => EquipItemGotchaSuccessPopup.ms_Instance != null && EquipItemGotchaSuccessPopup.ms_Instance.OkBtnObj.activeSelf, 5f));
+		Assert.Single(a.equips);
+		Assert.Equal(gold - 5000, a.gold);
+		Assert.True(Shows("equipItemName: " + a.equips[0].name));
+
+		// Its OK shows the item in the list and offers the next draw.
+		Host.Execute("send EquipItemGotchaSuccessPopup OnOK");
+		Assert.True(Shows("m_equipitemCount: 1/20") && Shows("itemName: " + a.equips[0].name));
+		Assert.NotNull(Host.Find("EquipItemGotchaPopup"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnItemIsEquippedThenSwappedAndTheSecondSlotIsBought()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		GameServer.Equip wheel = Item(a, 1), score = Item(a, 2);
+		EnterLobby();
+		OpenEquipment();
+		long trophy = a.trophy;
+		Assert.True(Shows("m_equipitemCount: 2/20"));
+
+		Host.Execute("send EquipItemScroll OnEquip");
+		Assert.True(EngineHost.RunUntil(() => a.equipSlots.Count == 1 && Shows("m_equipitemCount: 1/20") && Loading.currentLoading == null, 5f));
+		string worn = a.equipSlots["1/1"], other = worn == wheel.key ? score.key : wheel.key;
+		Assert.Equal(worn, PlayerDataBase.instance.equipitemslot[0].SID);
+
+		// The other item goes into the same slot after a question; the first comes back.
+		Host.Execute("send EquipItemScroll OnEquip");
+		Ok("Equip sameslot");
+		Assert.True(EngineHost.RunUntil(() => a.equipSlots["1/1"] == other && PlayerDataBase.instance.equipitemslot[0].SID == other
+			&& CRSystem.instance.itemInventory.GetItembyIdx(worn) != null && CRSystem.instance.itemInventory.GetItembyIdx(other) == null, 5f));
+
+		Host.Execute("send EquipItemSlotUI OnSlot_2");
+		Ok("Request unlock slot.");
+		Assert.True(EngineHost.RunUntil(() => a.openSlots.Contains("1/2") && Loading.currentLoading == null, 5f));
+		Assert.Equal(trophy - 10, a.trophy);
+		Assert.Equal(EquipSlotDefines.eSlotState.UnLock, PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2));
+		Assert.Equal(EquipSlotDefines.eSlotType.Slot_sub2, ((LobbyEquipmentPage)Host.Find("LobbyEquipmentPage")).equipslotUI.selecedSlot);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ReinforcingUsesUpTheMaterialAndRaisesTheBaseItem()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		Item(a, 1);
+		Item(a, 2);
+		EnterLobby();
+		OpenEquipment();
+		long gold = a.gold;
+
+		Host.Execute("send LobbyEquipmentPage OnItemReinforceTab");
+		Host.Execute("send EquipItemScroll OnRegister");
+		string baseKey = ((LobbyEquipmentPage)Host.Find("LobbyEquipmentPage")).reinforceInfoUI.GetItemBySlot(EquipmentReinforceInfoUI.eSelectSlot.eBaseItem).SID;
+		Host.Execute("send EquipItemScroll OnRegister");
+		Assert.Null(Host.Find("EquipItemScroll"));
+
+		Host.Execute("send EquipmentReinforceInfoUI OnReinforce");
+		Assert.True(EngineHost.RunUntil(() => ReinforceResultPopup.ms_Instance != null && ReinforceResultPopup.ms_Instance.exitbtn.gameObject.activeSelf, 6f));
+		Assert.Single(a.equips);
+		Assert.Equal(baseKey, a.equips[0].key);
+		Assert.Equal(1, a.equips[0].reinforceLevel);
+		Assert.Equal(gold - 500, a.gold);
+
+		Host.Execute("send ReinforceResultPopup OnExit");
+		Assert.True(EngineHost.RunUntil(() => Shows("m_equipitemCount: 1/20") && Shows("itemName: " + a.equips[0].name + " +1"), 5f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnItemIsSoldAndAFullInventoryIsExpanded()
+	{
+		GameServer.Account a = m_Server.CreateAccount("editor_user");
+		a.inventorySpace = 2;
+		Item(a, 1);
+		Item(a, 2);
+		EnterLobby();
+		OpenEquipment();
+		Ok("Equip item inven full guide.");
+		long gold = a.gold, trophy = a.trophy;
+
+		Host.Execute("send LobbyEquipmentPage OnEquipmentGotchaPop");
+		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: Equip item inven full."), 5f));
+		Host.Execute("send PopUp OnOkClick");
+
+		Host.Execute("send EquipItemScroll OnSell");
+		Ok("Equip sell: 500");
+		Assert.True(EngineHost.RunUntil(() => a.equips.Count == 1 && Shows("m_equipitemCount: 1/2") && Shows("MyMoney: " + a.gold), 5f));
+		Assert.Equal(gold + 500, a.gold);
+
+		Host.Execute("send LobbyEquipmentPage OnBuyInvenLimit");
+		Ok("Buy inven limit.");
+		Assert.True(EngineHost.RunUntil(() => Shows("m_equipitemCount: 1/7") && Shows("MyTrophy: " + (trophy - 10)), 5f));
+		Assert.Equal(7, a.inventorySpace);
+		Assert.Empty(EngineHost.Errors);
+	}
+}

@@ -1,0 +1,232 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class EventJobTests : EngineTest
+{
+	GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+	readonly GameServer.Account m_Account;
+
+	// The settings point the game at the server of this test, which knows the player already.
+	public EventJobTests()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+		m_Account = m_Server.CreateAccount("editor_user");
+	}
+
+	public override void Dispose()
+	{
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
+	// signs in and loads the lobby data itself.
+	static void EnterLobby()
+	{
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		EngineHost.LoadScene("Lobby");
+	}
+
+	// The lobby's automatic popups, closed the way the player closes them (a plain PopUp too: a
+	// player with no ranking reward of last week is told so at each entry).
+	static readonly string[] s_Closers =
+	{
+		"AttendEventPop OnExit", "ComeBackUserEventNotify OnOK", "SendTireEvent OnExit", "RecvGiftNotify OnOK", "PopUp OnOkClick",
+		"ChaChaAwardsResultPop OnExit", "PushEquipmentGotyaPop OnClose", "MillionPromotionPopUP OnOK",
+	};
+
+	static bool Shown<T>() where T : Object
+	{
+		return Object.FindObjectOfType<T>() != null;
+	}
+
+	// Closes the lobby's popups, one at a time as they come, until the awaited thing is there.
+	static bool CloseUntil(System.Func<bool> done)
+	{
+		return EngineHost.RunUntil(() =>
+		{
+			if (done())
+			{
+				return true;
+			}
+			foreach (string closer in s_Closers)
+			{
+				if (Host.Find(closer.Split(' ')[0]) != null)
+				{
+					Host.Execute("send " + closer);
+					break;
+				}
+			}
+			return false;
+		}, 15f);
+	}
+
+	static bool Reach<T>() where T : Object
+	{
+		return CloseUntil(Shown<T>);
+	}
+
+	// Until the lobby's popup stage has run to its end.
+	static bool Settle()
+	{
+		return CloseUntil(() =>
+		{
+			NotifyPopupStageLobby stage = Object.FindObjectOfType<NotifyPopupStageLobby>();
+			return stage != null && !stage.isExecute;
+		});
+	}
+
+	[Fact]
+	public void TheFirstLoginOfADayStampsTheServersAttendanceDayAndTellsItsReward()
+	{
+		EnterLobby();
+
+		// The board shows the server's seven days; today's stamp comes down and tells the reward.
+		Assert.True(EngineHost.RunUntil(() => Shown<AttendRewardPop>(), 15f));
+		AttendEventUnit[] days = Object.FindObjectOfType<AttendEventPop>().m_AttendUnit;
+		Assert.Equal(7, days.Length);
+		Assert.Equal("x3", days[1].m_ItemNumberLabel.text);
+		Assert.True(days[0].m_Stamp.activeSelf);
+		Assert.False(days[1].m_Stamp.activeSelf);
+		Assert.Equal("Attend reward explain: itemcodeName3, 1000", Object.FindObjectOfType<AttendRewardPop>().m_RewardExplain.text);
+		Assert.Equal(2, AttendDataBase.instance.m_AttendResultCode);
+		Assert.Equal(1, m_Account.attendDay);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AReturningPlayerIsToldOfTheComebackRewardAndTakesItInTheGarage()
+	{
+		m_Account.dormant = true;
+		EnterLobby();
+		Assert.True(Reach<ComeBackUserEventNotify>());
+		Assert.True(Settle());
+		long gold = m_Account.gold;
+
+		// The reward is picked in the garage once a race has been run since the garage was seen.
+		Host.Execute("tap MyCarHouseTab");
+		EngineHost.Run(0.3f);
+		Assert.False(Shown<ComeBackUserEvent>());
+		Host.Execute("tap RankTab");
+		GameEventSystem.instance.OnInGameCompleteFinish();
+		// The scene's garage page came from its prefab, which the reward finds by that name.
+		((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage].name = "LobbyMyCarHousePage(Clone)";
+		Host.Execute("tap MyCarHouseTab");
+		Assert.True(EngineHost.RunUntil(() => Shown<ComeBackUserEvent>(), 2f));
+
+		Host.Execute("send ComeBackUserEvent OnGold");
+		Host.Execute("send ComeBackUserEvent OnOK");
+		Assert.True(EngineHost.RunUntil(() => !Shown<ComeBackUserEvent>(), 5f));
+		Assert.Equal(gold + 10000, m_Account.gold);
+		Assert.False(m_Account.dormant);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AnEquipmentPresentIsToldAtTheLobbyAndItsNoticeLeadsToTheMailbox()
+	{
+		m_Account.presents.Add(new GameServer.Present { presentSeq = 1, presentType = "101", presentQty = 1, recvDate = "2024-01-01 00:00:00" });
+		EnterLobby();
+
+		// The first entry tells the tire event, then the present and the equipment it holds.
+		Assert.True(Reach<SendTireEvent>());
+		Assert.True(Reach<RecvGiftNotify>());
+		Assert.True(Reach<PushEquipmentGotyaPop>());
+		Assert.Equal("You got gotchaItem_101.", Object.FindObjectOfType<PushEquipmentGotyaPop>().gotyaItemName.text);
+
+		Host.Execute("send PushEquipmentGotyaPop OnGiftPage");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMailBoxAndInvitePage") != null, 2f));
+		Assert.False(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.PushEquipGotya));
+		Assert.True(Settle());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheAwardsResultShowsOnceAndAnAwardShowsThePlayersRecordFromTheServer()
+	{
+		m_Server.contents["AwardEventResult"] = true;
+		m_Account.best["001"] = new GameServer.Record { score = 4321 };
+		EnterLobby();
+
+		Assert.True(Reach<ChaChaAwardsResultPop>());
+		Host.Execute("send ChaChaAwardsResultPop OnExit");
+		Assert.False(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.AwardEventResult));
+		Assert.True(Settle());
+
+		Host.Execute("send LobbyRank_FriendRankPage OnChaChaAwardsEvent");
+		Host.Execute("send ChaChaAwards OnBestScore");
+		Assert.True(EngineHost.RunUntil(() => Shown<ChaChaAwardsMyInfoPop>(), 3f));
+		ChaChaAwardsMyInfo info = Object.FindObjectOfType<ChaChaAwardsMyInfoPop>().m_MyInfo;
+		Assert.Equal("4321", info.iValue.text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AfterTheTitleTheLobbyShowsTheServersPromotionRewardAndLetters()
+	{
+		m_Server.contents["Big100000000Event"] = true;
+		m_Account.millionRewardType = 1;
+		m_Account.letters.AddRange(new[] { 1, 3 });
+		m_Account.wordsMade = 1;
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
+		Host.Execute("send Terms OnOkTerms");
+		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
+		Host.Execute("tap Title");
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby", 15f));
+
+		// The promotion: the VIP reward of the server.
+		Assert.True(Reach<MillionPromotionPopUP>());
+		MillionPromotionPopUP promotion = Object.FindObjectOfType<MillionPromotionPopUP>();
+		Assert.True(promotion.VIPItemGroup.activeSelf);
+		Assert.False(promotion.ItemGroup.activeSelf);
+		Assert.Equal("Million_Event_Item1_VIP", promotion.itemName[0].text);
+		Host.Execute("send MillionPromotionPopUP OnExit");
+		Assert.False(EventDataBase.instance.eventMillionPromotionDataBase.isEventActive);
+		Assert.True(Settle());
+
+		// The letter board: the letters the server keeps, and a stamp for the word made.
+		Host.Execute("send LobbyRank_FriendRankPage OnGatheringAlphabet");
+		GatheringAlphabetEventPopup board = Object.FindObjectOfType<GatheringAlphabetEventPopup>();
+		Assert.True(EngineHost.RunUntil(() => board.m_CompleteLabel.text == "1", 3f));
+		Assert.True(board.m_AlphabetSprite[0].gameObject.activeSelf);
+		Assert.False(board.m_AlphabetSprite[1].gameObject.activeSelf);
+		Assert.True(board.m_AlphabetSprite[2].gameObject.activeSelf);
+		Assert.True(board.m_StampSprite[0].gameObject.activeSelf);
+		Assert.False(board.m_StampSprite[1].gameObject.activeSelf);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ARunningGrandPrixShowsThePlayersRateInTheGarage()
+	{
+		m_Server.grandPrixStatus = "001";
+		m_Account.grandPrixBest = new GameServer.Record { score = 5000, carNo = 9 };
+		EnterLobby();
+		Assert.True(Settle());
+		Assert.True(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GrandPrix));
+
+		Host.Execute("tap MyCarHouseTab");
+		GameObject garage = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage];
+		GrandPrixRateView rate = garage.GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
+		Assert.True(EngineHost.RunUntil(() => rate.myRateLabel.text == "My rate: 1", 3f));
+		Assert.Empty(EngineHost.Errors);
+	}
+}

@@ -1,0 +1,348 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class GarageJobTests : EngineTest
+{
+	GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+
+	// The settings point the game and its content at the server of this test.
+	public GarageJobTests()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+	}
+
+	public override void Dispose()
+	{
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	GameServer.Account account
+	{
+		get { return m_Server.FindAccount("editor_user"); }
+	}
+
+	// The lobby as the player reaches it: the title's download done (the garage shows its cars from
+	// those bundles), then the lobby scene, which signs in and loads the lobby data itself; the
+	// popups of its first entry closed as they come.
+	static void EnterLobby()
+	{
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		EngineHost.LoadScene("Lobby");
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			PopupBase popup = UnityEngine.Object.FindObjectOfType<PopupBase>();
+			if (popup != null)
+			{
+				popup.SendMessage(popup is RecvGiftNotify ? "OnOK" : "OnExit", SendMessageOptions.DontRequireReceiver);
+			}
+			else
+			{
+				Host.Execute("send PopUp OnOkClick");
+			}
+			NotifyPopupStage stage = UnityEngine.Object.FindObjectOfType<NotifyPopupStageLobby>();
+			return stage != null && !stage.isExecute && Loading.currentLoading == null;
+		}, 15f), Host.Screen() + string.Join("\n", EngineHost.Errors));
+	}
+
+	// The garage tab, opened as the player opens it.
+	static void EnterGarage()
+	{
+		EnterLobby();
+		Host.Execute("tap MyCarHouseTab");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null && Loading.currentLoading == null, 10f));
+		EngineHost.Run(0.3f);
+	}
+
+	static void Send(string command, float seconds = 0.5f)
+	{
+		Assert.Equal(string.Empty, Host.Execute(command));
+		EngineHost.Run(seconds);
+	}
+
+	static bool Shows(string text)
+	{
+		return Host.Screen().Contains(text + "\n");
+	}
+
+	static void AssertShows(params string[] texts)
+	{
+		foreach (string text in texts)
+		{
+			Assert.True(Shows(text), text + " not in " + Host.Screen());
+		}
+	}
+
+	static string PopupKey()
+	{
+		PopUp popUp = PopUp.GetCurrentPopUp();
+		return popUp == null ? null : popUp.key;
+	}
+
+	// Waits for the request the last command sent and for its answer to be shown.
+	static void Answered(Func<bool> condition)
+	{
+		Assert.True(EngineHost.RunUntil(() => Loading.currentLoading == null && condition(), 10f));
+	}
+
+	[Fact]
+	public void TheLobbyLoadsThePlayersDataShowsItsCurrenciesAndSwitchesTabs()
+	{
+		EnterLobby();
+
+		// J11, J14: signed in and loaded by the lobby itself; the bar shows the server's balances.
+		AssertShows("MyMoney: " + account.gold, "MyTrophy: " + account.trophy);
+		Assert.Equal(account.tires, PlayerDataBase.instance.tireCount);
+		AssertShows("m_PageLabel: Weekend");
+
+		// J12: a tab of the bar, then the ready button of another page, which leads to the garage.
+		Send("tap DriverTab");
+		Assert.NotNull(Host.Find("LobbyDriverPage"));
+		Assert.Null(Host.Find("LobbyRankPage"));
+		Send("tap MailBoxTab");
+		Send("send LobbyGameReadyButton OnUIClickReadyButton");
+		Assert.NotNull(Host.Find("LobbyMyCarHouseMainPage"));
+		Assert.Null(Host.Find("LobbyMailBoxAndInvitePage"));
+		AssertShows("m_PageLabel: Garage");
+
+		// J14: the bar's trophy button opens the trophy shop.
+		Send("send MoneyInfo OnBuyTrophy");
+		Assert.NotNull(Host.Find("ShopTrophy"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void BackInTheLobbyTheTiresRecoverOnTheTimerAndAWaitingGiftMarksTheMailBox()
+	{
+		EnterLobby();
+
+		// Meanwhile a tire went and is a second from coming back, and a friend sent gold.
+		account.tires = GameServer.TireMax - 1;
+		account.tireClock = DateTime.UtcNow.AddSeconds(1 - Glocalization.instance.spec.tireRecoverySecondTime);
+		account.presents.Add(new GameServer.Present { presentSeq = 1, presentType = "003", presentQty = 100, recvDate = DateTime.Now.ToString("yyyyMMddHHmmss") });
+
+		// J11, J13: the lobby comes back (as after a race), checks the tires and the gifts.
+		EngineHost.LoadScene("Lobby");
+		Assert.True(EngineHost.RunUntil(() => PlayerDataBase.instance.tireCount == GameServer.TireMax - 1, 10f));
+		LobbyTabButtonContents tabBar = (LobbyTabButtonContents)Host.Find("LobbyTabButtonContents");
+		Assert.True(EngineHost.RunUntil(() => tabBar.m_MailBoxButton.m_NewMarkObject.activeSelf, 10f));
+		TireBoard board = (TireBoard)Host.Find("TireBoard");
+		Assert.Equal(0f, board.sprite[GameServer.TireMax - 1].color.a);
+
+		// The timer runs out and asks the server again, which gives the tire back.
+		Assert.True(EngineHost.RunUntil(() => PlayerDataBase.instance.tireCount == GameServer.TireMax, 10f));
+		Assert.Equal(GameServer.TireMax, account.tires);
+		Assert.Equal(1f, board.sprite[GameServer.TireMax - 1].color.a);
+		Assert.Equal(string.Empty, board.timeLabel.text);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheGarageBrowsesTheCarsRefusesWhatTheTrophiesCannotPayAndBuysACarWithGold()
+	{
+		EnterGarage();
+		AssertShows("CarName_Label: AVEO", "pageCountLabel: 1 / 1");
+
+		// J15: the cars not owned, then one back, which wraps round to the last.
+		Send("send LobbyMyCarHouseMainPage OnDontHaveCarList");
+		AssertShows("CarName_Label: VIPER", "pageCountLabel: 1 / 4");
+
+		// J16: the premium car wants more trophies than the player has.
+		Send("send LobbyMyCarHouseMainPage OnBuyOrUnLock");
+		Assert.Equal("TrophyEmpty", PopupKey());
+		Send("send PopUp OnCancelClick");
+
+		Send("send LobbyMyCarHouseMainPage OnLeftArrow", 1f);
+		AssertShows("CarName_Label: SPARK", "pageCountLabel: 4 / 4", "BuyCost_Label: 15000");
+		long gold = account.gold;
+		Send("send LobbyMyCarHouseMainPage OnBuyOrUnLock");
+		Assert.Equal("BuyCarMent", PopupKey());
+		Send("send PopUp OnOkClick", 0f);
+		Answered(() => account.cars.Count == 2 && Shows("MyMoney: " + (gold - 15000)));
+		Assert.Equal(gold - 15000, account.gold);
+
+		// The bought car is the one shown among the owned cars; leaving the garage makes it the
+		// race car on the server.
+		EngineHost.Run(0.5f);
+		AssertShows("CarName_Label: SPARK", "pageCountLabel: 1 / 2");
+		Send("tap ShopTab");
+		Assert.True(EngineHost.RunUntil(() => account.selectedCarSeq == account.CarByNo(2).carSeq, 10f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TuningToTheTopOpensTheClassUpWhichTheGoldLeftCannotTuneFurther()
+	{
+		EnterGarage();
+		long gold = account.gold;	// the start's and the first day's attendance: 21000
+
+		// J17: each stat three times, each priced by the class and level.
+		Send("send LobbyMyCarHouseMainPage OnUpgrade");
+		AssertShows("AccelTuneCost_Label: 500");
+		GameServer.Car car = account.cars[0];
+		int levels = car.accel + car.speed + car.fuel;
+		foreach (string button in new[] { "OnTuneAccelButton", "OnTuneSpeedButton", "OnTuneOilButton" })
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				Send("send LobbyMyCarHouseMainPage " + button, 0f);
+				levels++;
+				Answered(() => car.accel + car.speed + car.fuel == levels);
+			}
+		}
+		Assert.Equal(gold - 9800, account.gold);
+
+		// J18: the form closes by itself and the button offers the class-up.
+		EngineHost.Run(0.8f);
+		Assert.Equal(LobbyMyCarHouseMainPage.eButtonFunc.CarClassUp, ((LobbyMyCarHouseMainPage)Host.Find("LobbyMyCarHouseMainPage")).funcButton);
+		AssertShows("ClassUpgradeCount_Label: 10000");
+		Send("send LobbyMyCarHouseMainPage OnUpgrade");
+		Assert.Equal("GoldUnlock", PopupKey());
+		Send("send PopUp OnOkClick", 0f);
+		Answered(() => PopupKey() == "UpgradeComplete");
+		Assert.Equal("B", car.carClass);
+		Assert.Equal(gold - 19800, account.gold);
+		AssertShows("MyMoney: " + account.gold);
+
+		// The new class starts its tuning over at its own prices, soon more than the gold left.
+		Send("send PopUp OnOkClick");
+		Send("send LobbyMyCarHouseMainPage OnUpgrade");
+		AssertShows("AccelTuneCost_Label: 1000");
+		Send("send LobbyMyCarHouseMainPage OnTuneAccelButton", 0f);
+		Answered(() => car.accel == 2);
+		Send("send LobbyMyCarHouseMainPage OnTuneSpeedButton");
+		Assert.Equal("GoldEmpty", PopupKey());
+		Assert.Equal(1, car.speed);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheSkillsOfACarAreBoughtFittedAndTakenOff()
+	{
+		EnterGarage();
+		CarDynamicData car = CarInfoManager.instance.GetCarDataByName("AVEO");
+		long gold = account.gold;
+
+		// J19: the car's net linker, as the skill view uses it (no page of the game calls buy and
+		// fit); the view then shows the fitted skill and takes it off.
+		car.netLinker.RequestBuySkill(Skill.SkillDataBase.instance.GetSkillDataByIndex(3));
+		Answered(() => account.skills.Count == 1 && car.skillData.GetInventorySkillData(3) != null);
+		Assert.True(account.gold < gold && Shows("MyMoney: " + account.gold));
+
+		car.netLinker.RequestAttachSkill(car.skillData.GetInventorySkillData(3));
+		Answered(() => account.skills[0][3] == 1);
+		Assert.Equal(1, car.skillData.GetAddtionEquipSkillCount());
+
+		XClassPop.Create(car, null);
+		Assert.StartsWith(Localization.instance.Get("Skill_GoldGain_NoneLv"), ((XClassPop)Host.Find("XClassPop")).skillLabels[0].text);
+		Send("send XClassPop OnDetachSkill_1", 0f);
+		Answered(() => account.skills[0][3] == 0 && ((XClassPop)Host.Find("XClassPop")).skillLabels[0].text.Length == 0);
+		Assert.Equal(0, car.skillData.GetAddtionEquipSkillCount());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void AChanceDrawWinsACarOfItsClassesAndATradeGivesACarForAnother()
+	{
+		EnterGarage();
+
+		// J20: the chance car, drawn for its price; the result shows the class the server gave.
+		Send("send LobbyMyCarHouseMainPage OnDontHaveCarList");
+		Send("send LobbyMyCarHouseMainPage OnRightArrow", 1f);
+		AssertShows("CarName_Label: MUSTANG");
+		long trophy = account.trophy;
+		Send("send LobbyMyCarHouseMainPage OnStartGotYaEventCar", 0f);
+		Answered(() => Host.Find("GotYaResult") != null);
+		GameServer.Car won = account.CarByNo(21);
+		Assert.Contains(won.carClass, new[] { "S", "A" });
+		Assert.Equal(trophy - 30, account.trophy);
+		AssertShows("m_lbCarClass: " + won.carClass + " class", "MyTrophy: " + account.trophy);
+
+		// Closing, confirmed, shows the car among the owned ones.
+		Send("send GotYaResult OnClose");
+		Assert.Equal("GotYaClose", PopupKey());
+		Send("send PopUp OnOkClick", 1f);
+		Assert.Null(Host.Find("GotYaResult"));
+		AssertShows("CarName_Label: MUSTANG", "pageCountLabel: 1 / 2");
+
+		// J21: the first car given for the first tradeable one not owned, which takes its class.
+		Send("send LobbyMyCarHouseMainPage OnTradeCar");
+		AssertShows("SellCar: AVEO C", "BuyCar: SPARK");
+		Send("send TradeCarPop OnTrade");
+		Assert.Equal("TradeCarConfirm", PopupKey());
+		Send("send PopUp OnOkClick", 0f);
+		Answered(() => Host.Find("TradeCarPop") == null && Shows("CarName_Label: SPARK"));
+		Assert.Null(account.CarByNo(1));
+		Assert.Equal("C", account.CarByNo(2).carClass);
+		AssertShows("pageCountLabel: 2 / 2", "MyTrophy: " + account.trophy);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheEventSaleSellsAPackageTheGoldPaysForAndSendsToTheGoldShopOtherwise()
+	{
+		EnterGarage();
+
+		// J22: the sale from the garage's button; the car package costs more than the gold.
+		Send("send LobbyMyCarHouseMainPage OnEventCarList");
+		Send("tap Package1");
+		Assert.Equal("Package1", PopupKey());
+		Send("send PopUp OnOkClick", 0f);
+		Answered(() => PopupKey() == "GoldEmpty");
+		Assert.Single(account.cars);
+		Send("send PopUp OnCancelClick");
+
+		long gold = account.gold;
+		// The oil package: paid, its items on the server, the sale closed with its message.
+		Send("tap Package8");
+		Send("send PopUp OnOkClick", 0f);
+		Answered(() => Host.Find("EventSale") == null);
+		Assert.Equal(gold - 10000, account.gold);
+		Assert.Equal(5, account.items[1]);
+		AssertShows("mentLabel: " + Localization.instance.Get("OilPackageBuyComplete"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void StartingARaceSpendsATireAndLoadsTheRaceWithTheCarShown()
+	{
+		EnterGarage();
+
+		// J23: the tires went meanwhile, so the server refuses and the garage stays usable.
+		account.tires = 0;
+		account.tireClock = DateTime.UtcNow;
+		Send("send LobbyMyCarHouseMainPage OnGameStart");
+		Send("send DriveModeInfo OnDriveMode", 0f);
+		Answered(() => PopupKey() == "SVC_5001");
+		Send("send PopUp OnOkClick");
+
+		// With a tire back the normal drive mode starts: the car drives off and the race loads.
+		account.tires = 1;
+		Send("send LobbyMyCarHouseMainPage OnGameStart");
+		Send("send DriveModeInfo OnDriveMode", 0f);
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 15f));
+		Assert.Equal(0, account.tires);
+		Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
+		Assert.Equal(account.accountSeq, Player.instance.memberNo);
+		Assert.Equal("AVEO", CRSystem.instance.recentCarName);
+		Assert.Empty(EngineHost.Errors);
+	}
+}
