@@ -186,7 +186,19 @@ public static class Host
 			friendRank.tabBtn[i].eventReceiver = Link(friendRank.tabBtn[i].eventReceiver, friendRank.gameObject);
 			friendRank.tabBtn[i].functionName = rankTypes[i];
 		}
-		Tabs(rank, null, friendRank, Page<LobbyRank_GlobalRankPage>(rank), Page<LobbyRank_TimeAttackRankPage>(rank));
+		LobbyRank_TimeAttackRankPage timeAttack = Page<LobbyRank_TimeAttackRankPage>(rank);
+		TimeAttackRankScrollList timeAttackList = Spawn<TimeAttackRankScrollList>("Grid", Spawn<UIPanel>("TimeAttackScrollList", timeAttack.gameObject).gameObject, typeof(UIGrid));
+		timeAttackList.timeAttackRankScrollUnit = Prefab<TimeAttackRankScrollLayerUnit>("TimeAttackRankScrollLayerUnit", null).gameObject;
+		timeAttackList.timeAttackRankScrollContentsUnit = Prefab<TimeAttackRankScrollUnit>("Contents", null).gameObject;
+		timeAttack.timeAttackRankScrollList = Link(timeAttack.timeAttackRankScrollList, timeAttackList);
+
+		// The global ranking page has the main interface that the ranking popup has.
+		LobbyRank_GlobalRankPage global = Page<LobbyRank_GlobalRankPage>(rank);
+		UIGlobalRankingPopup popup = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/Prefabs/GlobalRankingPopup"))).GetComponent<UIGlobalRankingPopup>();
+		popup.m_MainUI.transform.parent = global.transform;
+		global.m_MainUI = Link(global.m_MainUI, popup.m_MainUI);
+		UnityEngine.Object.DestroyImmediate(popup.gameObject);
+		Tabs(rank, null, friendRank, global, timeAttack);
 		Ready(rank.readyButton);
 		return rank;
 	}
@@ -269,9 +281,12 @@ public static class Host
 		MailBoxScrollList list = Prefab<MailBoxScrollList>("Grid", Prefab<UIDraggablePanel>("MailBoxScrollList", null, typeof(UIPanel)).gameObject, typeof(UIGrid));
 		list.mailBoxScrollUnit = Link(list.mailBoxScrollUnit, Prefab<MailBoxScrollUnit>("MailBoxScrollUnit", null).gameObject);
 		mailBox.mailBoxScrollList_Obj = Link(mailBox.mailBoxScrollList_Obj, list.transform.parent.gameObject);
-		mailBox.allOkButton.gameObject.AddComponent<UIButtonMessage>();
+		mailBox.allOkButton.gameObject.AddComponent<UIButtonMessage>().functionName = "OnAllRecvGift";
 		LobbyMailBoxAndInvite_InvitePage invite = Page<LobbyMailBoxAndInvite_InvitePage>(mail);
-		Spawn<InviteScrollList>("InviteScrollList", invite.gameObject, typeof(UIGrid)).inviteScrollUnit = Prefab<InviteScrollUnit>("InviteScrollUnit", null).gameObject;
+		GameObject invitePanel = Spawn<UIPanel>("InviteScrollPanel", invite.gameObject).gameObject;
+		InviteScrollList inviteList = Spawn<InviteScrollList>("InviteScrollList", invitePanel, typeof(UIGrid), typeof(InviteScrollBorder));
+		inviteList.inviteScrollUnit = Prefab<InviteScrollUnit>("InviteScrollUnit", null).gameObject;
+		inviteList.m_CurrentViewUnitNumber = 4;
 		Tabs(mail, null, mailBox, invite);
 		Ready(mail.readyButton);
 		return mail;
@@ -344,9 +359,13 @@ public static class Host
 		Spawn<ChangeCamera>("Camera_Checkbox", ui);
 		Spawn<UIButton>("LeftHandle", ui);
 		Spawn<UIButton>("RightHandle", ui);
-		Spawn<UIButtonMessage>("PTJumpButton", ui);
+		Spawn<UIButtonMessage>("PTJumpButton", ui).functionName = "PressedJumpButton";
 		Children<UISprite>(Node("GetItemIcon", ui), "Icon");
-		Node("Pause", ui);
+
+		// The pause panel's ways back to the lobby, which a guest does not get.
+		ReturnMenu menu = Spawn<ReturnMenu>("ReturnMenu", Node("Pause", ui));
+		UIButton[] back = Buttons<UIButton>(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
+		UnityEngine.Object.FindObjectOfType<PauseMenu>().hiddenButton = Array.ConvertAll(back, b => b.gameObject);
 		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider));
 		RivalResultCutin cutin = Spawn<RivalResultCutin>("RivalResultCutin", ui);
 		cutin.soundList = Children<AudioSource>(cutin.gameObject, "Sound1", "Sound2");
@@ -354,6 +373,75 @@ public static class Host
 		skills.m_arrSkillIcon = Children<UISprite>(skills.gameObject, "Icon1", "Icon2");
 		skills.m_arrSkillEffect = Children<UISprite>(skills.gameObject, "Effect1", "Effect2");
 		skills.m_arrSkillCooltime = Children<UILabel>(skills.gameObject, "Cooltime1", "Cooltime2");
+		BuildResults(UnityEngine.Object.FindObjectOfType<ResultManager>());
+	}
+
+	// The record celebration of a score list: its sound, its touch blocker, its fireworks.
+	static void Record(NewRecordControl record, ResultManager results)
+	{
+		record.m_ResultManager = Link(record.m_ResultManager, results);
+		record.gameObject.AddComponent<AudioSource>();
+		record.gameObject.AddComponent<BoxCollider>();
+		record.m_FireworksParticleS = Link(record.m_FireworksParticleS, EngineHost.Prefab("FireworksS", typeof(ParticleEmitter)));
+		record.m_FireworksParticleB = Link(record.m_FireworksParticleB, EngineHost.Prefab("FireworksB", typeof(ParticleEmitter)));
+		record.gameObject.SetActive(false);
+	}
+
+	// The five screens the result manager switches between, in its order, under it, hidden.
+	static void BuildResults(ResultManager results)
+	{
+		ScoreUnit unit = Prefab<ScoreUnit>("ScoreUnit", null);
+		GameObject row = unit.gameObject;
+		unit.m_UnitSprite = Array.ConvertAll(new[] { "BackBar", "BackBarIcon", "BonusIcon", "MoneyIcon" }, name => Prefab<UISprite>(name, row));
+		unit.m_UnitLabel = Array.ConvertAll(new[] { "CharacterBonusValue", "ScoreCenterSubject", "ScoreCenterValue", "ScoreName", "ScoreRightSubject", "ScoreRightValue" },
+			name => Prefab<UILabel>(name, row));
+
+		BackgroundControl background = Spawn<BackgroundControl>("ResultBackground", results.gameObject);
+		background.m_Labels = Children<UILabel>(background.gameObject, "ModeName", "ResultName", "TotalName");
+
+		BoastControl boast = Spawn<BoastControl>("Boast", results.gameObject);
+		boast.m_BoastScrollList.gameObject.AddComponent<UIGrid>();
+		boast.m_BoastScrollList.boastUnit = Link(boast.m_BoastScrollList.boastUnit, EngineHost.Prefab("BoastUnit", typeof(UILabel)));
+		Buttons<UIButton>(boast.gameObject, boast, "OnExit");
+		Buttons<UIButton>(boast.gameObject, boast.m_BoastScrollList, "OnBoast");
+
+		ChangeRankControl changeRank = Spawn<ChangeRankControl>("ChangeRank", results.gameObject, typeof(AudioSource));
+		changeRank.m_ResultManager = Link(changeRank.m_ResultManager, results);
+		changeRank.m_AnchorCenter.AddComponent<Animation>();
+		Buttons<UIButton>(changeRank.gameObject, changeRank, "OnOk", "OnViewBoast");
+
+		ModeResult mode = Spawn<ModeResult>("ModeResult", results.gameObject);
+		ModeScoreList scores = mode.m_ScoreList;
+		scores.gameObject.AddComponent<UIGrid>();
+		scores.gameObject.AddComponent<AudioSource>();
+		scores.m_ScoreUnit = Link(scores.m_ScoreUnit, row);
+		scores.m_DriveModeUnitScoreType = new[] { ScoreUnit.eScoreType.RecordDistance, ScoreUnit.eScoreType.Coin, ScoreUnit.eScoreType.RaceScore,
+			ScoreUnit.eScoreType.ComboScore, ScoreUnit.eScoreType.ChaChaBonus, ScoreUnit.eScoreType.RivalScore, ScoreUnit.eScoreType.DriveResultScore };
+		scores.m_BossModeUnitScoreType = new[] { ScoreUnit.eScoreType.RecordDistance, ScoreUnit.eScoreType.Coin, ScoreUnit.eScoreType.RaceScore,
+			ScoreUnit.eScoreType.BossScroe, ScoreUnit.eScoreType.RivalScore, ScoreUnit.eScoreType.BossResultScore };
+		Record(scores.m_NewRecord, results);
+		mode.m_ButtonGroup = Buttons<UIButton>(scores.m_ButtonPanel, mode, "OnOk", "OnReturnMyCarHouse", "OnReturnRanking", "OnReturnShop");
+		TimeAttackScore timeAttack = mode.m_TimeAttackScore;
+		timeAttack.gradeObjs = Array.ConvertAll(Children<Transform>(timeAttack.gradePanel, "F", "C", "B", "A", "S", "SS"), t => t.gameObject);
+		timeAttack.m_NewRecord = Link(timeAttack.m_NewRecord, scores.m_NewRecord);
+		timeAttack.m_ButtonPanel = Link(timeAttack.m_ButtonPanel, scores.m_ButtonPanel);
+		scores.m_NewRecord.gradePanel = Link(scores.m_NewRecord.gradePanel, timeAttack.gradePanel);
+		timeAttack.gameObject.SetActive(false);
+		timeAttack.gradePanel.SetActive(false);
+
+		TotalResult total = Spawn<TotalResult>("TotalResult", results.gameObject);
+		TotalScoreList totalScores = total.m_TotalScoreList;
+		totalScores.gameObject.AddComponent<UIGrid>();
+		totalScores.gameObject.AddComponent<AudioSource>();
+		totalScores.m_ScoreUnit = Link(totalScores.m_ScoreUnit, row);
+		totalScores.m_TotalScoreUnitType = new[] { ScoreUnit.eScoreType.CurrentTotalScore, ScoreUnit.eScoreType.BestTotalScore };
+		Record(totalScores.m_NewRecord, results);
+		Buttons<UIButton>(totalScores.m_ButtonPanel, total, "OnReturnMyCarHouse", "OnReturnRanking", "OnReturnShop");
+		total.m_PartsRewardPop.gameObject.SetActive(false);
+		total.m_BossUnlockNoticePop.gameObject.SetActive(false);
+
+		results.m_Objects = new[] { background.gameObject, boast.gameObject, changeRank.gameObject, mode.gameObject, total.gameObject };
+		results.HideResult();
 	}
 
 	// ------------------------------------------------------------------ the player's hands and eyes

@@ -4,29 +4,11 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class CRSystemTests : EngineTest
+public class CRSystemTests : ServerTest
 {
-	readonly GameServer m_Server = GameServer.Start(0);
-	readonly string m_HttpServerIP;
-	readonly string m_LogServerIP;
-
 	public CRSystemTests()
 	{
-		Glocalization settings = Glocalization.instance;
-		m_HttpServerIP = settings.server.httpServerIP;
-		m_LogServerIP = settings.server.logServerIP;
-		settings.server.httpServerIP = m_Server.baseUrl;
-		settings.server.logServerIP = m_Server.baseUrl + "/log/";
 		CRSystem.instance = null;
-	}
-
-	public override void Dispose()
-	{
-		Glocalization.instance.server.httpServerIP = m_HttpServerIP;
-		Glocalization.instance.server.logServerIP = m_LogServerIP;
-		m_Server.Dispose();
-		CRSystem.instance = null;
-		base.Dispose();
 	}
 
 	static T Send<T>(NetQuery.NetQueryData query, bool isCrypto) where T : NetRecive.NetReciveData

@@ -17,8 +17,106 @@ public abstract class EngineTest : IDisposable
 		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
+	// What the game's reboot clears goes for the next test too.
 	public virtual void Dispose()
 	{
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
 		EngineHost.Reset();
+	}
+}
+
+// A test with its own server stand-in, which the settings point the game and its content at.
+public abstract class ServerTest : EngineTest
+{
+	protected GameServer m_Server = GameServer.Start(0);
+	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
+	readonly BillingPlatformDefines.eBillingPlatform m_Billing = Glocalization.instance.billingPlatform;
+
+	protected ServerTest()
+	{
+		Glocalization.instance.server = new Glocalization.ServerData
+		{
+			httpServerIP = m_Server.baseUrl,
+			secureHttpServerIP = m_Server.baseUrl,
+			logServerIP = m_Server.baseUrl + "/log/",
+			logGameCode = m_Settings.logGameCode,
+			channeldCode = m_Settings.channeldCode,
+		};
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+	}
+
+	public override void Dispose()
+	{
+		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = false;
+		Glocalization.instance.billingPlatform = m_Billing;
+		Glocalization.instance.server = m_Settings;
+		m_Server.Dispose();
+		base.Dispose();
+	}
+
+	// The lobby as the player reaches it: the title's download done (texts, data and the garage's
+	// cars), then the lobby scene, which signs in and loads the lobby data itself.
+	protected static void EnterLobby()
+	{
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() =>
+		{
+			AssetBundleManager.instance.Init();
+			return AssetBundleManager.instance.isCompletePatchResource;
+		}, 20f));
+		EngineHost.LoadScene("Lobby");
+	}
+
+	// The lobby's automatic popups, closed the way the player closes them (a plain PopUp too: a
+	// player with no ranking reward of last week is told so at each entry).
+	static readonly string[] s_Closers =
+	{
+		"AttendEventPop OnExit", "ComeBackUserEventNotify OnOK", "SendTireEvent OnExit", "RecvGiftNotify OnOK", "PopUp OnOkClick",
+		"ChaChaAwardsResultPop OnExit", "PushEquipmentGotyaPop OnClose", "MillionPromotionPopUP OnOK",
+	};
+
+	// Closes the lobby's popups, one at a time as they come, until the awaited thing is there.
+	protected static bool CloseUntil(Func<bool> done)
+	{
+		return EngineHost.RunUntil(() =>
+		{
+			if (done())
+			{
+				return true;
+			}
+			foreach (string closer in s_Closers)
+			{
+				if (Host.Find(closer.Split(' ')[0]) != null)
+				{
+					Host.Execute("send " + closer);
+					break;
+				}
+			}
+			return false;
+		}, 15f);
+	}
+
+	// Until the lobby's popup stage has run to its end.
+	protected static bool Settle()
+	{
+		return CloseUntil(() =>
+		{
+			NotifyPopupStageLobby stage = UnityEngine.Object.FindObjectOfType<NotifyPopupStageLobby>();
+			return stage != null && !stage.isExecute && Loading.currentLoading == null;
+		});
+	}
+
+	// The lobby with the popups of its first entry closed; the player's account on the server.
+	protected GameServer.Account EnterLobbyAndClosePopups()
+	{
+		EnterLobby();
+		Assert.True(Settle(), Host.Screen() + string.Join("\n", EngineHost.Errors));
+		return m_Server.FindAccount("editor_user");
+	}
+
+	protected static string PopupKey()
+	{
+		PopUp popup = PopUp.GetCurrentPopUp();
+		return popup == null ? null : popup.key;
 	}
 }

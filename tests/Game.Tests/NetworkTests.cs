@@ -7,24 +7,13 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class NetworkTests : EngineTest
+public class NetworkTests : ServerTest
 {
-	GameServer server = GameServer.Start(0);
 	readonly int m_Port;
-	readonly string m_SettingsURL;
 
 	public NetworkTests()
 	{
-		m_Port = server.port;
-		m_SettingsURL = Glocalization.instance.server.httpServerIP;
-		Glocalization.instance.server.httpServerIP = server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		server.Dispose();
-		Glocalization.instance.server.httpServerIP = m_SettingsURL;
-		base.Dispose();
+		m_Port = m_Server.port;
 	}
 
 	public class Receiver : MonoBehaviour
@@ -104,7 +93,7 @@ public class NetworkTests : EngineTest
 	[Fact]
 	public void DispatcherReportsTheServersErrorCode()
 	{
-		server.inspectionErrorCode = "SVC_9001";
+		m_Server.inspectionErrorCode = "SVC_9001";
 		NetQuery.CheckService query = new NetQuery.CheckService();
 		query.Build();
 		NetDispatcherResult result = new NetDispatcherResult();
@@ -119,7 +108,7 @@ public class NetworkTests : EngineTest
 	[Fact]
 	public void DispatcherResendsARequestThatGetsNoAnswerInTime()
 	{
-		server.Dispose();
+		m_Server.Dispose();
 		TcpListener silent = new TcpListener(IPAddress.Loopback, m_Port);
 		silent.Start();
 		List<TcpClient> held = new List<TcpClient>();
@@ -138,7 +127,7 @@ public class NetworkTests : EngineTest
 			{
 				silent.Stop();
 				silent = null;
-				server = GameServer.Start(m_Port);
+				m_Server = GameServer.Start(m_Port);
 			}
 			return done;
 		}, 12f));
@@ -173,7 +162,7 @@ public class NetworkTests : EngineTest
 
 		Generic_HTTP.TireCheckReq(sender, HTTP_Recv.instance.WaitForCheckTire);
 		Assert.True(EngineHost.RunUntil(() => messages.Count > 0, 5f));
-		server.Dispose();
+		m_Server.Dispose();
 		Generic_HTTP.TireCheckReq(sender, HTTP_Recv.instance.WaitForCheckTire);
 		Assert.True(EngineHost.RunUntil(() => messages.Count > 1, 5f));
 
@@ -187,11 +176,11 @@ public class NetworkTests : EngineTest
 		ODCarListCommand carList = OANetCommand.MakeInstance<ODCarListCommand>();
 		carList.Init();
 		ResponseResult success = Execute(carList, OANetCommand.eRetryType.None);
-		server.inspectionErrorCode = "SVC_9001";
+		m_Server.inspectionErrorCode = "SVC_9001";
 		ODCheckServiceCommand checkService = OANetCommand.MakeInstance<ODCheckServiceCommand>();
 		checkService.Init();
 		ResponseResult failure = Execute(checkService, OANetCommand.eRetryType.None);
-		server.Dispose();
+		m_Server.Dispose();
 		checkService = OANetCommand.MakeInstance<ODCheckServiceCommand>();
 		checkService.Init();
 		ResponseResult netError = Execute(checkService, OANetCommand.eRetryType.None);
@@ -208,7 +197,7 @@ public class NetworkTests : EngineTest
 	[Fact]
 	public void CommandResendsAfterANetworkErrorWhenToldToWait()
 	{
-		server.Dispose();
+		m_Server.Dispose();
 		ODCheckServiceCommand command = OANetCommand.MakeInstance<ODCheckServiceCommand>();
 		command.Init();
 		command.retryType = OANetCommand.eRetryType.WaitForSecond;
@@ -218,7 +207,7 @@ public class NetworkTests : EngineTest
 
 		// The first try finds no server; the one after the wait finds it back.
 		Assert.False(EngineHost.RunUntil(() => done, 0.5f));
-		server = GameServer.Start(m_Port);
+		m_Server = GameServer.Start(m_Port);
 		Assert.True(EngineHost.RunUntil(() => done, 5f));
 
 		Assert.True(command.responseResult.isSuccess);

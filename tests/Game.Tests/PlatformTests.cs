@@ -2,36 +2,13 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class PlatformTests : EngineTest
+public class PlatformTests : ServerTest
 {
-	readonly GameServer m_Server = GameServer.Start(0);
-	readonly string m_HttpServerIP;
-	readonly string m_SecureHttpServerIP;
-	readonly BillingPlatformDefines.eBillingPlatform m_BillingPlatform;
-
+	// What the program's start does: the objects the device sends its answers to.
 	public PlatformTests()
 	{
-		Glocalization settings = Glocalization.instance;
-		m_HttpServerIP = settings.server.httpServerIP;
-		m_SecureHttpServerIP = settings.server.secureHttpServerIP;
-		m_BillingPlatform = settings.billingPlatform;
-		settings.server.httpServerIP = m_Server.baseUrl;
-		settings.server.secureHttpServerIP = m_Server.baseUrl;
-
-		// What the program's start does: the objects the device sends its answers to.
 		Assert.NotNull(OSPlatformPluginReciver.instance);
 		Assert.NotNull(DraveLioervicePluginReciver.instance);
-	}
-
-	public override void Dispose()
-	{
-		Glocalization settings = Glocalization.instance;
-		settings.server.httpServerIP = m_HttpServerIP;
-		settings.server.secureHttpServerIP = m_SecureHttpServerIP;
-		settings.billingPlatform = m_BillingPlatform;
-		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = false;
-		m_Server.Dispose();
-		base.Dispose();
 	}
 
 	static SocialPlatformResponseResult.Initialize.eSuccessType Initialize()

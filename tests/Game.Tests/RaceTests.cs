@@ -4,25 +4,16 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class RaceTests : EngineTest
+public class RaceTests : ServerTest
 {
-	readonly GameServer m_Server = GameServer.Start(0);
-	readonly string m_HttpServerIP;
-
 	public RaceTests()
 	{
-		m_HttpServerIP = Glocalization.instance.server.httpServerIP;
-		Glocalization.instance.server.httpServerIP = m_Server.baseUrl;
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
 		CRSystem.instance = null;
 		Car.carList.Clear();
 	}
 
 	public override void Dispose()
 	{
-		Glocalization.instance.server.httpServerIP = m_HttpServerIP;
-		m_Server.Dispose();
-		CRSystem.instance = null;
 		Car.carList.Clear();
 		base.Dispose();
 	}

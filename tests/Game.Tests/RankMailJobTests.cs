@@ -6,32 +6,8 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class RankMailJobTests : EngineTest
+public class RankMailJobTests : ServerTest
 {
-	GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-
-	public RankMailJobTests()
-	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
 	// A request to the server as another device of the settings' friend list sends it.
 	JsonObject Post(string path, JsonObject body, bool plain = false)
 	{
@@ -58,17 +34,10 @@ public class RankMailJobTests : EngineTest
 		Assert.True((bool)Post("/tire/present/send/", new JsonObject { ["accountSeq"] = from.accountSeq, ["token"] = from.token, ["targetAccountSeq"] = to.accountSeq })["success"]);
 	}
 
-	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
-	// signs in and loads the lobby data itself.
-	static void EnterLobby()
+	// The lobby, done when the friend ranking shows its rows.
+	static void EnterRanking()
 	{
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			AssetBundleManager.instance.Init();
-			return AssetBundleManager.instance.isCompletePatchResource;
-		}, 20f));
-		EngineHost.LoadScene("Lobby");
+		EnterLobby();
 		Assert.True(EngineHost.RunUntil(() => Host.Find("FriendRankScrollUnit") != null && Loading.currentLoading == null, 15f));
 	}
 
@@ -117,40 +86,6 @@ public class RankMailJobTests : EngineTest
 		return null;
 	}
 
-	static GameObject Under(GameObject parent, string name, params Type[] types)
-	{
-		GameObject go = EngineHost.Spawn(name, types);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// The lobby scene's links that its building leaves out: the time attack list under its clip
-	// panel with its row prefabs, the invite list's recycling border under its panel and the rows
-	// it shows at once, the global ranking page's main interface as the ranking popup has it, and
-	// the mailbox's take-all button's message.
-	static void LinkLobbyLists()
-	{
-		LobbyRank_TimeAttackRankPage timeAttack = Any<LobbyRank_TimeAttackRankPage>();
-		GameObject grid = Under(Under(timeAttack.gameObject, "TimeAttackScrollList", typeof(UIPanel)), "Grid", typeof(UIGrid));
-		TimeAttackRankScrollList list = grid.AddComponent<TimeAttackRankScrollList>();
-		list.timeAttackRankScrollUnit = EngineHost.Prefab("TimeAttackRankScrollLayerUnit", typeof(TimeAttackRankScrollLayerUnit));
-		list.timeAttackRankScrollContentsUnit = EngineHost.Prefab("Contents", typeof(TimeAttackRankScrollUnit));
-		timeAttack.timeAttackRankScrollList = list;
-
-		InviteScrollList invite = Any<InviteScrollList>();
-		invite.transform.parent = Under(invite.transform.parent.gameObject, "InviteScrollPanel", typeof(UIPanel)).transform;
-		invite.gameObject.AddComponent<InviteScrollBorder>();
-		invite.m_CurrentViewUnitNumber = 4;
-
-		LobbyRank_GlobalRankPage global = Any<LobbyRank_GlobalRankPage>();
-		UIGlobalRankingPopup popup = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/Prefabs/GlobalRankingPopup"))).GetComponent<UIGlobalRankingPopup>();
-		popup.m_MainUI.transform.parent = global.transform;
-		global.m_MainUI = popup.m_MainUI;
-		UnityEngine.Object.DestroyImmediate(popup.gameObject);
-
-		Any<LobbyMailBoxAndInvite_MailBoxPage>().allOkButton.GetComponent<UIButtonMessage>().functionName = "OnAllRecvGift";
-	}
-
 	// The name on a row of last week's ranking, by its place.
 	static string RowOfLastWeek(int index)
 	{
@@ -166,7 +101,7 @@ public class RankMailJobTests : EngineTest
 	public void TheFriendRankingSendsAFriendATireAndTheOwnRowRefusesTires()
 	{
 		Plays("editor_friend_1", "Friend 1").best["001"] = new GameServer.Record { score = 5000 };
-		EnterLobby();
+		EnterRanking();
 
 		// Best score first; the countdown to the week's reset.
 		Assert.Equal(1, Row("editor_friend_1").rankData.rank);
@@ -194,7 +129,7 @@ public class RankMailJobTests : EngineTest
 	public void AFriendIsAskedForTrophiesOnceADayAndSendingOpensTheTrophyShop()
 	{
 		Plays("editor_friend_1", "Friend 1");
-		EnterLobby();
+		EnterRanking();
 
 		Row("editor_friend_1").SendMessage("OnGiveTrophyGift");
 		Host.Execute("send SendOrPleaseTrophy OnPleaseTrophy");
@@ -216,8 +151,7 @@ public class RankMailJobTests : EngineTest
 	{
 		Plays("editor_user", "Driver").best["001"] = new GameServer.Record { score = 9000 };
 		Plays("editor_friend_1", "Friend 1").best["001"] = new GameServer.Record { score = 5000 };
-		EnterLobby();
-		LinkLobbyLists();
+		EnterRanking();
 
 		Host.Execute("tap LobbyRank_GlobalRankPageTab");
 		Assert.True(EngineHost.RunUntil(() => Shows("Score: 9000\n") && Shows("EndTime: Resets in "), 5f));
@@ -231,7 +165,7 @@ public class RankMailJobTests : EngineTest
 	{
 		GameServer.Account me = Plays("editor_user", "Driver");
 		me.lastWeek["001"] = new GameServer.Record { score = 9000 };
-		EnterLobby();
+		EnterRanking();
 
 		// The lobby's popups in turn: the reward of the ladder's top class.
 		Close("SendTireEvent");
@@ -262,8 +196,7 @@ public class RankMailJobTests : EngineTest
 		GameServer.Account friend = Plays("editor_friend_1", "Friend 1");
 		friend.best["003"] = new GameServer.Record { score = 61000, carNo = 1 };
 		friend.lastWeek["003"] = new GameServer.Record { score = 62000, carNo = 1 };
-		EnterLobby();
-		LinkLobbyLists();
+		EnterRanking();
 
 		Host.Execute("tap LobbyRank_TimeAttackRankPageTab");
 		Assert.True(EngineHost.RunUntil(() => Shows("timeLabel: 01:05.00\n") && GameObject.Find("0001_LastWeekRankUnit") != null, 5f));
@@ -290,7 +223,7 @@ public class RankMailJobTests : EngineTest
 		friend.best["001"] = new GameServer.Record { score = 5000 };
 		friend.week--;
 		long trophies = me.trophy;
-		EnterLobby();
+		EnterRanking();
 
 		Assert.NotNull(Host.Find("LastWeekRankBG"));
 		Assert.Equal("rewardMent", Ok());
@@ -308,7 +241,7 @@ public class RankMailJobTests : EngineTest
 		GameServer.Account me = Plays("editor_user", "Driver");
 		me.week--;
 		long trophies = me.trophy;
-		EnterLobby();
+		EnterRanking();
 
 		Assert.Equal("NotRewardUser", Ok());
 		Assert.Equal("Driver", RowOfLastWeek(0));
@@ -320,7 +253,7 @@ public class RankMailJobTests : EngineTest
 	[Fact]
 	public void TheRankPageOpensTheEquipmentPageTheTireEventAndTheNotice()
 	{
-		EnterLobby();
+		EnterRanking();
 
 		Host.Execute("send LobbyRank_FriendRankPage OnSendTireEventScore");
 		Assert.True(EngineHost.RunUntil(() => Shows("scoreLabel: " + PlayerDataBase.instance.sendTireScore + "\n") && Host.Find("SendTireEvent") != null, 3f));
@@ -339,12 +272,11 @@ public class RankMailJobTests : EngineTest
 	{
 		GameServer.Account friend1 = Plays("editor_friend_1", "Friend 1");
 		GameServer.Account friend2 = Plays("editor_friend_2", "Friend 2");
-		EnterLobby();
+		EnterRanking();
 		GameServer.Account me = m_Server.FindAccount("editor_user");
 		SendsTire(friend1, me);
 		SendsTire(friend2, me);
 		int tires = me.tires;
-		LinkLobbyLists();
 
 		Host.Execute("tap MailBoxTab");
 		LobbyMailBoxAndInvite_MailBoxPage page = Any<LobbyMailBoxAndInvite_MailBoxPage>();
@@ -372,8 +304,7 @@ public class RankMailJobTests : EngineTest
 	[Fact]
 	public void AFriendWhoDoesNotPlayIsInvitedOnce()
 	{
-		EnterLobby();
-		LinkLobbyLists();
+		EnterRanking();
 
 		Host.Execute("tap MailBoxTab");
 		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");

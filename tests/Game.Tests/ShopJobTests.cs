@@ -3,53 +3,16 @@ using Xunit;
 
 // The shop and payment jobs (jobs.md §3 F), run in the lobby against the server of each test.
 [Collection("engine")]
-public class ShopJobTests : EngineTest
+public class ShopJobTests : ServerTest
 {
-	readonly GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-	readonly BillingPlatformDefines.eBillingPlatform m_Billing = Glocalization.instance.billingPlatform;
-
-	public ShopJobTests()
+	// The lobby, done when it shows the player's gold and its first automatic popup.
+	GameServer.Account EnterShop()
 	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = false;
-		Glocalization.instance.billingPlatform = m_Billing;
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
-	// The title's download (texts and data), then the lobby, which logs in on its own; done when
-	// the lobby shows the player's gold and its first automatic popup.
-	GameServer.Account EnterLobby()
-	{
-		Host.Start();
-		AssetBundleManager.instance.Init();
-		Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 10f));
-		EngineHost.LoadScene("Lobby");
+		EnterLobby();
 		GameServer.Account account = null;
 		Assert.True(EngineHost.RunUntil(() => (account = m_Server.FindAccount("editor_user")) != null
 			&& Host.Screen().Contains("MyMoney: " + account.gold + "\n") && Host.Find("AttendEventPop") != null, 10f));
 		return account;
-	}
-
-	static string PopupKey()
-	{
-		PopUp popup = PopUp.GetCurrentPopUp();
-		return popup == null ? null : popup.key;
 	}
 
 	// The player answers the confirmation that the last step opened.
@@ -62,7 +25,7 @@ public class ShopJobTests : EngineTest
 	[Fact]
 	public void ItemsAndToolBoxesAreBoughtWithGoldAndTheCouponPageOpens()
 	{
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterShop();
 		Host.Execute("tap ShopTab");
 		Host.Execute("wait 0.5");
 		long gold = account.gold;
@@ -113,7 +76,7 @@ public class ShopJobTests : EngineTest
 		GameServer.Account account = m_Server.CreateAccount("editor_user");
 		account.items[(int)CRSystem.eItemCode.BestOil] = 9;
 		account.gold = 0;
-		EnterLobby();
+		EnterShop();
 		Host.Execute("tap ShopTab");
 		LobbyShopPage shop = (LobbyShopPage)Host.Find("LobbyShopPage");
 
@@ -132,7 +95,7 @@ public class ShopJobTests : EngineTest
 	[Fact]
 	public void TrophiesAreExchangedForGoldAndForTires()
 	{
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterShop();
 		long gold = account.gold, trophy = account.trophy;
 		int tires = account.tires;
 
@@ -171,7 +134,7 @@ public class ShopJobTests : EngineTest
 	public void TrophiesBoughtInTheStoreArriveOnlyWhenPaid()
 	{
 		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterShop();
 		long trophy = account.trophy;
 
 		Host.Execute("send MoneyInfo OnBuyTrophy");
@@ -197,7 +160,7 @@ public class ShopJobTests : EngineTest
 		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
 		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
 		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = true;
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterShop();
 		long trophy = account.trophy;
 
 		// The friend's row on the friend ranking shows the send-trophy button, which sends
@@ -232,7 +195,7 @@ public class ShopJobTests : EngineTest
 	[Fact]
 	public void TheOffersToNonBuyersShowAfterTwoRaces()
 	{
-		EnterLobby();
+		EnterShop();
 		Host.Execute("tap MyCarHouseTab");
 		GameEventSystem.instance.OnInGameCompleteFinish();
 		GameEventSystem.instance.OnInGameCompleteFinish();

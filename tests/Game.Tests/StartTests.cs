@@ -2,34 +2,8 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class StartTests : EngineTest
+public class StartTests : ServerTest
 {
-	GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-
-	// The settings point the game and its content at the server of this test.
-	public StartTests()
-	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	// What the game's reboot clears goes for the next test too.
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
 	[Fact]
 	public void TheGameGoesFromTheTitleIntoTheLobbyWithThePlayersCurrenciesFromTheServer()
 	{

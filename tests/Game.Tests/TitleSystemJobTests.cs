@@ -7,67 +7,8 @@ using Xunit;
 // The title's service check, notice, guest play and version, and the system jobs: options, log
 // out, withdrawal, the back key, the device's restart request and the game log.
 [Collection("engine")]
-public class TitleSystemJobTests : EngineTest
+public class TitleSystemJobTests : ServerTest
 {
-	readonly GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-
-	// The settings point the game and its content at the server of this test.
-	public TitleSystemJobTests()
-	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
-	// The lobby's automatic popups, closed the way the player closes them.
-	static readonly string[] s_Closers =
-	{
-		"AttendEventPop OnExit", "ComeBackUserEventNotify OnOK", "SendTireEvent OnExit", "RecvGiftNotify OnOK", "PopUp OnOkClick",
-		"ChaChaAwardsResultPop OnExit", "PushEquipmentGotyaPop OnClose", "MillionPromotionPopUP OnOK",
-	};
-
-	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
-	// signs in and loads the lobby data itself; the popups of its first entry closed as they come.
-	GameServer.Account EnterLobby()
-	{
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			AssetBundleManager.instance.Init();
-			return AssetBundleManager.instance.isCompletePatchResource;
-		}, 5f));
-		EngineHost.LoadScene("Lobby");
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			foreach (string closer in s_Closers)
-			{
-				if (Host.Find(closer.Split(' ')[0]) != null)
-				{
-					Host.Execute("send " + closer);
-					break;
-				}
-			}
-			NotifyPopupStage stage = UnityEngine.Object.FindObjectOfType<NotifyPopupStageLobby>();
-			return stage != null && !stage.isExecute && Loading.currentLoading == null;
-		}, 5f));
-		return m_Server.FindAccount("editor_user");
-	}
-
 	// The player presses OK on the popup of that message once it is up.
 	static void Ok(string key)
 	{
@@ -188,7 +129,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void OptionsSwitchSoundQualityGiftsBoastAndPrivacy()
 	{
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterLobbyAndClosePopups();
 		Host.Execute("send LobbyMain OnClickOption");
 		OptionMain option = (OptionMain)Host.Find("OptionMain");
 		EngineHost.Frame();
@@ -221,7 +162,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void LoggingOutSignsOutOfTheServerAndTheSocialPlatformAndRestartsTheTitle()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 		Host.Execute("send LobbyMain OnClickOption");
 		Host.Execute("send OptionMain OnLogOut");
 		Ok("KakaoLogOut");
@@ -236,7 +177,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void WithdrawingMarksTheAccountAndRestartsTheTitle()
 	{
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterLobbyAndClosePopups();
 		Host.Execute("send LobbyMain OnClickOption");
 		Host.Execute("send OptionMain OnWithOut");
 		Ok("WithOutNotice");
@@ -253,7 +194,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void TheBackKeyOpensTheExitPopupAndTheDevicesQuitLogsOutFirst()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 
 		// The back key asks the SDK's exit popup; the editor's answers Cancel and the game goes on.
 		EngineHost.KeysUp.Add(KeyCode.Escape);
@@ -273,7 +214,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void TheDevicesRestartRequestAsksThenRebootsToTheTitle()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 		CRSystem before = CRSystem.instance;
 		Host.Execute("send OSPlatformPluginReciver_Android OnRequestRestart Restart");
 		Ok("Restart");
@@ -287,7 +228,7 @@ public class TitleSystemJobTests : EngineTest
 	[Fact]
 	public void TheLoginIsLoggedWithThePlayersAccount()
 	{
-		GameServer.Account account = EnterLobby();
+		GameServer.Account account = EnterLobbyAndClosePopups();
 
 		Assert.True(Logged(1, 1));
 		string log = m_Server.gameLogs.Find(l => l.Contains("\"I_LogId\":1,\"I_LogDetailId\":1,"));

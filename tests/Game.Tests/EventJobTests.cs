@@ -2,95 +2,24 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class EventJobTests : EngineTest
+public class EventJobTests : ServerTest
 {
-	GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
 	readonly GameServer.Account m_Account;
 
-	// The settings point the game at the server of this test, which knows the player already.
+	// The server knows the player already.
 	public EventJobTests()
 	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
 		m_Account = m_Server.CreateAccount("editor_user");
 	}
-
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
-	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
-	// signs in and loads the lobby data itself.
-	static void EnterLobby()
-	{
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			AssetBundleManager.instance.Init();
-			return AssetBundleManager.instance.isCompletePatchResource;
-		}, 20f));
-		EngineHost.LoadScene("Lobby");
-	}
-
-	// The lobby's automatic popups, closed the way the player closes them (a plain PopUp too: a
-	// player with no ranking reward of last week is told so at each entry).
-	static readonly string[] s_Closers =
-	{
-		"AttendEventPop OnExit", "ComeBackUserEventNotify OnOK", "SendTireEvent OnExit", "RecvGiftNotify OnOK", "PopUp OnOkClick",
-		"ChaChaAwardsResultPop OnExit", "PushEquipmentGotyaPop OnClose", "MillionPromotionPopUP OnOK",
-	};
 
 	static bool Shown<T>() where T : Object
 	{
 		return Object.FindObjectOfType<T>() != null;
 	}
 
-	// Closes the lobby's popups, one at a time as they come, until the awaited thing is there.
-	static bool CloseUntil(System.Func<bool> done)
-	{
-		return EngineHost.RunUntil(() =>
-		{
-			if (done())
-			{
-				return true;
-			}
-			foreach (string closer in s_Closers)
-			{
-				if (Host.Find(closer.Split(' ')[0]) != null)
-				{
-					Host.Execute("send " + closer);
-					break;
-				}
-			}
-			return false;
-		}, 15f);
-	}
-
 	static bool Reach<T>() where T : Object
 	{
 		return CloseUntil(Shown<T>);
-	}
-
-	// Until the lobby's popup stage has run to its end.
-	static bool Settle()
-	{
-		return CloseUntil(() =>
-		{
-			NotifyPopupStageLobby stage = Object.FindObjectOfType<NotifyPopupStageLobby>();
-			return stage != null && !stage.isExecute;
-		});
 	}
 
 	[Fact]

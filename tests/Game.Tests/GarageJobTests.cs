@@ -3,70 +3,17 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class GarageJobTests : EngineTest
+public class GarageJobTests : ServerTest
 {
-	GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-
-	// The settings point the game and its content at the server of this test.
-	public GarageJobTests()
-	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
 	GameServer.Account account
 	{
 		get { return m_Server.FindAccount("editor_user"); }
 	}
 
-	// The lobby as the player reaches it: the title's download done (the garage shows its cars from
-	// those bundles), then the lobby scene, which signs in and loads the lobby data itself; the
-	// popups of its first entry closed as they come.
-	static void EnterLobby()
-	{
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			AssetBundleManager.instance.Init();
-			return AssetBundleManager.instance.isCompletePatchResource;
-		}, 20f));
-		EngineHost.LoadScene("Lobby");
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			PopupBase popup = UnityEngine.Object.FindObjectOfType<PopupBase>();
-			if (popup != null)
-			{
-				popup.SendMessage(popup is RecvGiftNotify ? "OnOK" : "OnExit", SendMessageOptions.DontRequireReceiver);
-			}
-			else
-			{
-				Host.Execute("send PopUp OnOkClick");
-			}
-			NotifyPopupStage stage = UnityEngine.Object.FindObjectOfType<NotifyPopupStageLobby>();
-			return stage != null && !stage.isExecute && Loading.currentLoading == null;
-		}, 15f), Host.Screen() + string.Join("\n", EngineHost.Errors));
-	}
-
 	// The garage tab, opened as the player opens it.
-	static void EnterGarage()
+	void EnterGarage()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 		Host.Execute("tap MyCarHouseTab");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null && Loading.currentLoading == null, 10f));
 		EngineHost.Run(0.3f);
@@ -91,12 +38,6 @@ public class GarageJobTests : EngineTest
 		}
 	}
 
-	static string PopupKey()
-	{
-		PopUp popUp = PopUp.GetCurrentPopUp();
-		return popUp == null ? null : popUp.key;
-	}
-
 	// Waits for the request the last command sent and for its answer to be shown.
 	static void Answered(Func<bool> condition)
 	{
@@ -106,7 +47,7 @@ public class GarageJobTests : EngineTest
 	[Fact]
 	public void TheLobbyLoadsThePlayersDataShowsItsCurrenciesAndSwitchesTabs()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 
 		// J11, J14: signed in and loaded by the lobby itself; the bar shows the server's balances.
 		AssertShows("MyMoney: " + account.gold, "MyTrophy: " + account.trophy);
@@ -132,7 +73,7 @@ public class GarageJobTests : EngineTest
 	[Fact]
 	public void BackInTheLobbyTheTiresRecoverOnTheTimerAndAWaitingGiftMarksTheMailBox()
 	{
-		EnterLobby();
+		EnterLobbyAndClosePopups();
 
 		// Meanwhile a tire went and is a second from coming back, and a friend sent gold.
 		account.tires = GameServer.TireMax - 1;

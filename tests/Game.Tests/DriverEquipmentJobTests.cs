@@ -2,43 +2,12 @@ using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
-public class DriverEquipmentJobTests : EngineTest
+public class DriverEquipmentJobTests : ServerTest
 {
-	GameServer m_Server = GameServer.Start(0);
-	readonly Glocalization.ServerData m_Settings = Glocalization.instance.server;
-
-	public DriverEquipmentJobTests()
+	// The lobby with its first popup closed.
+	static void EnterLobbyPages()
 	{
-		Glocalization.instance.server = new Glocalization.ServerData
-		{
-			httpServerIP = m_Server.baseUrl,
-			secureHttpServerIP = m_Server.baseUrl,
-			logServerIP = m_Server.baseUrl + "/log/",
-			logGameCode = m_Settings.logGameCode,
-			channeldCode = m_Settings.channeldCode,
-		};
-		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-	}
-
-	public override void Dispose()
-	{
-		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
-		Glocalization.instance.server = m_Settings;
-		m_Server.Dispose();
-		base.Dispose();
-	}
-
-	// The lobby as the player reaches it: the title's download done, then the lobby scene, which
-	// signs in and loads the lobby data itself; the lobby's first popup closed.
-	static void EnterLobby()
-	{
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() =>
-		{
-			AssetBundleManager.instance.Init();
-			return AssetBundleManager.instance.isCompletePatchResource;
-		}, 20f));
-		EngineHost.LoadScene("Lobby");
+		EnterLobby();
 		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null, 15f));
 		Host.Execute("send AttendEventPop OnExit");
 	}
@@ -84,7 +53,7 @@ public class DriverEquipmentJobTests : EngineTest
 	{
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
 		a.trophy = 150;
-		EnterLobby();
+		EnterLobbyPages();
 		Open("DriverTab", "DriverUnit");
 		Assert.True(Shows("DriverTitle: Char1"));
 
@@ -109,7 +78,7 @@ public class DriverEquipmentJobTests : EngineTest
 	public void ARandomDriverIsDrawnDrawnAgainSeatedAndTakenOut()
 	{
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
-		EnterLobby();
+		EnterLobbyPages();
 		Open("DriverTab", "DriverUnit");
 		long gold = a.gold;
 
@@ -135,7 +104,7 @@ public class DriverEquipmentJobTests : EngineTest
 	{
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
 		a.trophy = 300;
-		EnterLobby();
+		EnterLobbyPages();
 		Open("DriverTab", "DriverUnit");
 
 		// One driver is not enough to trade.
@@ -169,7 +138,7 @@ public class DriverEquipmentJobTests : EngineTest
 	{
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
 		a.trophy = 10;
-		EnterLobby();
+		EnterLobbyPages();
 		OpenEquipment();
 		long gold = a.gold;
 		Assert.True(Shows("m_equipitemCount: 0/20"));
@@ -197,7 +166,7 @@ public class DriverEquipmentJobTests : EngineTest
 	{
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
 		GameServer.Equip wheel = Item(a, 1), score = Item(a, 2);
-		EnterLobby();
+		EnterLobbyPages();
 		OpenEquipment();
 		long trophy = a.trophy;
 		Assert.True(Shows("m_equipitemCount: 2/20"));
@@ -228,7 +197,7 @@ public class DriverEquipmentJobTests : EngineTest
 		GameServer.Account a = m_Server.CreateAccount("editor_user");
 		Item(a, 1);
 		Item(a, 2);
-		EnterLobby();
+		EnterLobbyPages();
 		OpenEquipment();
 		long gold = a.gold;
 
@@ -257,7 +226,7 @@ public class DriverEquipmentJobTests : EngineTest
 		a.inventorySpace = 2;
 		Item(a, 1);
 		Item(a, 2);
-		EnterLobby();
+		EnterLobbyPages();
 		OpenEquipment();
 		Ok("Equip item inven full guide.");
 		long gold = a.gold, trophy = a.trophy;
