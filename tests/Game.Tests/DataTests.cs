@@ -30,6 +30,14 @@ public class DataTests : EngineTest
 		Assert.Equal(0, db.turningCostDB.GetTurningCost(CRSystem.eCarClassType.B, CRSystem.eTurningType.Accel, 3));
 		Assert.Equal(30000, db.upgradeCostDB.GetUpgradeCost(car.GetUserNextLevelClassType()));
 		Assert.Equal(8, db.infoDB.GetCarContainer().Count);
+
+		// The race's rival of each stage is drawn from the rival cars of that class or a lower one.
+		foreach (int stage in EnemyRivalMaker.ms_RivalClassStage)
+		{
+			List<CarDynamicData> rivals;
+			CarInfoManager.instance.GetRivalCarDataByClass((CRSystem.eCarClassType)(4 - stage), out rivals);
+			Assert.NotEmpty(rivals);
+		}
 	}
 
 	[Fact]
