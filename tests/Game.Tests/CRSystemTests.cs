@@ -6,11 +6,6 @@ using Xunit;
 [Collection("engine")]
 public class CRSystemTests : ServerTest
 {
-	public CRSystemTests()
-	{
-		CRSystem.instance = null;
-	}
-
 	static T Send<T>(NetQuery.NetQueryData query, bool isCrypto) where T : NetRecive.NetReciveData
 	{
 		NetDispatcherResult result = new NetDispatcherResult();

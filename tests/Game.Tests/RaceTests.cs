@@ -6,9 +6,9 @@ using Xunit;
 [Collection("engine")]
 public class RaceTests : ServerTest
 {
+	// The cars a race of another test left listed.
 	public RaceTests()
 	{
-		CRSystem.instance = null;
 		Car.carList.Clear();
 	}
 
