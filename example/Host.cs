@@ -503,13 +503,17 @@ public static class Host
 				target.gameObject.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : null);
 				return string.Empty;
 			}
+			case "back":
+				// The device's back key, read on the next frame.
+				EngineHost.KeysUp.Add(KeyCode.Escape);
+				return string.Empty;
 			case "screen":
 				return Screen();
 			case "quit":
 				Application.Quit();
 				return string.Empty;
 			default:
-				return "commands: wait <seconds> | tap <Component> | send <Component> <Method> [arg] | screen | quit\n";
+				return "commands: wait <seconds> | tap <Component> | send <Component> <Method> [arg] | back | screen | quit\n";
 		}
 	}
 

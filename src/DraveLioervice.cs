@@ -46,12 +46,7 @@ public class DraveLioervice
 				
 				// StartUp runs right after construction so the plugin sender exists before any
 				// public call; every public call checks for a null sender anyway.
-				// The game's own editor and custom social platforms get the editor service.
-				SocialPlatformDefines.eSocialPlatform e = Glocalization.instance.socialPlatform;
-				if(e == SocialPlatformDefines.eSocialPlatform.EditorMode || e == SocialPlatformDefines.eSocialPlatform.CustomMode)
-					ms_Instance = new DraveLioervice_Editor();
-				else
-					ms_Instance = new DraveLioervice();
+				ms_Instance = new DraveLioervice();
 				ms_Instance.StartUp();
 			}
 

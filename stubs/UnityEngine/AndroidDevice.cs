@@ -1,13 +1,20 @@
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	// Stand-in for the Android device's Java side behind the game's JavaPluginMainActivity: a device
-	// with no cheat tool. It answers the calls the game reads ("osPlatform", "draveLioervice") and
-	// sends back, by object name as UnitySendMessage does, the callbacks the game's receivers wait
-	// for. Every other call does nothing and answers the type's default.
+	// with no cheat tool. It answers the calls the game reads ("osPlatform", "draveLioervice"), shows
+	// its web views, dialogs and exit popup on standard output, and sends back, by object name as
+	// UnitySendMessage does, the callbacks the game's receivers wait for. Every other call does
+	// nothing and answers the type's default.
 	public static class AndroidDevice
 	{
 		// The version of the installed app, as the package reports it.
 		public static string AppVersion = "1.0.0";
+
+		// The addresses of the web views on the screen.
+		public static readonly List<string> WebViews = new List<string>();
 
 		public static object Answer(string className, string methodName, object[] args)
 		{
@@ -23,8 +30,25 @@ namespace UnityEngine
 				case "osPlatform.GetAppVersion":
 					return AppVersion;
 				case "osPlatform.SystemAlertDialog":
-					// The player presses the dialog's OK button.
+					// The dialog shows its title and text; the player presses its OK button.
+					Console.WriteLine("[dialog] " + args[0] + ": " + args[1] + " [" + args[2] + "]");
 					UnitySendMessage((string)args[3], (string)args[4], string.Empty);
+					return null;
+				case "osPlatform.CreateWebView":
+					// The page is shown at its address until the game destroys its view.
+					WebViews.Add((string)args[4]);
+					Console.WriteLine("[web view] " + args[4] + (args[5] == null ? string.Empty : " (post " + args[5] + ")"));
+					return null;
+				case "osPlatform.DestroyWebView":
+					if (WebViews.Remove((string)args[0]))
+					{
+						Console.WriteLine("[web view closed] " + args[0]);
+					}
+					return null;
+				case "draveLioervice.ShowExitPopup":
+					// The publisher's exit popup; the player chooses to quit.
+					Console.WriteLine("[exit popup] Quit: Do you want to quit the game? [Quit]");
+					UnitySendMessage("OSPlatform_PluginReciver", "QuitApplication", string.Empty);
 					return null;
 				case "draveLioervice.ShowNotice":
 					UnitySendMessage("DraveLioervice_PluginReciver", "OnOkShowNotice", string.Empty);

@@ -64,9 +64,13 @@ public class ShopJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.BestOil) == 5, 5f));
 		Assert.Equal(5, account.items[(int)CRSystem.eItemCode.BestOil]);
 
-		// The coupon page is a web view for this player (the page itself is the device's).
+		// The coupon page is a web view for this player (the page itself is the device's); its exit closes it.
 		Host.Execute("send LobbyShopPage OnCoupon");
-		Assert.NotNull(Host.Find("NoticeUrl"));
+		string coupon = AndroidDevice.WebViews[AndroidDevice.WebViews.Count - 1];
+		Assert.StartsWith("http://coupon-webview.example/coupon/form?couponReq=/", coupon);
+		Host.Execute("send NoticeUrl OnExit");
+		Assert.Null(Host.Find("NoticeUrl"));
+		Assert.DoesNotContain(coupon, AndroidDevice.WebViews);
 		Assert.Empty(EngineHost.Errors);
 	}
 

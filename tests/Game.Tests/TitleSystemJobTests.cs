@@ -77,8 +77,10 @@ public class TitleSystemJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => HTTP_Recv.instance.GetRecvData("HTTP_CheckNotice") != null, 10f));
 		EngineHost.Run(0.2f);
 		Assert.Null(Host.Find("Terms"));
+		Assert.Contains(m_Server.noticeUrl, AndroidDevice.WebViews);
 		title.noticeUrl.checkBox.isChecked = true;
 		Host.Execute("send NoticeUrl OnExit");
+		Assert.DoesNotContain(m_Server.noticeUrl, AndroidDevice.WebViews);
 
 		// The device shows the notice text and the player presses OK; then the sign-in.
 		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 2f));
@@ -196,15 +198,9 @@ public class TitleSystemJobTests : ServerTest
 	{
 		EnterLobbyAndClosePopups();
 
-		// The back key asks the SDK's exit popup; the editor's answers Cancel and the game goes on.
-		EngineHost.KeysUp.Add(KeyCode.Escape);
+		// The back key asks the publisher's exit popup, whose answer is the player's quit.
+		Host.Execute("back");
 		EngineHost.Frame();
-		Assert.Empty(EngineHost.KeysUp);
-		Assert.False(EngineHost.QuitRequested);
-		Assert.True(HTTP.instance.isLogin);
-
-		// The device's popup tells of the player's quit.
-		Host.Execute("send OSPlatformPluginReciver_Android QuitApplication quit");
 		Assert.True(EngineHost.QuitRequested);
 		Assert.False(HTTP.instance.isLogin);
 		Assert.True(Logged(1, 2));
