@@ -647,7 +647,6 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 
 
     #region API_BuyCharacter / public IEnumerator Co_BuyCharacter(WWW www, GameObject sender)
-#if false // WaitForBuyCharacter (Generic_HTTP_Recv.2.cs) is the built copy: this one reads an "enough" flag no reply carries
 
     // 캐릭터 구입하기 - 캐릭터 버튼 2회 눌러서 변경시 실행
     public IEnumerator Co_BuyCharacter(WWW www, GameObject sender)
@@ -707,6 +706,5 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
             sender.SendMessage("NetworkError", SendMessageOptions.DontRequireReceiver);
         }
     }
-#endif
     #endregion
 }

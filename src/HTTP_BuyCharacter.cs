@@ -8,6 +8,7 @@ public class HTTP_BuyCharacter : HTTP_Data {
         token,
         missions,
         remainTrophyCnt,
+        enough,
 
         Count
     };
@@ -39,6 +40,17 @@ public class HTTP_BuyCharacter : HTTP_Data {
         get
         {
             return _getLongData(eType.remainTrophyCnt.ToString());
+        }
+    }
+
+    /// <summary>
+    /// False when the gems or gold do not cover the price.
+    /// </summary>
+    public bool enough
+    {
+        get
+        {
+            return _getBoolData(eType.enough.ToString());
         }
     }
 
