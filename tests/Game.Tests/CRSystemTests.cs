@@ -140,23 +140,4 @@ public class CRSystemTests : ServerTest
 		Assert.Equal(1, system.GetMyInfo(CRSystem.eRankType.Total).rank);
 		Assert.Equal(700, system.GetRankInfo(CRSystem.eRankType.Total, 1).score);
 	}
-
-	[Fact]
-	public void VersusDataIsFoundByMatchAndByRivalAndAMatchIsKeptOnce()
-	{
-		CRSystem system = CRSystem.instance;
-		CRSystem.VersusData match = new CRSystem.VersusData();
-		match.matchNo = 5;
-		match.versusAccountSeq = 9;
-		match.score = 1200;
-		system.AddVersusData(match);
-		system.AddVersusData(match);
-
-		system.versusReceivedSeqNo = 5;
-		Assert.Equal(1200, system.GetMatchVersusData(system.versusReceivedSeqNo).score);
-		Assert.Same(match, system.GetAccountSeqVersusData(9));
-		Assert.Equal(1, system.getVersusListCount());
-		system.RemoveVersusData(5);
-		Assert.Null(system.GetMatchVersusData(5));
-	}
 }

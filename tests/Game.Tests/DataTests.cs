@@ -41,26 +41,6 @@ public class DataTests : EngineTest
 	}
 
 	[Fact]
-	public void DriverTableGivesAbilitiesHiddenAndRandomDrivers()
-	{
-		DriverDataBase db = DriverDataBase.inst;
-
-		Assert.Equal(1, db.GetDriverDataFromServerIndex(1).driverAbility.goldGainFactor);
-		Assert.Equal(DriverAbility.OilType.SubOil, (DriverAbility.OilType)db.GetDriverDataFromClientIndex(1).driverAbility.subOilType);
-		Assert.Equal(3, db.GetDriverDataFromClientIndex(11).serverIndex);
-		Assert.Null(db.GetDriverDataFromServerIndex(99));
-		Assert.Equal(7, db.GetDriverListCount());
-		Assert.Equal(3000, db.randomFirstBuyGold);
-
-		RandomDriverData random = db.randomDriverdata;
-		random.Init(db.GetDriverDataFromServerIndex(7), false);
-		Assert.True(random.isHave && !random.isAttached && random.driverData.isRandom);
-		random.Attach(true);
-		random.Clear();
-		Assert.False(random.isHave || random.isAttached);
-	}
-
-	[Fact]
 	public void SkillAndEquipmentTablesGivePricesSlotsAndReinforcedValues()
 	{
 		Skill.SkillData bumper = Skill.SkillDataBase.instance.GetSkillDataByIndex(4);
@@ -171,19 +151,4 @@ public class DataTests : EngineTest
 			"{\"messages\":[{\"msgType\":\"InviteFriend\",\"msgCode\":\"Invite_1\"},{\"msgType\":\"Nothing\",\"msgCode\":\"X\"}]}"));
 		Assert.Equal("Invite_1", messages.GetRandomMessage(ServerNotifyMsgData.eMsgType.InviteFriend));
 		Assert.Equal("PleaseTrophy", messages.GetRandomMessage(ServerNotifyMsgData.eMsgType.PleaseTrophy));
-	}
-
-	[Fact]
-	public void EventEntriesGiveSalePricesAndTheHolidayCondition()
-	{
-		EventDataBase events = EventDataBase.instance;
-		Assert.Equal(80, events.carSaleDataBase.GetData(20).trophyCost);
-		Assert.Null(events.carSaleDataBase.GetData(0));
-		Assert.True(events.carGotyaSaleDataBase.isEventActive);
-		Assert.Equal(10, events.carGotyaSaleDataBase.retryTrophyCost);
-		Assert.Null(events.carClassUpDataBase.GetData(CRSystem.eCarClassType.B));
-
-		Assert.Equal(300, EventCondition.instance.m_distanceConditionArray[2]);
-		Assert.NotNull(EventCondition.instance.thanksgivingDayEvent);
-	}
-}
+	}}

@@ -67,6 +67,24 @@ public abstract class ServerTest : EngineTest
 		EngineHost.LoadScene("Lobby");
 	}
 
+	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
+	// the mode chosen.
+	protected static Player StartRace(string mode)
+	{
+		EnterLobby();
+		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null && CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total) != null, 15f));
+		Host.Execute("send AttendEventPop OnExit");
+		Host.Execute("tap MyCarHouseTab");
+		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
+		if (mode != null)
+		{
+			Host.Execute("send DriveModeInfo " + mode);
+		}
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
+		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));
+		return Player.instance;
+	}
+
 	// The lobby's automatic popups, closed the way the player closes them (a plain PopUp too: a
 	// player with no ranking reward of last week is told so at each entry).
 	static readonly string[] s_Closers =

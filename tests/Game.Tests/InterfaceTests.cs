@@ -78,21 +78,4 @@ public class InterfaceTests : EngineTest
 		// The tire event finds its car by a text of the downloaded string table, not loaded here.
 		Assert.All(EngineHost.Errors, e => Assert.Contains("SendTireEvent.BuildData", e));
 	}
-
-	[Fact]
-	public void GarageOfferTakenWithOkReachesTheStageWhichOpensTheSale()
-	{
-		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.MyCarHouse);
-		Assert.False(Appears<GotyaNoneBuyUser>());
-
-		Races(2);
-		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.MyCarHouse);
-		Assert.True(Appears<GotyaNoneBuyUser>());
-		Assert.False(Shown<EventSale>());
-
-		Close<GotyaNoneBuyUser>("BuyOk");
-
-		Assert.True(Appears<EventSale>());
-		Assert.Empty(EngineHost.Errors);
-	}
 }

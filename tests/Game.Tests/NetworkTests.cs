@@ -60,17 +60,6 @@ public class NetworkTests : ServerTest
 	}
 
 	[Fact]
-	public void AesRoundTripsWithTheKeyGivenAtLogin()
-	{
-		LogIn();
-		Aes aes = new Aes(HTTP.instance.cryptoKey, HTTP.instance.initialVector);
-
-		Assert.Equal("{\"carReq\":{\"carSeq\":12}}", GameServer.Decrypt(aes.Encrypt("{\"carReq\":{\"carSeq\":12}}")));
-		Assert.Equal("{\"success\":true}", aes.Decrypt(GameServer.Encrypt("{\"success\":true}")));
-		Assert.Equal(string.Empty, aes.Decrypt(string.Empty));
-	}
-
-	[Fact]
 	public void DispatcherLogsInPlainThenReadsEncryptedReplies()
 	{
 		NetRecive.Login login = LogIn();

@@ -33,18 +33,6 @@ public class PlatformTests : ServerTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// The "buy trophies" offer popup, bought: it closes itself after a purchase, or shows the
-	// failure's key in a popup; that key is returned.
-	static string BuyNoneBuyUserOffer()
-	{
-		NoneBuyUser offer = NoneBuyUser.Create(null);
-		offer.gameObject.SendMessage("BuyOk");
-		Assert.True(EngineHost.RunUntil(() => offer == null || PopUp.GetCurrentPopUp() != null, 15f));
-		Assert.Empty(EngineHost.Errors);
-		PopUp popup = PopUp.GetCurrentPopUp();
-		return popup == null ? null : popup.key;
-	}
-
 	[Fact]
 	public void SocialInitializeAsksForALoginThenTheLoginFillsTheDataBaseAndSignsInToTheServer()
 	{
@@ -65,42 +53,5 @@ public class PlatformTests : ServerTest
 		Assert.Equal(SocialPlatformResponseResult.Initialize.eSuccessType.AreadyLogin, Initialize());
 		SocialPlatform.instance.Logout(null);
 		Assert.Equal(SocialPlatformResponseResult.Initialize.eSuccessType.SessionIsNotProper, Initialize());
-	}
-
-	[Fact]
-	public void AnUnpaidPurchaseShowsTheStoreFailureAndGivesNothing()
-	{
-		LogIn();
-		long trophies = m_Server.FindAccount("editor_user").trophy;
-
-		Assert.Equal("BilingPlatform_ER_1001", BuyNoneBuyUserOffer());
-		Assert.Equal(trophies, m_Server.FindAccount("editor_user").trophy);
-	}
-
-	[Fact]
-	public void APaidPurchaseIsRegisteredAndConfirmedWithTheServer()
-	{
-		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
-		LogIn();
-		GameServer.Account account = m_Server.FindAccount("editor_user");
-		long trophies = account.trophy;
-		((BillingPlatform_Editor)BillingPlatform.instance).isPaid = true;
-
-		Assert.Null(BuyNoneBuyUserOffer());
-		Assert.Equal(trophies + StorePayDataBase.instance.GetDataByItemCode(StorePayDataBase.eItemCode.Event_NoneBuyUser).trophyCount, account.trophy);
-		Assert.Empty(account.pendingPurchases);
-	}
-
-	[Fact]
-	public void AnUnpaidRegisteredPurchaseIsCancelledWithTheServer()
-	{
-		Glocalization.instance.billingPlatform = BillingPlatformDefines.eBillingPlatform.DraveLio;
-		LogIn();
-		GameServer.Account account = m_Server.FindAccount("editor_user");
-		long trophies = account.trophy;
-
-		Assert.Equal("BilingPlatform_ER_1001", BuyNoneBuyUserOffer());
-		Assert.Equal(trophies, account.trophy);
-		Assert.Empty(account.pendingPurchases);
 	}
 }

@@ -21,24 +21,6 @@ public class RaceResultJobTests : ServerTest
 		base.Dispose();
 	}
 
-	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
-	// the mode chosen.
-	Player StartRace(string mode)
-	{
-		EnterLobby();
-		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null && CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total) != null, 15f));
-		Host.Execute("send AttendEventPop OnExit");
-		Host.Execute("tap MyCarHouseTab");
-		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
-		if (mode != null)
-		{
-			Host.Execute("send DriveModeInfo " + mode);
-		}
-		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
-		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));
-		return Player.instance;
-	}
-
 	static string Text(string name)
 	{
 		return GameObject.Find(name).GetComponent<UILabel>().text;

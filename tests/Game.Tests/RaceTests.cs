@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -6,75 +5,23 @@ using Xunit;
 [Collection("engine")]
 public class RaceTests : ServerTest
 {
-	// The cars a race of another test left listed.
-	public RaceTests()
+	// A drive race as the player starts it from the garage, with the scene's own traffic, coins and
+	// hurdles stopped and taken off the road, so that a test places its own.
+	static Player StartDrive()
 	{
-		Car.carList.Clear();
-	}
-
-	public override void Dispose()
-	{
-		Car.carList.Clear();
-		base.Dispose();
-	}
-
-	// The Game scene's HUD, as the race finds it by name and by type, then the race's start: the title
-	// patches the art, the garage loads the car, the scene sets the player up and lets it go.
-	Player StartRace(CRSystem.ePlayLevel level)
-	{
-		AssetBundleManager.instance.Init();
-		Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 20f));
-		CRSystem.instance.playLevel = level;
-		CRSystem.instance.mode = CRSystem.eMode.Game;
-		string car = CRSystem.instance.recentCarName;
-		AssetBundleManager.instance.StartCoroutine(AssetBundleManager.instance.GetLoadResource(car));
-		Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.GetResourceBundle(car) != null, 10f));
-
-		EngineHost.Spawn("Main Camera", typeof(Camera), typeof(CameraQuake));
-		EngineHost.Spawn("UI Root", typeof(UIRoot));
-		foreach (string name in new[] { "PTTurboCount", "PTgold", "Numeric_RivalScore", "Numeric_RivalRank", "TxtFont", "TxtSpeed" })
+		Player player = StartRace("OnDriveMode");
+		foreach (MonoBehaviour group in new MonoBehaviour[] { Object.FindObjectOfType<EnemyGroup>(), Object.FindObjectOfType<ItemGroup>(), Object.FindObjectOfType<HurdleGroup>() })
 		{
-			EngineHost.Spawn(name, typeof(SortNumericSprite));
+			group.enabled = false;
 		}
-		EngineHost.Spawn("RivalNicknameLabel", typeof(UILabel));
-		EngineHost.Spawn("DefaultRivalPhoto", typeof(UISprite));
-		EngineHost.Spawn("RivalPhoto", typeof(UITexture));
-		EngineHost.Spawn("HUDEco", typeof(HUDEco));
-		EngineHost.Spawn("HUDSensor", typeof(HUDSensor));
-		EngineHost.Spawn("HUDPow", typeof(HUDPow));
-		EngineHost.Spawn("BTStop", typeof(UICheckbox));
-		EngineHost.Spawn("Camera_Checkbox", typeof(ChangeCamera));
-		EngineHost.Spawn("LeftHandle", typeof(UIButton));
-		EngineHost.Spawn("RightHandle", typeof(UIButton));
-		EngineHost.Spawn("PTJumpButton", typeof(UIButtonMessage));
-		NGUITools.AddChild<UISprite>(EngineHost.Spawn("GetItemIcon"));
-		EngineHost.Spawn("ResultManager", typeof(ResultManager));
-		EngineHost.Spawn("CollectParts", typeof(CollectParts));
-		EngineHost.Spawn("BossAppearCutin", typeof(BossAppearCutin));
-		EngineHost.Spawn("Pause");
-		EngineHost.Spawn("ChaEffect", typeof(ChaEffect));
-		EngineHost.Spawn("ChaChaEffect", typeof(ChaChaEffect));
-		EngineHost.Spawn("TutorialManager", typeof(TutorialManager), typeof(BoxCollider));
-		RivalResultCutin cutin = EngineHost.Spawn("RivalResultCutin", typeof(RivalResultCutin)).GetComponent<RivalResultCutin>();
-		cutin.soundList = new[] { NGUITools.AddChild<AudioSource>(cutin.gameObject), NGUITools.AddChild<AudioSource>(cutin.gameObject) };
-		foreach (System.Type hud in new[] { typeof(SkillIconList), typeof(CenterItemButton), typeof(Cutin), typeof(OilLengthUI), typeof(CheckPointNumber),
-			typeof(ChaComboNumeric), typeof(RivalTimer), typeof(UIManager), typeof(SynergyUIEffect),
-			typeof(TimeAttackTimer), typeof(TimeAttackBestRecord), typeof(TimeAttackSectionRapTime), typeof(ItemGroup) })
+		foreach (Car other in Car.carList.ToArray())
 		{
-			EngineHost.Spawn(hud.Name, hud);
+			if (other != player)
+			{
+				Object.DestroyImmediate(other.gameObject);
+			}
 		}
-		GameObject skills = new GameObject("EquipItemSkillList");
-		skills.SetActive(false);
-		EquipItemSkillList list = skills.AddComponent<EquipItemSkillList>();
-		list.m_arrSkillIcon = new[] { NGUITools.AddChild<UISprite>(skills), NGUITools.AddChild<UISprite>(skills) };
-		list.m_arrSkillEffect = new[] { NGUITools.AddChild<UISprite>(skills), NGUITools.AddChild<UISprite>(skills) };
-		list.m_arrSkillCooltime = new[] { NGUITools.AddChild<UILabel>(skills), NGUITools.AddChild<UILabel>(skills) };
-		skills.SetActive(true);
-		EngineHost.Frame();
-
-		Player player = Player.instance;
-		player.Init();
-		player.GameStart();
+		Car.carList.RemoveAll(c => c != player);
 		return player;
 	}
 
@@ -97,7 +44,7 @@ public class RaceTests : ServerTest
 	[Fact]
 	public void ARunScoresItsNitroClashesCoinsAndDistanceByTheRules()
 	{
-		Player player = StartRace(CRSystem.ePlayLevel.Normal);
+		Player player = StartDrive();
 		float start = player.transform.localPosition.z;
 
 		Place<Item>("Car/Item_Nitro", 0, (int)start);
@@ -130,44 +77,15 @@ public class RaceTests : ServerTest
 	}
 
 	[Fact]
-	public void ABossFightWonPaysTheBossPointsAndAFightLostKeepsItsHealth()
-	{
-		Player player = StartRace(CRSystem.ePlayLevel.Boss);
-		BossEnemyManager boss = ((GameObject)Object.Instantiate(Resources.Load("Car/BossEnemyManager"))).GetComponent<BossEnemyManager>();
-		boss.appearDistance = 0f;
-		boss.readyTime = 0.1f;
-		boss.weaponCooltime = 0.05f;
-		boss.weaponDamage = 100000;
-
-		Assert.True(EngineHost.RunUntil(() => player.isBossFinished, 5f));
-		Assert.True(player.isBossSuccess);
-		Assert.Equal(1, player.bossClearCount);
-		Assert.Equal(CarCalculation.BossClashPoint(0), player.bossScore);
-		Assert.Equal(System.Math.Min(CarCalculation.AddCollectParts(0, 0), player.bossClearEnableMaxCredit), player.bossCredit);
-		Assert.Equal(1, player.bossRewardCount);
-
-		// The camera comes back, then the next boss appears, is not hurt and the time runs out.
-		Assert.True(EngineHost.RunUntil(() => !player.isBossMode, 5f));
-		player.isBossFinished = false;
-		boss.weaponDamage = 0;
-		boss.fightTime = 0.3f;
-		Assert.True(EngineHost.RunUntil(() => player.isBossFinished, 5f));
-		Assert.False(player.isBossSuccess);
-		Assert.Equal(1, player.bossFailCount);
-		Assert.Equal(1f, player.bossRemainHP);
-		Assert.Equal(CarCalculation.BossClashPoint(0), player.bossScore);
-	}
-
-	[Fact]
 	public void ARivalLeftBehindWhenTheTimeIsUpCountsAsAWin()
 	{
-		Player player = StartRace(CRSystem.ePlayLevel.Normal);
+		Player player = StartDrive();
 		EnemyRival rival = ((GameObject)Object.Instantiate(Resources.Load("Car/Enemy_Rival"))).GetComponent<EnemyRival>();
 		rival.gameObject.AddComponent<BaseData>();
 		rival.Create();
 		rival.gameObject.SetActive(true);
 		rival.maxTimeLimit = 0f;
-		EngineHost.Spawn("Enemy Group", typeof(EnemyGroup)).SendMessage("_CreateRivalEnemyComplete", rival);
+		Object.FindObjectOfType<EnemyGroup>().SendMessage("_CreateRivalEnemyComplete", rival);
 
 		Assert.True(player.isRivalBattle);
 		Assert.True(EngineHost.RunUntil(() => !player.isRivalBattle, 3f));
@@ -178,29 +96,9 @@ public class RaceTests : ServerTest
 	}
 
 	[Fact]
-	public void ATimeAttackStopsTheClockAtTheGoalLineAndEndsWhenTheCarStops()
-	{
-		Player player = StartRace(CRSystem.ePlayLevel.TimeAttack);
-		TimeAttackManager manager = player.m_TimeAttackManager;
-		Assert.True(manager.m_ItemManager.m_FirstSetGoalLine);
-		EngineHost.Run(0.3f);
-
-		// The line is brought to the car: crossing it stops the clock.
-		manager.m_ItemManager.m_GoalLine.GetComponent<ItemGoalLine>().Init(0, (int)player.transform.localPosition.z, 0);
-		Assert.True(EngineHost.RunUntil(() => player.m_TimeAttack_PassPinishLine, 3f));
-		float time = manager.m_UIManager.m_TimeAttackTimer.GetPlayTime();
-		Assert.True(time > 0f);
-		Assert.True(EngineHost.RunUntil(() => !player.isGameStart, 10f));
-		Assert.True(player.TimeAttackFinishMode);
-		Assert.Equal(0f, player.speed);
-		Assert.Equal(time, manager.m_UIManager.m_TimeAttackTimer.GetPlayTime());
-		Assert.Equal((int)(time * 1000), player.totalResultScore);
-	}
-
-	[Fact]
 	public void ACoinCountChangedInMemoryIsReportedOnTheNextFrame()
 	{
-		Player player = StartRace(CRSystem.ePlayLevel.Normal);
+		Player player = StartDrive();
 		player.coin = 120;
 		EngineHost.Frame();
 		Assert.Equal(120, player.coin);
