@@ -240,21 +240,6 @@ public class TweenAlpha : UITweener
 	}
 }
 
-public class TweenColor : UITweener
-{
-	public Color from = Color.white;
-	public Color to = Color.white;
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		UIWidget w = GetComponent<UIWidget>();
-		if (w != null)
-		{
-			w.color = new Color(Mathf.Lerp(from.r, to.r, factor), Mathf.Lerp(from.g, to.g, factor), Mathf.Lerp(from.b, to.b, factor), Mathf.Lerp(from.a, to.a, factor));
-		}
-	}
-}
-
 public class UISlider : IgnoreTimeScale
 {
 	[SerializeField]

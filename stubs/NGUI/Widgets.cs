@@ -102,10 +102,6 @@ public class UISlicedSprite : UISprite
 {
 }
 
-public class UIFilledSprite : UISprite
-{
-}
-
 public class UITexture : UIWidget
 {
 	public Texture mainTexture { get; set; }

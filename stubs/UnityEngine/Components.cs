@@ -78,7 +78,6 @@ namespace UnityEngine
 		public void Stop(string name) { }
 		public void Sample() { }
 		public bool IsPlaying(string name) => false;
-		public AnimationState CrossFade(string animation) => this[animation];
 
 		// A clip the game names is a blank placeholder of no length where no art was given.
 		public AnimationClip GetClip(string name)
@@ -90,8 +89,6 @@ namespace UnityEngine
 			}
 			return c;
 		}
-
-		public void AddClip(AnimationClip clip, string newName) => m_Clips[newName] = clip;
 
 		public AnimationState this[string name] => new AnimationState { name = name };
 
@@ -133,7 +130,6 @@ namespace UnityEngine
 		public float minSize { get; set; }
 		public float maxSize { get; set; }
 		public Vector3 localVelocity { get; set; }
-		public void ClearParticles() { }
 	}
 
 	public class Renderer : Component
@@ -145,17 +141,12 @@ namespace UnityEngine
 		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 
-	public class MeshRenderer : Renderer
-	{
-	}
-
 	public class Camera : Behaviour
 	{
 		public static Camera main => (Camera)Object.FindObjectOfType(typeof(Camera));
 		public static Camera mainCamera => main;
 
 		public float fieldOfView { get; set; } = 60f;
-		public float orthographicSize { get; set; } = 1f;
 		public bool orthographic { get; set; }
 		public Color backgroundColor { get; set; }
 		public int cullingMask { get; set; } = -1;
@@ -203,15 +194,6 @@ namespace UnityEngine
 		public int height { get; set; }
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-	}
-
 	public class Material : Object
 	{
 		public Material(Shader shader)
@@ -230,7 +212,6 @@ namespace UnityEngine
 		public Texture mainTexture { get; set; }
 		public Color color { get; set; } = Color.white;
 		public void SetColor(string propertyName, Color color) => this.color = color;
-		public void SetTexture(string propertyName, Texture texture) => mainTexture = texture;
 	}
 
 	public static class Gizmos

@@ -31,8 +31,6 @@ namespace UnityEngine
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.m_MethodName == methodName);
 
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.m_Root == routine);
@@ -42,8 +40,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 
 		public void CancelInvoke() => Engine.CancelInvoke(this, null);
 
@@ -66,14 +62,6 @@ namespace UnityEngine
 		{
 			m_Seconds = seconds;
 		}
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
 	}
 
 	public sealed class Coroutine : YieldInstruction

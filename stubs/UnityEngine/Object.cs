@@ -306,10 +306,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
 			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
@@ -329,23 +325,6 @@ namespace UnityEngine
 				}
 			}
 			return taken;
-		}
-
-		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool taken = false;
-			for (Transform t = m_Transform; t != null; t = t.parent)
-			{
-				taken |= Engine.Deliver(t.gameObject, methodName, value);
-			}
-			if (!taken && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-			}
 		}
 
 		public static GameObject Find(string name)
@@ -387,8 +366,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -449,12 +426,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName) => m_GameObject.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => m_GameObject.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, parameter, options);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, value, options);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
 	}
 
 	public enum SendMessageOptions
@@ -585,26 +556,6 @@ namespace UnityEngine
 		public int childCount => m_Children.Count;
 		public int GetChildCount() => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];
-
-		public void DetachChildren()
-		{
-			foreach (Transform t in m_Children.ToArray())
-			{
-				t.parent = null;
-			}
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-			{
-				if (ReferenceEquals(t, parent))
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 
 		// A name, or a path of names separated by '/'.
 		public Transform Find(string name)

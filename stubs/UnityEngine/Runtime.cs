@@ -234,19 +234,11 @@ namespace UnityEngine
 		public static string GetString(string key) => GetString(key, string.Empty);
 		public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
-		public static bool HasKey(string key) => Values.ContainsKey(key);
 
 		public static void DeleteKey(string key)
 		{
 			Values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
 			Save();
 		}
 	}
@@ -290,14 +282,8 @@ namespace UnityEngine
 		public static bool multiTouchEnabled { get; set; }
 		public static int touchCount => 0;
 		public static Touch[] touches => new Touch[0];
-		public static Vector3 mousePosition => Vector3.zero;
 		public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index), "Index out of bounds.");
 		public static bool GetKeyUp(KeyCode key) => EngineHost.KeysUp.Remove(key);
-		public static bool GetKeyDown(KeyCode key) => false;
-		public static bool GetKey(KeyCode key) => false;
-		public static bool GetMouseButton(int button) => false;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
 	}
 
 	public static partial class EngineHost

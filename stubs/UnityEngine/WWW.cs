@@ -137,7 +137,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Texture2D texture => new Texture2D(2, 2) { name = url };
+		public Texture texture => new Texture { name = url };
 
 		public AssetBundle assetBundle
 		{
