@@ -84,7 +84,7 @@ public class GatheringAlphabetEventPopup : PopupBase
 
     private void ShowGatheringAlphabet()
     {
-        // Assumes m_AlphabetSprite has at least s_AlphabetCount entries.
+        // Assumes m_AlphabetSprite has at least GetDropAlphabetCount entries.
         for (int i = 0; i < CRSystem.instance.GetDropAlphabetCount; i++)
         {
             if (CRSystem.instance.GotDropAlphabet[i] == true)

@@ -65,7 +65,7 @@ public class LastWeekRankBG : PopupBase
 			
 			// 「先週の順位」のランキング表示
 			CRSystem.instance.SetPrevRankData();
-			// This must run after BuildPrevRankData, because the list reads the data that call
+			// This must run after SetPrevRankData, because the list reads the data that call
 			// prepares.
 			lastWeekRankScrollList.CreateLastWeekRank();
 			

@@ -63,9 +63,9 @@ public class LobbyDriverPage : NNTabDialogPage
 		// Trading needs at least two owned drivers.
 		if (m_MainUI.haveDriverCount > 1)
 		{
-			// The cap is maxDriver less one for each of drivers 4, 5 and 6 not owned. With
-			// maxDriver 7 and none of them owned, the cap is 4. Owning 4 or more then shows the
-			// buy message instead of the trade pop-up.
+			// The cap is the driver count (CRSystem.Count) less one for each of drivers 4, 5 and 6
+			// not owned. Owning as many as the cap or more then shows the buy message instead of the
+			// trade pop-up.
 			int num = CRSystem.instance.Count;
 			if (!IsHaveDriver(4))
 			{

@@ -380,7 +380,7 @@ public class LoginManager : MonoBehaviour {
 			}
 
 			// >> UserInfo
-			CRSystem.instance.InitDriver(); // 추가 인벤토리 초기화	
+			CRSystem.instance.InitDriver(); // the driver list, from the data base, once
 
 			// The server event control step runs before the user data steps. Its own comment notes
 			// that it can remove data.

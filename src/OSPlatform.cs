@@ -58,8 +58,8 @@ public class OSPlatform {
 			query.Build();
 
 			NetDispatcherResult dispatchResult = new NetDispatcherResult();
-			// Dispatched synchronously so the server sees the logout before the scene reloads or
-			// the app quits.
+			// Started and not waited for: the scene reload or the quit that follows goes on while
+			// the request is out.
 			NetDispatcher.instance.StartCoroutine(NetDispatcher.instance.DispatchSync( query, dispatchResult, true ));
 
 			// 로그아웃 로그
