@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The game's text by key. The texts come from the "StringTable" bundle that the title downloads;
-/// until it has been read, and for a key the table does not hold, Get gives the key itself back.
+/// The game's text by key. The texts come from the table shipped in Resources and then from the
+/// "StringTable" bundle that the title downloads; for a key the table does not hold, Get gives the
+/// key itself back.
 /// The table is plain text, one "key = text" a line; "\n" in a text stands for a line break.
 /// </summary>
 public class Localization
@@ -26,26 +27,32 @@ public class Localization
 	protected Dictionary<string, string> m_StringTable = null;
 
 	/// <summary>
-	/// Starts an empty table. AssetBundleManager calls this when it is made, before any bundle has
-	/// been downloaded.
+	/// Starts from the table shipped in Resources, so that the title has its texts before any
+	/// bundle has been downloaded. AssetBundleManager calls this when it is made.
 	/// </summary>
 	public void LoadDataBase()
 	{
 		m_StringTable = new Dictionary<string, string>();
+		ReadTable(Resources.Load("StringTable") as TextAsset);
 	}
 
 	/// <summary>
-	/// Reads the downloaded string table into the table. The bundle is opened once; when it is not
+	/// The downloaded string table replaces the table. The bundle is opened once; when it is not
 	/// there (not downloaded, or already read) the table stays as it is.
 	/// </summary>
 	public void SetLanguage()
 	{
-		TextAsset table = AssetBundleManager.instance.GetResourceTextFile("StringTable");
+		ReadTable(AssetBundleManager.instance.GetResourceTextFile("StringTable"));
+	}
+
+	void ReadTable(TextAsset table)
+	{
 		if (table == null)
 		{
 			return;
 		}
 
+		m_StringTable = new Dictionary<string, string>();
 		string[] lines = table.text.Split('\n');
 		for (int i = 0; i < lines.Length; ++i)
 		{

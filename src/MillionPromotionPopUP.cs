@@ -63,9 +63,9 @@ public class MillionPromotionPopUP : PopupBase
 
 		for (int i = 0; i < itemName.Length; ++i)
 		{			
-			// Keys are numbered from 1, for example the first label gets "Million_Event_Item1" or
-			// "Million_Event_Item1_VIP".
-			itemName[i].text = string.Format(_nameFormat.ToString(), i + 1);
+			// Keys are numbered from 1, for example the first label gets the text of
+			// "Million_Event_Item1" or "Million_Event_Item1_VIP".
+			itemName[i].text = Localization.instance.Get(string.Format(_nameFormat.ToString(), i + 1));
 		}
 
 		NNUtil.SetActive(VIPItemGroup, _isVIPReward);

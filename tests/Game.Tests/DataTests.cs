@@ -88,6 +88,51 @@ public class DataTests : EngineTest
 	}
 
 	[Fact]
+	public void EveryTextKeyTheTablesBuildHasAText()
+	{
+		List<string> keys = new List<string>();
+		foreach (DriverData driver in DriverDataBase.inst.GetDriverList())
+		{
+			keys.Add("Char" + (driver.clientIndex + 1));
+			keys.Add("Char" + (driver.clientIndex + 1) + "Exp");
+		}
+		foreach (CarData.InfoDB.CarData car in CarData.CarDataBase.instance.infoDB.GetCarContainer().Values)
+		{
+			keys.Add("CarName_" + car.carName);
+			keys.Add(Skill.SkillDataBase.instance.GetSkillDataByIndex(car.originalSkillIndex).nameCode + "_NoneLv");
+			if (car.synergyDriver > -1)
+			{
+				keys.Add("synergy_" + DriverDataBase.inst.GetDriverDataFromClientIndex(car.synergyDriver).synergyType);
+			}
+			if (car.isMission)
+			{
+				keys.Add(car.missionType.ToString());
+			}
+		}
+		EquipItem.EquipItemDataBase equip = EquipItem.EquipItemDataBase.instance;
+		for (int i = 1; equip.GetEquipItemDataByIndex(i) != null; ++i)
+		{
+			keys.Add(equip.GetEquipItemDataByIndex(i).itemName);
+			keys.Add(equip.GetEquipItemDataByIndex(i).mainOption.Description);
+			keys.Add(EquipItemDefines.GetUnitCode(equip.GetEquipItemDataByIndex(i).mainOption.unitType));
+		}
+		for (int i = 1; equip.GetSubOptionByIndex(i) != null; ++i)
+		{
+			keys.Add(equip.GetSubOptionByIndex(i).description);
+			keys.Add(EquipItemDefines.GetUnitCode(equip.GetSubOptionByIndex(i).unitType));
+		}
+		foreach (BossData boss in BossDataBase.instance.m_BossDataList)
+		{
+			keys.Add(boss.name + "_RewardCar");
+		}
+
+		foreach (string key in keys)
+		{
+			Assert.NotEqual(key, Localization.instance.Get(key));
+		}
+	}
+
+	[Fact]
 	public void ItemTableTurnsServerNumbersIntoItemCodes()
 	{
 		List<CRSystem.eItemCode> codes;

@@ -55,7 +55,7 @@ public class DriverEquipmentJobTests : ServerTest
 		a.trophy = 150;
 		EnterLobbyPages();
 		Open("DriverTab", "DriverUnit");
-		Assert.True(Shows("DriverTitle: Char1"));
+		Assert.True(Shows("DriverTitle: Handol"));
 
 		// Mike costs 200 trophies: the player is sent to the trophy shop instead.
 		Host.Execute("send DriverUnit OnChoiceDriver_2");
@@ -64,13 +64,13 @@ public class DriverEquipmentJobTests : ServerTest
 		ShopTrophy.ReleaseObject();
 
 		Host.Execute("send DriverUnit OnChoiceDriver_1");
-		Ok("Buy char: Char2");
-		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Shows("DriverTitle: Char2") && Shows("MyTrophy: 50"), 5f));
+		Ok("Buy char: Reica");
+		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Shows("DriverTitle: Reica") && Shows("MyTrophy: 50"), 5f));
 		Assert.Equal(2, a.selectedCharacterNo);
 		Assert.Equal(50, a.trophy);
 
 		Host.Execute("send DriverUnit OnChoiceDriver_0");
-		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Shows("DriverTitle: Char1"), 5f));
+		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Shows("DriverTitle: Handol"), 5f));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -87,7 +87,7 @@ public class DriverEquipmentJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => Host.Find("UIRandomDriver") != null && Loading.currentLoading == null, 5f));
 		Host.Execute("send UIRandomDriver OnRebuyCharacter");
 		Assert.True(EngineHost.RunUntil(() => a.gold == gold - 3000 - 3000 && Loading.currentLoading == null, 5f));
-		string name = "Char" + (DriverDataBase.inst.GetDriverDataFromServerIndex(a.randomDriverNo - 1).clientIndex + 1);
+		string name = Localization.instance.Get("Char" + (DriverDataBase.inst.GetDriverDataFromServerIndex(a.randomDriverNo - 1).clientIndex + 1));
 		Assert.True(Shows("popupDesc: You got " + name + "!"));
 
 		Host.Execute("send UIRandomDriver OnDecisionCharacter");
@@ -95,7 +95,7 @@ public class DriverEquipmentJobTests : ServerTest
 
 		// Choosing the seated normal driver again takes the random one out.
 		Host.Execute("send DriverUnit OnChoiceDriver_0");
-		Assert.True(EngineHost.RunUntil(() => a.randomCharacterNo == 0 && Shows("DriverTitle: Char1"), 5f));
+		Assert.True(EngineHost.RunUntil(() => a.randomCharacterNo == 0 && Shows("DriverTitle: Handol"), 5f));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -112,7 +112,7 @@ public class DriverEquipmentJobTests : ServerTest
 		Ok("Dont try trade character.");
 
 		Host.Execute("send DriverUnit OnChoiceDriver_1");
-		Ok("Buy char: Char2");
+		Ok("Buy char: Reica");
 		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Loading.currentLoading == null, 5f));
 		Host.Execute("send DriverUnit OnChoiceDriver_0");
 		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Loading.currentLoading == null, 5f));
@@ -128,7 +128,7 @@ public class DriverEquipmentJobTests : ServerTest
 		Assert.Equal("2,3", string.Join(",", a.drivers));
 		Assert.Equal(3, a.selectedCharacterNo);
 		Assert.Equal(300 - 100 - 200, a.trophy);
-		Assert.True(Shows("DriverTitle: Char3"));
+		Assert.True(Shows("DriverTitle: Mike"));
 		Assert.False(CRSystem.instance.driverList[0].haveDriver);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -152,11 +152,11 @@ public class DriverEquipmentJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => EquipItemGotchaSuccessPopup.ms_Instance != null && EquipItemGotchaSuccessPopup.ms_Instance.OkBtnObj.activeSelf, 5f));
 		Assert.Single(a.equips);
 		Assert.Equal(gold - 5000, a.gold);
-		Assert.True(Shows("equipItemName: " + a.equips[0].name));
+		Assert.True(Shows("equipItemName: " + Localization.instance.Get(a.equips[0].name)));
 
 		// Its OK shows the item in the list and offers the next draw.
 		Host.Execute("send EquipItemGotchaSuccessPopup OnOK");
-		Assert.True(Shows("m_equipitemCount: 1/20") && Shows("itemName: " + a.equips[0].name));
+		Assert.True(Shows("m_equipitemCount: 1/20") && Shows("itemName: " + Localization.instance.Get(a.equips[0].name)));
 		Assert.NotNull(Host.Find("EquipItemGotchaPopup"));
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -215,7 +215,7 @@ public class DriverEquipmentJobTests : ServerTest
 		Assert.Equal(gold - 500, a.gold);
 
 		Host.Execute("send ReinforceResultPopup OnExit");
-		Assert.True(EngineHost.RunUntil(() => Shows("m_equipitemCount: 1/20") && Shows("itemName: " + a.equips[0].name + " +1"), 5f));
+		Assert.True(EngineHost.RunUntil(() => Shows("m_equipitemCount: 1/20") && Shows("itemName: " + Localization.instance.Get(a.equips[0].name) + " +1"), 5f));
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -34,7 +34,7 @@ public class EventJobTests : ServerTest
 		Assert.Equal("x3", days[1].m_ItemNumberLabel.text);
 		Assert.True(days[0].m_Stamp.activeSelf);
 		Assert.False(days[1].m_Stamp.activeSelf);
-		Assert.Equal("Attend reward explain: itemcodeName3, 1000", Object.FindObjectOfType<AttendRewardPop>().m_RewardExplain.text);
+		Assert.Equal("Today's reward: Gold x1000", Object.FindObjectOfType<AttendRewardPop>().m_RewardExplain.text);
 		Assert.Equal(2, AttendDataBase.instance.m_AttendResultCode);
 		Assert.Equal(1, m_Account.attendDay);
 		Assert.Empty(EngineHost.Errors);
@@ -78,7 +78,7 @@ public class EventJobTests : ServerTest
 		Assert.True(Reach<SendTireEvent>());
 		Assert.True(Reach<RecvGiftNotify>());
 		Assert.True(Reach<PushEquipmentGotyaPop>());
-		Assert.Equal("You got gotchaItem_101.", Object.FindObjectOfType<PushEquipmentGotyaPop>().gotyaItemName.text);
+		Assert.Equal("You got Equipment.", Object.FindObjectOfType<PushEquipmentGotyaPop>().gotyaItemName.text);
 
 		Host.Execute("send PushEquipmentGotyaPop OnGiftPage");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMailBoxAndInvitePage") != null, 2f));
@@ -126,7 +126,7 @@ public class EventJobTests : ServerTest
 		MillionPromotionPopUP promotion = Object.FindObjectOfType<MillionPromotionPopUP>();
 		Assert.True(promotion.VIPItemGroup.activeSelf);
 		Assert.False(promotion.ItemGroup.activeSelf);
-		Assert.Equal("Million_Event_Item1_VIP", promotion.itemName[0].text);
+		Assert.Equal("VIP promotion item 1", promotion.itemName[0].text);
 		Host.Execute("send MillionPromotionPopUP OnExit");
 		Assert.False(EventDataBase.instance.eventMillionPromotionDataBase.isEventActive);
 		Assert.True(Settle());

@@ -30,17 +30,17 @@ public class SettingsTests : EngineTest
 	}
 
 	[Fact]
-	public void TextComesFromTheStringTableTheTitleDownloads()
+	public void TextComesFromTheShippedTableAndThenTheDownloadedOne()
 	{
 		using (GameServer server = GameServer.Start(0))
 		{
 			AssetBundleManager.instance.cdnReleaseURL_Android = server.baseUrl;
-			Assert.Equal("RetryNetworkError", Localization.instance.Get("RetryNetworkError"));
+			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
 
 			AssetBundleManager.instance.Init();
 			Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 20f));
 
-			Assert.Equal("The network connection failed. Try again?", Localization.instance.Get("RetryNetworkError"));
+			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
 			Assert.Equal("NoSuchKey", Localization.instance.Get("NoSuchKey"));
 		}
 	}

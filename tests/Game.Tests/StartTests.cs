@@ -12,7 +12,7 @@ public class StartTests : ServerTest
 		// The logo, the title animation, the download, the service check, and the social sign-in,
 		// which asks a new player to accept the terms.
 		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
-		Assert.Equal("The network connection failed. Try again?", Localization.instance.Get("RetryNetworkError"));
+		Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
 
 		Host.Execute("send Terms OnOkTerms");
 		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
@@ -34,7 +34,7 @@ public class StartTests : ServerTest
 
 		AssetBundleManager.instance.Init();
 		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null, 10f));
-		Assert.Equal("RetryNetworkError", PopUp.GetCurrentPopUp().key);
+		Assert.Equal("The download failed. Yes quits the game, No tries again.", PopUp.GetCurrentPopUp().key);
 
 		m_Server = GameServer.Start(port);
 		Host.Execute("send PopUp OnCancelClick");
