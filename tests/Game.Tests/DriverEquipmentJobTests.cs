@@ -59,7 +59,7 @@ public class DriverEquipmentJobTests : ServerTest
 
 		// Mike costs 200 trophies: the player is sent to the trophy shop instead.
 		Host.Execute("send DriverUnit OnChoiceDriver_2");
-		Ok("Short trophy");
+		Ok("Not enough trophies. Buy trophies?");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("ShopTrophy") != null, 5f));
 		ShopTrophy.ReleaseObject();
 
@@ -145,7 +145,7 @@ public class DriverEquipmentJobTests : ServerTest
 
 		Host.Execute("send LobbyEquipmentPage OnEquipmentGotchaPop");
 		Host.Execute("send EquipItemGotchaPopup OnPremiumGotcha");
-		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: Short trophy"), 5f));
+		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: Not enough trophies. Buy trophies?"), 5f));
 		Host.Execute("send PopUp OnCancelClick");
 
 		Host.Execute("send EquipItemGotchaPopup OnGoldGotcha");
