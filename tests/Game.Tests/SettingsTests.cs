@@ -7,6 +7,22 @@ using Xunit;
 public class SettingsTests : EngineTest
 {
 	[Fact]
+	public void TextComesFromTheShippedTableAndThenTheDownloadedOne()
+	{
+		using (GameServer server = GameServer.Start(0))
+		{
+			AssetBundleManager.instance.cdnReleaseURL_Android = server.baseUrl;
+			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
+
+			AssetBundleManager.instance.Init();
+			Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 20f));
+
+			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
+			Assert.Equal("NoSuchKey", Localization.instance.Get("NoSuchKey"));
+		}
+	}
+
+	[Fact]
 	public void SyncReciverWaitsForItsAnswer()
 	{
 		ResponseSyncReciver reciver = ResponseSyncReciver.MakeInstance();

@@ -17,7 +17,7 @@ public class StartTests : ServerTest
 		Assert.Equal(new Vector3(-186f, 174f, 0f), anim.transform.localPosition);
 		Assert.Equal("Title_season3_04", anim.subTitle.subTitleB.spriteName);
 		Assert.Equal(new Vector3(45f, -51f, 0f), anim.subTitle.subTitleB.transform.localPosition);
-		Assert.Equal("The network connection failed. Try again?", Localization.instance.Get("RetryNetworkError"));
+		Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
 
 		Host.Execute("send Terms OnOkTerms");
 		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
@@ -39,7 +39,7 @@ public class StartTests : ServerTest
 
 		AssetBundleManager.instance.Init();
 		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null, 10f));
-		Assert.Equal("RetryNetworkError", PopUp.GetCurrentPopUp().key);
+		Assert.Equal("The download failed. Yes quits the game, No tries again.", PopUp.GetCurrentPopUp().key);
 
 		m_Server = GameServer.Start(port);
 		Host.Execute("send PopUp OnCancelClick");
