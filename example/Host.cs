@@ -133,8 +133,22 @@ public static class Host
 		{
 			terms.posObject[i] = Node(((Terms.ePos)i).ToString(), terms.gameObject);
 		}
+		// Its two check boxes and its OK button (touchable once both are ticked) send to it.
+		Plain(new[] { terms.checkButton1, terms.checkButton2 });
+		terms.checkButton1.eventReceiver = Link(terms.checkButton1.eventReceiver, terms.gameObject);
+		terms.checkButton1.functionName = "OnCheck1";
+		terms.checkButton2.eventReceiver = Link(terms.checkButton2.eventReceiver, terms.gameObject);
+		terms.checkButton2.functionName = "OnCheck2";
+		terms.okButton.gameObject.AddComponent<BoxCollider>();
+		UIButtonMessage ok = terms.okButton.gameObject.AddComponent<UIButtonMessage>();
+		ok.target = Link(ok.target, terms.gameObject);
+		ok.functionName = "OnOkTerms";
 		terms.gameObject.SetActive(false);
 		title.m_AcceptTermsDialog = Link(title.m_AcceptTermsDialog, terms);
+
+		// The buttons shown when the sign-in fails: play as a guest, or sign in again.
+		title.m_GuestPlayButton = Link(title.m_GuestPlayButton, Buttons<UIButton>(ui, title, "OnClickGuestPlay")[0]);
+		title.m_SocialPlayButton = Link(title.m_SocialPlayButton, Buttons<UIButton>(ui, title, "OnClickSocialPlay")[0]);
 
 		title.contentsGauge.gameObject.SetActive(false);
 		title.version.gameObject.AddComponent<VersionLabel>();

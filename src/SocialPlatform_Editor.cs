@@ -5,7 +5,7 @@ using UnityEngine;
 /// answered at once, so a caller that passes no handle can read SocialPlatformDataBase right after
 /// the call. The local user and friends come from the settings text "SocialPlatform_Editor"
 /// (Resources/SocialPlatform_Editor.json). A sign-in is remembered on the device until logout, as
-/// the SDK keeps its session.
+/// the SDK keeps its session. With no userID in the settings there is no user: the sign-in fails.
 /// </summary>
 public class SocialPlatform_Editor : SocialPlatform
 {
@@ -27,7 +27,7 @@ public class SocialPlatform_Editor : SocialPlatform
 		base.Initialize(handle);
 
 		SocialPlatformResponseResult.Initialize.eSuccessType successType = SocialPlatformResponseResult.Initialize.eSuccessType.SessionIsNotProper;
-		if(PlayerPrefs.GetInt(LOGIN_PREFS_KEY) == 1)
+		if(PlayerPrefs.GetInt(LOGIN_PREFS_KEY) == 1 && _HasLocalUser())
 		{
 			successType = SocialPlatformResponseResult.Initialize.eSuccessType.AreadyLogin;
 		}
@@ -41,6 +41,14 @@ public class SocialPlatform_Editor : SocialPlatform
 	{
 		base.Login(handle);
 
+		//설정에 사용자 ID가 없으면 로그인 실패
+		if(!_HasLocalUser())
+		{
+			ResponseResult result = new ResponseResult();
+			result.InitFail();
+			Login_Response(result);
+			return;
+		}
 		PlayerPrefs.SetInt(LOGIN_PREFS_KEY, 1);
 		Login_Response(_MakeSuccess());
 	}
@@ -142,6 +150,11 @@ public class SocialPlatform_Editor : SocialPlatform
 		friendData.profileImageUrl = json.GetString("profileImageUrl");
 		friendData.isSupportedDevice = true;
 		friendData.isMessageBlocked = false;
+	}
+
+	protected bool _HasLocalUser()
+	{
+		return !string.IsNullOrEmpty(m_LocalUser.GetString("userID"));
 	}
 
 	protected ResponseResult _MakeSuccess()

@@ -467,9 +467,15 @@ public class UICamera : MonoBehaviour
 
 	public static void RemoveTouch(int id) => mTouches.Remove(id);
 
-	// A touch of the object: it becomes the selected one and is sent press, release and click.
+	// A touch of the object: it becomes the selected one and is sent press, release and click. A
+	// switched-off collider takes no touch.
 	public static void Tap(GameObject go)
 	{
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled)
+		{
+			return;
+		}
 		MouseOrTouch touch = GetTouch(0);
 		touch.pressed = go;
 		touch.current = go;

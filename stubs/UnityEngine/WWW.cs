@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW: real HTTP to the URL given, run in the background while frames go
-// on. Caching remembers what LoadFromCacheOrDownload fetched; an AssetBundle is a zip of named assets.
+// on. Caching keeps what LoadFromCacheOrDownload fetched in files under EngineHost.DataPath, so a
+// later start finds it; an AssetBundle is a zip of named assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,9 +35,9 @@ namespace UnityEngine
 		{
 			this.url = url;
 			m_CacheKey = cacheKey;
-			if (cacheKey != null && Caching.s_Cache.TryGetValue(cacheKey, out byte[] cached))
+			if (cacheKey != null && File.Exists(Caching.FilePath(cacheKey)))
 			{
-				m_Bytes = cached;
+				m_Bytes = File.ReadAllBytes(Caching.FilePath(cacheKey));
 				m_Task = Task.CompletedTask;
 				return;
 			}
@@ -82,7 +83,8 @@ namespace UnityEngine
 				m_Bytes = body;
 				if (m_Error == null && m_CacheKey != null)
 				{
-					Caching.s_Cache[m_CacheKey] = body;
+					Directory.CreateDirectory(Path.GetDirectoryName(Caching.FilePath(m_CacheKey)));
+					File.WriteAllBytes(Caching.FilePath(m_CacheKey), body);
 				}
 			}
 			catch (Exception e)
@@ -182,13 +184,17 @@ namespace UnityEngine
 
 	public static class Caching
 	{
-		internal static readonly Dictionary<string, byte[]> s_Cache = new Dictionary<string, byte[]>();
+		// One file a download, named by its address and version.
+		internal static string FilePath(string key) => Path.Combine(EngineHost.DataPath, "Cache", Uri.EscapeDataString(key));
 
-		public static bool IsVersionCached(string url, int version) => s_Cache.ContainsKey(url + "#" + version);
+		public static bool IsVersionCached(string url, int version) => File.Exists(FilePath(url + "#" + version));
 
 		public static bool CleanCache()
 		{
-			s_Cache.Clear();
+			if (Directory.Exists(Path.Combine(EngineHost.DataPath, "Cache")))
+			{
+				Directory.Delete(Path.Combine(EngineHost.DataPath, "Cache"), true);
+			}
 			return true;
 		}
 
