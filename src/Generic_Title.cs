@@ -732,6 +732,19 @@ public class Generic_Title : TitlePhase
 		// The loading fade is attached to the object tagged Popup and calls OnFinishFadeEffect on
 		// this object when done.
 		FadeEffect.ShotLoading(popupObject, this.gameObject, "OnFinishFadeEffect", Color.black, 0.0f, 1f, 0.5f, true);
+		// The race's map and car bundles are reserved here, as the lobby's start button does.
+		StartCoroutine(AssetBundleManager.instance.ReserveLoadResourceToGame((MapDataBase.MapType)CRSystem.instance.playLevel));
+	}
+
+	/// <summary>
+	/// The guest's fade has ended: the race loads once its reserved bundles are loaded.
+	/// </summary>
+	private IEnumerator OnFinishFadeEffect()
+	{
+		while (!AssetBundleManager.instance.isCompleteLoading)
+		{
+			yield return null;
+		}
 		Application.LoadLevelAsync("Game");
 	}
 

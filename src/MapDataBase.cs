@@ -53,8 +53,10 @@ public class MapDataBase : MonoBehaviour
 		string themeNameKey = "ThemeName";
 		string loopCountKey = "LoopCount";
 		string tunnelListKey = "TunnelList"; 
-		string jsonData = AssetBundleManager.instance.GetResourceDBFile("MapDB");
-		JSONObject jsonObject = new JSONObject(jsonData);
+		// A guest has no session key to open the downloaded data base: it reads the game's own copy,
+		// as the other data bases are read.
+		JSONObject jsonObject = CRSystem.instance.isGuestLogin ? new JSONDataLoaderFromAssetBundle().LoadJSON(m_EditModePath, m_Filename)
+			: new JSONObject(AssetBundleManager.instance.GetResourceDBFile("MapDB"));
 
 		// Relies on the enum values being consecutive from BackgroundPublic up to MaxMapType; each
 		// name must exist as a key in MapDB.

@@ -32,8 +32,10 @@ namespace Hurdle
 		
 		public void LoadDataBae()
 		{
-			string jsonData = AssetBundleManager.instance.GetResourceDBFile("HurdleDB");
-			JSONObject jsonObject = new JSONObject(jsonData);
+			// A guest has no session key to open the downloaded data base: it reads the game's own
+			// copy, as the other data bases are read.
+			JSONObject jsonObject = CRSystem.instance.isGuestLogin ? new JSONDataLoaderFromAssetBundle().LoadJSON(m_EditModePath, m_Filename)
+				: new JSONObject(AssetBundleManager.instance.GetResourceDBFile("HurdleDB"));
 			JSONObject DBJsonObject = jsonObject.GetJSONObject("HurdleDB");
 
 			// CommonData 불러오기

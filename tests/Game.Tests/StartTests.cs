@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +16,12 @@ public class StartTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
 		Assert.Equal("The network connection failed. Try again?", Localization.instance.Get("RetryNetworkError"));
 
-		Host.Execute("send Terms OnOkTerms");
+		// OK takes a touch only once both boxes are ticked.
+		Host.Execute("tap checkButton1");
+		Host.Execute("tap okButton");
+		Assert.NotNull(Host.Find("Terms"));
+		Host.Execute("tap checkButton2");
+		Host.Execute("tap okButton");
 		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
 		Host.Execute("tap Title");
 
@@ -23,6 +30,19 @@ public class StartTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby" && (account = m_Server.FindAccount("editor_user")) != null
 			&& Host.Screen().Contains("MyMoney: " + account.gold + "\n") && Host.Screen().Contains("MyTrophy: " + account.trophy + "\n"), 30f));
 		Assert.Null(Loading.currentLoading);
+		Assert.Empty(EngineHost.Errors);
+
+		// A second start finds the downloads in the data folder and the sign-in remembered.
+		string cache = Path.Combine(EngineHost.DataPath, "Cache");
+		DateTime[] written = Array.ConvertAll(Directory.GetFiles(cache), File.GetLastWriteTimeUtc);
+		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
+		EngineHost.Reset();
+		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 30f));
+		Host.Execute("tap Title");
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby", 15f));
+		Assert.Equal(written, Array.ConvertAll(Directory.GetFiles(cache), File.GetLastWriteTimeUtc));
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -89,24 +89,34 @@ public class TitleSystemJobTests : ServerTest
 	}
 
 	[Fact]
-	public void AGuestStartsARaceWithoutSigningInAndEachDayCountsAfresh()
+	public void AGuestRacesWithoutSigningInToTheGuestEndAndEachDayCountsAfresh()
 	{
 		GamePrefs.instance.guestLastPlayDay = DateTime.Now.AddDays(-1).Day;
 		GamePrefs.instance.guestPlayCount = Glocalization.instance.spec.allowGuestPlayCount;
 		Host.Start();
-		EngineHost.Frame();
 
-		// The guest button (shown when the social sign-in fails; the editor's never does).
+		// The guest button, which shows after the title's download when the sign-in fails.
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
 		Host.Execute("send Title OnClickGuestPlay");
 		Assert.Equal(0, GamePrefs.instance.guestPlayCount);
 		Host.Execute("send PopUp OnOkClick");
-		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 3f));
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game" && Player.instance.isGameStart, 5f));
 		Assert.Equal(1, GamePrefs.instance.guestPlayCount);
 		Assert.Equal(DateTime.Now.Day, GamePrefs.instance.guestLastPlayDay);
 		Assert.True(CRSystem.instance.isGuestLogin);
-		Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
 		Assert.False(HTTP.instance.isLogin);
-		// The race itself does not start: see the report (no bundles loaded, hurdle data unreadable).
+
+		// The race runs on the reserved road and car with the game's own data, and ends with no
+		// server: one guest game fewer is left.
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Background>().GetCurrentMap());
+		Assert.True(Hurdle.HurdleDataBase.instance.GetSectionGroupCount() > 0);
+		Player.instance.oil = 0f;
+		Player.instance.speed = 0f;
+		Assert.True(EngineHost.RunUntil(() => PopupKey() == "GuestLoginMessage", 10f));
+		Assert.Equal(Glocalization.instance.spec.allowGuestPlayCount - 1, PopUp.GetCurrentPopUp().list[0]);
+		Host.Execute("send PopUp OnCancelClick");
+		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Title", 3f));
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
