@@ -15,7 +15,7 @@ public class StartTests : ServerTest
 		// which asks a new player to accept the terms.
 		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
 		// The title animation ended with the logo in its corner and the subtitle's last sprite in place.
-		TitleAnimSequence anim = Object.FindObjectOfType<TitleAnimSequence>();
+		TitleAnimSequence anim = UnityEngine.Object.FindObjectOfType<TitleAnimSequence>();
 		Assert.Equal(new Vector3(-186f, 174f, 0f), anim.transform.localPosition);
 		Assert.Equal("Title_season3_04", anim.subTitle.subTitleB.spriteName);
 		Assert.Equal(new Vector3(45f, -51f, 0f), anim.subTitle.subTitleB.transform.localPosition);
