@@ -48,7 +48,7 @@ public sealed partial class GameServer
 		public string nickName = string.Empty, pictureUrl = string.Empty;
 
 		public long gold = 20000;
-		public long trophy = 50;
+		public long trophy = 500;		// enough to unlock a car, buy a driver and trade one
 		public int tires = TireMax;
 		public DateTime tireClock = DateTime.UtcNow;	// when the next tire started recovering
 
@@ -81,6 +81,7 @@ public sealed partial class GameServer
 		public long raceValue, raceSpent;		// the race under way and the gold spent in it
 		public int playCount;
 		public long totalDistance, maxDistance, maxGold, maxCombo;
+		public readonly Dictionary<int, long> awards = new Dictionary<int, long>();	// ChaChaAwards.eAwards -> the races' total or best
 		public readonly List<int> letters = new List<int>();	// one-based letters of the event word
 		public int wordsMade;
 		public int hiddenBossPoint;
@@ -191,7 +192,7 @@ public sealed partial class GameServer
 	readonly Dictionary<string, Account> m_AccountsByUser = new Dictionary<string, Account>();
 	readonly Random m_Random = new Random();
 	long m_NextSeq = 1000;
-	Account m_WithdrawalRefused, m_Unverified;
+	Account m_WithdrawalRefused;
 
 	/// <summary>The account of a game-server user id, or null before its first login.</summary>
 	public Account FindAccount(string userId)

@@ -79,7 +79,7 @@ public sealed partial class GameServer
 		m_Routes["/shop/billing/raven/register/"] = BillingRegister;
 		m_Routes["/shop/billing/raven/confirm/"] = BillingConfirm;
 		m_Routes["/shop/billing/raven/cancel/"] = r => Set(() => r.account.pendingPurchases.Remove(r.Long("nonce")));
-		m_Routes["/shop/billing/raven/remain/transaction/"] = r => new JsonObject { ["result"] = new JsonArray() };
+		m_Routes["/shop/billing/raven/remain/transaction/"] = RemainTransactions;
 
 		// equipment
 		m_Routes["/user/character/equip/info/"] = EquipList;
@@ -99,8 +99,6 @@ public sealed partial class GameServer
 		m_Routes["/play/ff/"] = FF;
 		m_Routes["/play/game/finish/"] = GameFinish;
 		m_Routes["/TimeAttack/game/finish/"] = TimeAttackFinish;
-		m_Routes["/play/versus/list/"] = r => new JsonObject { ["matches"] = new JsonArray() };
-		m_Routes["/play/versus/giveup/"] = r => new JsonObject();
 		m_Routes["/play/versus/reward/"] = r => new JsonObject { ["rewardFactor"] = "0", ["rewardGold"] = 0, ["remainGoldAmt"] = r.account.gold };
 
 		// rankings
@@ -115,7 +113,7 @@ public sealed partial class GameServer
 		m_Routes["/ladder/reward/"] = LadderReward;
 		m_Routes["/ladder/roulette/resource/"] = RouletteResource;
 		m_Routes["/ladder/roulette/result/get/"] = Roulette;
-		m_Routes["/ladder/roulette/winner/info/"] = r => new JsonObject { ["productList"] = new JsonArray() };
+		m_Routes["/ladder/roulette/winner/info/"] = RouletteWinners;
 
 		// presents
 		m_Routes["/tire/present/list/"] = GiftList;
@@ -238,9 +236,9 @@ public sealed partial class GameServer
 		a.RollWeek();
 		a.RecoverTires(now, TireRecoverySeconds());
 		a.token = 1 + (m_Random.NextInt64() & 0x7fffffffffffL);
-		m_Unverified = a;
 
-		// Attendance: the first login of a day stamps the next day of the board and gives its reward.
+		// Attendance: the first login of a day stamps the next day of the board; its reward goes to
+		// the mailbox as an event present (type 1 tire "001", 2 trophy "002", 3 gold "003").
 		int attendResult = 0;
 		if (a.attendDate != DateTime.Now.Date)
 		{
@@ -248,8 +246,16 @@ public sealed partial class GameServer
 			a.attendDay = a.attendDay % board.Count + 1;
 			a.attendDate = DateTime.Now.Date;
 			JsonObject reward = (JsonObject)board[a.attendDay - 1];
-			Give(a, (int)reward["attend_reward_type"], (int)reward["attend_reward_cnt"]);
+			AddPresent(a, -2, "00" + (int)reward["attend_reward_type"], (int)reward["attend_reward_cnt"]);
 			attendResult = 1;
+		}
+		// The equipment present that waits last, and whether trophies wait in the mailbox.
+		string equipPresent = string.Empty;
+		bool trophyPresent = false;
+		foreach (Present p in a.presents)
+		{
+			equipPresent = p.presentType.StartsWith("1") ? p.presentType : equipPresent;
+			trophyPresent |= p.presentType == "002";
 		}
 
 		return new JsonObject
@@ -260,40 +266,34 @@ public sealed partial class GameServer
 			["blockExpire"] = string.Empty,
 			["attend_resultCode"] = attendResult,
 			["attend_ivalue"] = a.attendDay,
-			["presentTypeCd"] = a.presents.Count > 0 ? a.presents[a.presents.Count - 1].presentType : string.Empty,
+			["presentTypeCd"] = equipPresent,
 			["result"] = new JsonObject
 			{
 				["accountSeq"] = a.accountSeq,
 				["registered"] = registered,
-				["takeTrophy"] = false,
+				["takeTrophy"] = trophyPresent,
 				["newWeek"] = newWeek,
 				["newWeekStart"] = WeekEnd(),
 				["newPresent"] = a.presents.Count > 0,
 				["purchased"] = a.purchased,
-				["awardYN"] = false,
+				["awardYN"] = contents["AwardEventResult"] && a.playCount > 0,
 			},
 		};
 	}
 
 	// The device's security step turns the login token into a string of its own, sent with no account
-	// number: it answers for the account whose token the string holds, else for the last login still
-	// waiting for this step. The answer is the token later requests carry.
+	// number: it answers for the logged-in account whose token the string holds, and refuses any other
+	// string. The answer is the token later requests carry.
 	JsonObject Verifytoken(Request r)
 	{
-		Account a = m_Unverified;
-		foreach (Account other in m_AccountsBySeq.Values)
+		foreach (Account a in m_AccountsBySeq.Values)
 		{
-			if (r.Str("securityToken").Contains(other.token.ToString()))
+			if (a.token != 0 && r.Str("securityToken").Contains(a.token.ToString()))
 			{
-				a = other;
+				return new JsonObject { ["token"] = a.token };
 			}
 		}
-		if (a == null)
-		{
-			return Fail(ServerError);
-		}
-		m_Unverified = null;
-		return new JsonObject { ["token"] = a.token };
+		return Fail(ServerError);
 	}
 
 	// Sent after a login refused with SVC_1002, before any key or account number is known.
@@ -1057,6 +1057,18 @@ public sealed partial class GameServer
 		};
 	}
 
+	// The account's purchases registered and not yet confirmed or cancelled.
+	JsonObject RemainTransactions(Request r)
+	{
+		JsonArray list = new JsonArray();
+		foreach (KeyValuePair<long, string> p in r.account.pendingPurchases)
+		{
+			string[] parts = p.Value.Split('|');
+			list.Add(new JsonObject { ["nonce"] = p.Key, ["marketItemId"] = parts[0], ["targetAccountSeq"] = long.Parse(parts[1]) });
+		}
+		return new JsonObject { ["result"] = list };
+	}
+
 	JsonObject BillingConfirm(Request r)
 	{
 		if (!r.account.pendingPurchases.TryGetValue(r.Long("nonce"), out string purchase))
@@ -1353,7 +1365,8 @@ public sealed partial class GameServer
 		}
 	}
 
-	// Keys are the game's short ones: to/rc score, lo gold, ed distance, mg mode, nc car, bm combo.
+	// Keys are the game's short ones: to/rc score, lo gold, ed distance, mg mode, nc car, bm combo; and
+	// for the awards aa chacha count, wv rivals chased, ch crashes, od cars broken, tp jumps.
 	// The answer gives the gold held after the race and the gold spent in it, under the names the game
 	// reads them by, and the server's time.
 	JsonObject FF(Request r)
@@ -1362,6 +1375,12 @@ public sealed partial class GameServer
 		string mode = r.Str("mg").Length > 0 ? r.Str("mg") : "001";
 		RecordRace(a, mode, Math.Max(r.Long("to"), r.Long("rc")), r.Int("nc"), r.Long("lo"), r.Long("ed"));
 		a.maxCombo = Math.Max(a.maxCombo, r.Long("bm"));
+		string[] awards = { "rc", "ed", "aa", "wv", "lo", "ch", "od", "tp" };
+		int[] totals = { 1, 3, 8, 10, 12, 14, 16, 18 };
+		for (int i = 0; i < awards.Length; i++)
+		{
+			Tally(a, totals[i], awards[i] == "rc" ? Math.Max(r.Long("to"), r.Long("rc")) : r.Long(awards[i]));
+		}
 		return new JsonObject { ["ファンファーレ"] = a.gold, ["エアホーン"] = a.raceSpent, ["認証キー"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), ["cm"] = 0, ["nd"] = a.attendDay, ["ms"] = Missions(a) };
 	}
 
@@ -1519,7 +1538,7 @@ public sealed partial class GameServer
 		return new JsonObject { ["rankingUsers"] = list };
 	}
 
-	// Last week's place among the caller and its friends, once a week.
+	// Last week's place among the caller and its friends, once a week; 0 is first, as the game reads it.
 	JsonObject PrevRankReward(Request r)
 	{
 		Account a = r.account;
@@ -1533,7 +1552,7 @@ public sealed partial class GameServer
 		{
 			return Fail("SVC_8012");
 		}
-		int rank = 1;
+		int rank = 0;
 		HashSet<Account> seen = new HashSet<Account> { a };
 		foreach (JsonNode id in r.Array("friendsUserIds"))
 		{
@@ -1544,7 +1563,7 @@ public sealed partial class GameServer
 			}
 		}
 		a.weekRewardTaken = true;
-		a.trophy += Math.Max(1, 4 - rank);
+		a.trophy += Math.Max(1, 3 - rank);
 		return new JsonObject { ["rank"] = rank };
 	}
 
@@ -1633,11 +1652,32 @@ public sealed partial class GameServer
 		long gold = product == 1 ? 2000 : 0, trophy = product == 2 ? 3 : 0;
 		a.gold += gold;
 		a.trophy += trophy;
+		long seq = NextSeq();
+		m_RouletteWins.Add(new KeyValuePair<Account, JsonObject>(a, new JsonObject
+		{
+			["imgUrl"] = string.Empty, ["productName"] = product == 1 ? "Gold" : "Trophy", ["productGetDate"] = Date(DateTime.UtcNow),
+			["productType"] = product, ["rouletteResultSeq"] = seq,
+		}));
 		return new JsonObject
 		{
 			["deductPoint"] = RoulettePoints, ["remainPoint"] = a.ladderPoint, ["remainGoldAmount"] = a.gold, ["remainTrophyCount"] = a.trophy,
-			["getGold"] = gold, ["getTrophy"] = trophy, ["rouletteResultSeq"] = NextSeq(), ["productNo"] = product, ["productType"] = product,
+			["getGold"] = gold, ["getTrophy"] = trophy, ["rouletteResultSeq"] = seq, ["productNo"] = product, ["productType"] = product,
 		};
+	}
+
+	// The roulette's winners, newest first; a row is shown where its winner agreed to show its profile.
+	readonly List<KeyValuePair<Account, JsonObject>> m_RouletteWins = new List<KeyValuePair<Account, JsonObject>>();
+
+	JsonObject RouletteWinners(Request r)
+	{
+		JsonArray list = new JsonArray();
+		for (int i = m_RouletteWins.Count - 1; i >= 0; i--)
+		{
+			JsonObject win = (JsonObject)m_RouletteWins[i].Value.DeepClone();
+			win["isAgree"] = m_RouletteWins[i].Key.privacyAgree;
+			list.Add(win);
+		}
+		return new JsonObject { ["productList"] = list };
 	}
 
 	// ---------------------------------------------------------------- presents
@@ -1773,7 +1813,12 @@ public sealed partial class GameServer
 		if (best != null)
 		{
 			reply["bestScore"] = new JsonObject { ["carNo"] = best.carNo, ["score"] = best.score, ["chacha"] = 0, ["gold"] = 0, ["carDestory"] = 0, ["distance"] = 0 };
-			reply["myRate"] = "1";
+			int place = 1;
+			foreach (Account other in m_AccountsBySeq.Values)
+			{
+				place += other.grandPrixBest != null && other.grandPrixBest.score > best.score ? 1 : 0;
+			}
+			reply["myRate"] = place.ToString();
 		}
 		return reply;
 	}
@@ -1823,22 +1868,6 @@ public sealed partial class GameServer
 		return list;
 	}
 
-	static void Give(Account a, int type, long count)
-	{
-		if (type == 1)
-		{
-			a.tires += (int)count;
-		}
-		else if (type == 2)
-		{
-			a.trophy += count;
-		}
-		else
-		{
-			a.gold += count;
-		}
-	}
-
 	// A letter of the event word, picked up in a race; each one counts once.
 	JsonObject ObtainLetter(Request r)
 	{
@@ -1866,9 +1895,45 @@ public sealed partial class GameServer
 		return new JsonObject { ["complateValue"] = r.account.wordsMade };
 	}
 
+	// The account's value of one award (ChaChaAwards.eAwards, recordNo) and its place among all
+	// accounts, first 1; the time attack's best time ranks lowest first, no time last.
 	JsonObject AwardMyInfo(Request r)
 	{
-		Record best = CurrentRecord(r.account, "001");
-		return new JsonObject { ["rank_num"] = 0, ["ivalue"] = best == null ? 0 : best.score };
+		int recordNo = r.Int("recordNo");
+		long mine = AwardValue(r.account, recordNo);
+		int place = 1;
+		foreach (Account other in m_AccountsBySeq.Values)
+		{
+			long value = AwardValue(other, recordNo);
+			place += (recordNo == 5 ? value > 0 && (mine == 0 || value < mine) : value > mine) ? 1 : 0;
+		}
+		return new JsonObject { ["rank_num"] = place, ["ivalue"] = mine };
+	}
+
+	long AwardValue(Account a, int recordNo)
+	{
+		switch (recordNo)
+		{
+			case 5:
+				a.best.TryGetValue("003", out Record time);
+				return time == null ? 0 : time.score;
+			case 6:
+				return a.trophy;
+			case 7:
+				return a.maxCombo;
+			case 20:
+				return a.presentedOn.Count;
+		}
+		a.awards.TryGetValue(recordNo, out long value);
+		return value;
+	}
+
+	// What a race adds to an award's total, and to the best of one race, the award numbered next.
+	static void Tally(Account a, int total, long value)
+	{
+		a.awards.TryGetValue(total, out long sum);
+		a.awards[total] = sum + value;
+		a.awards.TryGetValue(total + 1, out long best);
+		a.awards[total + 1] = Math.Max(best, value);
 	}
 }

@@ -148,15 +148,18 @@ public sealed partial class GameServer : IDisposable
 			}
 			if (path.StartsWith("/patch/"))
 			{
+				Console.WriteLine(path);
 				reply = Content(path, context.Request.Url, out contentType);
 			}
 			else if (context.Request.HttpMethod == "GET")
 			{
+				Console.WriteLine(path);
 				contentType = "text/html; charset=utf-8";
 				reply = Encoding.UTF8.GetBytes(WebPage(path, context.Request.Url.Query));
 			}
 			else if (!text.TrimStart().StartsWith("{") && (text.Contains("&") || text.StartsWith("destination=")))
 			{
+				Console.WriteLine(path);
 				contentType = "text/plain";
 				reply = Encoding.UTF8.GetBytes(TakeLog(text));
 			}
@@ -196,6 +199,7 @@ public sealed partial class GameServer : IDisposable
 		}
 		catch (Exception)
 		{
+			Console.WriteLine(path + " SVC_9000");
 			return Fail("SVC_9000").ToJsonString();
 		}
 		JsonObject body = root ?? new JsonObject();
@@ -218,6 +222,8 @@ public sealed partial class GameServer : IDisposable
 		{
 			answer["success"] = true;
 		}
+		// One line a request: its path, and the error code where it is refused.
+		Console.WriteLine(answer["errorCode"] == null ? path : path + " " + answer["errorCode"]);
 		string replyText = answer.ToJsonString();
 		if (plainRequest || s_PlainReplies.Contains(path))
 		{
@@ -230,7 +236,6 @@ public sealed partial class GameServer : IDisposable
 	{
 		if (!m_Routes.TryGetValue(path, out Func<Request, JsonObject> handler))
 		{
-			Console.WriteLine("[GameServer] unknown path " + path + " " + request.body.ToJsonString());
 			return Fail("SVC_9000");
 		}
 		// Every path but these acts for the account of the request's accountSeq and token.

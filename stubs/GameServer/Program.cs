@@ -1,4 +1,5 @@
 // Stand-in for the game's server: the console program. dotnet run --project stubs/GameServer [port]
+// It starts with the state its settings file, settings.json beside it, gives (Settings.cs).
 using System;
 using System.Threading;
 
@@ -10,6 +11,7 @@ static class Program
 		string resources = args.Length > 1 ? args[1] : null;
 		using (GameServer server = GameServer.Start(port, resources))
 		{
+			server.LoadSettings(System.IO.Path.Combine(AppContext.BaseDirectory, "settings.json"));
 			Console.WriteLine("Game server stand-in at " + server.baseUrl + ", data from " + server.resourcesPath + " (Ctrl+C stops it)");
 			ManualResetEvent stop = new ManualResetEvent(false);
 			Console.CancelKeyPress += (sender, e) =>
