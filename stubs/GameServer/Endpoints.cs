@@ -1538,7 +1538,7 @@ public sealed partial class GameServer
 		return new JsonObject { ["rankingUsers"] = list };
 	}
 
-	// Last week's place among the caller and its friends, once a week; 0 is first, as the game reads it.
+	// Last week's place among the caller and its friends, once a week.
 	JsonObject PrevRankReward(Request r)
 	{
 		Account a = r.account;
@@ -1552,7 +1552,7 @@ public sealed partial class GameServer
 		{
 			return Fail("SVC_8012");
 		}
-		int rank = 0;
+		int rank = 1;
 		HashSet<Account> seen = new HashSet<Account> { a };
 		foreach (JsonNode id in r.Array("friendsUserIds"))
 		{
@@ -1563,7 +1563,7 @@ public sealed partial class GameServer
 			}
 		}
 		a.weekRewardTaken = true;
-		a.trophy += Math.Max(1, 3 - rank);
+		a.trophy += Math.Max(1, 4 - rank);
 		return new JsonObject { ["rank"] = rank };
 	}
 
@@ -1914,9 +1914,10 @@ public sealed partial class GameServer
 	{
 		switch (recordNo)
 		{
+			case 2:
 			case 5:
-				a.best.TryGetValue("003", out Record time);
-				return time == null ? 0 : time.score;
+				Record rec = CurrentRecord(a, recordNo == 2 ? "001" : "003");	// the week's best race, best time
+				return rec == null ? 0 : rec.score;
 			case 6:
 				return a.trophy;
 			case 7:

@@ -99,6 +99,7 @@ public class GarageJobTests : ServerTest
 	[Fact]
 	public void TheGarageBrowsesTheCarsRefusesWhatTheTrophiesCannotPayAndBuysACarWithGold()
 	{
+		m_Server.CreateAccount("editor_user").trophy = 50;
 		EnterGarage();
 		AssertShows("CarName_Label: AVEO", "pageCountLabel: 1 / 1");
 
@@ -132,8 +133,9 @@ public class GarageJobTests : ServerTest
 	[Fact]
 	public void TuningToTheTopOpensTheClassUpWhichTheGoldLeftCannotTuneFurther()
 	{
+		m_Server.CreateAccount("editor_user").gold = 21000;
 		EnterGarage();
-		long gold = account.gold;	// the start's and the first day's attendance: 21000
+		long gold = account.gold;
 
 		// J17: each stat three times, each priced by the class and level.
 		Send("send LobbyMyCarHouseMainPage OnUpgrade");

@@ -20,11 +20,12 @@ public class RankMailJobTests : ServerTest
 	}
 
 	// A user plays on another device: its game signs in to the server, which makes its account,
-	// and gives its name.
+	// and gives its name; the day's attendance reward is taken there.
 	GameServer.Account Plays(string userId, string nickName)
 	{
 		Post("/user/auth/login/", new JsonObject { ["userId"] = userId }, true);
 		GameServer.Account account = m_Server.FindAccount(userId);
+		account.presents.Clear();
 		Post("/user/info/update/", new JsonObject { ["accountSeq"] = account.accountSeq, ["token"] = account.token, ["nickName"] = nickName, ["pictureUrl"] = string.Empty });
 		return account;
 	}
@@ -274,6 +275,7 @@ public class RankMailJobTests : ServerTest
 		GameServer.Account friend2 = Plays("editor_friend_2", "Friend 2");
 		EnterRanking();
 		GameServer.Account me = m_Server.FindAccount("editor_user");
+		me.presents.Clear();	// the day's attendance reward, taken
 		SendsTire(friend1, me);
 		SendsTire(friend2, me);
 		int tires = me.tires;

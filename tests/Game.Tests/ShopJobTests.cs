@@ -95,6 +95,7 @@ public class ShopJobTests : ServerTest
 	[Fact]
 	public void TrophiesAreExchangedForGoldAndForTires()
 	{
+		m_Server.CreateAccount("editor_user").trophy = 50;
 		GameServer.Account account = EnterShop();
 		long gold = account.gold, trophy = account.trophy;
 		int tires = account.tires;
@@ -215,6 +216,7 @@ public class ShopJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() =>
 		{
 			Host.Execute("send PopUp OnOkClick");
+			Host.Execute("send RecvGiftNotify OnOK");
 			return Host.Find("GotyaNoneBuyUser") != null;
 		}, 5f));
 		Host.Execute("send GotyaNoneBuyUser BuyOk");
