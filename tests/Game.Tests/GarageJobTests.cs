@@ -208,7 +208,7 @@ public class GarageJobTests : ServerTest
 		// J20: the chance car, drawn for its price; the result shows the class the server gave.
 		Send("send LobbyMyCarHouseMainPage OnDontHaveCarList");
 		Send("send LobbyMyCarHouseMainPage OnRightArrow", 1f);
-		AssertShows("CarName_Label: MUSTANG");
+		AssertShows("CarName_Label: " + Localization.instance.Get("CarName_Mustang"));
 		long trophy = account.trophy;
 		Send("send LobbyMyCarHouseMainPage OnStartGotYaEventCar", 0f);
 		Answered(() => Host.Find("GotYaResult") != null);
@@ -222,7 +222,7 @@ public class GarageJobTests : ServerTest
 		Assert.Equal("GotYaClose", PopupKey());
 		Send("send PopUp OnOkClick", 1f);
 		Assert.Null(Host.Find("GotYaResult"));
-		AssertShows("CarName_Label: MUSTANG", "pageCountLabel: 1 / 2");
+		AssertShows("CarName_Label: " + Localization.instance.Get("CarName_Mustang"), "pageCountLabel: 1 / 2");
 
 		// J21: the first car given for the first tradeable one not owned, which takes its class.
 		Send("send LobbyMyCarHouseMainPage OnTradeCar");
