@@ -147,7 +147,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	private bool m_IsLockCarScrolling; ///< 여러가지 상황에 의해 this가 true가 되면 left/right 버튼으로 지금 출력되고 있는 차량이 넘어가지 않는다.
 	public GrandPrixRateView grandPrixRateView;
 
-	long _tireCount = 0;
+	long _tireCount = -1;	// no count shown yet, so that 0 tires are shown too
 
 	public bool isPossibleCarScrolling
 	{

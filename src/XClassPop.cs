@@ -3,14 +3,16 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The skills of a car's top (X) class: its original skill and the added skills in their slots.
-/// An added skill can be taken off; the car's net linker reports the server's answer. Closing
-/// reports Done.
+/// The skills on sale (buySkillIndex, by skill index) are bought for the car and put on; an added
+/// skill can be taken off; the car's net linker reports the server's answer. Closing reports Done.
 /// </summary>
 public class XClassPop : PopupBase
 {
 	public UILabel carNameLabel;
 	public UILabel originSkillLabel;
 	public UILabel[] skillLabels;
+	public UILabel[] buyLabels;
+	public int[] buySkillIndex;
 
 	private static XClassPop ms_Instance = null;
 
@@ -34,6 +36,8 @@ public class XClassPop : PopupBase
 		ms_Instance.m_ResultHandle = resultHandle;
 		ms_Instance.m_CarData = carData;
 		carData.netLinker.Event_DetachSkill += ms_Instance.OnDetachSkillResult;
+		carData.netLinker.Event_BuySkill += ms_Instance.OnBuySkillResult;
+		carData.netLinker.Event_AttachSkill += ms_Instance.OnAttachSkillResult;
 		ms_Instance.UpdateUI();
 		return ms_Instance;
 	}
@@ -45,6 +49,8 @@ public class XClassPop : PopupBase
 			return;
 		}
 		ms_Instance.m_CarData.netLinker.Event_DetachSkill -= ms_Instance.OnDetachSkillResult;
+		ms_Instance.m_CarData.netLinker.Event_BuySkill -= ms_Instance.OnBuySkillResult;
+		ms_Instance.m_CarData.netLinker.Event_AttachSkill -= ms_Instance.OnAttachSkillResult;
 		DestroyImmediate(ms_Instance.gameObject);
 		ms_Instance = null;
 	}
@@ -66,6 +72,47 @@ public class XClassPop : PopupBase
 		{
 			skillLabels[i].text = (i < addtion.Count) ? string.Format("{0} Lv.{1}", SkillName(addtion[i]), addtion[i].level) : string.Empty;
 		}
+
+		// A skill on sale that the car has bought shows its level.
+		for (int i = 0; i < buyLabels.Length && i < buySkillIndex.Length; ++i)
+		{
+			SkillDynamicData owned = m_CarData.skillData.GetInventorySkillData(buySkillIndex[i]);
+			Skill.SkillData skill = Skill.SkillDataBase.instance.GetSkillDataByIndex(buySkillIndex[i]);
+			buyLabels[i].text = Localization.instance.Get(skill.nameCode + "_NoneLv") + ((owned == null) ? string.Empty : " Lv." + owned.level);
+		}
+	}
+
+	void BuySkill(int item)
+	{
+		if (item < buySkillIndex.Length)
+		{
+			m_CarData.netLinker.RequestBuySkill(Skill.SkillDataBase.instance.GetSkillDataByIndex(buySkillIndex[item]));
+		}
+	}
+
+	void AttachSkill(int item)
+	{
+		SkillDynamicData owned = (item < buySkillIndex.Length) ? m_CarData.skillData.GetInventorySkillData(buySkillIndex[item]) : null;
+		if (owned != null)
+		{
+			m_CarData.netLinker.RequestAttachSkill(owned);
+		}
+	}
+
+	void OnBuySkill_1() { BuySkill(0); }
+	void OnBuySkill_2() { BuySkill(1); }
+	void OnAttachSkill_1() { AttachSkill(0); }
+	void OnAttachSkill_2() { AttachSkill(1); }
+
+	// The net processor has told a refusal already.
+	void OnBuySkillResult(DataNetLinkerResult result, Skill.SkillData skillData)
+	{
+		UpdateUI();
+	}
+
+	void OnAttachSkillResult(DataNetLinkerResult result, SkillDynamicData skillDynamicData)
+	{
+		UpdateUI();
 	}
 
 	void DetachSkill(int slot)

@@ -178,24 +178,31 @@ public class GarageJobTests : ServerTest
 	[Fact]
 	public void TheSkillsOfACarAreBoughtFittedAndTakenOff()
 	{
+		// The player's car has reached the top class; the tires are used up.
+		GameServer.Account player = m_Server.CreateAccount("editor_user");
+		player.cars[0].carClass = "R";
+		player.tires = 0;
 		EnterGarage();
+		AssertShows("TireCount_Label: 0", "Upgrade_Label: " + Localization.instance.Get("SetSkill"));
 		CarDynamicData car = CarInfoManager.instance.GetCarDataByName("AVEO");
 		long gold = account.gold;
 
-		// J19: the car's net linker, as the skill view uses it (no page of the game calls buy and
-		// fit); the view then shows the fitted skill and takes it off.
-		car.netLinker.RequestBuySkill(Skill.SkillDataBase.instance.GetSkillDataByIndex(3));
+		// J19: the skills page of the top class sells a skill, then puts it on the car.
+		Send("send LobbyMyCarHouseMainPage OnUpgrade");
+		XClassPop page = (XClassPop)Host.Find("XClassPop");
+		Send("send XClassPop OnBuySkill_1", 0f);
 		Answered(() => account.skills.Count == 1 && car.skillData.GetInventorySkillData(3) != null);
 		Assert.True(account.gold < gold && Shows("MyMoney: " + account.gold));
+		Assert.EndsWith(" Lv.1", page.buyLabels[0].text);
 
-		car.netLinker.RequestAttachSkill(car.skillData.GetInventorySkillData(3));
+		Send("send XClassPop OnAttachSkill_1", 0f);
 		Answered(() => account.skills[0][3] == 1);
 		Assert.Equal(1, car.skillData.GetAddtionEquipSkillCount());
+		Assert.StartsWith(Localization.instance.Get("Skill_GoldGain_NoneLv"), page.skillLabels[0].text);
 
-		XClassPop.Create(car, null);
-		Assert.StartsWith(Localization.instance.Get("Skill_GoldGain_NoneLv"), ((XClassPop)Host.Find("XClassPop")).skillLabels[0].text);
+		// Taken off again.
 		Send("send XClassPop OnDetachSkill_1", 0f);
-		Answered(() => account.skills[0][3] == 0 && ((XClassPop)Host.Find("XClassPop")).skillLabels[0].text.Length == 0);
+		Answered(() => account.skills[0][3] == 0 && page.skillLabels[0].text.Length == 0);
 		Assert.Equal(0, car.skillData.GetAddtionEquipSkillCount());
 		Assert.Empty(EngineHost.Errors);
 	}
