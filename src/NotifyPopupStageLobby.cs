@@ -83,6 +83,7 @@ public class NotifyPopupStageLobby : NotifyPopupStage
 		yield return StartCoroutine("PopNewPresent");
 		yield return StartCoroutine("PopDailyTrophyEvent");
 		yield return StartCoroutine("PopGlobalRankingRewardComplete");
+		yield return StartCoroutine("PopHiddenDriverBuyChance");
 
 		// ChaChaRewardEvent, PushEquipmentGotya and MillionPromotionEvent are started by method
 		// name, so renaming them breaks these calls silently.
