@@ -274,9 +274,15 @@ public class EventSale : PopupBase
 				PlayerDataBase.instance.trophyCount = packet.remainTrophyCnt;
 				break;
 			case 7:
+				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
+				totalGold = packet.remainGoldAmt;
+				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 				CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "UseItemPackageBuyComplete" );
 				break;
 			case 8:
+				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
+				totalGold = packet.remainGoldAmt;
+				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
 				CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "OilPackageBuyComplete" );
 				break;
 			}

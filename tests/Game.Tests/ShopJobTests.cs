@@ -35,6 +35,8 @@ public class ShopJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => Host.Screen().Contains("MyMoney: " + (gold - (long)LobbyShopPage.eItemCost.Nos) + "\n"), 5f));
 		Assert.Equal(1, account.items[(int)CRSystem.eItemCode.Nos]);
 		Assert.Equal(1, CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.Nos));
+		Assert.Contains("NOSHave_Label: 1\n", Host.Screen());
+		Assert.Contains("Cost_Label: " + (long)LobbyShopPage.eItemCost.Nos + "\n", Host.Screen());
 
 		// A tool box draws a set of items, shown in its slots, and offers a re-draw at the
 		// server's price.
@@ -63,6 +65,7 @@ public class ShopJobTests : ServerTest
 		Host.Execute("send LobbyShopPage OnBuyItem");
 		Assert.True(EngineHost.RunUntil(() => CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.BestOil) == 5, 5f));
 		Assert.Equal(5, account.items[(int)CRSystem.eItemCode.BestOil]);
+		Assert.Contains("MyMoney: " + account.gold + "\n", Host.Screen());
 
 		// The coupon page is a web view for this player (the page itself is the device's).
 		Host.Execute("send LobbyShopPage OnCoupon");
