@@ -91,9 +91,9 @@ public class InviteScrollUnit : MonoBehaviour
 			{
 				Debug.Log("Invite Day =" + num);
 			}
-			// Rows invited at least inviteFriendPosibleResendDay days ago are marked as sent,
+			// Rows invited fewer than inviteFriendPosibleResendDay days ago are marked as sent,
 			// which disables the button in SetEnableInviteButton.
-			if (num >= Glocalization.instance.spec.inviteFriendPosibleResendDay)
+			if (num < Glocalization.instance.spec.inviteFriendPosibleResendDay)
 			{
 				this.info.isSentInvitMessage = true;
 			}
