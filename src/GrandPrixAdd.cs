@@ -21,7 +21,8 @@ public class GrandPrixAdd : MonoBehaviour
 
     void Init()
     {
-        // Hidden by default, so the panel never shows when grand prix content is disabled.
+        // Hidden by default, so the panel shows only when grand prix content is enabled and its
+        // info has come.
         NGUITools.SetActive(this.gameObject, false);
 
         if (!ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GrandPrix))
@@ -32,6 +33,7 @@ public class GrandPrixAdd : MonoBehaviour
         HTTP_GrandPrixInfo info = (HTTP_GrandPrixInfo)HTTP_Recv.instance.GetRecvData("HTTP_GrandPrixInfo");
         if (info != null)
         {
+            NGUITools.SetActive(this.gameObject, true);
         }
     }
 

@@ -10,8 +10,7 @@ public class GrandPrixRateView : MonoBehaviour {
 
 	public void UpdateRateLabel()
 	{
-		// The label is hidden first and nothing here shows it again, so an early return leaves it
-		// hidden.
+		// The label is hidden first; only a running grand prix shows it again.
 		NGUITools.SetActive(myRateLabel.gameObject, false);
 		
 		if( ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GrandPrix) == false ) {
@@ -22,6 +21,7 @@ public class GrandPrixRateView : MonoBehaviour {
 		if( grandPrixInfo    != null && 
 			grandPrixInfo.status == "001" ) {
 			
+			NGUITools.SetActive(myRateLabel.gameObject, true);
 			SetGrandPrixLabel(grandPrixInfo);
 		}		
 	}
