@@ -1544,7 +1544,8 @@ public sealed partial class GameServer
 			}
 		}
 		a.weekRewardTaken = true;
-		a.trophy += Math.Max(1, 4 - rank);
+		// The reward waits in the mailbox, from the game (-1).
+		AddPresent(a, -1, "002", Math.Max(1, 4 - rank));
 		return new JsonObject { ["rank"] = rank };
 	}
 
