@@ -91,6 +91,14 @@ public static class Host
 		return list;
 	}
 
+	// A button the prefab carries, sending its message to the target.
+	static void Send(Component button, Component target, string message)
+	{
+		UIButtonMessage send = button.gameObject.AddComponent<UIButtonMessage>();
+		send.target = Link(send.target, target.gameObject);
+		send.functionName = message;
+	}
+
 	// Checkboxes of no radio group, whatever blank link stood for one.
 	static UICheckbox[] Plain(UICheckbox[] boxes)
 	{
@@ -177,7 +185,10 @@ public static class Host
 		LobbyRank_FriendRankPage friendRank = Page<LobbyRank_FriendRankPage>(rank);
 		FriendRankScrollList list = Prefab<FriendRankScrollList>("Grid", Prefab<UIPanel>("FriendScrollList", null).gameObject, typeof(UIGrid));
 		list.friendRankScrollUnit = Link(list.friendRankScrollUnit, Prefab<FriendRankScrollLayerUnit>("FriendRankScrollLayerUnit", null).gameObject);
-		list.friendRankScrollContentsUnit = Link(list.friendRankScrollContentsUnit, Prefab<FriendRankScrollUnit>("Contents", null).gameObject);
+		FriendRankScrollUnit row = Prefab<FriendRankScrollUnit>("Contents", null);
+		Send(row.tireGiftButton, row, "OnCanPresent");
+		Send(row.sendTrophyButton, row, "OnGiveTrophyGift");
+		list.friendRankScrollContentsUnit = Link(list.friendRankScrollContentsUnit, row.gameObject);
 		friendRank.FriendScrollList_Obj = Link(friendRank.FriendScrollList_Obj, list.transform.parent.gameObject);
 		friendRank.tabBtn = Plain(Children<UICheckbox>(friendRank.gameObject, "DriveMode", "HurdleMode", "Total"));
 		string[] rankTypes = { "OnDriveScoreRankType", "OnBossScoreRankType", "OnAllScoreRankType" };
@@ -206,6 +217,7 @@ public static class Host
 	static LobbyShopPage ShopPage(LobbyMain lobby)
 	{
 		LobbyShopPage shop = Page<LobbyShopPage>(lobby, typeof(LocalizePool));
+		shop.local = Link(shop.local, null);	// left unset in the scene: the page takes its own pool when first shown
 		Children<UILabel>(shop.gameObject, "OilHave_Label", "NOSHave_Label", "TurboHave_Label", "BoxHave_Label", "OneShotHave_Label", "EmergencyHave_Label",
 			"FrontSensorHave_Label", "ItemName_Label", "ItemCommnet_Label", "Cost_Label");
 		shop.sprite = Children<UISprite>(shop.gameObject, "SelectItem");
@@ -229,6 +241,7 @@ public static class Host
 	static LobbyMyCarHouseMainPage CarHousePage(LobbyMain lobby)
 	{
 		LobbyMyCarHouseMainPage carHouse = Page<LobbyMyCarHouseMainPage>(lobby, typeof(LocalizePool));
+		carHouse.name = "LobbyMyCarHousePage(Clone)";	// the prefab's instance, as the comeback gift finds it
 		carHouse.m_MainMenu = Link(carHouse.m_MainMenu, lobby);
 		carHouse.saleMark.AddComponent<MyCarHouseSaleMark>();
 		carHouse.m_GotYaObject = Link(carHouse.m_GotYaObject, null);
@@ -247,6 +260,10 @@ public static class Host
 		carHouse.m_TabButtons = Plain(Buttons<UICheckbox>(carHouse.gameObject, carHouse, "OnDontHaveCarList", "OnHaveCarList"));
 		carHouse.eventCarBtn.gameObject.AddComponent<BoxCollider>();
 		carHouse.tradeCarBtn.gameObject.AddComponent<BoxCollider>();
+		// The grand prix beside its rate: its page, and the entry of the last race's score.
+		Buttons<UIButton>(carHouse.gameObject, Spawn<GrandPrix>("GrandPrix", carHouse.gameObject), "OnGrandPrixInfo");
+		GrandPrixAdd grandPrixAdd = Spawn<GrandPrixAdd>("GrandPrixAdd", carHouse.gameObject);
+		Send(grandPrixAdd.grandPrixAddButton, grandPrixAdd, "OnGrandPrixAdd");
 		Children<UILabel>(carHouse.gameObject, "TireCount_Label", "CarName_Label", "Upgrade_Label", "ClassUpgradeCount_Label", "BuyCost_Label", "UnlockBuy_Label",
 			"Mission_Label", "GotYaStart_Label", "AccelTitle_Label", "AccelCurValue_Label", "AccelNextValue_Label", "AccelTuneCost_Label", "MaxSpeedTitle_Label",
 			"MaxSpeedCurValue_Label", "MaxSpeedNextValue_Label", "SpeedTuneCost_Label", "OilTitle_Label", "OilCurValue_Label", "OilNextValue_Label", "OilTuneCost_Label");
@@ -279,8 +296,14 @@ public static class Host
 		LobbyMailBoxAndInvitePage mail = Page<LobbyMailBoxAndInvitePage>(lobby);
 		LobbyMailBoxAndInvite_MailBoxPage mailBox = Page<LobbyMailBoxAndInvite_MailBoxPage>(mail);
 		MailBoxScrollList list = Prefab<MailBoxScrollList>("Grid", Prefab<UIDraggablePanel>("MailBoxScrollList", null, typeof(UIPanel)).gameObject, typeof(UIGrid));
-		list.mailBoxScrollUnit = Link(list.mailBoxScrollUnit, Prefab<MailBoxScrollUnit>("MailBoxScrollUnit", null).gameObject);
+		MailBoxScrollUnit mailRow = Prefab<MailBoxScrollUnit>("MailBoxScrollUnit", null, typeof(LocalizePool));
+		mailRow.local = Link(mailRow.local, null);	// the row takes its own pool of the labels below
+		Prefab<UILabel>("Comment_Label", mailRow.gameObject);
+		Prefab<UILabel>("D-day_Label", mailRow.gameObject);
+		list.mailBoxScrollUnit = Link(list.mailBoxScrollUnit, mailRow.gameObject);
+		list.allOkButton = Link(list.allOkButton, null);	// the page hands the list its own button
 		mailBox.mailBoxScrollList_Obj = Link(mailBox.mailBoxScrollList_Obj, list.transform.parent.gameObject);
+		mailBox.mailBoxList = Link(mailBox.mailBoxList, null);	// the page makes its list from the one above
 		mailBox.allOkButton.gameObject.AddComponent<UIButtonMessage>().functionName = "OnAllRecvGift";
 		LobbyMailBoxAndInvite_InvitePage invite = Page<LobbyMailBoxAndInvite_InvitePage>(mail);
 		GameObject invitePanel = Spawn<UIPanel>("InviteScrollPanel", invite.gameObject).gameObject;

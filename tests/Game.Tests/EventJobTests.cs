@@ -55,15 +55,16 @@ public class EventJobTests : ServerTest
 		Assert.False(Shown<ComeBackUserEvent>());
 		Host.Execute("tap RankTab");
 		GameEventSystem.instance.OnInGameCompleteFinish();
-		// The scene's garage page came from its prefab, which the reward finds by that name.
-		((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage].name = "LobbyMyCarHousePage(Clone)";
 		Host.Execute("tap MyCarHouseTab");
 		Assert.True(EngineHost.RunUntil(() => Shown<ComeBackUserEvent>(), 2f));
 
-		Host.Execute("send ComeBackUserEvent OnGold");
+		// The second car of the gift, by its index in the car data; the garage shows it as owned.
+		Host.Execute("send ComeBackUserEvent OnHummer");
 		Host.Execute("send ComeBackUserEvent OnOK");
 		Assert.True(EngineHost.RunUntil(() => !Shown<ComeBackUserEvent>(), 5f));
-		Assert.Equal(gold + 10000, m_Account.gold);
+		Assert.NotNull(m_Account.CarByNo(13));
+		Assert.True(CarInfoManager.instance.GetCarDataByName("Hummer").isHaveCar);
+		Assert.Equal(gold, m_Account.gold);
 		Assert.False(m_Account.dormant);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -156,6 +157,7 @@ public class EventJobTests : ServerTest
 		GameObject garage = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage];
 		GrandPrixRateView rate = garage.GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
 		Assert.True(EngineHost.RunUntil(() => rate.myRateLabel.text == "My rate: 1", 3f));
+		Assert.True(rate.myRateLabel.gameObject.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
 	}
 }

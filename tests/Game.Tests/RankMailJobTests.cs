@@ -108,7 +108,7 @@ public class RankMailJobTests : ServerTest
 		Assert.Equal(2, Row("editor_user").rankData.rank);
 		Assert.True(EngineHost.RunUntil(() => Shows("EndTime: Resets in "), 3f));
 
-		Row("editor_friend_1").SendMessage("OnCanPresent");
+		UICamera.Tap(Row("editor_friend_1").tireGiftButton.gameObject);
 		Assert.Equal("SendTire", Ok());
 		Assert.Equal("SentTire", Ok());
 		GameServer.Account me = m_Server.FindAccount("editor_user");
@@ -131,7 +131,7 @@ public class RankMailJobTests : ServerTest
 		Plays("editor_friend_1", "Friend 1");
 		EnterRanking();
 
-		Row("editor_friend_1").SendMessage("OnGiveTrophyGift");
+		UICamera.Tap(Row("editor_friend_1").sendTrophyButton.gameObject);
 		Host.Execute("send SendOrPleaseTrophy OnPleaseTrophy");
 		Assert.Equal("PleaseMessage", Ok());
 		Assert.Equal("PleaseSendMessageOk", Ok());
@@ -230,8 +230,20 @@ public class RankMailJobTests : ServerTest
 		Assert.Equal("Driver", RowOfLastWeek(0));
 		Assert.Equal("Friend 1", RowOfLastWeek(1));
 		Assert.True(me.weekRewardTaken);
-		Assert.Equal(trophies + 3, me.trophy);
 		Close("LastWeekRankBG");
+
+		// The reward waits in the mailbox; taken, the top bar shows it.
+		Assert.True(CloseUntil(() => Host.Find("UIGlobalRankingResultPopup") != null));
+		Close("UIGlobalRankingResultPopup", "OnExitResult");
+		Assert.True(Settle());
+		GameServer.Present reward = Assert.Single(me.presents);
+		Assert.Equal(-1, reward.fromAccountSeq);
+		Assert.Equal(3, reward.presentQty);
+		Host.Execute("tap MailBoxTab");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("MailBoxScrollUnit") != null && Loading.currentLoading == null, 5f));
+		Host.Execute("send MailBoxScrollUnit OnGetGift");
+		Ok();
+		Assert.True(EngineHost.RunUntil(() => Shows("MyTrophy: " + (trophies + 3) + "\n"), 5f));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -283,6 +295,8 @@ public class RankMailJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => page.mailBoxList.mailBoxCount == 2 && Loading.currentLoading == null, 5f));
 		Assert.Equal("Friend 1", page.mailBoxList.mailBoxDataList[0].nickName);
 		Assert.True(page.allOkButton.isEnabled);
+		Assert.True(Shows("Comment_Label: " + string.Format(Localization.instance.Get("FriendPresent"), "Friend 1", Localization.instance.Get("TireName"), 1) + "\n"));
+		Assert.True(Shows("D-day_Label: " + Localization.instance.Get("ToDay") + "\n"));
 
 		Host.Execute("send MailBoxScrollUnit OnGetGift");
 		Assert.Equal("RecvTireComplete", Ok());
@@ -291,7 +305,7 @@ public class RankMailJobTests : ServerTest
 		Assert.Equal(1, page.mailBoxList.mailBoxCount);
 		Assert.Single(me.presents);
 
-		UICamera.Tap(page.allOkButton.gameObject);
+		Assert.Equal(string.Empty, Host.Execute("tap allOkButton"));
 		Assert.Equal("RecvAllGiftComplete", Ok());
 		Assert.Empty(me.presents);
 		Assert.Equal(tires + 2, me.tires);
@@ -315,6 +329,13 @@ public class RankMailJobTests : ServerTest
 		GameServer.Account me = m_Server.FindAccount("editor_user");
 		Assert.Equal("editor_contact_1", Assert.Single(me.invitations)[0]);
 		Assert.Equal(1, PlayerDataBase.instance.inviteCount);
+		Assert.False(((InviteScrollUnit)Host.Find("InviteScrollUnit")).inviteButton.isEnabled);
+
+		// The list read again the same day offers no second invite.
+		Host.Execute("tap LobbyMailBoxAndInvite_MailBoxPageTab");
+		Host.Execute("wait 1");
+		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
+		Assert.True(EngineHost.RunUntil(() => Shows("userIdLabel: Contact 1\n"), 3f));
 		Assert.False(((InviteScrollUnit)Host.Find("InviteScrollUnit")).inviteButton.isEnabled);
 		Assert.Empty(EngineHost.Errors);
 	}
