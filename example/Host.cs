@@ -91,9 +91,10 @@ public static class Host
 		return list;
 	}
 
-	// A button the prefab carries, sending its message to the target.
+	// A button the prefab carries, touchable while enabled, sending its message to the target.
 	static void Send(Component button, Component target, string message)
 	{
+		button.gameObject.AddComponent<BoxCollider>();
 		UIButtonMessage send = button.gameObject.AddComponent<UIButtonMessage>();
 		send.target = Link(send.target, target.gameObject);
 		send.functionName = message;
@@ -308,7 +309,9 @@ public static class Host
 		LobbyMailBoxAndInvite_InvitePage invite = Page<LobbyMailBoxAndInvite_InvitePage>(mail);
 		GameObject invitePanel = Spawn<UIPanel>("InviteScrollPanel", invite.gameObject).gameObject;
 		InviteScrollList inviteList = Spawn<InviteScrollList>("InviteScrollList", invitePanel, typeof(UIGrid), typeof(InviteScrollBorder));
-		inviteList.inviteScrollUnit = Prefab<InviteScrollUnit>("InviteScrollUnit", null).gameObject;
+		InviteScrollUnit inviteRow = Prefab<InviteScrollUnit>("InviteScrollUnit", null);
+		Send(inviteRow.inviteButton, inviteRow, "OnInvite");
+		inviteList.inviteScrollUnit = inviteRow.gameObject;
 		inviteList.m_CurrentViewUnitNumber = 4;
 		Tabs(mail, null, mailBox, invite);
 		Ready(mail.readyButton);

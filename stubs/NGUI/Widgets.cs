@@ -470,6 +470,12 @@ public class UICamera : MonoBehaviour
 	// A touch of the object: it becomes the selected one and is sent press, release and click.
 	public static void Tap(GameObject go)
 	{
+		// A disabled collider takes no touch (a disabled button).
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled)
+		{
+			return;
+		}
 		MouseOrTouch touch = GetTouch(0);
 		touch.pressed = go;
 		touch.current = go;

@@ -323,7 +323,7 @@ public class RankMailJobTests : ServerTest
 		Host.Execute("tap MailBoxTab");
 		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
 		Assert.True(EngineHost.RunUntil(() => Shows("userIdLabel: Contact 1\n"), 3f));
-		Host.Execute("send InviteScrollUnit OnInvite");
+		Host.Execute("tap inviteButton");
 		Assert.Equal("InviteMessage", Ok());
 		Assert.Equal("RecvInviteComplete", Ok());
 		GameServer.Account me = m_Server.FindAccount("editor_user");
@@ -337,6 +337,9 @@ public class RankMailJobTests : ServerTest
 		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
 		Assert.True(EngineHost.RunUntil(() => Shows("userIdLabel: Contact 1\n"), 3f));
 		Assert.False(((InviteScrollUnit)Host.Find("InviteScrollUnit")).inviteButton.isEnabled);
+		Host.Execute("tap inviteButton");
+		EngineHost.Run(0.5f);
+		Assert.NotEqual("InviteMessage", PopupKey());
 		Assert.Empty(EngineHost.Errors);
 	}
 }
