@@ -242,7 +242,7 @@ public class GrandPrixAdd : MonoBehaviour
         if (info == null)
             return false;
 
-        if (info.joinDate == null)
+        if (string.IsNullOrEmpty(info.joinDate))
         {
             if (Glocalization.instance.spec.isDebugLog == true)
                 Debug.Log("111111");
