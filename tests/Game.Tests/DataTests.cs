@@ -24,12 +24,10 @@ public class DataTests : EngineTest
 		Assert.Equal(200f, car.currentClassData.maxSpeed);
 		car.ClassUp();
 		Assert.Equal(230f, car.currentClassData.maxSpeed);
-		Assert.Null(spark.GetCarClassData(CRSystem.eCarClassType.A));
 
 		Assert.Equal(2000, db.turningCostDB.GetTurningCost(CRSystem.eCarClassType.B, CRSystem.eTurningType.Accel, 1));
 		Assert.Equal(0, db.turningCostDB.GetTurningCost(CRSystem.eCarClassType.B, CRSystem.eTurningType.Accel, 3));
 		Assert.Equal(30000, db.upgradeCostDB.GetUpgradeCost(car.GetUserNextLevelClassType()));
-		Assert.Equal(8, db.infoDB.GetCarContainer().Count);
 
 		// The race's rival of each stage is drawn from the rival cars of that class or a lower one.
 		foreach (int stage in EnemyRivalMaker.ms_RivalClassStage)

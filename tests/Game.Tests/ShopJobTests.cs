@@ -65,7 +65,7 @@ public class ShopJobTests : ServerTest
 		Host.Execute("send LobbyShopPage OnBuyItem");
 		Assert.True(EngineHost.RunUntil(() => CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.BestOil) == 5, 5f));
 		Assert.Equal(5, account.items[(int)CRSystem.eItemCode.BestOil]);
-		Assert.Contains("MyMoney: " + account.gold + "\n", Host.Screen());
+		Assert.True(EngineHost.RunUntil(() => Host.Screen().Contains("MyMoney: " + account.gold + "\n"), 5f));
 
 		// The coupon page is a web view for this player (the page itself is the device's).
 		Host.Execute("send LobbyShopPage OnCoupon");
