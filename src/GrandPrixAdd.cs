@@ -21,7 +21,8 @@ public class GrandPrixAdd : MonoBehaviour
 
     void Init()
     {
-        // Hidden by default, so the panel never shows when grand prix content is disabled.
+        // Hidden by default, so the panel shows only when grand prix content is enabled and its
+        // info has come.
         NGUITools.SetActive(this.gameObject, false);
 
         if (!ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GrandPrix))
@@ -32,6 +33,7 @@ public class GrandPrixAdd : MonoBehaviour
         HTTP_GrandPrixInfo info = (HTTP_GrandPrixInfo)HTTP_Recv.instance.GetRecvData("HTTP_GrandPrixInfo");
         if (info != null)
         {
+            NGUITools.SetActive(this.gameObject, true);
         }
     }
 
@@ -240,7 +242,7 @@ public class GrandPrixAdd : MonoBehaviour
         if (info == null)
             return false;
 
-        if (info.joinDate == null)
+        if (string.IsNullOrEmpty(info.joinDate))
         {
             if (Glocalization.instance.spec.isDebugLog == true)
                 Debug.Log("111111");
