@@ -619,6 +619,12 @@ public sealed partial class GameServer
 		return string.Empty;
 	}
 
+	// The sub options an item can draw (their Index runs from 1).
+	int EquipSubOptionCount()
+	{
+		return Rows(Table("EquipItemDataBase", "EquipItemDB"), "SubOptionList").Count;
+	}
+
 	long EquipCost(string key)
 	{
 		JsonObject equip = Table("EquipItemDataBase", "EquipItemDB");

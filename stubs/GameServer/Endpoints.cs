@@ -1163,7 +1163,7 @@ public sealed partial class GameServer
 		Equip e = new Equip
 		{
 			key = NextSeq().ToString(), equipItemNo = equipItemNo, name = EquipName(equipItemNo), grade = grades[m_Random.Next(grades.Length)],
-			optionNo1 = 1 + m_Random.Next(5), optionNo2 = 1 + m_Random.Next(5),
+			optionNo1 = 1 + m_Random.Next(EquipSubOptionCount()), optionNo2 = 1 + m_Random.Next(EquipSubOptionCount()),
 		};
 		e.saleGoldAmt = EquipSaleGold(e.grade);
 		a.equips.Add(e);
