@@ -41,7 +41,7 @@ public class SocialPlatform_Editor : SocialPlatform
 	{
 		base.Login(handle);
 
-		//설정에 사용자 ID가 없으면 로그인 실패
+		// No user ID in the settings: the sign-in fails.
 		if(!_HasLocalUser())
 		{
 			ResponseResult result = new ResponseResult();
