@@ -503,13 +503,24 @@ public static class Host
 				target.gameObject.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : null);
 				return string.Empty;
 			}
+			case "touch":
+			{
+				float seconds;
+				if (words.Length < 2 || (words[1] != "left" && words[1] != "right"))
+				{
+					return "usage: touch left|right [seconds]\n";
+				}
+				EngineHost.Hold(new Vector2(UnityEngine.Screen.width * (words[1] == "left" ? 0.25f : 0.75f), UnityEngine.Screen.height * 0.5f),
+					words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? seconds : 0.5f);
+				return string.Empty;
+			}
 			case "screen":
 				return Screen();
 			case "quit":
 				Application.Quit();
 				return string.Empty;
 			default:
-				return "commands: wait <seconds> | tap <Component> | send <Component> <Method> [arg] | screen | quit\n";
+				return "commands: wait <seconds> | tap <Component> | touch left|right [seconds] | send <Component> <Method> [arg] | screen | quit\n";
 		}
 	}
 

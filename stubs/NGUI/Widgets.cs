@@ -467,6 +467,22 @@ public class UICamera : MonoBehaviour
 
 	public static void RemoveTouch(int id) => mTouches.Remove(id);
 
+	// A finger on the screen begins on its first frame only; a lifted one is forgotten.
+	void Update()
+	{
+		foreach (Touch touch in Input.touches)
+		{
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+			{
+				RemoveTouch(touch.fingerId);
+			}
+			else
+			{
+				GetTouch(touch.fingerId).touchBegan = false;
+			}
+		}
+	}
+
 	// A touch of the object: it becomes the selected one and is sent press, release and click.
 	public static void Tap(GameObject go)
 	{

@@ -284,14 +284,15 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// No screen is touched here: the host's commands reach the game as the messages a touch would send.
+	// The screen's touches are the fingers the host holds (EngineHost.Hold); its other commands reach
+	// the game as the messages a touch would send.
 	public static class Input
 	{
 		public static bool multiTouchEnabled { get; set; }
-		public static int touchCount => 0;
-		public static Touch[] touches => new Touch[0];
+		public static int touchCount => EngineHost.Touches.Count;
+		public static Touch[] touches => EngineHost.Touches.ToArray();
 		public static Vector3 mousePosition => Vector3.zero;
-		public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index), "Index out of bounds.");
+		public static Touch GetTouch(int index) => EngineHost.Touches[index];
 		public static bool GetKeyUp(KeyCode key) => EngineHost.KeysUp.Remove(key);
 		public static bool GetKeyDown(KeyCode key) => false;
 		public static bool GetKey(KeyCode key) => false;
@@ -304,6 +305,20 @@ namespace UnityEngine
 	{
 		// Keys the host releases in the coming frame (the device's back key is Escape).
 		public static readonly HashSet<KeyCode> KeysUp = new HashSet<KeyCode>();
+		public static readonly List<Touch> Touches = new List<Touch>();
+
+		// A finger held on the screen at the position for the given real time: it begins, stays, ends.
+		public static void Hold(Vector2 position, float seconds)
+		{
+			int id = Touches.Count;
+			Touches.Add(new Touch { fingerId = id, position = position, phase = TouchPhase.Began });
+			Frame();
+			Touches[id] = new Touch { fingerId = id, position = position, phase = TouchPhase.Stationary };
+			Run(seconds);
+			Touches[id] = new Touch { fingerId = id, position = position, phase = TouchPhase.Ended };
+			Frame();
+			Touches.RemoveAt(id);
+		}
 	}
 
 	public struct LayerMask
