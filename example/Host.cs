@@ -355,7 +355,16 @@ public static class Host
 		Spawn<UILabel>("RivalNicknameLabel", ui);
 		Spawn<UISprite>("DefaultRivalPhoto", ui);
 		Spawn<UITexture>("RivalPhoto", ui);
-		Plain(Children<UICheckbox>(ui, "BTStop"));
+		// The pause checkbox tells the pause menu, the turbo button the car.
+		UICheckbox stop = Plain(Children<UICheckbox>(ui, "BTStop"))[0];
+		stop.isChecked = false;
+		stop.gameObject.AddComponent<BoxCollider>();
+		UIButtonMessage pause = stop.gameObject.AddComponent<UIButtonMessage>();
+		pause.target = Link(pause.target, UnityEngine.Object.FindObjectOfType<PauseMenu>().gameObject);
+		pause.functionName = "OnPressedPauseButton";
+		UIButtonMessage turbo = Spawn<UIButtonMessage>("PTTurboButton", ui, typeof(BoxCollider));
+		turbo.target = Link(turbo.target, Player.instance.gameObject);
+		turbo.functionName = "PressedTurboButton";
 		Spawn<ChangeCamera>("Camera_Checkbox", ui);
 		Spawn<UIButton>("LeftHandle", ui);
 		Spawn<UIButton>("RightHandle", ui);
@@ -366,6 +375,7 @@ public static class Host
 		ReturnMenu menu = Spawn<ReturnMenu>("ReturnMenu", Node("Pause", ui));
 		UIButton[] back = Buttons<UIButton>(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
 		UnityEngine.Object.FindObjectOfType<PauseMenu>().hiddenButton = Array.ConvertAll(back, b => b.gameObject);
+		Buttons<UIButton>(menu.transform.parent.gameObject, UnityEngine.Object.FindObjectOfType<PauseMenu>(), "OnPressedContinuePlayButton");
 		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider));
 		RivalResultCutin cutin = Spawn<RivalResultCutin>("RivalResultCutin", ui);
 		cutin.soundList = Children<AudioSource>(cutin.gameObject, "Sound1", "Sound2");
