@@ -9,11 +9,14 @@ public class GOStatic
 {
 	/// <summary>
 	/// Hangs child under parent keeping its local position, rotation and scale, as an effect or a
-	/// pooled object set up before it is attached expects.
+	/// pooled object set up before it is attached expects. No child (a mode that makes none) hangs nothing.
 	/// </summary>
 	public static void SetParent(GameObject child, GameObject parent)
 	{
-		child.SetParent(parent);
+		if (child != null)
+		{
+			child.SetParent(parent);
+		}
 	}
 
 	/// <summary>

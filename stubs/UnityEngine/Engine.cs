@@ -682,13 +682,18 @@ namespace UnityEngine
 					op.m_IsDone = true;
 				}
 			}
-			MonoBehaviour[] all = s_Behaviours.ToArray();
-			foreach (MonoBehaviour mb in all)
+			// Behaviours made during another's Start start in this frame too, before any Update.
+			MonoBehaviour[] all;
+			for (int count = -1; (all = s_Behaviours.ToArray()).Length != count; )
 			{
-				if (!mb.m_Started && mb.m_Awoken && mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy)
+				count = all.Length;
+				foreach (MonoBehaviour mb in all)
 				{
-					mb.m_Started = true;
-					Message(mb, "Start");
+					if (!mb.m_Started && mb.m_Awoken && mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy)
+					{
+						mb.m_Started = true;
+						Message(mb, "Start");
+					}
 				}
 			}
 			foreach (MonoBehaviour mb in all)
