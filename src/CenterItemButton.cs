@@ -14,10 +14,13 @@ public class CenterItemButton : MonoBehaviour
 	private bool m_IsBuy;
 	private float m_RemainTime;
 
-	/// <summary>Offers an owned item.</summary>
+	/// <summary>Offers an owned item; a player who owns none is offered nothing.</summary>
 	public void SetItemCode(CRSystem.eItemCode itemCode)
 	{
-		_Show(itemCode, false);
+		if (CRSystem.instance.currentItemCount != null && CRSystem.instance.currentItemCount.GetItemCount(itemCode) > 0)
+		{
+			_Show(itemCode, false);
+		}
 	}
 
 	/// <summary>Offers an item to buy and use at once.</summary>
