@@ -1632,12 +1632,12 @@ public class Player : Obf_Player
 		rivalPhoto.enabled = false;
 
 		List<CRSystem.RankData> rankDataList = CRSystem.instance.GetRankDataList(m_CurrentPlayMode);
-		// Rank data is scanned from the end, so the rival picked is the first entry with a higher
-		// score, going from the back.
+		// Rank data is scanned from the end, so the rival picked is the first other player's entry
+		// with a higher score, going from the back.
 		for (int i = rankDataList.Count - 1; i >= 0; --i)
 		{
 			CRSystem.RankData data = rankDataList[i];
-			if (data.score > currentScore)
+			if (data.score > currentScore && !data.isMe)
 			{
 				rivalData = data;
 				StartCoroutine(LoadingProfileImage(rivalData.imageUrl));
