@@ -376,7 +376,7 @@ public static class Host
 		UIButton[] back = Buttons<UIButton>(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
 		UnityEngine.Object.FindObjectOfType<PauseMenu>().hiddenButton = Array.ConvertAll(back, b => b.gameObject);
 		Buttons<UIButton>(menu.transform.parent.gameObject, UnityEngine.Object.FindObjectOfType<PauseMenu>(), "OnPressedContinuePlayButton");
-		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider));
+		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider), typeof(AudioSource));
 		RivalResultCutin cutin = Spawn<RivalResultCutin>("RivalResultCutin", ui);
 		cutin.soundList = Children<AudioSource>(cutin.gameObject, "Sound1", "Sound2");
 		EquipItemSkillList skills = Spawn<EquipItemSkillList>("EquipItemSkillList", ui);
@@ -566,7 +566,7 @@ public static class Host
 		foreach (GameObject go in EngineHost.Objects)
 		{
 			UILabel label = go ? go.GetComponent<UILabel>() : null;
-			if (label != null && go.activeInHierarchy && label.text.Length > 0)
+			if (label != null && go.activeInHierarchy && label.enabled && label.text.Length > 0)
 			{
 				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}

@@ -4189,10 +4189,12 @@ public class Player : Obf_Player
 
 	private void OnShowTutorial_Old(TutorialManager.eMessageType type)
 	{
+		tutorialMgr.Show(type);
 	}
 
 	private void OnShowTutorial(TutorialManager.eMessageType type)
 	{
+		tutorialMgr.Show(type);
 	}
 	#endregion
 
