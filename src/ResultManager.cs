@@ -171,7 +171,9 @@ public class ResultManager : MonoBehaviour
             }
             else if (this.m_CurrentViewResult == ResultManager.eResultState.TotalResult)
             {
-                CRSystem.instance.CreateRank(CRSystem.eRankType.Total);
+                // The totals take the new score, but the order stays as before until the rank
+                // change has compared with it and re-sorts.
+                CRSystem.instance.UpdateTotalData();
             }
         }
     }
