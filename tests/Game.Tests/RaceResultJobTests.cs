@@ -9,10 +9,14 @@ public class RaceResultJobTests : ServerTest
 {
 	readonly GameServer.Account m_Account;
 
-	// The player's account is on the server already.
+	// The player's account is on the server already, and the race's tutorials are seen.
 	public RaceResultJobTests()
 	{
 		m_Account = m_Server.CreateAccount("editor_user");
+		foreach (TutorialManager.eMessageType type in System.Enum.GetValues(typeof(TutorialManager.eMessageType)))
+		{
+			PlayerPrefs.SetInt(type.ToString(), 1);
+		}
 	}
 
 	public override void Dispose()
@@ -22,7 +26,7 @@ public class RaceResultJobTests : ServerTest
 	}
 
 	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
-	// the mode chosen.
+	// the mode's button touched.
 	Player StartRace(string mode)
 	{
 		EnterLobby();
@@ -32,7 +36,7 @@ public class RaceResultJobTests : ServerTest
 		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
 		if (mode != null)
 		{
-			Host.Execute("send DriveModeInfo " + mode);
+			Host.Execute("tap " + mode);
 		}
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
 		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));
@@ -63,14 +67,29 @@ public class RaceResultJobTests : ServerTest
 	{
 		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
 		friend.best["001"] = new GameServer.Record { score = 3000, carNo = 1 };
-		Player player = StartRace("OnDriveMode");
+		m_Account.best["001"] = new GameServer.Record { score = 100, carNo = 1 };
+		Player player = StartRace("DriveModeButton");
 
 		// The scene built its road, traffic and coins; the car's own skill lit its icon; the
-		// friend ahead is the rival.
+		// friend ahead is the rival, not the player's own best; no Nos is offered to one who owns none.
 		Assert.NotNull(Object.FindObjectOfType<Background>().GetCurrentMap());
 		Assert.True(EngineHost.RunUntil(() => Car.carList.Exists(c => c is Enemy) && Car.carList.Exists(c => c is ItemCoin), 3f));
 		Assert.Equal("icon_skill_01", GameObject.Find("MaxSpeedFactor").GetComponent<UISprite>().spriteName);
 		Assert.Equal(CRSystem.instance.GetRankDataList(CRSystem.ePlayLevel.Normal).Find(r => !r.isMe).nickname, Text("RivalNicknameLabel"));
+		Assert.Equal(0, Object.FindObjectOfType<CenterItemButton>().ShowTime());
+
+		// A finger held on the left half of the screen steers a lane to the left.
+		Host.Execute("touch left 0.3");
+		Assert.True(EngineHost.RunUntil(() => player.transform.localPosition.x == -Background.lineSpace, 2f));
+
+		// The first magnet picked up shows its tutorial, which holds the race until it is touched.
+		PlayerPrefs.DeleteKey("PTTutorial4");
+		Item magnet = ((GameObject)Object.Instantiate(Resources.Load("Car/Item_Magnet"))).GetComponent<Item>();
+		magnet.Init(-1, (int)player.transform.localPosition.z, 0);
+		Assert.True(EngineHost.RunUntil(() => player.isTutorial, 2f));
+		Assert.Equal("PTTutorial4", Text("tutorialLabel"));
+		Host.Execute("tap TutorialManager");
+		Assert.True(EngineHost.RunUntil(() => !player.isTutorial, 1f));
 		Host.Execute("tap Camera_Checkbox");
 		Assert.Equal((int)ChangeCamera.eType.B, PlayerPrefs.GetInt("CameraType"));
 		Host.Execute("tap PTJumpButton");
@@ -111,7 +130,7 @@ public class RaceResultJobTests : ServerTest
 	{
 		// A best boss score the run will not reach: no record to celebrate.
 		m_Account.best["002"] = new GameServer.Record { score = 900000000, carNo = 1 };
-		Player player = StartRace("OnBossMode");
+		Player player = StartRace("BossModeButton");
 
 		// Far enough down the road the scene sends the boss; a quick and weak one is beaten.
 		BossEnemyManager boss = Object.FindObjectOfType<BossEnemyManager>();
@@ -144,11 +163,13 @@ public class RaceResultJobTests : ServerTest
 	[Fact]
 	public void ATimeAttackSendsItsTimeShowsItsGradeAndReturnsToTheGarage()
 	{
-		Player player = StartRace("OnTimeAttackMode");
+		Player player = StartRace("TimeAttackModeButton");
 
-		// The goal line is brought to the car: crossing it stops the clock and the car.
+		// The goal line comes down the course as the car drives; brought to the car, crossing it
+		// stops the clock and the car.
 		TimeAttackManager manager = player.m_TimeAttackManager;
-		EngineHost.Run(0.3f);
+		float goal = manager.m_ItemManager.m_GoalLine.transform.localPosition.z;
+		Assert.True(EngineHost.RunUntil(() => manager.m_ItemManager.m_GoalLine.transform.localPosition.z < goal, 2f));
 		manager.m_ItemManager.m_GoalLine.GetComponent<ItemGoalLine>().Init(0, (int)player.transform.localPosition.z, 0);
 		Assert.True(EngineHost.RunUntil(() => player.m_TimeAttack_PassPinishLine, 3f));
 		player.speed = 0f;
@@ -169,21 +190,22 @@ public class RaceResultJobTests : ServerTest
 
 		Host.Execute("tap ReturnMyCarHouse");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null, 5f));
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
 	public void PauseAndTheBackgroundStopTheRaceThePauseMenuLeavesForTheGarageWhereTheNextRaceStarts()
 	{
-		Player player = StartRace("OnDriveMode");
+		Player player = StartRace("DriveModeButton");
 
-		Host.Execute("send PauseMenu OnPressedPauseButton");
+		Host.Execute("tap BTStop");
 		Assert.True(player.isPause);
 		Assert.Equal(0f, Time.timeScale);
 		float distance = player.moveDistance;
 		EngineHost.Run(0.3f);
 		Assert.Equal(distance, player.moveDistance);
 
-		Host.Execute("send PauseMenu OnPressedContinuePlayButton");
+		Host.Execute("tap PressedContinuePlayButton");
 		Assert.Null(Host.Find("ReturnMenu"));
 		Assert.True(EngineHost.RunUntil(() => player.moveDistance > distance, 2f));
 
@@ -199,13 +221,33 @@ public class RaceResultJobTests : ServerTest
 
 		// From the garage the next race starts afresh.
 		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
-		Host.Execute("send DriveModeInfo OnDriveMode");
+		Host.Execute("tap DriveModeButton");
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game" && GameObject.Find("MaxSpeedFactor") != null, 8f));
 		Assert.NotNull(Object.FindObjectOfType<Background>().GetCurrentMap());
 		Assert.True(player.isGameStart && !player.isPause);
 		distance = player.moveDistance;
 		Assert.True(EngineHost.RunUntil(() => player.moveDistance > distance, 2f));
 		Assert.Equal(3, m_Account.tires);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// With the hurdle mode, as shipped, the total result of a run past a friend shows the rank change.
+	[Fact]
+	public void WithTheHurdleModeTheTotalResultOfARunPastAFriendShowsTheRankChange()
+	{
+		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
+		friend.best["001"] = new GameServer.Record { score = 3000, carNo = 1 };
+		Player player = StartRace("DriveModeButton");
+
+		player.driveScore = 4000;
+		player.oil = 0f;
+		player.speed = 0f;
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Ok") != null, 8f));
+		Host.Execute("tap Ok");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("ChangeRankControl") != null, 6f));
+		Assert.Equal("Friend 1", Object.FindObjectOfType<ChangeRankControl>().m_OtherRank.nickName.text);
+		Host.Execute("tap ViewBoast");
+		Assert.Equal("Friend 1", Object.FindObjectOfType<BoastScrollList>().GetComponentInChildren<UILabel>().text);
 		Assert.Empty(EngineHost.Errors);
 	}
 
