@@ -395,7 +395,16 @@ public static class Host
 		Spawn<UILabel>("RivalNicknameLabel", ui);
 		Spawn<UISprite>("DefaultRivalPhoto", ui);
 		Spawn<UITexture>("RivalPhoto", ui);
-		Plain(Children<UICheckbox>(ui, "BTStop"));
+		// The pause checkbox tells the pause menu, the turbo button the car.
+		UICheckbox stop = Plain(Children<UICheckbox>(ui, "BTStop"))[0];
+		stop.isChecked = false;
+		stop.gameObject.AddComponent<BoxCollider>();
+		UIButtonMessage pause = stop.gameObject.AddComponent<UIButtonMessage>();
+		pause.target = Link(pause.target, UnityEngine.Object.FindObjectOfType<PauseMenu>().gameObject);
+		pause.functionName = "OnPressedPauseButton";
+		UIButtonMessage turbo = Spawn<UIButtonMessage>("PTTurboButton", ui, typeof(BoxCollider));
+		turbo.target = Link(turbo.target, Player.instance.gameObject);
+		turbo.functionName = "PressedTurboButton";
 		Spawn<ChangeCamera>("Camera_Checkbox", ui);
 		Spawn<UIButton>("LeftHandle", ui);
 		Spawn<UIButton>("RightHandle", ui);
@@ -406,7 +415,8 @@ public static class Host
 		ReturnMenu menu = Spawn<ReturnMenu>("ReturnMenu", Node("Pause", ui));
 		UIButton[] back = Buttons<UIButton>(menu.gameObject, menu, "OnReturnMyCarRoom", "OnReturnShop", "OnReturnReady");
 		UnityEngine.Object.FindObjectOfType<PauseMenu>().hiddenButton = Array.ConvertAll(back, b => b.gameObject);
-		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider));
+		Buttons<UIButton>(menu.transform.parent.gameObject, UnityEngine.Object.FindObjectOfType<PauseMenu>(), "OnPressedContinuePlayButton");
+		Spawn<TutorialManager>("TutorialManager", ui, typeof(BoxCollider), typeof(AudioSource));
 		RivalResultCutin cutin = Spawn<RivalResultCutin>("RivalResultCutin", ui);
 		cutin.soundList = Children<AudioSource>(cutin.gameObject, "Sound1", "Sound2");
 		EquipItemSkillList skills = Spawn<EquipItemSkillList>("EquipItemSkillList", ui);
@@ -547,13 +557,24 @@ public static class Host
 				// The device's back key, read on the next frame.
 				EngineHost.KeysUp.Add(KeyCode.Escape);
 				return string.Empty;
+			case "touch":
+			{
+				float seconds;
+				if (words.Length < 2 || (words[1] != "left" && words[1] != "right"))
+				{
+					return "usage: touch left|right [seconds]\n";
+				}
+				EngineHost.Hold(new Vector2(UnityEngine.Screen.width * (words[1] == "left" ? 0.25f : 0.75f), UnityEngine.Screen.height * 0.5f),
+					words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? seconds : 0.5f);
+				return string.Empty;
+			}
 			case "screen":
 				return Screen();
 			case "quit":
 				Application.Quit();
 				return string.Empty;
 			default:
-				return "commands: wait <seconds> | tap <Component> | send <Component> <Method> [arg] | back | screen | quit\n";
+				return "commands: wait <seconds> | tap <Component> | touch left|right [seconds] | send <Component> <Method> [arg] | back | screen | quit\n";
 		}
 	}
 
@@ -589,7 +610,7 @@ public static class Host
 		foreach (GameObject go in EngineHost.Objects)
 		{
 			UILabel label = go ? go.GetComponent<UILabel>() : null;
-			if (label != null && go.activeInHierarchy && label.text.Length > 0)
+			if (label != null && go.activeInHierarchy && label.enabled && label.text.Length > 0)
 			{
 				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}

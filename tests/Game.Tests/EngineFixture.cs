@@ -68,7 +68,7 @@ public abstract class ServerTest : EngineTest
 	}
 
 	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
-	// the mode chosen.
+	// the mode's button touched.
 	protected static Player StartRace(string mode)
 	{
 		EnterLobby();
@@ -78,7 +78,7 @@ public abstract class ServerTest : EngineTest
 		Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
 		if (mode != null)
 		{
-			Host.Execute("send DriveModeInfo " + mode);
+			Host.Execute("tap " + mode);
 		}
 		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game", 10f));
 		Assert.True(EngineHost.RunUntil(() => Player.instance.isGameStart, 5f));

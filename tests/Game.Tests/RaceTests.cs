@@ -9,7 +9,7 @@ public class RaceTests : ServerTest
 	// hurdles stopped and taken off the road, so that a test places its own.
 	static Player StartDrive()
 	{
-		Player player = StartRace("OnDriveMode");
+		Player player = StartRace("DriveModeButton");
 		foreach (MonoBehaviour group in new MonoBehaviour[] { Object.FindObjectOfType<EnemyGroup>(), Object.FindObjectOfType<ItemGroup>(), Object.FindObjectOfType<HurdleGroup>() })
 		{
 			group.enabled = false;
