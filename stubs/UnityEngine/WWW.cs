@@ -13,7 +13,12 @@ namespace UnityEngine
 {
 	public sealed class WWW : IDisposable
 	{
-		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
+		// A connection idle for 10 seconds is dropped before the server drops it (15 seconds on this
+		// platform), so a request is never written to a connection the server is closing.
+		static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { PooledConnectionIdleTimeout = TimeSpan.FromSeconds(10) })
+		{
+			Timeout = TimeSpan.FromSeconds(60)
+		};
 
 		readonly Task m_Task;
 		readonly string m_CacheKey;
