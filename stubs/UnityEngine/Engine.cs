@@ -829,6 +829,7 @@ namespace UnityEngine
 			Engine.Reset();
 			Errors.Clear();
 			QuitRequested = false;
+			Time.timeScale = 1f;
 		}
 	}
 }

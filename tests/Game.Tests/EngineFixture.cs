@@ -68,9 +68,13 @@ public abstract class ServerTest : EngineTest
 	}
 
 	// The race as the player starts it: the lobby signed in and loaded, the garage's start button,
-	// the mode's button touched.
+	// the mode's button touched; the race's tutorials are seen.
 	protected static Player StartRace(string mode)
 	{
+		foreach (TutorialManager.eMessageType type in System.Enum.GetValues(typeof(TutorialManager.eMessageType)))
+		{
+			PlayerPrefs.SetInt(type.ToString(), 1);
+		}
 		EnterLobby();
 		Assert.True(EngineHost.RunUntil(() => Host.Find("AttendEventPop") != null && CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total) != null, 15f));
 		Host.Execute("send AttendEventPop OnExit");

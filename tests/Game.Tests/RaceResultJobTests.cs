@@ -9,14 +9,10 @@ public class RaceResultJobTests : ServerTest
 {
 	readonly GameServer.Account m_Account;
 
-	// The player's account is on the server already, and the race's tutorials are seen.
+	// The player's account is on the server already.
 	public RaceResultJobTests()
 	{
 		m_Account = m_Server.CreateAccount("editor_user");
-		foreach (TutorialManager.eMessageType type in System.Enum.GetValues(typeof(TutorialManager.eMessageType)))
-		{
-			PlayerPrefs.SetInt(type.ToString(), 1);
-		}
 	}
 
 	public override void Dispose()
@@ -69,7 +65,7 @@ public class RaceResultJobTests : ServerTest
 		Item magnet = ((GameObject)Object.Instantiate(Resources.Load("Car/Item_Magnet"))).GetComponent<Item>();
 		magnet.Init(-1, (int)player.transform.localPosition.z, 0);
 		Assert.True(EngineHost.RunUntil(() => player.isTutorial, 2f));
-		Assert.Equal("PTTutorial4", Text("tutorialLabel"));
+		Assert.Equal("Magnet: the coins nearby fly to you.", Text("tutorialLabel"));
 		Host.Execute("tap TutorialManager");
 		Assert.True(EngineHost.RunUntil(() => !player.isTutorial, 1f));
 		Host.Execute("tap Camera_Checkbox");
