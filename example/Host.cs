@@ -615,6 +615,20 @@ public static class Host
 				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}
 		}
+		// In a race, what the driver sees of the road: the car's lane and the traffic ahead by lane.
+		if (EngineHost.LoadedScene == "Game" && Player.instance != null)
+		{
+			screen.Append("  road: lane ").Append(Player.instance.currentLine);
+			foreach (Car car in Car.carList)
+			{
+				float ahead = car ? car.transform.position.z - Player.instance.transform.position.z : -1f;
+				if (ahead >= 0f && ahead <= 60f && car.type == Car.eType.Enemy)
+				{
+					screen.Append(", a car in lane ").Append(car.currentLine).Append(' ').Append(ahead.ToString("0", CultureInfo.InvariantCulture)).Append(" ahead");
+				}
+			}
+			screen.Append('\n');
+		}
 		return screen.ToString();
 	}
 }
