@@ -178,8 +178,8 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 size { get; set; } = Vector3.one;
-		public Vector3 center { get; set; }
+		[field: SerializeField] public Vector3 size { get; set; } = Vector3.one;
+		[field: SerializeField] public Vector3 center { get; set; }
 		public override Bounds bounds => new Bounds(transform.position + center, Vector3.Scale(size, transform.lossyScale));
 	}
 
