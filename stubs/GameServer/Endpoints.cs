@@ -1160,10 +1160,11 @@ public sealed partial class GameServer
 	Equip NewEquip(Account a, int equipItemNo)
 	{
 		string[] grades = { "C", "B", "A", "S" };
+		int subOptions = EquipSubOptionCount();
 		Equip e = new Equip
 		{
 			key = NextSeq().ToString(), equipItemNo = equipItemNo, name = EquipName(equipItemNo), grade = grades[m_Random.Next(grades.Length)],
-			optionNo1 = 1 + m_Random.Next(EquipSubOptionCount()), optionNo2 = 1 + m_Random.Next(EquipSubOptionCount()),
+			optionNo1 = 1 + m_Random.Next(subOptions), optionNo2 = 1 + m_Random.Next(subOptions),
 		};
 		e.saleGoldAmt = EquipSaleGold(e.grade);
 		a.equips.Add(e);

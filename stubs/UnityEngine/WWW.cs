@@ -40,9 +40,10 @@ namespace UnityEngine
 		{
 			this.url = url;
 			m_CacheKey = cacheKey;
-			if (cacheKey != null && File.Exists(Caching.FilePath(cacheKey)))
+			string cached = cacheKey == null ? null : Caching.FilePath(cacheKey);
+			if (cached != null && File.Exists(cached))
 			{
-				m_Bytes = File.ReadAllBytes(Caching.FilePath(cacheKey));
+				m_Bytes = File.ReadAllBytes(cached);
 				m_Task = Task.CompletedTask;
 				return;
 			}
@@ -88,7 +89,7 @@ namespace UnityEngine
 				m_Bytes = body;
 				if (m_Error == null && m_CacheKey != null)
 				{
-					Directory.CreateDirectory(Path.GetDirectoryName(Caching.FilePath(m_CacheKey)));
+					Directory.CreateDirectory(Caching.Folder);
 					File.WriteAllBytes(Caching.FilePath(m_CacheKey), body);
 				}
 			}
@@ -190,15 +191,16 @@ namespace UnityEngine
 	public static class Caching
 	{
 		// One file a download, named by its address and version.
-		internal static string FilePath(string key) => Path.Combine(EngineHost.DataPath, "Cache", Uri.EscapeDataString(key));
+		internal static string Folder => Path.Combine(EngineHost.DataPath, "Cache");
+		internal static string FilePath(string key) => Path.Combine(Folder, Uri.EscapeDataString(key));
 
 		public static bool IsVersionCached(string url, int version) => File.Exists(FilePath(url + "#" + version));
 
 		public static bool CleanCache()
 		{
-			if (Directory.Exists(Path.Combine(EngineHost.DataPath, "Cache")))
+			if (Directory.Exists(Folder))
 			{
-				Directory.Delete(Path.Combine(EngineHost.DataPath, "Cache"), true);
+				Directory.Delete(Folder, true);
 			}
 			return true;
 		}
