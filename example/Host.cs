@@ -148,10 +148,7 @@ public static class Host
 		terms.checkButton1.functionName = "OnCheck1";
 		terms.checkButton2.eventReceiver = Link(terms.checkButton2.eventReceiver, terms.gameObject);
 		terms.checkButton2.functionName = "OnCheck2";
-		terms.okButton.gameObject.AddComponent<BoxCollider>();
-		UIButtonMessage ok = terms.okButton.gameObject.AddComponent<UIButtonMessage>();
-		ok.target = Link(ok.target, terms.gameObject);
-		ok.functionName = "OnOkTerms";
+		Send(terms.okButton, terms, "OnOkTerms");
 		terms.gameObject.SetActive(false);
 		title.m_AcceptTermsDialog = Link(title.m_AcceptTermsDialog, terms);
 
@@ -398,10 +395,7 @@ public static class Host
 		// The pause checkbox tells the pause menu, the turbo button the car.
 		UICheckbox stop = Plain(Children<UICheckbox>(ui, "BTStop"))[0];
 		stop.isChecked = false;
-		stop.gameObject.AddComponent<BoxCollider>();
-		UIButtonMessage pause = stop.gameObject.AddComponent<UIButtonMessage>();
-		pause.target = Link(pause.target, UnityEngine.Object.FindObjectOfType<PauseMenu>().gameObject);
-		pause.functionName = "OnPressedPauseButton";
+		Send(stop, UnityEngine.Object.FindObjectOfType<PauseMenu>(), "OnPressedPauseButton");
 		UIButtonMessage turbo = Spawn<UIButtonMessage>("PTTurboButton", ui, typeof(BoxCollider));
 		turbo.target = Link(turbo.target, Player.instance.gameObject);
 		turbo.functionName = "PressedTurboButton";

@@ -194,4 +194,5 @@ public class DataTests : EngineTest
 			"{\"messages\":[{\"msgType\":\"InviteFriend\",\"msgCode\":\"Invite_1\"},{\"msgType\":\"Nothing\",\"msgCode\":\"X\"}]}"));
 		Assert.Equal("Invite_1", messages.GetRandomMessage(ServerNotifyMsgData.eMsgType.InviteFriend));
 		Assert.Equal("PleaseTrophy", messages.GetRandomMessage(ServerNotifyMsgData.eMsgType.PleaseTrophy));
-	}}
+	}
+}

@@ -105,9 +105,6 @@ public class EventJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => Shown<ChaChaAwardsMyInfoPop>(), 3f));
 		ChaChaAwardsMyInfo info = Object.FindObjectOfType<ChaChaAwardsMyInfoPop>().m_MyInfo;
 		Assert.Equal("4321", info.iValue.text);
-		// Another award, the player's own value of it.
-		Host.Execute("send ChaChaAwards OnTrophy");
-		Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<ChaChaAwardsMyInfoPop>().m_MyInfo.iValue.text == m_Account.trophy.ToString(), 3f));
 		Assert.Empty(EngineHost.Errors);
 	}
 

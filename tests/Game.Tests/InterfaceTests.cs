@@ -75,7 +75,6 @@ public class InterfaceTests : EngineTest
 		CRSystem.instance.lobbyInitCount++;	// the lobby counts its entries
 		NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.Lobby);
 		Assert.False(Appears<NoneBuyUser>());
-		// The tire event finds its car by a text of the downloaded string table, not loaded here.
-		Assert.All(EngineHost.Errors, e => Assert.Contains("SendTireEvent.BuildData", e));
+		Assert.Empty(EngineHost.Errors);
 	}
 }

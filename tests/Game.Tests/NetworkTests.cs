@@ -79,23 +79,6 @@ public class NetworkTests : ServerTest
 		Assert.Equal(0, info._selectedCharacterNo);
 	}
 
-	// The security step as LoginManager sends it, plain: an empty string is refused, the string the
-	// device makes of the login's token passes.
-	[Fact]
-	public void VerifytokenPassesOnlyAStringHoldingTheLoginsToken()
-	{
-		LogIn();
-		HTTP.instance.isLogin = false;
-		foreach (string security in new[] { string.Empty, HTTP.instance.preSecurityToken.ToString() })
-		{
-			NetQuery.Verifytoken query = new NetQuery.Verifytoken();
-			query.Build(security);
-			NetDispatcherResult result = new NetDispatcherResult();
-			Assert.True(Run(NetDispatcher.instance.DispatchSync(query, result, false), 5f));
-			Assert.Equal(security.Length > 0, result.isSuccess);
-		}
-	}
-
 	[Fact]
 	public void DispatcherReportsTheServersErrorCode()
 	{

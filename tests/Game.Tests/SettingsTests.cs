@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +10,10 @@ public class SettingsTests : EngineTest
 	[Fact]
 	public void TextComesFromTheShippedTableAndThenTheDownloadedOne()
 	{
-		using (GameServer server = GameServer.Start(0))
+		// A server whose string table holds another text than the shipped one.
+		string resources = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+		File.WriteAllText(Path.Combine(resources, "StringTable.txt"), "RetryNetworkError = The downloaded text.\n");
+		using (GameServer server = GameServer.Start(0, resources))
 		{
 			AssetBundleManager.instance.cdnReleaseURL_Android = server.baseUrl;
 			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
@@ -17,7 +21,7 @@ public class SettingsTests : EngineTest
 			AssetBundleManager.instance.Init();
 			Assert.True(EngineHost.RunUntil(() => AssetBundleManager.instance.isCompletePatchResource, 20f));
 
-			Assert.Equal("The download failed. Yes quits the game, No tries again.", Localization.instance.Get("RetryNetworkError"));
+			Assert.Equal("The downloaded text.", Localization.instance.Get("RetryNetworkError"));
 			Assert.Equal("NoSuchKey", Localization.instance.Get("NoSuchKey"));
 		}
 	}

@@ -37,17 +37,27 @@ public class StartTests : ServerTest
 		Assert.Null(Loading.currentLoading);
 		Assert.Empty(EngineHost.Errors);
 
-		// A second start finds the downloads in the data folder and the sign-in remembered.
-		string cache = Path.Combine(EngineHost.DataPath, "Cache");
-		DateTime[] written = Array.ConvertAll(Directory.GetFiles(cache), File.GetLastWriteTimeUtc);
+		// A second start finds the downloads in the data folder (it asks the server for no bundle) and
+		// the sign-in remembered.
 		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
 		EngineHost.Reset();
 		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-		Host.Start();
-		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 30f));
-		Host.Execute("tap Title");
-		Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby", 15f));
-		Assert.Equal(written, Array.ConvertAll(Directory.GetFiles(cache), File.GetLastWriteTimeUtc));
+		TextWriter console = Console.Out;
+		StringWriter requests = new StringWriter();
+		Console.SetOut(requests);
+		try
+		{
+			Host.Start();
+			Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 30f));
+			Host.Execute("tap Title");
+			Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby", 15f));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("/patch/list/", requests.ToString());
+		Assert.DoesNotContain("/patch/bundle/", requests.ToString());
 		Assert.Empty(EngineHost.Errors);
 	}
 
