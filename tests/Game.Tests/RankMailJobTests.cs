@@ -290,6 +290,9 @@ public class RankMailJobTests : ServerTest
 		me.presents.Clear();	// the day's attendance reward, taken
 		SendsTire(friend1, me);
 		SendsTire(friend2, me);
+		// Sent at the start of the player's day: the game reads the server's time as UTC, nine hours
+		// behind the device's day.
+		me.presents.ForEach(p => p.recvDate = DateTime.Today.AddHours(-9).ToString("yyyy-MM-dd HH:mm:ss"));
 		int tires = me.tires;
 
 		Host.Execute("tap MailBoxTab");
