@@ -64,7 +64,7 @@ public class DriverEquipmentJobTests : ServerTest
 		ShopTrophy.ReleaseObject();
 
 		Host.Execute("send DriverUnit OnChoiceDriver_1");
-		Ok("Buy char: Reica");
+		Ok("Buy the driver Reica with trophies?");
 		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Shows("DriverTitle: Reica") && Shows("MyTrophy: 50"), 5f));
 		Assert.Equal(2, a.selectedCharacterNo);
 		Assert.Equal(50, a.trophy);
@@ -83,7 +83,7 @@ public class DriverEquipmentJobTests : ServerTest
 		long gold = a.gold;
 
 		Host.Execute("send DriverUnit OnChoiceDriver_Random");
-		Ok("Question random driver buy.");
+		Ok("Buy a random driver with gold?");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("UIRandomDriver") != null && Loading.currentLoading == null, 5f));
 		Host.Execute("send UIRandomDriver OnRebuyCharacter");
 		Assert.True(EngineHost.RunUntil(() => a.gold == gold - 3000 - 3000 && Loading.currentLoading == null, 5f));
@@ -109,10 +109,10 @@ public class DriverEquipmentJobTests : ServerTest
 
 		// One driver is not enough to trade.
 		Host.Execute("send LobbyDriverPage OnDriverTradePop");
-		Ok("Dont try trade character.");
+		Ok("You need at least two drivers to trade.");
 
 		Host.Execute("send DriverUnit OnChoiceDriver_1");
-		Ok("Buy char: Reica");
+		Ok("Buy the driver Reica with trophies?");
 		Assert.True(EngineHost.RunUntil(() => a.drivers.Contains(2) && Loading.currentLoading == null, 5f));
 		Host.Execute("send DriverUnit OnChoiceDriver_0");
 		Assert.True(EngineHost.RunUntil(() => a.selectedCharacterNo == 1 && Loading.currentLoading == null, 5f));
@@ -178,12 +178,12 @@ public class DriverEquipmentJobTests : ServerTest
 
 		// The other item goes into the same slot after a question; the first comes back.
 		Host.Execute("send EquipItemScroll OnEquip");
-		Ok("Equip sameslot");
+		Ok("in this slot?");
 		Assert.True(EngineHost.RunUntil(() => a.equipSlots["1/1"] == other && PlayerDataBase.instance.equipitemslot[0].SID == other
 			&& CRSystem.instance.itemInventory.GetItembyIdx(worn) != null && CRSystem.instance.itemInventory.GetItembyIdx(other) == null, 5f));
 
 		Host.Execute("send EquipItemSlotUI OnSlot_2");
-		Ok("Request unlock slot.");
+		Ok("Unlock the second equipment slot for trophies?");
 		Assert.True(EngineHost.RunUntil(() => a.openSlots.Contains("1/2") && Loading.currentLoading == null, 5f));
 		Assert.Equal(trophy - 10, a.trophy);
 		Assert.Equal(EquipSlotDefines.eSlotState.UnLock, PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2));
@@ -228,20 +228,20 @@ public class DriverEquipmentJobTests : ServerTest
 		Item(a, 2);
 		EnterLobbyPages();
 		OpenEquipment();
-		Ok("Equip item inven full guide.");
+		Ok("The equipment inventory is full. Sell items to make room.");
 		long gold = a.gold, trophy = a.trophy;
 
 		Host.Execute("send LobbyEquipmentPage OnEquipmentGotchaPop");
-		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: Equip item inven full."), 5f));
+		Assert.True(EngineHost.RunUntil(() => Shows("PopupMent_Label: The equipment inventory is full."), 5f));
 		Host.Execute("send PopUp OnOkClick");
 
 		Host.Execute("send EquipItemScroll OnSell");
-		Ok("Equip sell: 500");
+		Ok("Sell this item for 500 gold?");
 		Assert.True(EngineHost.RunUntil(() => a.equips.Count == 1 && Shows("m_equipitemCount: 1/2") && Shows("MyMoney: " + a.gold), 5f));
 		Assert.Equal(gold + 500, a.gold);
 
 		Host.Execute("send LobbyEquipmentPage OnBuyInvenLimit");
-		Ok("Buy inven limit.");
+		Ok("Buy more equipment inventory space for trophies?");
 		Assert.True(EngineHost.RunUntil(() => Shows("m_equipitemCount: 1/7") && Shows("MyTrophy: " + (trophy - 10)), 5f));
 		Assert.Equal(7, a.inventorySpace);
 		Assert.Empty(EngineHost.Errors);

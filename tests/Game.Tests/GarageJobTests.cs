@@ -52,7 +52,7 @@ public class GarageJobTests : ServerTest
 		// J11, J14: signed in and loaded by the lobby itself; the bar shows the server's balances.
 		AssertShows("MyMoney: " + account.gold, "MyTrophy: " + account.trophy);
 		Assert.Equal(account.tires, PlayerDataBase.instance.tireCount);
-		AssertShows("m_PageLabel: Weekend");
+		AssertShows("m_PageLabel: Weekly ranking");
 
 		// J12: a tab of the bar, then the ready button of another page, which leads to the garage.
 		Send("tap DriverTab");
