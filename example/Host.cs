@@ -159,6 +159,8 @@ public static class Host
 		title.m_GuestPlayButton = Link(title.m_GuestPlayButton, Buttons<UIButton>(ui, title, "OnClickGuestPlay")[0]);
 		title.m_SocialPlayButton = Link(title.m_SocialPlayButton, Buttons<UIButton>(ui, title, "OnClickSocialPlay")[0]);
 
+		// The notice page's "not today" box starts unticked.
+		Plain(new[] { title.noticeUrl.checkBox })[0].isChecked = false;
 		title.contentsGauge.gameObject.SetActive(false);
 		title.version.gameObject.AddComponent<VersionLabel>();
 	}
