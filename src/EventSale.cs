@@ -233,8 +233,7 @@ public class EventSale : PopupBase
 
 	private void CompleteBuyPackageServer( NetRecive.BuyPackage packet )
 	{
-		// This is keyed on the requested package, while the switch below is keyed on the server's
-		// itemTypeId. A 7 or 8 in both places shows the message twice.
+		// The bought message of packages 7 and 8 is keyed on the requested package, shown here only.
 		if( m_packageIndex == EventPackage.eSelectType.Package7 ) CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "UseItemPackageBuyComplete" );
 		else if( m_packageIndex == EventPackage.eSelectType.Package8 ) CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "OilPackageBuyComplete" );
 
@@ -277,13 +276,11 @@ public class EventSale : PopupBase
 				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
 				totalGold = packet.remainGoldAmt;
 				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
-				CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "UseItemPackageBuyComplete" );
 				break;
 			case 8:
 				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
 				totalGold = packet.remainGoldAmt;
 				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
-				CompleteBuyMent.Create( new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f), "OilPackageBuyComplete" );
 				break;
 			}
 		}
