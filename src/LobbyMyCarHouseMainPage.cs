@@ -2600,6 +2600,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	private void OnEventSalePopupResult( PopupResult Result )
 	{
 		isLockCarScrolling = false;
+		OnUpdateCarDataList();
 	}
 	
 	/// <summary>
