@@ -89,6 +89,7 @@ public sealed partial class GameServer
 		public int attendDay;
 		public DateTime attendDate;
 		public Record grandPrixBest;
+		public string grandPrixJoinDate = string.Empty;	// the last entry's time (UTC), empty before the first
 		public bool reviewed, purchased, withdrawal;
 		public bool dormant;			// a returning player whose reward waits
 		public int millionRewardType;	// the promotion's reward: 0 none, 1 VIP, else the plain one

@@ -1417,7 +1417,7 @@ public sealed partial class GameServer
 			list.Add(new JsonObject
 			{
 				["ladderClassNo"] = i + 1, ["standType"] = "%", ["startValue"] = s_LadderBands[i], ["endValue"] = Math.Min(100, s_LadderBands[i + 1]),
-				["upgradeRange"] = 0, ["downGradeRange"] = 0, ["rewardTypeName"] = "P", ["rewardQuantity"] = (s_LadderBands.Length - 1 - i) * 100,
+				["upgradeRange"] = (int)s_LadderBands[i], ["downGradeRange"] = (int)Math.Min(100, s_LadderBands[i + 1]), ["rewardTypeName"] = "P", ["rewardQuantity"] = (s_LadderBands.Length - 1 - i) * 100,
 			});
 		}
 		return list;
@@ -1810,7 +1810,7 @@ public sealed partial class GameServer
 
 	JsonObject GrandPrixInfo(Request r)
 	{
-		JsonObject reply = new JsonObject { ["status"] = grandPrixStatus, ["grandprixTitle"] = string.Empty, ["carNo"] = 0, ["joinDate"] = string.Empty };
+		JsonObject reply = new JsonObject { ["status"] = grandPrixStatus, ["grandprixTitle"] = string.Empty, ["carNo"] = 0, ["joinDate"] = r.account.grandPrixJoinDate };
 		Record best = r.account.grandPrixBest;
 		if (best != null)
 		{
@@ -1828,6 +1828,7 @@ public sealed partial class GameServer
 	JsonObject GrandPrixRegist(Request r)
 	{
 		Account a = r.account;
+		a.grandPrixJoinDate = Date(DateTime.UtcNow);
 		if (a.grandPrixBest == null || r.Long("score") > a.grandPrixBest.score)
 		{
 			a.grandPrixBest = new Record { score = r.Long("score"), carNo = r.Int("carNo") };
