@@ -163,4 +163,39 @@ public class EventJobTests : ServerTest
 		Assert.True(rate.myRateLabel.gameObject.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void AGrandPrixEntryAfterARaceTellsTheFirstEntrysRewardOnceADay()
+	{
+		m_Server.grandPrixStatus = "001";
+		m_Account.cars[0].carNo = 17;	// the McLaren, the one car the grand prix takes
+		Player player = StartRace("DriveModeButton");
+		for (int race = 1; race <= 2; race++)
+		{
+			// Each race ends with a better score, which the garage's button enters.
+			player.driveScore = 1000 * race;
+			player.oil = 0f;
+			player.speed = 0f;
+			Assert.True(EngineHost.RunUntil(() => Host.Find("Ok") != null, 8f));
+			Host.Execute("tap Ok");
+			Assert.True(EngineHost.RunUntil(() => Host.Find("ReturnMyCarHouse") != null, 4f));
+			Host.Execute("tap ReturnMyCarHouse");
+			// The garage's grand prix panel has started (its title set), so its button is live.
+			Assert.True(EngineHost.RunUntil(() => Host.Find("GrandPrixAdd") is GrandPrixAdd add && add.titleLabel.text.Length > 0, 5f));
+			Host.Execute("tap grandPrixAddButton");
+			Assert.Equal("GrandPrixMessage", PopupKey());
+			Host.Execute("send PopUp OnOkClick");
+			Assert.True(EngineHost.RunUntil(() => m_Account.grandPrixBest?.score == player.totalResultScore && Loading.currentLoading == null, 5f));
+			// Only the day's first entry tells its reward.
+			Assert.Equal(race == 1, PopupKey() == "GrandRegistReward");
+			if (race == 1)
+			{
+				Host.Execute("send PopUp OnOkClick");
+				Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
+				Host.Execute("tap DriveModeButton");
+				Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Game" && player.isGameStart, 8f));
+			}
+		}
+		Assert.Empty(EngineHost.Errors);
+	}
 }
