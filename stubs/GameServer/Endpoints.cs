@@ -1576,8 +1576,8 @@ public sealed partial class GameServer
 		double rate = LadderRate(a, false), lastRate = LadderRate(a, true);
 		return new JsonObject
 		{
-			["ladderRoundNumber"] = a.week, ["myLadderRate"] = rate < 0 ? string.Empty : rate.ToString("0.##"), ["ladderClassNo"] = LadderClass(a),
-			["ladderGroupNo"] = 1, ["myPoint"] = a.ladderPoint, ["lastWeekMyLadderRate"] = lastRate < 0 ? string.Empty : lastRate.ToString("0.##"),
+			["ladderRoundNumber"] = a.week, ["myLadderRate"] = rate < 0 ? string.Empty : rate.ToString("0"), ["ladderClassNo"] = LadderClass(a),
+			["ladderGroupNo"] = 1, ["myPoint"] = a.ladderPoint, ["lastWeekMyLadderRate"] = lastRate < 0 ? string.Empty : lastRate.ToString("0"),
 			["lastWeekLadderClassNo"] = LadderClass(a, true), ["lastWeekLadderGroupNo"] = 1,
 		};
 	}
