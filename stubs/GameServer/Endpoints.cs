@@ -1291,7 +1291,9 @@ public sealed partial class GameServer
 
 	// ---------------------------------------------------------------- the race
 
-	// A race takes a tire and the owned car; the items the player holds go with it.
+	// A race takes a tire (a boss race, game mode 1, two, as the game counts them) and the owned car;
+	// the items the player holds go with it. Those that act from the start (Best Oil, Front Sensor,
+	// One Shot and the tool box's draw, by its number) are used and taken; the rest are used by touch.
 	JsonObject GameStart(Request r)
 	{
 		Account a = r.account;
@@ -1302,25 +1304,39 @@ public sealed partial class GameServer
 		}
 		DateTime now = DateTime.UtcNow;
 		a.RecoverTires(now, TireRecoverySeconds());
-		if (a.tires < 1)
+		int tires = r.Int("gameMode") == 1 ? 2 : 1;
+		if (a.tires < tires)
 		{
 			return Fail(NoTire);
 		}
-		if (a.tires == TireMax)
+		if (a.tires >= TireMax)
 		{
 			a.tireClock = now;
 		}
-		a.tires--;
+		a.tires -= tires;
 		a.selectedCarSeq = car.carSeq;
 		a.raceValue = 1 + m_Random.Next(int.MaxValue);
 		a.raceSpent = 0;
 		JsonArray items = new JsonArray();
-		foreach (KeyValuePair<int, int> i in a.items)
+		List<int> toolBox = ToolBoxCodes(a.toolboxDraw);
+		foreach (KeyValuePair<int, int> i in new List<KeyValuePair<int, int>>(a.items))
 		{
-			if (i.Value > 0)
+			bool start = i.Key == 1 || i.Key == 3 || i.Key == 5;
+			if (i.Value > 0 && !toolBox.Contains(i.Key))
 			{
-				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = false, ["used"] = false });
+				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = start, ["used"] = start });
+				a.items[i.Key] = start ? i.Value - 1 : i.Value;
 			}
+		}
+		bool drawn = false;
+		foreach (int code in toolBox)
+		{
+			drawn |= a.items.TryGetValue(code, out int left) && left > 0;
+			a.items.Remove(code);
+		}
+		if (drawn)
+		{
+			items.Add(new JsonObject { ["itemCode"] = a.toolboxDraw, ["itemCount"] = 1, ["autoUse"] = true, ["used"] = true });
 		}
 		return new JsonObject { ["raceValue"] = a.raceValue, ["memberNo"] = a.accountSeq, ["sessionKey"] = a.raceValue.ToString("x"), ["items"] = items, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = Missions(a) };
 	}
