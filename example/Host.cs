@@ -615,7 +615,8 @@ public static class Host
 				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}
 		}
-		// In a race, what the driver sees of the road: the car's lane and the traffic ahead by lane.
+		// In a race, what the driver sees of the road: the car's lane and the traffic ahead by lane; in a
+		// boss fight the boss's HP and the lane its attack is aimed at.
 		if (EngineHost.LoadedScene == "Game" && Player.instance != null)
 		{
 			screen.Append("  road: lane ").Append(Player.instance.currentLine);
@@ -626,6 +627,11 @@ public static class Host
 				{
 					screen.Append(", a car in lane ").Append(car.currentLine).Append(' ').Append(ahead.ToString("0", CultureInfo.InvariantCulture)).Append(" ahead");
 				}
+			}
+			BossEnemyManager boss = UnityEngine.Object.FindObjectOfType<BossEnemyManager>();
+			if (boss != null && boss.state == BossEnemyManager.eState.Fight)
+			{
+				screen.Append(", the boss (HP ").Append(boss.bossHP).Append(") aiming at lane ").Append(boss.bossLine);
 			}
 			screen.Append('\n');
 		}

@@ -25,8 +25,9 @@ public class BossEnemyManager : MonoBehaviour
 	public float attackWarningTime = 1f;
 	/// <summary>Seconds between two shots of the car's weapons.</summary>
 	public float weaponCooltime = 2f;
-	/// <summary>Damage of one weapon shot, before the rocket option.</summary>
-	public int weaponDamage = 10;
+	/// <summary>Damage of one weapon shot, before the rocket option: ten shots (20 s of the fight) beat
+	/// the first level's HP of BossDataBase.</summary>
+	public int weaponDamage = 100;
 	public int weaponCount = 2;
 	/// <summary>Weight the boss hits with.</summary>
 	public int bossWeight = 1500;
