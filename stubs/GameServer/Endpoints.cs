@@ -1410,11 +1410,21 @@ public sealed partial class GameServer
 		return new JsonObject { ["missions"] = Missions(a), ["remainGoldAmt"] = a.gold, ["remainTireCnt"] = a.tires, ["matchNo"] = r.Long("matchNo"), ["rewardCarNo"] = 0 };
 	}
 
-	// The time attack keeps its best time (mode "003") like any race.
+	// The time attack keeps its best time (mode "003") like any race, and adds to the coins the prize
+	// of the time's grade: the first of TimeAttackGradeDB, best first, whose time it is within (0 any).
 	JsonObject TimeAttackFinish(Request r)
 	{
 		Account a = r.account;
-		RecordRace(a, "003", r.Long("score"), r.Int("carNo"), r.Long("gold"), r.Long("distance"));
+		long score = r.Long("score"), prize = 0;
+		foreach (JsonObject grade in score > 0 ? Rows(Data("TimeAttackGradeDB")?["TimeAttackGradeDB"], "GradeList") : new List<JsonObject>())
+		{
+			if (Num(grade, "Time") <= 0 || score <= Num(grade, "Time"))
+			{
+				prize = Num(grade, "Prize");
+				break;
+			}
+		}
+		RecordRace(a, "003", score, r.Int("carNo"), r.Long("gold") + prize, r.Long("distance"));
 		return new JsonObject { ["totalCredit"] = a.gold, ["usedCredit"] = a.raceSpent, ["missions"] = Missions(a) };
 	}
 

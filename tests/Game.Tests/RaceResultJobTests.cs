@@ -46,7 +46,15 @@ public class RaceResultJobTests : ServerTest
 		GameServer.Account friend = m_Server.CreateAccount("editor_friend_1");
 		friend.best["001"] = new GameServer.Record { score = 3000, carNo = 1 };
 		m_Account.best["001"] = new GameServer.Record { score = 100, carNo = 1 };
+		m_Account.items[(int)CRSystem.eItemCode.BestOil] = 1;
+		m_Account.toolboxDraw = 102;
+		m_Account.items[(int)CRSystem.eItemCode.TB_Magnet] = m_Account.items[(int)CRSystem.eItemCode.TB_DoubleGold] = 1;
 		Player player = StartRace("DriveModeButton");
+
+		// The Best Oil and the tool box's draw (a magnet and double gold) act from the start and are used up.
+		Assert.Equal(0.6f, player.Ability.m_OilConsumeFactor, 3);
+		Assert.Equal(2f, player.Ability.m_GoldGainFactor);
+		Assert.Equal(new[] { 0 }, m_Account.items.Values.Distinct());
 
 		// The scene built its road, traffic and coins; the car's own skill lit its icon; the
 		// friend ahead is the rival, not the player's own best; no Nos is offered to one who owns none.
@@ -109,6 +117,8 @@ public class RaceResultJobTests : ServerTest
 		// A best boss score the run will not reach: no record to celebrate.
 		m_Account.best["002"] = new GameServer.Record { score = 900000000, carNo = 1 };
 		Player player = StartRace("BossModeButton");
+		Assert.Equal(GameServer.TireMax - 2, m_Account.tires);
+		Assert.Equal(m_Account.tires, PlayerDataBase.instance.tireCount);
 
 		// Far enough down the road the scene sends the boss; a quick and weak one is beaten.
 		BossEnemyManager boss = Object.FindObjectOfType<BossEnemyManager>();
@@ -142,6 +152,7 @@ public class RaceResultJobTests : ServerTest
 	public void ATimeAttackSendsItsTimeShowsItsGradeAndReturnsToTheGarage()
 	{
 		Player player = StartRace("TimeAttackModeButton");
+		long gold = m_Account.gold;
 
 		// The goal line comes down the course as the car drives; brought to the car, crossing it
 		// stops the clock and the car.
@@ -165,6 +176,7 @@ public class RaceResultJobTests : ServerTest
 		int prize;
 		Assert.NotNull(Host.Find(TimeAttackRankingDataBase.instance.GetGradeToTime(time, out prize)));
 		Assert.Equal(prize.ToString(), Text("prizeLabel"));
+		Assert.Equal(gold + player.coin + prize, m_Account.gold);
 
 		Host.Execute("tap ReturnMyCarHouse");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("LobbyMyCarHouseMainPage") != null, 5f));
