@@ -615,11 +615,11 @@ public static class Host
 				screen.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
 			}
 		}
-		// In a race, what the driver sees of the road: the car's lane and the traffic ahead by lane; in a
-		// boss fight the boss's HP and the lane its attack is aimed at.
+		// In a race, what the driver sees of the road: the car's lane (in the air while it jumps) and the
+		// traffic ahead by lane; in a boss fight the boss's HP and the lane its attack is aimed at.
 		if (EngineHost.LoadedScene == "Game" && Player.instance != null)
 		{
-			screen.Append("  road: lane ").Append(Player.instance.currentLine);
+			screen.Append("  road: lane ").Append(Player.instance.currentLine).Append(Player.instance.GetComponentInChildren<BaseData>().IsPlaying(BaseData.eAnimName.jump) ? " in the air" : "");
 			foreach (Car car in Car.carList)
 			{
 				float ahead = car ? car.transform.position.z - Player.instance.transform.position.z : -1f;

@@ -62,22 +62,31 @@ namespace UnityEngine
 		ClampForever = 8,
 	}
 
-	// Clips have no length here, so a played animation is over at once.
+	// A played clip plays for its length, on the game's clock, and stops the others (all play in one
+	// layer); a placeholder clip with no art (no length) plays for PlaceholderLength seconds.
 	public class Animation : Behaviour, IEnumerable
 	{
+		const float PlaceholderLength = 1f;
 		readonly Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
+		readonly Dictionary<string, float> m_Ends = new Dictionary<string, float>();
 
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool isPlaying => false;
+		public bool isPlaying => new List<string>(m_Ends.Keys).Exists(IsPlaying);
 
-		public bool Play() => true;
-		public bool Play(string animation) => true;
-		public void Stop() { }
-		public void Stop(string name) { }
+		public bool Play() => clip != null && Play(clip.name);
+		public bool Play(string animation)
+		{
+			float length = GetClip(animation).length;
+			m_Ends.Clear();
+			m_Ends[animation] = Time.time + (length > 0f ? length : PlaceholderLength);
+			return true;
+		}
+		public void Stop() => m_Ends.Clear();
+		public void Stop(string name) => m_Ends.Remove(name);
 		public void Sample() { }
-		public bool IsPlaying(string name) => false;
+		public bool IsPlaying(string name) => m_Ends.TryGetValue(name, out float end) && Time.time < end;
 
 		// A clip the game names is a blank placeholder of no length where no art was given.
 		public AnimationClip GetClip(string name)
