@@ -920,23 +920,50 @@ public sealed partial class GameServer
 	JsonObject ItemList(Request r)
 	{
 		Account a = r.account;
+		return new JsonObject { ["toolboxRetryCount"] = a.toolboxRetryCount, ["toolboxRebuyGoldAmt"] = ToolBoxGold, ["items"] = HeldItems(a, false) };
+	}
+
+	// The item codes that act from a race's start: Best Oil, Front Sensor, One Shot (s_ItemCodes).
+	static readonly int[] s_StartItemCodes = { 1, 3, 5 };
+
+	// The items the account holds, the tool box's items as its draw number. For a race those that act
+	// from the start (the tool box's draw too) come used and are taken; the rest are used by touch.
+	JsonArray HeldItems(Account a, bool race)
+	{
 		JsonArray items = new JsonArray();
-		foreach (KeyValuePair<int, int> i in a.items)
+		List<int> toolBox = ToolBoxCodes(a.toolboxDraw);
+		foreach (KeyValuePair<int, int> i in new List<KeyValuePair<int, int>>(a.items))
 		{
-			if (i.Value > 0 && !ToolBoxCodes(a.toolboxDraw).Contains(i.Key))
+			if (i.Value > 0 && !toolBox.Contains(i.Key))
 			{
-				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value });
+				bool start = race && Array.IndexOf(s_StartItemCodes, i.Key) >= 0;
+				items.Add(HeldItem(i.Key, i.Value, race, start));
+				if (start)
+				{
+					a.items[i.Key]--;
+				}
 			}
 		}
-		foreach (int code in ToolBoxCodes(a.toolboxDraw))
+		if (toolBox.Exists(code => a.items.TryGetValue(code, out int left) && left > 0))
 		{
-			if (a.items.TryGetValue(code, out int left) && left > 0)
-			{
-				items.Add(new JsonObject { ["itemCode"] = a.toolboxDraw, ["itemCount"] = 1 });
-				break;
-			}
+			items.Add(HeldItem(a.toolboxDraw, 1, race, race));
 		}
-		return new JsonObject { ["toolboxRetryCount"] = a.toolboxRetryCount, ["toolboxRebuyGoldAmt"] = ToolBoxGold, ["items"] = items };
+		if (race)
+		{
+			toolBox.ForEach(code => a.items.Remove(code));
+		}
+		return items;
+	}
+
+	static JsonObject HeldItem(int code, int count, bool race, bool used)
+	{
+		JsonObject item = new JsonObject { ["itemCode"] = code, ["itemCount"] = count };
+		if (race)
+		{
+			item["autoUse"] = used;
+			item["used"] = used;
+		}
+		return item;
 	}
 
 	// Item codes follow CRSystem.eItemType; the tool box (4) draws one of ItemDB's tool box sets in
@@ -1292,8 +1319,7 @@ public sealed partial class GameServer
 	// ---------------------------------------------------------------- the race
 
 	// A race takes a tire (a boss race, game mode 1, two, as the game counts them) and the owned car;
-	// the items the player holds go with it. Those that act from the start (Best Oil, Front Sensor,
-	// One Shot and the tool box's draw, by its number) are used and taken; the rest are used by touch.
+	// the items the player holds go with it, those that act from the start used.
 	JsonObject GameStart(Request r)
 	{
 		Account a = r.account;
@@ -1317,28 +1343,7 @@ public sealed partial class GameServer
 		a.selectedCarSeq = car.carSeq;
 		a.raceValue = 1 + m_Random.Next(int.MaxValue);
 		a.raceSpent = 0;
-		JsonArray items = new JsonArray();
-		List<int> toolBox = ToolBoxCodes(a.toolboxDraw);
-		foreach (KeyValuePair<int, int> i in new List<KeyValuePair<int, int>>(a.items))
-		{
-			bool start = i.Key == 1 || i.Key == 3 || i.Key == 5;
-			if (i.Value > 0 && !toolBox.Contains(i.Key))
-			{
-				items.Add(new JsonObject { ["itemCode"] = i.Key, ["itemCount"] = i.Value, ["autoUse"] = start, ["used"] = start });
-				a.items[i.Key] = start ? i.Value - 1 : i.Value;
-			}
-		}
-		bool drawn = false;
-		foreach (int code in toolBox)
-		{
-			drawn |= a.items.TryGetValue(code, out int left) && left > 0;
-			a.items.Remove(code);
-		}
-		if (drawn)
-		{
-			items.Add(new JsonObject { ["itemCode"] = a.toolboxDraw, ["itemCount"] = 1, ["autoUse"] = true, ["used"] = true });
-		}
-		return new JsonObject { ["raceValue"] = a.raceValue, ["memberNo"] = a.accountSeq, ["sessionKey"] = a.raceValue.ToString("x"), ["items"] = items, ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = Missions(a) };
+		return new JsonObject { ["raceValue"] = a.raceValue, ["memberNo"] = a.accountSeq, ["sessionKey"] = a.raceValue.ToString("x"), ["items"] = HeldItems(a, true), ["starCount"] = 0, ["starPercent"] = 0, ["missions"] = Missions(a) };
 	}
 
 	JsonObject UseItem(Request r)
@@ -1440,10 +1445,11 @@ public sealed partial class GameServer
 		JsonArray list = new JsonArray();
 		for (int i = 0; i + 1 < s_LadderBands.Length; i++)
 		{
+			double start = s_LadderBands[i], end = Math.Min(100, s_LadderBands[i + 1]);
 			list.Add(new JsonObject
 			{
-				["ladderClassNo"] = i + 1, ["standType"] = "%", ["startValue"] = s_LadderBands[i], ["endValue"] = Math.Min(100, s_LadderBands[i + 1]),
-				["upgradeRange"] = (int)s_LadderBands[i], ["downGradeRange"] = (int)Math.Min(100, s_LadderBands[i + 1]), ["rewardTypeName"] = "P", ["rewardQuantity"] = (s_LadderBands.Length - 1 - i) * 100,
+				["ladderClassNo"] = i + 1, ["standType"] = "%", ["startValue"] = start, ["endValue"] = end,
+				["upgradeRange"] = (int)start, ["downGradeRange"] = (int)end, ["rewardTypeName"] = "P", ["rewardQuantity"] = (s_LadderBands.Length - 1 - i) * 100,
 			});
 		}
 		return list;
