@@ -68,25 +68,26 @@ namespace UnityEngine
 	{
 		const float PlaceholderLength = 1f;
 		readonly Dictionary<string, AnimationClip> m_Clips = new Dictionary<string, AnimationClip>();
-		readonly Dictionary<string, float> m_Ends = new Dictionary<string, float>();
+		string m_Playing;
+		float m_End;
 
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool isPlaying => new List<string>(m_Ends.Keys).Exists(IsPlaying);
+		public bool isPlaying => m_Playing != null && Time.time < m_End;
 
 		public bool Play() => clip != null && Play(clip.name);
 		public bool Play(string animation)
 		{
 			float length = GetClip(animation).length;
-			m_Ends.Clear();
-			m_Ends[animation] = Time.time + (length > 0f ? length : PlaceholderLength);
+			m_Playing = animation;
+			m_End = Time.time + (length > 0f ? length : PlaceholderLength);
 			return true;
 		}
-		public void Stop() => m_Ends.Clear();
-		public void Stop(string name) => m_Ends.Remove(name);
+		public void Stop() => m_Playing = null;
+		public void Stop(string name) => m_Playing = name == m_Playing ? null : m_Playing;
 		public void Sample() { }
-		public bool IsPlaying(string name) => m_Ends.TryGetValue(name, out float end) && Time.time < end;
+		public bool IsPlaying(string name) => name == m_Playing && isPlaying;
 
 		// A clip the game names is a blank placeholder of no length where no art was given.
 		public AnimationClip GetClip(string name)
