@@ -23,6 +23,23 @@ public abstract class EngineTest : IDisposable
 		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
 		EngineHost.Reset();
 	}
+
+	// What is printed while the steps run (the server's request lines, the device's pages).
+	protected static string Printed(Action steps)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			steps();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
 }
 
 // A test with its own server stand-in, which the settings point the game and its content at.

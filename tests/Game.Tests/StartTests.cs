@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -42,22 +40,15 @@ public class StartTests : ServerTest
 		OSPlatformProcessInvoker.instance.ResetSingletoneModule();
 		EngineHost.Reset();
 		AssetBundleManager.instance.cdnReleaseURL_Android = m_Server.baseUrl;
-		TextWriter console = Console.Out;
-		StringWriter requests = new StringWriter();
-		Console.SetOut(requests);
-		try
+		string requests = Printed(() =>
 		{
 			Host.Start();
 			Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 30f));
 			Host.Execute("tap Title");
 			Assert.True(EngineHost.RunUntil(() => EngineHost.LoadedScene == "Lobby", 15f));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("/patch/list/", requests.ToString());
-		Assert.DoesNotContain("/patch/bundle/", requests.ToString());
+		});
+		Assert.Contains("/patch/list/", requests);
+		Assert.DoesNotContain("/patch/bundle/", requests);
 		Assert.Empty(EngineHost.Errors);
 	}
 

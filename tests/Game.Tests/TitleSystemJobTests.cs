@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -48,19 +47,12 @@ public class TitleSystemJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null, 10f));
 
 		// The store page is opened where the device would show it.
-		TextWriter console = Console.Out;
-		StringWriter opened = new StringWriter();
-		Console.SetOut(opened);
-		try
+		string opened = Printed(() =>
 		{
 			Ok("SVC_9002");
 			Assert.True(EngineHost.RunUntil(() => EngineHost.QuitRequested, 2f));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("OpenURL: " + Glocalization.instance.address.marketURL, opened.ToString());
+		});
+		Assert.Contains("OpenURL: " + Glocalization.instance.address.marketURL, opened);
 		Assert.Null(Host.Find("Terms"));
 		Assert.Empty(EngineHost.Errors);
 	}
