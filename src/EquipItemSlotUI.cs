@@ -79,7 +79,7 @@ public class EquipItemSlotUI : MonoBehaviour
 	{
 		if (PlayerDataBase.instance.GetSlotState(EquipSlotDefines.eSlotType.Slot_sub2) == EquipSlotDefines.eSlotState.Lock)
 		{
-			PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "_BuySlotOk", null, "RequestUnlockSlot");
+			PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "_BuySlotOk", null, "UnlockSlotQuestion");
 			return;
 		}
 		SetSelectSlot(EquipSlotDefines.eSlotType.Slot_sub2);

@@ -157,7 +157,8 @@ public class GrandPrixAdd : MonoBehaviour
 
     void CompleteGrandPrixInfoServer()
     {
-
+        GrandPrixRateView rateView = FindObjectOfType(typeof(GrandPrixRateView)) as GrandPrixRateView;
+        rateView.UpdateRateLabel();
     }
 
     void FailGrandPrixInfoServer()

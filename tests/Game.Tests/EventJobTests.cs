@@ -187,6 +187,9 @@ public class EventJobTests : ServerTest
 			Assert.Equal(race == 1, PopupKey() == "GrandRegistReward");
 			if (race == 1)
 			{
+				// The garage's panel shows the rate of the new entry without the page being opened again.
+				GrandPrixRateView rate = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage].GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
+				Assert.True(EngineHost.RunUntil(() => rate.myRateLabel.text.StartsWith("My rate: "), 3f));
 				Host.Execute("send PopUp OnOkClick");
 				Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
 				Host.Execute("tap DriveModeButton");
