@@ -144,6 +144,13 @@ public class EventJobTests : ServerTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// The grand prix panel of the garage page.
+	static GrandPrixRateView GarageRateView()
+	{
+		GameObject garage = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage];
+		return garage.GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
+	}
+
 	[Fact]
 	public void ARunningGrandPrixShowsThePlayersRateInTheGarage()
 	{
@@ -154,8 +161,7 @@ public class EventJobTests : ServerTest
 		Assert.True(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GrandPrix));
 
 		Host.Execute("tap MyCarHouseTab");
-		GameObject garage = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage];
-		GrandPrixRateView rate = garage.GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
+		GrandPrixRateView rate = GarageRateView();
 		Assert.True(EngineHost.RunUntil(() => rate.myRateLabel.text == "My rate: 1", 3f));
 		Assert.True(rate.myRateLabel.gameObject.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
@@ -188,7 +194,7 @@ public class EventJobTests : ServerTest
 			if (race == 1)
 			{
 				// The garage's panel shows the rate of the new entry without the page being opened again.
-				GrandPrixRateView rate = ((LobbyMain)Host.Find("LobbyMain")).m_TabPageArray[(int)CRSystem.eLobbyTabPage.MyCarHousePage].GetComponent<LobbyMyCarHouseMainPage>().grandPrixRateView;
+				GrandPrixRateView rate = GarageRateView();
 				Assert.True(EngineHost.RunUntil(() => rate.myRateLabel.text.StartsWith("My rate: "), 3f));
 				Host.Execute("send PopUp OnOkClick");
 				Host.Execute("send LobbyMyCarHouseMainPage OnGameStart");
