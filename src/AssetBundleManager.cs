@@ -45,6 +45,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 
 	bool m_IsInitAsset = false;
 	bool m_IsOpenPopup = false;
+	bool m_IsPatchBasicFailed = false;
 
 	/// <summary>
 	/// These are floats so that the progress division does not truncate; with 4 updates, after 3
@@ -137,13 +138,19 @@ public partial class AssetBundleManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// These are the retry callbacks for the popup. Clearing both flags lets the next Init start
-	/// the whole patch over again.
+	/// These are the retry callbacks for the popup. Clearing the flags and the lists lets the next
+	/// Init start the whole patch over again; the bundles a failed pass opened are unloaded first.
 	/// </summary>
 	void ReConnectNetwork()
 	{
 		m_IsInitAsset = false;
 		m_IsOpenPopup = false;
+		m_IsPatchBasicFailed = false;
+		foreach (AssetBundle bundle in m_AssetBasicResourceList.Values)
+		{
+			bundle.Unload(false);
+		}
+		InitDataSetting();
 	}
 
 	void QuitApplicationWithoutLogout()
@@ -226,6 +233,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 				if(asset.error != null)
 				{
 					WarningPopup();
+					m_IsPatchBasicFailed = true;
 					// Stops at the first failure. The list is still cleared afterwards, so any
 					// bundles after the failed one are not retried in this pass.
 					break;
@@ -239,8 +247,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 			}
 		}
 		m_patchUpdateBasicResourceList.Clear();
-		// The list is set to null, so a second patch pass on this instance would throw here;
-		// ReConnectNetwork does not rebuild it.
+		// The list is set to null; ReConnectNetwork builds it again for a second patch pass.
 		m_patchUpdateBasicResourceList = null;
 		Loading.ReleaseObject();
 	}
@@ -303,9 +310,9 @@ public partial class AssetBundleManager : MonoBehaviour {
 	IEnumerator InitBasicResource()
 	{
 		Loading.Create("Initialize Resource...");
-		// This is never set to false, so completion is signalled even when a cached bundle failed
-		// to open.
-		bool successPatch = true;
+		// This is false when a basic bundle failed to download or open, so completion is not
+		// signalled then.
+		bool successPatch = !m_IsPatchBasicFailed;
 		
 		foreach (KeyValuePair<string, PatchCatalogue> pair in m_patchBasicLoadResourceList)
 		{
@@ -315,6 +322,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 				if(asset.error != null)
 				{
 					WarningPopup();
+					successPatch = false;
 				}
 				else
 				{
@@ -325,6 +333,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 		
 		m_patchBasicLoadResourceList.Clear();
 		m_patchBasicLoadResourceList = null;
+		Loading.ReleaseObject();
 		
 		if(successPatch)
 		{
@@ -347,7 +356,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 			{
 				yield return asset;
 				// 로딩되어 있지 않을 때만 Dic에 추가
-				if(!m_AssetResourceList.ContainsKey(name))
+				if(asset.error == null && !m_AssetResourceList.ContainsKey(name))
 				{
 					m_AssetResourceList.Add(name, asset.assetBundle);
 				}

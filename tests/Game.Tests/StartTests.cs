@@ -69,6 +69,7 @@ public class StartTests : ServerTest
 			AssetBundleManager.instance.Init();
 			return AssetBundleManager.instance.isCompletePatchResource;
 		}, 20f));
+		Assert.Null(Loading.currentLoading);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
