@@ -118,8 +118,7 @@ public class Background : MonoBehaviour
 
             float distance = nextMapPos.z;
 
-            nextMapPos.z += distance;
-            nextMap.transform.Translate(nextMapPos);
+            nextMap.transform.Translate(new Vector3(0.0f, 0.0f, distance));
         }
     }
 
