@@ -230,13 +230,13 @@ public class CarCalculation : Obf_CarCalculation
     }
 
     /// <summary>
-    /// The base score is scaled by RATE_SMASH_SCORE_UP divided by the summed bonuses, so larger
-    /// bonuses lower the result.
+    /// The base score is scaled by RATE_SMASH_SCORE_UP and by one plus the summed bonuses, so larger
+    /// bonuses raise the result.
     /// </summary>
     public static float CarSmashScoreCalc(float score, float carClassBonus, float flipCountBonus)
     {
         float totalBonus = carClassBonus + flipCountBonus; // 점수 보너스의 합
-        return score * (RATE_SMASH_SCORE_UP / totalBonus);
+        return score * RATE_SMASH_SCORE_UP * (1f + totalBonus);
     }
 
     /// <summary>
