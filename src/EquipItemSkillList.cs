@@ -106,7 +106,8 @@ public class EquipItemSkillList : MonoBehaviour {
 			UIAtlas.Sprite sprite = m_icon.atlas.GetSprite(spriteName);
 			// Resizes the icon to the atlas sprite's pixel size so differently sized sprites
 			// display at native scale.
-			m_icon.transform.localScale = new Vector3(sprite.outer.width, sprite.outer.height, 1f);
+			if(sprite != null)
+				m_icon.transform.localScale = new Vector3(sprite.outer.width, sprite.outer.height, 1f);
 		}
 
 		public void SetVisible(bool visible)
