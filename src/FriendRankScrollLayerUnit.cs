@@ -40,6 +40,7 @@ public class FriendRankScrollLayerUnit : MonoBehaviour
 
         m_ContentsUnitPrefab = contentsPrefab;
 		m_RankData = data;
+		m_IsInitUpdateUI = false;
 	}
 	
 	/// <summary>
