@@ -292,6 +292,7 @@ public class FriendRankScrollUnit : MonoBehaviour
         _accountSeq = data.accountSeq;
         
         userPicture.enabled = true;
+        ReleaseUserPicture();
         userPicture.material = defMaterial;
 
         if (isMe == true)
@@ -316,14 +317,33 @@ public class FriendRankScrollUnit : MonoBehaviour
             WWW www = new WWW(data.imageUrl);
             yield return www;
 
-            if (www.error == null)
+            if (www.error == null && rankData == data)
             {
                 Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)"));
                 mat.mainTexture = www.texture;
+                ReleaseUserPicture();
                 userPicture.material = mat;
             }
+            www.Dispose();
             break;
         }
+    }
+
+    private void ReleaseUserPicture()
+    {
+        Material mat = userPicture.material;
+        if (mat != null && mat != defMaterial)
+        {
+            if (mat.mainTexture != null)
+                Destroy(mat.mainTexture);
+            Destroy(mat);
+        }
+    }
+
+    void OnDestroy()
+    {
+        if (userPicture != null)
+            ReleaseUserPicture();
     }
 
     void OnGiveTrophyGift()
@@ -412,6 +432,8 @@ public class FriendRankScrollUnit : MonoBehaviour
         PopUp.CreateByHandle(PopUp.eStyle.Done, popupReciver.responseHandle, "AlretTireSendOK", string.Empty, "SentTire", rankData.nickname);
         yield return StartCoroutine(popupReciver.WaitForRecive());
         popupReciver.DestroyInstance();
+
+        yield return StartCoroutine(TireSendEventRewardProcess(sendTire));
 
         string msg;
         if (rankData.isDormancy == false)

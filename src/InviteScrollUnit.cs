@@ -162,6 +162,14 @@ public class InviteScrollUnit : MonoBehaviour
 	/// </summary>
 	private IEnumerator SetUserPicture()
 	{
+		// A reused row drops the picture it showed before, with its texture.
+		Material oldMaterial = this.userPicture.material;
+		this.userPicture.material = this.defMaterial;
+		if (oldMaterial != this.defMaterial)
+		{
+			Object.Destroy(oldMaterial.mainTexture);
+			Object.Destroy(oldMaterial);
+		}
 		while (true)
 		{
 			if (string.IsNullOrEmpty(this.info.profileImageUrl))
@@ -173,7 +181,6 @@ public class InviteScrollUnit : MonoBehaviour
 			yield return www;
 			if (www.error == null)
 			{
-				// Each successful download makes a new Material that this class never destroys.
 				Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)"));
 				mat.mainTexture = www.texture;
 				this.userPicture.material = mat;
