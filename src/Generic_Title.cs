@@ -686,8 +686,7 @@ public class Generic_Title : TitlePhase
 				Debug.Log(dispatcherResult.errorCode);
 
 
-			// Error codes other than these two leave stepResult untouched, so its isSuccess stays
-			// at its initial value.
+			// Error codes other than these two mark the step as failed and show the reboot popup.
 			if (dispatcherResult.errorCode == "SVC_9001")
 			{
 				ResponseSyncReciver reciver = ResponseSyncReciver.MakeInstance();
@@ -706,6 +705,11 @@ public class Generic_Title : TitlePhase
 				// Opens the store page and then quits the app.
 				UnityEngine.Application.OpenURL(Glocalization.instance.address.marketURL);
 				OSPlatform.instance.QuitApplication();
+			}
+			else
+			{
+				stepResult.InitFail("");
+				RebootApplication();
 			}
 		}
 	}

@@ -40,6 +40,19 @@ public class TitleSystemJobTests : ServerTest
 	}
 
 	[Fact]
+	public void AServiceCheckRefusedForAnotherReasonRebootsTheTitle()
+	{
+		m_Server.inspectionErrorCode = "SVC_9000";
+		Host.Start();
+
+		Component title = Host.Find("Title");
+		Assert.True(EngineHost.RunUntil(() => PopUp.GetCurrentPopUp() != null, 10f));
+		Ok("SERVER_FAILED_REBOOT_GAME");
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Title") != title, 2f));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void AForcedUpdateOpensTheStoreAndQuits()
 	{
 		m_Server.inspectionErrorCode = "SVC_9002";
