@@ -110,6 +110,7 @@ public class HurdleJewel : Item
         }
         if (getEffect)
         {
+            NGUITools.SetActive(getEffect, true);
             getEffect.GetComponent<ParticleSystem>().Play();
         }
 
