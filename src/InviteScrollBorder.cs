@@ -40,6 +40,7 @@ public class InviteScrollBorder : MonoBehaviour
 		m_Clipping_Panel = this.transform.parent.GetComponent<UIPanel>();
 		m_Grid = this.GetComponent<UIGrid>();
 		
+		m_IsUpdateBorder = false;
 		m_IsInitBorder = true;
 
 		// When every friend fits on screen the rows are never recycled.
@@ -132,6 +133,9 @@ public class InviteScrollBorder : MonoBehaviour
 			{
 				m_FirstUnitIndex = m_UnitDataList.Count - m_CurrentViewUnitNumber;
 			}
+
+			m_FirstUnitIndex = Mathf.Max(0, Mathf.Min(m_FirstUnitIndex, m_UnitDataList.Count - SetUnitCount(m_UnitDataList.Count)));
+			m_LastUnitIndex = m_FirstUnitIndex + m_CurrentViewUnitNumber + 1;
 		}
 		
 		SetUnitIndex(m_FirstUnitIndex, m_LastUnitIndex);
