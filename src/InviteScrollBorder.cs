@@ -43,8 +43,8 @@ public class InviteScrollBorder : MonoBehaviour
 		m_IsUpdateBorder = false;
 		m_IsInitBorder = true;
 
-		// When every friend fits on screen the rows are never recycled.
-		if(_unitDataList.Count <= _currentViewUnitNum)
+		// When every friend has a row the rows are never recycled.
+		if(_unitDataList.Count <= _currentViewUnitNum + 1)
 		{
 			return;
 		}
@@ -198,7 +198,7 @@ public class InviteScrollBorder : MonoBehaviour
 			return ListCount;
 		}
 
-		return m_CurrentViewUnitNumber + 2;
+		return Mathf.Min(ListCount, m_CurrentViewUnitNumber + 2);
 	}
 
 

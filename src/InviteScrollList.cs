@@ -74,7 +74,7 @@ public class InviteScrollList : MonoBehaviour
 			return ListCount;
 		}
 		
-		return m_CurrentViewUnitNumber + 2;
+		return Mathf.Min(ListCount, m_CurrentViewUnitNumber + 2);
 	}
 
 

@@ -345,6 +345,15 @@ public class RankMailJobTests : ServerTest
 		Host.Execute("tap inviteButton");
 		EngineHost.Run(0.5f);
 		Assert.NotEqual("InviteMessage", PopupKey());
+
+		// One contact more than the four rows in view: each of the five gets a row.
+		for (int i = 2; i <= 5; i++)
+		{
+			SocialPlatformDataBase.instance.friendDataList.noneAppFriendList.Add(new SocialPlatformData.SocialPlatformNoneAppFriendData { userID = "editor_contact_" + i, nickName = "Contact " + i });
+		}
+		Host.Execute("tap LobbyMailBoxAndInvite_MailBoxPageTab");
+		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
+		Assert.True(EngineHost.RunUntil(() => Shows("userIdLabel: Contact 5\n"), 3f));
 		Assert.Empty(EngineHost.Errors);
 	}
 }
