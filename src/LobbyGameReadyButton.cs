@@ -21,7 +21,7 @@ public class LobbyGameReadyButton : MonoBehaviour {
 
     /// <summary>
     /// Shows up to two tool names, but only when a tool box is owned. Item codes 8 to 18 are
-    /// scanned; more than two owned kinds would pass the two labels.
+    /// scanned; owned kinds beyond the second are not shown.
     /// </summary>
     public void CheckToolBoxItem()
     {
@@ -49,6 +49,8 @@ public class LobbyGameReadyButton : MonoBehaviour {
         int m = 0;
         foreach(string strName in toolNameList)
         {
+            if (m >= 2)
+            { break; }
             tbNameLabel[m].text = strName;
             tbNameLabel[m].alpha = 1.0f;
             m++;
