@@ -163,14 +163,14 @@ public class MailBoxScrollList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A full batch drops the first 49 data entries and re-inits the first up-to-20 existing rows
+	/// A full batch drops the first 50 data entries and re-inits the first up-to-20 existing rows
 	/// with what remains; a smaller batch keeps only the gift types 100 to 104.
 	/// </summary>
 	public void RemoveMailBoxInfo(int count)
 	{
 		if (count >= 50)
 		{
-			this.mailBoxDataList.RemoveRange(0, 49);
+			this.mailBoxDataList.RemoveRange(0, 50);
 			int num = Mathf.Clamp(this.mailBoxDataList.Count, 0, 20);
 			for (int i = 0; i < num; i++)
 			{
@@ -390,9 +390,8 @@ public class MailBoxScrollList : MonoBehaviour
 			MailBoxData data = list[i];
 			mailBoxScrollUnit.Init(i, data);
 		}
-		// mailBoxDataList now refers to the same object as list, so the Clear on the next line
-		// empties the data list too.
-		this.mailBoxDataList = list;
+		// mailBoxDataList gets its own copy of list, so the Clear on the next line leaves it intact.
+		this.mailBoxDataList = new List<MailBoxData>(list);
 		list.Clear();
 		list2.Clear();
 	}

@@ -317,6 +317,17 @@ public class RankMailJobTests : ServerTest
 		Assert.True(EngineHost.RunUntil(() => PlayerDataBase.instance.tireCount == tires + 2 && Loading.currentLoading == null, 5f));
 		Assert.Equal(0, page.mailBoxList.mailBoxCount);
 		Assert.False(page.allOkButton.isEnabled);
+
+		// An equipment present is not taken with the rest: it stays listed, and counted.
+		string today = DateTime.Today.AddHours(-9).ToString("yyyy-MM-dd HH:mm:ss");
+		me.presents.Add(new GameServer.Present { presentSeq = 900001, fromAccountSeq = friend1.accountSeq, presentType = "003", presentQty = 100, recvDate = today });
+		me.presents.Add(new GameServer.Present { presentSeq = 900002, fromAccountSeq = friend2.accountSeq, presentType = "100", presentQty = 1, recvDate = today });
+		Host.Execute("tap LobbyMailBoxAndInvite_InvitePageTab");
+		Host.Execute("tap LobbyMailBoxAndInvite_MailBoxPageTab");
+		Assert.True(EngineHost.RunUntil(() => page.mailBoxList.mailBoxCount == 2 && Loading.currentLoading == null, 5f));
+		Host.Execute("tap allOkButton");
+		Assert.Equal("RecvAllGiftComplete", Ok());
+		Assert.Equal("100", Assert.Single(page.mailBoxList.mailBoxDataList).presentType);
 		Assert.Empty(EngineHost.Errors);
 	}
 
