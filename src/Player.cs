@@ -1711,7 +1711,8 @@ public class Player : Obf_Player
 	{
 		if (CRSystem.instance.isGuestLogin)
 		{
-			GuestLoginGameEndProcess();
+			if (isGameStart) GuestLoginGameEndProcess();
+			isGameStart = false;
 			return;
 		}
 
