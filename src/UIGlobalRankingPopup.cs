@@ -62,13 +62,13 @@ public class UIGlobalRankingPopup : PopupBase
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
                 if( dispatcherResult.isSuccess != true )
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
 
                 NetRecive.GlobalRankingInfo packet = dispatcherResult.GetReciveData<NetRecive.GlobalRankingInfo>();
@@ -77,8 +77,7 @@ public class UIGlobalRankingPopup : PopupBase
             }
 
             // The while loops here act as single-pass blocks. On failure, OnExit destroys the
-            // popup, but the coroutine still moves on to the next block and to _UIUpdate
-            // afterwards.
+            // popup and the coroutine ends there.
             while( isUpdateGroupList )
             {
                 NetQuery.GlobalRankingCommon query = new NetQuery.GlobalRankingCommon();
@@ -91,13 +90,13 @@ public class UIGlobalRankingPopup : PopupBase
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
                 if( dispatcherResult.isSuccess != true )
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
 
                 NetRecive.GlobalRankingCommon packet = dispatcherResult.GetReciveData<NetRecive.GlobalRankingCommon>();
@@ -119,13 +118,13 @@ public class UIGlobalRankingPopup : PopupBase
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
                 if( dispatcherResult.isSuccess != true )
                 {
                     Loading.ReleaseObject();
                     OnExit();
-                    break;
+                    yield break;
                 }
 
                 NetRecive.GlobalRankingList packet = dispatcherResult.GetReciveData<NetRecive.GlobalRankingList>();
@@ -133,8 +132,7 @@ public class UIGlobalRankingPopup : PopupBase
                 break;
             }
 
-            // The update time is stamped even when a request has failed, because the breaks only
-            // leave their own loop.
+            // The update time is stamped only after every request has succeeded.
             Loading.ReleaseObject();
             GlobalRankingDataBase.instance.m_LastDBUpdateTime = System.DateTime.Now;
         }
