@@ -93,7 +93,7 @@ public class VersusResult : MonoBehaviour {
 		 UnVisibleAll();	
 		
 		 // Looked up with versusRankType, while OnApply uses currentRankType. ApplyVersus and
-		 // PlayResult read userId from this value without a null check.
+		 // PlayResult read userId from this value only when it is not null.
 		 CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo(CRSystem.instance.versusRankType, CRSystem.instance.myAccountSeq);
 
 		if (versusUser == null && Glocalization.instance.spec.isDebugLog)
@@ -114,7 +114,7 @@ public class VersusResult : MonoBehaviour {
 				 otherInfo.Init(VersusUserInfo.eType.Other, CRSystem.instance.myAccountSeq);			
 				// The challenge button shows only when no challenge was sent to this user in the
 				// last 7 days, as judged by the PlayerPrefs entry CheckSendMessageKakao reads.
-				if(CheckSendMessageKakao(versusUser.userId) == false)
+				if(versusUser != null && CheckSendMessageKakao(versusUser.userId) == false)
 				NGUITools.SetActive(button[(int)eButtonType.ApplyVersus].gameObject, true);
 				else 
 					NGUITools.SetActive(button[(int)eButtonType.ApplyVersus].gameObject, false);
@@ -204,6 +204,7 @@ public class VersusResult : MonoBehaviour {
 					 label[(int)eLabel.Ment].text = Localization.instance.Get("VersusIntro");
 					 NGUITools.SetActive(button[(int)eButtonType.Reward].gameObject, true);
 					
+					if (versusUser != null)
 					PlayerPrefs.SetString(versusUser.userId.ToString(), "Empty");
 				 }
 				 else {				 
@@ -220,6 +221,7 @@ public class VersusResult : MonoBehaviour {
 					 if(versusPlayer!=null)
 					 Generic_HTTP_Log.MatchLoseGold(0L, versusPlayer.userId, CRSystem.instance.versusApplyMeSeqNo );
 					
+					if (versusUser != null)
 					PlayerPrefs.SetString(versusUser.userId.ToString(), "Empty");
 				 }
 				
@@ -312,7 +314,7 @@ public class VersusResult : MonoBehaviour {
 	void OnApply(GameObject sender)
 	{
 		CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo(CRSystem.instance.currentRankType, CRSystem.instance.myAccountSeq);
-		if (CheckSendMessageKakao(versusUser.userId) == false)
+		if (versusUser != null && CheckSendMessageKakao(versusUser.userId) == false)
 		{	
 			Vector3 pos = new Vector3(0f,0f,-250f);
 			// When OK is pressed, the popup calls SendVersusKakao on this object.
