@@ -53,7 +53,7 @@ public class VersusReward : MonoBehaviour {
 			NGUITools.SetActive(comma.gameObject, true);
 			NGUITools.SetActive(goldSprite.gameObject, true);
 			NGUITools.SetActive(multilexSprite.gameObject, true);
-			// Keeps 0.1 if parsing fails, because TryParse sets rate to 0 on failure. The exact
+			// Falls back to 0.1 if parsing fails, since TryParse sets rate to 0 then. The exact
 			// float comparisons below work because parsing "0.1" gives the same float as the
 			// literal 0.1f.
 			float rate = 0.1f;
@@ -61,7 +61,8 @@ public class VersusReward : MonoBehaviour {
 			if(Glocalization.instance.spec.isDebugLog)
 				Debug.Log("reward.rewardFactor : " + reward.rewardFactor);
 			
-			float.TryParse(reward.rewardFactor, out rate);
+			if (!float.TryParse(reward.rewardFactor, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rate))
+				rate = 0.1f;
 			
 			if (Glocalization.instance.spec.isDebugLog)
 				Debug.Log("reward Factor : " + reward.rewardFactor + "rate : "+ rate + "reward Gold : "+ reward.rewardGold);
