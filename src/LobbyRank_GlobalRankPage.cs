@@ -52,7 +52,7 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 
   		// Sampled once before the first yield, so a change to this flag during the requests does
   		// not affect whether they are sent.
-  		bool isUpdateGroupList = PlayerDataBase.dte.due;
+  		bool isUpdateGroupList = PlayerDataBase.instance.isExistGroup;
 
 		while( true )
 		{
@@ -132,7 +132,7 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 			
 		isOn = true;
 
-		m_MainUI.Init( GlobalRankingDataBase.instance, PlayerDataBase.dte.due );
+		m_MainUI.Init( GlobalRankingDataBase.instance, PlayerDataBase.instance.isExistGroup );
 
 		if(Glocalization.instance.spec.isDebugLog == true)
 			Debug.Log("_UIUpdate out");
@@ -160,7 +160,7 @@ public class LobbyRank_GlobalRankPage : NNTabDialogPage
 		// resetTime must be exactly 12 digits in yyyyMMddHHmm form, or ParseExact throws. It is
 		// compared with local time, so a reset at 202401080000 seen at 202401051230 shows 2 days
 		// 11:30:00.
-		System.DateTime reSetTime = System.DateTime.ParseExact(PlayerDataBase.dte.resetTime, "yyyyMMddHHmm", null);
+		System.DateTime reSetTime = System.DateTime.ParseExact(PlayerDataBase.instance.resetTime, "yyyyMMddHHmm", null);
 		System.TimeSpan timeSpan = reSetTime - curDateTime;
 
 		// Each part is clamped separately, so once the reset time is past the label stays at 0

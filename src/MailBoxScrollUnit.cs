@@ -235,17 +235,17 @@ public class MailBoxScrollUnit : MonoBehaviour
         {
             // The server quantity replaces the stored value rather than adding to it, so recvQty
             // is taken as the new total.
-            PlayerDataBase.dte.dtf = (int)recvData.recvQty;
+            PlayerDataBase.instance.tireCount = (int)recvData.recvQty;
             Generic_HTTP_Log.PresentRecive(data.accountSeq, data.presentSeq, "001", 0, 0, recvData.recvQty);
         }
         else if (recvData.recvType == "002")
         {
-            PlayerDataBase.dte.dth = recvData.recvQty;
+            PlayerDataBase.instance.trophyCount = recvData.recvQty;
             Generic_HTTP_Log.PresentRecive(data.accountSeq, data.presentSeq, "002", 0, recvData.recvQty, 0);
         }
         else if (recvData.recvType == "003")
         {
-            PlayerDataBase.dte.money = recvData.recvQty;
+            PlayerDataBase.instance.money = recvData.recvQty;
             Generic_HTTP_Log.PresentRecive(data.accountSeq, data.presentSeq, "003", recvData.recvQty, 0, 0);
         }
 
@@ -261,11 +261,11 @@ public class MailBoxScrollUnit : MonoBehaviour
                 // Only the trophy count is pushed to the display here.
                 if (recvData.recvType == "002")
                 {
-                    moneyInfo.myTrophy = PlayerDataBase.dte.dth;
+                    moneyInfo.myTrophy = PlayerDataBase.instance.trophyCount;
                 }
                 else if (recvData.recvType == "003")
                 {
-                    PlayerDataBase.dte.money = recvData.recvQty;
+                    PlayerDataBase.instance.money = recvData.recvQty;
                 }
             }
         }

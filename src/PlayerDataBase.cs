@@ -23,11 +23,6 @@ public class PlayerDataBase
 		}
 	}
 
-	public static PlayerDataBase dte
-	{
-		get { return instance; }
-	}
-
 	/// <summary>
 	/// Tires recover by time only while the player holds fewer than this.
 	/// </summary>
@@ -61,8 +56,8 @@ public class PlayerDataBase
 		winRivalCount = data.rivalWinCount;
 		sendTireScore = data.dormancyScore;
 
-		due = data.isExistGroup;
-		dud = data.isRewardCompleteFlag;
+		isExistGroup = data.isExistGroup;
+		isRewardCompleteFlag = data.isRewardCompleteFlag;
 		resetTime = data.newWeekStart;
 
 		play_Distance_Init = data.maxDistance;
@@ -150,18 +145,6 @@ public class PlayerDataBase
 		get { return goldAmount; }
 		set { goldAmount = value; }
 	}
-
-	public long dth
-	{
-		get { return trophyCount; }
-		set { trophyCount = value; }
-	}
-
-	public int dtf
-	{
-		get { return tireCount; }
-		set { tireCount = value; }
-	}
 	#endregion
 
 	#region equipment
@@ -241,8 +224,8 @@ public class PlayerDataBase
 	public int winRivalCount = 0;
 	public int sendTireScore = 0;
 
-	public bool due = false;
-	public bool dud = false;
+	public bool isExistGroup = false;
+	public bool isRewardCompleteFlag = false;
 	public string resetTime = string.Empty;
 
 	#region record

@@ -46,7 +46,7 @@ public class UIGlobalRankingPopup : PopupBase
 
             // This flag is read once at the start, so both the common request and the group list
             // request are either sent or skipped together.
-            bool isUpdateGroupList = PlayerDataBase.dte.due;
+            bool isUpdateGroupList = PlayerDataBase.instance.isExistGroup;
 
             while( true )
             {
@@ -144,7 +144,7 @@ public class UIGlobalRankingPopup : PopupBase
     {
         // Reads the flag again at draw time instead of reusing the isUpdateGroupList value
         // captured earlier.
-        m_MainUI.Init( GlobalRankingDataBase.instance, PlayerDataBase.dte.due );
+        m_MainUI.Init( GlobalRankingDataBase.instance, PlayerDataBase.instance.isExistGroup );
     }
 
     public static void ReleaseObject()

@@ -39,7 +39,7 @@ public class UIGlobalRankingResultPopup : PopupBase
 
     IEnumerator InitCoroutine()
     {
-        bool isRewardCompleteFlag = PlayerDataBase.dte.dud;
+        bool isRewardCompleteFlag = PlayerDataBase.instance.isRewardCompleteFlag;
         if (Glocalization.instance.spec.isDebugLog == true)
             Debug.Log("isRewardCompleteFlag : " + isRewardCompleteFlag);
         // Runs at most once. The common data is refreshed first because _UpdatePoint reads last
@@ -145,7 +145,7 @@ public class UIGlobalRankingResultPopup : PopupBase
     void _CompleteRewardByServer(NetRecive.GlobalRankingResult packet)
     {
         _UpdatePoint(packet);
-        PlayerDataBase.dte.dud = true;
+        PlayerDataBase.instance.isRewardCompleteFlag = true;
     }
 
     void _UpdatePoint(NetRecive.GlobalRankingResult packet)

@@ -9,7 +9,7 @@ namespace NotifyPopupCondition
 		public override bool Check()
 		{
 			return ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.GlobalRanking)
-				&& !PlayerDataBase.dte.dud;
+				&& !PlayerDataBase.instance.isRewardCompleteFlag;
 		}
 	}
 }

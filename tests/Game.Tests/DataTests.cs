@@ -180,9 +180,9 @@ public class DataTests : EngineTest
 			"{\"info\":{\"gold\":1200,\"trophyCnt\":40,\"tireCnt\":4,\"canPresent\":true,\"isExistGroup\":true,\"maxDistance\":777}}"));
 		Assert.Equal(1200, shownGold);
 		Assert.Equal(40, player.trophyCount);
-		Assert.True(PlayerDataBase.dte.due);
+		Assert.True(PlayerDataBase.instance.isExistGroup);
 		Assert.Equal(777, player.play_Distance_Init);
-		PlayerDataBase.dte.dtf = 6;
+		PlayerDataBase.instance.tireCount = 6;
 		Assert.Equal(6, shownTires);
 
 		AttendDataBase.instance.Build(Reply<NetRecive.AttendListInfo>(

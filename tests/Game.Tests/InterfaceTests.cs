@@ -14,7 +14,7 @@ public class InterfaceTests : EngineTest
 		CRSystem.instance.isTakeTrophy = false;
 		CRSystem.instance.isShowDormancyReward = false;
 		AttendDataBase.instance.m_AttendResultCode = 0;
-		PlayerDataBase.dte.dud = true;
+		PlayerDataBase.instance.isRewardCompleteFlag = true;
 	}
 
 	static bool Shown<T>() where T : Object
