@@ -1926,12 +1926,12 @@ public class Player : Obf_Player
 	/// <summary>Completed Game Server Send.</summary>
 	private void GameEndCompleteServer(NetRecive.FF packet)
 	{
-		PlayerDataBase.instance.goldAmount = (int)packet.ファンファーレ;
-		PlayerDataBase.instance.play_Gold_Use =(int) packet.エアホーン;
+		PlayerDataBase.instance.goldAmount = (int)packet.total_credit;
+		PlayerDataBase.instance.play_Gold_Use =(int) packet.used_credit;
 
 		CRSystem.instance.SetMission(packet.successMissions, false);
 
-		CRSystem.instance.server_time = packet.認証キー;
+		CRSystem.instance.server_time = packet.server_time;
 
 		string cameraType = instance.changeCamera.type.ToString();
 

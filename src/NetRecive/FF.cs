@@ -41,17 +41,17 @@ namespace NetRecive
             }
         }
         /// <summary>
-        /// Read under the names Player.GameEndCompleteServer reads them by.
+        /// The player's gold, the gold the run spent and the server's time, under the reply's keys.
         /// </summary>
-        public long ファンファーレ
+        public long total_credit
         {
             get { return this.jsonData.GetLong(eType.ファンファーレ.ToString()); }
         }
-        public long エアホーン
+        public long used_credit
         {
             get { return this.jsonData.GetLong(eType.エアホーン.ToString()); }
         }
-        public long 認証キー
+        public long server_time
         {
             get { return this.jsonData.GetLong(eType.認証キー.ToString()); }
         }
