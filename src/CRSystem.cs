@@ -176,12 +176,12 @@ public class CRSystem
     private bool isNewBadgeDriver;
     public Dictionary<long, Driver> driverList;
     private int driverCount = 0;
-    private long gotoFriendRank = 0;
-    private long gotoTotalRank = 0;
-    private long gotoBossRank = 0;
-    private long gotoBoastRank = 0;
-    private bool hasNewCarInMyCarHouse = false;
-    private bool hasNewDriver = false;
+    private long selectedDriverNo = 0;
+    private long prevDriverNo = 0;
+    private long soldDriverNo = 0;
+    private long receivedDriverNo = 0;
+    private bool isSelectedDriverRandom = false;
+    private bool isPrevDriverRandom = false;
     private int characterSuccessCount;
     public int[] driverNoSort;
     private int groupSelectType;
@@ -333,36 +333,36 @@ public class CRSystem
         get { return driverCount; }
         set { driverCount = value; }
     }
-    public long before
+    public long selectedDriver
     {
-        get { return gotoFriendRank; }
-        set { gotoFriendRank = value; }
+        get { return selectedDriverNo; }
+        set { selectedDriverNo = value; }
     }
-    public long after
+    public long prevDriver
     {
-        get { return gotoTotalRank; }
-        set { gotoTotalRank = value; }
+        get { return prevDriverNo; }
+        set { prevDriverNo = value; }
     }
-    public long current
+    public long soldDriver
     {
-        get { return gotoBossRank; }
-        set { gotoBossRank = value; }
+        get { return soldDriverNo; }
+        set { soldDriverNo = value; }
     }
-    public long boast
+    public long receivedDriver
     {
-        get { return gotoBoastRank; }
-        set { gotoBoastRank = value; }
+        get { return receivedDriverNo; }
+        set { receivedDriverNo = value; }
     }
 
-    public bool newMyCarHouse
+    public bool selectedDriverRandom
     {
-        get { return hasNewCarInMyCarHouse; }
-        set { hasNewCarInMyCarHouse = value; }
+        get { return isSelectedDriverRandom; }
+        set { isSelectedDriverRandom = value; }
     }
-    public bool newDriver
+    public bool prevDriverRandom
     {
-        get { return hasNewDriver; }
-        set { hasNewDriver = value; }
+        get { return isPrevDriverRandom; }
+        set { isPrevDriverRandom = value; }
     }
 
     public int successCount
@@ -419,58 +419,58 @@ public class CRSystem
 
     public void SelectDriver(long number)
     {
-        if (before == number) return;
+        if (selectedDriver == number) return;
 
-        after = before;
-        before = number;
+        prevDriver = selectedDriver;
+        selectedDriver = number;
 
         // update the selected character.
         DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(number);
         if (driverdata.isRandom)
         {
-            hasNewCarInMyCarHouse = true;
+            isSelectedDriverRandom = true;
         }
         else
         {
-            driverList[before].isSelect = true;
-            driverList[before].haveDriver = true;
-            hasNewCarInMyCarHouse = false;
+            driverList[selectedDriver].isSelect = true;
+            driverList[selectedDriver].haveDriver = true;
+            isSelectedDriverRandom = false;
         }
 
         Player.instance.driverNo = (int)driverdata.clientIndex;   // update playerdata default character index
 
         // update the another characters are not selected.
-        driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(after);
+        driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(prevDriver);
         if (driverdata.isRandom)
         {
-            hasNewDriver = true;
+            isPrevDriverRandom = true;
         }
         else
         {
-            driverList[after].isSelect = false;
-            hasNewDriver = false;
+            driverList[prevDriver].isSelect = false;
+            isPrevDriverRandom = false;
         }
     }
 
     public int GetBestDriveClientIndex()
     {
-        DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(gotoFriendRank);
+        DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(selectedDriverNo);
         return (int)driverdata.clientIndex;
     }
 
     public int GetMainDriverEquipClientIndex()
     {
-        DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(gotoFriendRank);
+        DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(selectedDriverNo);
         if (driverdata.isRandom)
         {
-            driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(gotoTotalRank);
+            driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(prevDriverNo);
         }
         return (int)driverdata.clientIndex;
     }
 
     public int GetBestDriverServerIndex()
     {
-        DriverData driverdata= DriverDataBase.inst.GetDriverDataFromServerIndex(gotoFriendRank);
+        DriverData driverdata= DriverDataBase.inst.GetDriverDataFromServerIndex(selectedDriverNo);
         return (int)driverdata.serverIndex;
     }
 

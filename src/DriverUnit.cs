@@ -222,7 +222,7 @@ public class DriverUnit : MonoBehaviour
     {
         foreach (KeyValuePair<long, CRSystem.Driver> pair in CRSystem.instance.driverList)
         {
-            if (pair.Key == CRSystem.instance.before)
+            if (pair.Key == CRSystem.instance.selectedDriver)
             {
                 pair.Value.isSelect = true;
             }
@@ -251,17 +251,17 @@ public class DriverUnit : MonoBehaviour
     {
         //drverScroll 이펙트 변경
         long normalDriverCurDriver = 0;
-        CRSystem.instance.after = 0;
+        CRSystem.instance.prevDriver = 0;
 
-        // If the sub selection is the current main driver, the main choice goes back to
-        // boast; random or non-store drivers are not highlighted.
-        if (CRSystem.instance.before == CRSystem.instance.current)
+        // If the sub selection is the current main driver, the main choice goes to the received
+        // driver; random or non-store drivers are not highlighted.
+        if (CRSystem.instance.selectedDriver == CRSystem.instance.soldDriver)
         {
-            long mainDriverCurrent = CRSystem.instance.before;
+            long mainDriverCurrent = CRSystem.instance.selectedDriver;
 
-            CRSystem.instance.SelectDriver(CRSystem.instance.boast);
+            CRSystem.instance.SelectDriver(CRSystem.instance.receivedDriver);
 
-            CRSystem.instance.after = 0;
+            CRSystem.instance.prevDriver = 0;
 
             DriverData driverData = DriverDataBase.inst.GetDriverDataFromServerIndex(mainDriverCurrent);
 
@@ -272,10 +272,10 @@ public class DriverUnit : MonoBehaviour
         }
         else
         {
-            DriverData driverDataSub = DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.current);
+            DriverData driverDataSub = DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.soldDriver);
 
             if (driverDataSub.isVisibleStore)
-                normalDriverCurDriver = CRSystem.instance.current;
+                normalDriverCurDriver = CRSystem.instance.soldDriver;
         }
 
         ClearScrollData();
@@ -290,8 +290,8 @@ public class DriverUnit : MonoBehaviour
         }
 
         // Clears the trade state so a later call does not reuse it.
-        CRSystem.instance.current = 0;
-        CRSystem.instance.boast = 0;
+        CRSystem.instance.soldDriver = 0;
+        CRSystem.instance.receivedDriver = 0;
     }
 
     private void OnChoiceDriver(GameObject obj)
@@ -312,32 +312,30 @@ public class DriverUnit : MonoBehaviour
     private void UpdateChoiceDriverUI()
     {
         //드라이버 선택시 border 이펙트
-        if (CRSystem.instance.newDriver)
+        if (CRSystem.instance.prevDriverRandom)
         {
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.before).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.selectedDriver).isRandom)
             {
-                driverScrollList[CRSystem.instance.before].dirverScroll.ChangeSelectState(true);
+                driverScrollList[CRSystem.instance.selectedDriver].dirverScroll.ChangeSelectState(true);
             }
         }
-        else if (CRSystem.instance.newMyCarHouse)
+        else if (CRSystem.instance.selectedDriverRandom)
         {
-            // The old selection is looked up through after, which is used
-            // here as a driver server index.
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.after).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.prevDriver).isRandom)
             {
-                driverScrollList[CRSystem.instance.after].dirverScroll.ChangeSelectState(false);
+                driverScrollList[CRSystem.instance.prevDriver].dirverScroll.ChangeSelectState(false);
             }
         }
         else
         {
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.after).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.prevDriver).isRandom)
             {
-                driverScrollList[CRSystem.instance.after].dirverScroll.ChangeSelectState(false);
+                driverScrollList[CRSystem.instance.prevDriver].dirverScroll.ChangeSelectState(false);
             }
 
-            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.before).isRandom)
+            if (!DriverDataBase.inst.GetDriverDataFromServerIndex(CRSystem.instance.selectedDriver).isRandom)
             {
-                driverScrollList[CRSystem.instance.before].dirverScroll.ChangeSelectState(true);
+                driverScrollList[CRSystem.instance.selectedDriver].dirverScroll.ChangeSelectState(true);
             }
         }
     }
@@ -349,8 +347,8 @@ public class DriverUnit : MonoBehaviour
     public void UpdateTradeDriverUI(bool isEquip)
     {
         //드라이버 소환시
-        driverScrollList[CRSystem.instance.current].dirverScroll.ChangeHaveState(false);
-        driverScrollList[CRSystem.instance.boast].dirverScroll.ChangeSelectState(isEquip);
+        driverScrollList[CRSystem.instance.soldDriver].dirverScroll.ChangeHaveState(false);
+        driverScrollList[CRSystem.instance.receivedDriver].dirverScroll.ChangeSelectState(isEquip);
 
         if (isEquip)
         {

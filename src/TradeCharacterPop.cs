@@ -155,12 +155,12 @@ public class TradeCharacterPop : PopupBase
 		}
 
 		NetRecive.CharacterRewardBuy packet = dispatcherResult.GetReciveData<NetRecive.CharacterRewardBuy>();
-		// The numbers are server indices; the driver page rebuilds from the one sold (current)
-		// and the one to seat if that was seated (boast), as the server does.
+		// The numbers are server indices; the driver page rebuilds from the one sold and the one
+		// to seat if that was seated, as the server does.
 		CRSystem.instance.driverList[sellDriverNo].haveDriver = false;
 		CRSystem.instance.driverList[packet.characterNo].haveDriver = true;
-		CRSystem.instance.current = sellDriverNo;
-		CRSystem.instance.boast = packet.characterNo;
+		CRSystem.instance.soldDriver = sellDriverNo;
+		CRSystem.instance.receivedDriver = packet.characterNo;
 		PlayerDataBase.instance.trophyCount = packet.remainTrophyCnt;
 
 		SendResult(PopupResult.eResultType.Ok);
