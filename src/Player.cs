@@ -1940,22 +1940,6 @@ public class Player : Obf_Player
 		uiMgr.Hide();
 		m_ResultManager.GetComponent<ResultManager>().InitResult();
 
-		long reallocTimes = CRSystem.instance.GetBestDriveClientIndex();
-		var userCarIndex = carDynamicData.index;
-		CryptoInt stageMoney = coin;
-		var totalDistance = (long)(moveDistance * 2);
-		CryptoInt nextRewordDistance = topSpeed;
-		var playTime_ = playTime.ToString(); ;
-		var totalCredit = PlayerDataBase.instance.goldAmount;
-		CryptoInt maxJewelCombo = maxChaCombo;
-		CryptoInt stageScore = destroyCount;
-		CryptoInt totalScore = totalResultScore;
-		string userItemNo = itemUseList.ToString();
-		string userCarClassType = carDynamicData.userCarClassType.ToString();
-
-		var restReceiveFlag = "N";
-		long chaHit = 0;
-		string cameraType_ = cameraType;
 		string clearType;
 		if (m_CurrentPlayMode == CRSystem.ePlayLevel.Normal)
 		{
@@ -1966,10 +1950,10 @@ public class Player : Obf_Player
 			clearType = "002";
 		}
 
-		Generic_HTTP_Log.RacingEnd(reallocTimes, userCarIndex, stageMoney, totalDistance,
-			nextRewordDistance, playTime_,
-			totalCredit, maxJewelCombo, stageScore, totalScore,
-			userItemNo, userCarClassType, restReceiveFlag, chaHit, cameraType_, clearType, bestJewelCombo, rivalWinCount);
+		Generic_HTTP_Log.RacingEnd(CRSystem.instance.GetBestDriveClientIndex(), carDynamicData.index, coin, (long)(moveDistance * 2),
+			topSpeed, playTime.ToString(),
+			PlayerDataBase.instance.goldAmount, maxChaCombo, destroyCount, totalResultScore,
+			itemUseList.ToString(), carDynamicData.userCarClassType.ToString(), "N", 0, cameraType, clearType, bestJewelCombo, rivalWinCount);
 
 		GameEventSystem.instance.OnInGameCompleteFinish();
 	}
