@@ -2644,7 +2644,7 @@ public class Player : Obf_Player
 		Vector3 localPosition = mTrans.localPosition;
 		float position = mTrans.localPosition.x / Background.lineSpace;
 
-		int screen;
+		int score;
 		float speed = this.speed;
 
 		Enemy tempDest = dest as Enemy;
@@ -2668,9 +2668,9 @@ public class Player : Obf_Player
 				if (IsBullHornBumperState() == true)
 				{
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Bumper);
-					screen = CarCalculation.BullBumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);
+					score = CarCalculation.BullBumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
+					driveScore += score;
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, score, dest.gameObject);
 					destroyCount += 1;
 					crashBullBumperSound.Play();
 				}
@@ -2682,9 +2682,9 @@ public class Player : Obf_Player
 					}
 
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Bumper);
-					screen = CarCalculation.BumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					score = CarCalculation.BumperClashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
+					driveScore += score;
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, score, dest.gameObject);
 					destroyCount += 1;
 				}
 				else
@@ -2762,9 +2762,9 @@ public class Player : Obf_Player
 				// destroyed for points. Otherwise the side hit is mirrored back to the enemy.
 				if (Mathf.Abs(targetLine) == 2 && Mathf.Abs(dest.currentLine) == 2) {
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Pushing);
-					screen = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					score = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
+					driveScore += score;
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, score, dest.gameObject);
 					destroyCount += 1;
 					OnShowTutorial_Old(TutorialManager.eMessageType.PTTutorial6);
 				} else {
@@ -2797,9 +2797,9 @@ public class Player : Obf_Player
 
 				if (Mathf.Abs(targetLine) == 2 && Mathf.Abs(dest.currentLine) == 2) {
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Pushing);
-					screen = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
-					if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					score = CarCalculation.PushingoutPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
+					driveScore += score;
+					if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, score, dest.gameObject);
 					destroyCount += 1;
 					OnShowTutorial_Old(TutorialManager.eMessageType.PTTutorial6);
 				} else {
@@ -2822,10 +2822,10 @@ public class Player : Obf_Player
 						chaCount += 1;
 					}
 
-					screen = CarCalculation.ChaChaPoint(speed, destSpeed, chaCombo, userCarClassType);
+					score = CarCalculation.ChaChaPoint(speed, destSpeed, chaCombo, userCarClassType);
 					// Item option added score.
-					screen += (int)(screen * ItemOption.m_AddChaChaScore);
-					driveScore += screen;
+					score += (int)(score * ItemOption.m_AddChaChaScore);
+					driveScore += score;
 					if (maxChaCombo < chaCombo)
 					{
 						maxChaCombo = chaCombo;
@@ -2850,7 +2850,7 @@ public class Player : Obf_Player
 
 					if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack) //TimeAttack mode
 					{
-						numeric.SetNumerick(InGameNumericUnit.NumericType.ComboPoint, screen, gameObject);
+						numeric.SetNumerick(InGameNumericUnit.NumericType.ComboPoint, score, gameObject);
 					}
 					else if( m_CurrentPlayMode == CRSystem.ePlayLevel.TimeAttack )
 					{
@@ -2892,19 +2892,19 @@ public class Player : Obf_Player
 				slipped = 0;
 				if (IsHyperBooster())
 				{
-					screen = CarCalculation.GetHypnoScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
+					score = CarCalculation.GetHypnoScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
+					driveScore += score;
 				}
 				else
 				{
-					screen = CarCalculation.GetNitroScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
+					score = CarCalculation.GetNitroScore(mapStep, ItemOption.m_BoosterAddScore, ItemOption.m_DestroyAddScore);
+					driveScore += score;
 				}
 
 				if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low))
 				{
-					if (IsHyperBooster()) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);
-					else numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, dest.gameObject);
+					if (IsHyperBooster()) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, score, dest.gameObject);
+					else numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, score, dest.gameObject);
 				}
 				destroyCount += 1;
 				break;
@@ -2929,9 +2929,9 @@ public class Player : Obf_Player
 				if (baseData.IsPlaying(BaseData.eAnimName.jump))
 				{
 					dest.ClashProc(this, speed, Car.eClashState.Nitro, Car.eDestoryEvent.Jump);
-					screen = CarCalculation.JumpClashPoint(speed, destSpeed, mapStep, stageWeight, ItemOption.m_DestroyAddScore);
-					driveScore += screen;
-					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, screen, gameObject);
+					score = CarCalculation.JumpClashPoint(speed, destSpeed, mapStep, stageWeight, ItemOption.m_DestroyAddScore);
+					driveScore += score;
+					if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.GetPoint, score, gameObject);
 					destroyCount += 1;
 				} else {
 					dest.ClashProc(this, speed, Car.eClashState.Front);
@@ -2939,9 +2939,9 @@ public class Player : Obf_Player
 				break;
 			case Car.eClashState.BladeWheel:
 				dest.ClashProc(this, speed, Car.eClashState.BladeWheel, Car.eDestoryEvent.Nitro);
-				screen = CarCalculation.BladeKnifeCrashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
-				driveScore += screen;
-				if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, screen, dest.gameObject);	
+				score = CarCalculation.BladeKnifeCrashPoint(speed, destSpeed, mapStep, ItemOption.m_DestroyAddScore);
+				driveScore += score;
+				if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack && !CRSystem.instance.IsEnableQuality(PlayOption.eQuality.Low)) numeric.SetNumerick(InGameNumericUnit.NumericType.EquipItemCrashPoint, score, dest.gameObject);	
 				destroyCount += 1;
 				break;
 		}
@@ -2954,7 +2954,7 @@ public class Player : Obf_Player
 	public void ChaComboSetting()
 	{
 		// A fixed 1000 base score is used instead of the speed-based edge-shot formula.
-		int screen = 1000;
+		int score = 1000;
 
 		if (!IsNitroState())
 		{
@@ -2968,8 +2968,8 @@ public class Player : Obf_Player
 				chaCombo += 1;
 				chaCount += 1;
 			}
-			screen += (int)(screen * ItemOption.m_AddChaChaScore);
-			driveScore += screen;
+			score += (int)(score * ItemOption.m_AddChaChaScore);
+			driveScore += score;
 			if (maxChaCombo < chaCombo)
 			{
 				maxChaCombo = chaCombo;
@@ -2995,7 +2995,7 @@ public class Player : Obf_Player
 
 			if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack)
 			{
-				numeric.SetNumerick(InGameNumericUnit.NumericType.ComboPoint, screen, gameObject);
+				numeric.SetNumerick(InGameNumericUnit.NumericType.ComboPoint, score, gameObject);
 			}
 			else if( m_CurrentPlayMode == CRSystem.ePlayLevel.TimeAttack )
 			{
@@ -3052,9 +3052,9 @@ public class Player : Obf_Player
 				//TimeAttack Mode
 				if(m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack)
 				{
-					int screen = itemGroup.checkPoint;
-					driveScore += screen;
-					checkpointNumber.Play(screen);
+					int score = itemGroup.checkPoint;
+					driveScore += score;
+					checkpointNumber.Play(score);
 
 					// Outside time attack, an oil pickup is a checkpoint. It scores, advances the
 					// map theme and computes the stage weight before mapStep grows, so the weight
@@ -3361,11 +3361,11 @@ public class Player : Obf_Player
 					bestJewelCombo = combo;
 				}
 
-				int screen = CarCalculation.JewelClashPoint(combo);
+				int score = CarCalculation.JewelClashPoint(combo);
 
-				numeric.SetNumerick(InGameNumericUnit.NumericType.JewelPoint, screen, gameObject);
-				driveScore += screen;
-				jewelScore += screen;
+				numeric.SetNumerick(InGameNumericUnit.NumericType.JewelPoint, score, gameObject);
+				driveScore += score;
+				jewelScore += score;
 				break;
 			}
 			case Item.eItemType.JewelSmall:
@@ -3379,11 +3379,11 @@ public class Player : Obf_Player
 					bestJewelCombo = combo;
 				}
 
-				int screen = CarCalculation.SmallJewelClashPoint(combo);
+				int score = CarCalculation.SmallJewelClashPoint(combo);
 
-				numeric.SetNumerick(InGameNumericUnit.NumericType.JewelPoint, screen, gameObject);
-				driveScore += screen;
-				jewelScore += screen;
+				numeric.SetNumerick(InGameNumericUnit.NumericType.JewelPoint, score, gameObject);
+				driveScore += score;
+				jewelScore += score;
 				break;
 			}
 			case Item.eItemType.GoalLine:
