@@ -127,7 +127,7 @@ public class DriverUnit : MonoBehaviour
     {
         GameObject driverScrollCloneObj = null;
 
-        float choronizr = 330f;
+        float posX = 330f;
         float posY = -285f;
 
         Vector3 localPos = Vector3.zero;
@@ -177,7 +177,7 @@ public class DriverUnit : MonoBehaviour
             // Slot = index - tempPrevCount. Even slots go to x = 330, odd slots to x = 0.
             if ((index - tempPrevCount) % 2 == 0)
             {
-                tempX = choronizr;
+                tempX = posX;
             }
             else
             {
