@@ -13,11 +13,11 @@ public class DriveModeInfo : MonoBehaviour
 	public Title m_Title;
 	// Use this for initialization
 	void Awake () {
-		// The gauge shows progress toward the boss appearing: dsr over the appear cost, capped at
+		// The gauge shows progress toward the boss appearing: bossAppearCoin over the appear cost, capped at
 		// 1, e.g. 30 of 120 gives 0.25.
 		if(Glocalization.instance.spec.isBossMode)
 		{
-			float percent = Mathf.Min((float)Player.instance.dsr/(float)Obf_BossData.coinForAppear,1f);
+			float percent = Mathf.Min((float)Player.instance.bossAppearCoin/(float)Obf_BossData.coinForAppear,1f);
 			hiddenGauge.sliderValue = percent;
 		}
 	}

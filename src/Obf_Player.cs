@@ -134,7 +134,7 @@ public class Obf_Player : Car
 	[System.NonSerialized] public int open;
 	[System.NonSerialized] public bool dsk;
 	[System.NonSerialized] public bool dsj;
-	[System.NonSerialized] public int dsr;
+	[System.NonSerialized] public int bossAppearCoin;
 
 	public override float currentLine
 	{
