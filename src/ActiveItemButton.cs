@@ -26,7 +26,7 @@ public class ActiveItemButton : MonoBehaviour
     protected virtual void Update()
     {
         // Missing game data counts as zero stock, so the button stays disabled.
-        int count = CRSystem.instance.currentItemCount != null ? (int)CRSystem.instance.currentItemCount.GetItemCount(type) : 0;
+        int count = CRSystem.instance.currentItemCount != null ? CRSystem.instance.currentItemCount.GetItemCount(type) : 0;
         // Changes isEnabled only when the stock state flips, not every frame.
         if (!button.isEnabled && count > 0)
         {

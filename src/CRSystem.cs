@@ -297,7 +297,7 @@ public class CRSystem
                 if (isSelected)
                 {
                     isHaveDefaultDriver = true;
-                    Player.instance.driverNo = (int)driverData.clientIndex;
+                    Player.instance.driverNo = driverData.clientIndex;
                 }
 
             }
@@ -437,7 +437,7 @@ public class CRSystem
             isSelectedDriverRandom = false;
         }
 
-        Player.instance.driverNo = (int)driverdata.clientIndex;   // update playerdata default character index
+        Player.instance.driverNo = driverdata.clientIndex;   // update playerdata default character index
 
         // update the another characters are not selected.
         driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(prevDriver);
@@ -455,7 +455,7 @@ public class CRSystem
     public int GetBestDriveClientIndex()
     {
         DriverData driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(selectedDriverNo);
-        return (int)driverdata.clientIndex;
+        return driverdata.clientIndex;
     }
 
     public int GetMainDriverEquipClientIndex()
@@ -465,7 +465,7 @@ public class CRSystem
         {
             driverdata = DriverDataBase.inst.GetDriverDataFromServerIndex(prevDriverNo);
         }
-        return (int)driverdata.clientIndex;
+        return driverdata.clientIndex;
     }
 
     public int GetBestDriverServerIndex()

@@ -50,7 +50,7 @@ public class CarCalculation : Obf_CarCalculation
 
         // The discount grows 15% per skill level. At level 7 or above it reaches or passes the
         // full price.
-        int point_discout = (int)(price * RATE_INCREASE_PRICE_BOMB_SKILL * Player.instance.skillLvl_Bomb / 100);
+        int point_discout = price * RATE_INCREASE_PRICE_BOMB_SKILL * Player.instance.skillLvl_Bomb / 100;
         price = price - point_discout;
 
         return price;

@@ -15,7 +15,7 @@ public class CarDynamicData
 	/// <summary>
 	/// The starting value MAX_COUNT_CLASS is replaced in Build by the static start class.
 	/// </summary>
-	private CRSystem.eCarClassType m_eUserCarClassType = (CRSystem.eCarClassType)CRSystem.eCarClassType.MAX_COUNT_CLASS ;
+	private CRSystem.eCarClassType m_eUserCarClassType = CRSystem.eCarClassType.MAX_COUNT_CLASS ;
 	
 	private int    m_ArrayIndex = -1 ;
 	
@@ -68,7 +68,7 @@ public class CarDynamicData
 	{
 		// Higher classes have lower enum values, so a class-up decrements the value. The tune
 		// levels go back to 0 because the stats are rebased on the new class data.
-		userCarClassType = (CRSystem.eCarClassType)( userCarClassType-1 ) ;
+		userCarClassType = userCarClassType-1 ;
 
 		accelLevel = 0 ;
 		speedLevel = 0 ;
@@ -101,7 +101,7 @@ public class CarDynamicData
 		CRSystem.eCarClassType eUserNextLevel = userCarClassType ;
 
 		if( eUserNextLevel != Glocalization.instance.spec.limiteClassLevel )
-			eUserNextLevel = (CRSystem.eCarClassType)( eUserNextLevel-1 );
+			eUserNextLevel = eUserNextLevel-1;
 
 		return eUserNextLevel ;
 	}

@@ -503,7 +503,7 @@ public class DriverUnit : MonoBehaviour
 
 			randomDriverCoinSprite.alpha = 0;
 
-            int clientInt = (int)randomDriverdata.driverData.clientIndex;
+            int clientInt = randomDriverdata.driverData.clientIndex;
 
             string SpriteName = "PTDriverPc" + clientInt.ToString();
 
@@ -748,7 +748,7 @@ public class DriverUnit : MonoBehaviour
             
             DriverData driverData = DriverDataBase.inst.GetDriverDataFromServerIndex(m_TempCurSelectedNormalDriver);
 
-            int selectedDriverType = (int)driverData.clientIndex;
+            int selectedDriverType = driverData.clientIndex;
 
             CRSystem.instance.SelectDriver(m_TempCurSelectedNormalDriver);
 
@@ -767,7 +767,7 @@ public class DriverUnit : MonoBehaviour
                 // 해당 드라이버 장착
                 DriverData data = DriverDataBase.inst.GetDriverDataFromServerIndex(m_TempCurSelectedNormalDriver);
 
-                Player.instance.driverNo = (int)data.clientIndex;
+                Player.instance.driverNo = data.clientIndex;
 
                 UpdateUIAll();
             }
@@ -836,7 +836,7 @@ public class DriverUnit : MonoBehaviour
             DriverData driverData =
                     DriverDataBase.inst.GetDriverDataFromServerIndex(m_TempCurSelectedNormalDriver);
 
-            int selectedDriverType = (int)driverData.clientIndex;
+            int selectedDriverType = driverData.clientIndex;
 
             int buyDriverIndex = (int)m_TempCurSelectedNormalDriver;
 
@@ -980,7 +980,7 @@ public class DriverUnit : MonoBehaviour
 
                 // After a detach, the displayed driver goes back to the main driver's client
                 // index.
-                Player.instance.driverNo = (int)CRSystem.instance.GetMainDriverEquipClientIndex();
+                Player.instance.driverNo = CRSystem.instance.GetMainDriverEquipClientIndex();
             }
 
             UpdateUIAll();

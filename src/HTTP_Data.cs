@@ -35,7 +35,7 @@ public class HTTP_Data
 	{
 		// The JSON integer is cast down to int, so a value outside the int range wraps instead of
 		// raising an error.
-		return (int)jsonData.GetInt(key);
+		return jsonData.GetInt(key);
 	}
 
 	/**

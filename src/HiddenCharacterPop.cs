@@ -132,7 +132,7 @@ public class HiddenCharacterPop : PopupBase
             DriverData driverData =
                     DriverDataBase.inst.GetDriverDataFromServerIndex(m_HiddenCharacterServerIndex);
 
-            int selectedDriverType = (int)driverData.clientIndex;
+            int selectedDriverType = driverData.clientIndex;
 
             int buyDriverIndex = (int)m_HiddenCharacterServerIndex;
 

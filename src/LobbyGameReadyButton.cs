@@ -25,7 +25,7 @@ public class LobbyGameReadyButton : MonoBehaviour {
     /// </summary>
     public void CheckToolBoxItem()
     {
-        int nSetCount = (int)CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.ToolBox);
+        int nSetCount = CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.ToolBox);
         System.Collections.Generic.List<string> toolNameList = new System.Collections.Generic.List<string>();
 
         // Both labels are hidden first so names from an earlier call do not stay visible.
@@ -37,7 +37,7 @@ public class LobbyGameReadyButton : MonoBehaviour {
 
         for(int i = 8; i < 19; i++)
         {
-            int nToolCount = (int)CRSystem.instance.currentItemCount.GetItemCount((CRSystem.eItemCode)i);
+            int nToolCount = CRSystem.instance.currentItemCount.GetItemCount((CRSystem.eItemCode)i);
 
             if (nToolCount != 0)
             {

@@ -166,7 +166,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
 	
 	void OnAwardReward()
 	{
-		GameObject popup = (GameObject)GameObject.Instantiate( Resources.Load( "UI/Prefabs/WebView" ) ) as GameObject;
+		GameObject popup = (GameObject)GameObject.Instantiate( Resources.Load( "UI/Prefabs/WebView" ) );
 		NoticeUrl win = popup.GetComponent<NoticeUrl>();
 		
 		string url = Generic_HTTP.ChaChaAwardRewardWebView();
@@ -251,7 +251,7 @@ public class LobbyRank_TimeAttackRankPage : NNTabDialogPage
 
 	void OnFortuneWebView()
 	{
-		GameObject popup = (GameObject)GameObject.Instantiate( Resources.Load( "UI/Prefabs/WebView" ) ) as GameObject;
+		GameObject popup = (GameObject)GameObject.Instantiate( Resources.Load( "UI/Prefabs/WebView" ) );
 		NoticeUrl win = popup.GetComponent<NoticeUrl>();
 		
 		string url = Generic_HTTP.FortuneWebViewUrl();

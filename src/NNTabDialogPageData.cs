@@ -23,7 +23,7 @@ public class NNTabDialogPageData : MonoBehaviour
 	{
 		GameObject go = new GameObject("--" + typeof(NNTabDialogPageData).ToString() + "(" +
 			ms_InstanceIndex + ")", typeof(NNTabDialogPageData));
-		NNTabDialogPageData data = go.GetComponent<NNTabDialogPageData>() as NNTabDialogPageData;
+		NNTabDialogPageData data = go.GetComponent<NNTabDialogPageData>();
 		NNUtil.SetParent(go, parentsObject, false);
 
 		return data;

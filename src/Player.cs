@@ -267,7 +267,7 @@ public class Player : Obf_Player
 				// The first access creates the car prefab, which survives scene loads.
 				GameObject obj = Instantiate(Resources.Load("Car/Player")) as GameObject;
 				DontDestroyOnLoad(obj);
-				mInst = obj.GetComponent<Player>() as Player;
+				mInst = obj.GetComponent<Player>();
 			}
 			return mInst;
 		}
@@ -298,15 +298,15 @@ public class Player : Obf_Player
 		}
 		MakePlayerModel();
 
-		baseData = body.GetComponentInChildren<BaseData>() as BaseData;
-		playerCarData = body.GetComponentInChildren<PlayerCarData>() as PlayerCarData;
-		effectManager = body.GetComponentInChildren<EffectManager>() as EffectManager;
-		changeTexMgr = body.GetComponentInChildren<ChangeTextureMaterial>() as ChangeTextureMaterial;
-		bumperEffect = bumperObject.GetComponentInChildren<PlayerBumper>() as PlayerBumper;
-		bull_BumperEff = bull_BumperObject.GetComponentInChildren<PlayerBumper_Bullhorn>() as PlayerBumper_Bullhorn;
-		bladewheelEffect = playerEffect.GetComponentInChildren<PlayerBladewheel>() as PlayerBladewheel;
+		baseData = body.GetComponentInChildren<BaseData>();
+		playerCarData = body.GetComponentInChildren<PlayerCarData>();
+		effectManager = body.GetComponentInChildren<EffectManager>();
+		changeTexMgr = body.GetComponentInChildren<ChangeTextureMaterial>();
+		bumperEffect = bumperObject.GetComponentInChildren<PlayerBumper>();
+		bull_BumperEff = bull_BumperObject.GetComponentInChildren<PlayerBumper_Bullhorn>();
+		bladewheelEffect = playerEffect.GetComponentInChildren<PlayerBladewheel>();
 
-		skilluseEff = skilluseObject.GetComponentInChildren<SkillUseEffect>() as SkillUseEffect;
+		skilluseEff = skilluseObject.GetComponentInChildren<SkillUseEffect>();
 
 		effectManager.Setting();
 
@@ -318,7 +318,7 @@ public class Player : Obf_Player
 			NGUITools.SetActive(baseData.robot, false);
 		}
 
-		mCollider = body.GetComponentInChildren<Collider>() as Collider;
+		mCollider = body.GetComponentInChildren<Collider>();
 
 		// Effects reattach to the new body's default anchor.
 		playerEffect.transform.parent = effectManager.defaultEffectObject.transform;
@@ -535,29 +535,29 @@ public class Player : Obf_Player
 		PlayParticleEffect(effectManager.turboA, false);
 		PlayParticleEffect(effectManager.turboS, false);
 
-		turboSprite = GameObject.Find("PTTurboCount").GetComponent<SortNumericSprite>() as SortNumericSprite;
+		turboSprite = GameObject.Find("PTTurboCount").GetComponent<SortNumericSprite>();
 		turboSprite.SetNumericSprite(turboCount);
 
-		m_TimeAttackTimer = (TimeAttackTimer)FindObjectOfType(typeof(TimeAttackTimer)) as TimeAttackTimer;
-		m_TimeAttackBestRecord = (TimeAttackBestRecord)FindObjectOfType(typeof(TimeAttackBestRecord)) as TimeAttackBestRecord;
-		m_timeAttackRapTime = (TimeAttackSectionRapTime)FindObjectOfType(typeof(TimeAttackSectionRapTime)) as TimeAttackSectionRapTime;
+		m_TimeAttackTimer = (TimeAttackTimer)FindObjectOfType(typeof(TimeAttackTimer));
+		m_TimeAttackBestRecord = (TimeAttackBestRecord)FindObjectOfType(typeof(TimeAttackBestRecord));
+		m_timeAttackRapTime = (TimeAttackSectionRapTime)FindObjectOfType(typeof(TimeAttackSectionRapTime));
 
 		if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack)
 		{
-			coinSprite = GameObject.Find("PTgold").GetComponent<SortNumericSprite>() as SortNumericSprite;
+			coinSprite = GameObject.Find("PTgold").GetComponent<SortNumericSprite>();
 			coinSprite.SetNumericSprite(0);
-			rivalRecordSprite = GameObject.Find("Numeric_RivalScore").GetComponent<SortNumericSprite>() as SortNumericSprite;
-			rivalRankSprite = GameObject.Find("Numeric_RivalRank").GetComponent<SortNumericSprite>() as SortNumericSprite;
+			rivalRecordSprite = GameObject.Find("Numeric_RivalScore").GetComponent<SortNumericSprite>();
+			rivalRankSprite = GameObject.Find("Numeric_RivalRank").GetComponent<SortNumericSprite>();
 			rivalRecordSprite.SetNumericSprite(0);
 			rivalRankSprite.SetNumericSprite(0);
-			rivalNickname = GameObject.Find("RivalNicknameLabel").GetComponentInChildren<UILabel>() as UILabel;
+			rivalNickname = GameObject.Find("RivalNicknameLabel").GetComponentInChildren<UILabel>();
 			rivalNickname.text = string.Empty;
-			defaultRivalPhoto = GameObject.Find("DefaultRivalPhoto").GetComponentInChildren<UISprite>() as UISprite;
-			rivalPhoto = GameObject.Find("RivalPhoto").GetComponentInChildren<UITexture>() as UITexture;
+			defaultRivalPhoto = GameObject.Find("DefaultRivalPhoto").GetComponentInChildren<UISprite>();
+			rivalPhoto = GameObject.Find("RivalPhoto").GetComponentInChildren<UITexture>();
 			defaultRivalPhoto.enabled = true;
 			rivalPhoto.enabled = false;
 
-			meterSprite = GameObject.Find("TxtFont").GetComponent<SortNumericSprite>() as SortNumericSprite;
+			meterSprite = GameObject.Find("TxtFont").GetComponent<SortNumericSprite>();
 			meterSprite.SetNumericSprite(0);
 
 			NGUITools.SetActive(m_TimeAttackTimer.gameObject, false);
@@ -571,26 +571,26 @@ public class Player : Obf_Player
 			NGUITools.SetActive(m_timeAttackRapTime.gameObject, false);
 		}
 
-		speedSprite = GameObject.Find("TxtSpeed").GetComponent<SortNumericSprite>() as SortNumericSprite;
+		speedSprite = GameObject.Find("TxtSpeed").GetComponent<SortNumericSprite>();
 		speedSprite.SetNumericSprite(0);
 
-		premiumOil = GameObject.Find("HUDEco").GetComponent<HUDEco>() as HUDEco;
-		frontSensor = GameObject.Find("HUDSensor").GetComponent<HUDSensor>() as HUDSensor;
-		mulsoOneShot = GameObject.Find("HUDPow").GetComponent<HUDPow>() as HUDPow;
+		premiumOil = GameObject.Find("HUDEco").GetComponent<HUDEco>();
+		frontSensor = GameObject.Find("HUDSensor").GetComponent<HUDSensor>();
+		mulsoOneShot = GameObject.Find("HUDPow").GetComponent<HUDPow>();
 
 		centerItemButton = FindObjectOfType(typeof(CenterItemButton)) as CenterItemButton;
 		centerItemButton.UnVisible();
 
-		pauseButton = GameObject.Find("BTStop").GetComponent<UICheckbox>() as UICheckbox;
-		changeCamera = GameObject.Find("Camera_Checkbox").GetComponent<ChangeCamera>() as ChangeCamera;
+		pauseButton = GameObject.Find("BTStop").GetComponent<UICheckbox>();
+		changeCamera = GameObject.Find("Camera_Checkbox").GetComponent<ChangeCamera>();
 
 		leftButton = GameObject.Find("LeftHandle");
 		rightButton = GameObject.Find("RightHandle");
 
-		UIButtonMessage jumpButton = GameObject.Find("PTJumpButton").GetComponent<UIButtonMessage>() as UIButtonMessage;
+		UIButtonMessage jumpButton = GameObject.Find("PTJumpButton").GetComponent<UIButtonMessage>();
 		jumpButton.target = gameObject;
 
-		getItemIcon = GameObject.Find("GetItemIcon").GetComponentInChildren<UISprite>() as UISprite;
+		getItemIcon = GameObject.Find("GetItemIcon").GetComponentInChildren<UISprite>();
 		getItemIcon.alpha = 0f;
 		showTimeForItemIcon = 0f;
 
@@ -598,9 +598,9 @@ public class Player : Obf_Player
 
 		m_ResultManager.GetComponent<ResultManager>().HideResult();
 
-		collectParts = GameObject.Find("CollectParts").GetComponent<CollectParts>() as CollectParts;
+		collectParts = GameObject.Find("CollectParts").GetComponent<CollectParts>();
 
-		bossAppearCutin = GameObject.Find("BossAppearCutin").GetComponent<BossAppearCutin>() as BossAppearCutin;
+		bossAppearCutin = GameObject.Find("BossAppearCutin").GetComponent<BossAppearCutin>();
 
 
 		pauseObject = GameObject.Find("Pause");
@@ -663,7 +663,7 @@ public class Player : Obf_Player
 		mTrans.localScale = Vector3.one;
 		changeTexMgr.SetMaterial(0);
 
-		mCollider = body.GetComponentInChildren<Collider>() as Collider;
+		mCollider = body.GetComponentInChildren<Collider>();
 
 		if (m_CurrentPlayMode != CRSystem.ePlayLevel.TimeAttack) FindNextRival();
 		m_SynergyUI = FindObjectOfType(typeof(SynergyUIEffect)) as SynergyUIEffect;
@@ -1001,7 +1001,7 @@ public class Player : Obf_Player
 						} else {
 							changeTexMgr.SetMaterial(0);
 						}
-						mCollider = GetComponentInChildren<Collider>() as Collider;
+						mCollider = GetComponentInChildren<Collider>();
 						AudioSource.PlayClipAtPoint(GetComponentInChildren<JumpLanding>().landingClip, Vector3.zero);
 						accelSound.Play();
 						accel2Sound.Play();
@@ -1585,7 +1585,7 @@ public class Player : Obf_Player
 				{
 					isChangeBossCamera = false;
 
-					CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>() as CameraQuake;
+					CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>();
 					quake.SetPivotPosition(cameraTrans.localPosition);
 
 					changeCamera.type = ChangeCamera.eType.Boss;
@@ -1615,7 +1615,7 @@ public class Player : Obf_Player
 				{
 					isChangeBossCamera = false;
 
-					CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>() as CameraQuake;
+					CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>();
 					quake.SetPivotPosition(cameraTrans.localPosition);
 
 					changeCamera.type = prevCameraMode;
@@ -1670,7 +1670,7 @@ public class Player : Obf_Player
 
 		for (int i = 0; i < Car.carList.Count; ++i)
 		{
-			Car otherCar = Car.carList[i] as Car;
+			Car otherCar = Car.carList[i];
 
 			if (otherCar == null) continue;
 			if (otherCar.currentLine != currentLine) continue;
@@ -2062,13 +2062,13 @@ public class Player : Obf_Player
 		// skipped cars.
 		for (int i = 0; i < Car.carList.Count; )
 		{
-			if (Car.carList[i] as Car == curCar)
+			if (Car.carList[i] == curCar)
 			{
 				++i;
 				continue;
 			}
 
-			curCar = Car.carList[i] as Car;
+			curCar = Car.carList[i];
 			Bounds otherBounds = curCar.GetBounds();
 
 			Vector3 pos = mTrans.position;
@@ -3580,7 +3580,7 @@ public class Player : Obf_Player
 				} else {
 					changeTexMgr.SetMaterial(2);
 				}
-				mCollider = GetComponentInChildren<Collider>() as Collider;
+				mCollider = GetComponentInChildren<Collider>();
 
 				baseData.PlayRobot(BaseData.eAnimName.car2robot);
 				accelSound.Stop();
@@ -3859,7 +3859,7 @@ public class Player : Obf_Player
 			return;
 		}
 
-		CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>() as CameraQuake;
+		CameraQuake quake = Camera.mainCamera.GetComponent<CameraQuake>();
 		quake.SetPivotPosition(Camera.mainCamera.transform.localPosition);
 
 		changeCamera.type = type;
@@ -4144,7 +4144,7 @@ public class Player : Obf_Player
 	/// <summary>Draw collision area when developing.</summary>
 	private void OnDrawGizmos()
 	{
-		Collider col = GetComponentInChildren<Collider>() as Collider;
+		Collider col = GetComponentInChildren<Collider>();
 		if (col != null)
 		{
 			Bounds b = col.bounds;
@@ -4417,7 +4417,7 @@ public class Player : Obf_Player
 		
 		        case EquipItemDefines.eSubOptionType.AddBumper: // 범퍼 지속 갯수 증가
 		            ItemOption.m_AddBumper += subOption.GetOptionVal(itemdata.reinforceLV);
-		            Ability.m_LimitBumperCount += (int)subOption.GetOptionVal(itemdata.reinforceLV);
+		            Ability.m_LimitBumperCount += subOption.GetOptionVal(itemdata.reinforceLV);
 		            break;
 		
 		        case EquipItemDefines.eSubOptionType.BumperRateUp: //아이템 획득시 범퍼 확률 증가

@@ -46,7 +46,7 @@ public class UIRandomDriver : MonoBehaviour
     public void Init(DriverUnit driverUnit, BuyRandomDriver packet)
     {
         DriverData myData = DriverDataBase.inst.GetDriverDataFromServerIndex(packet.characterNo);
-        m_selectDriver = (int)myData.clientIndex;
+        m_selectDriver = myData.clientIndex;
 
         m_RebuyGold = packet.rebuyGoldAmt;
         // The remaining value is taken from the packet's remainGoldAmt field, not its rebuy price.

@@ -124,7 +124,7 @@ public class VersusResult : MonoBehaviour {
 				 NGUITools.SetActive(button[(int)eButtonType.Ready].gameObject, true);
 				 NGUITools.SetActive(label[(int)eLabel.GoldAmt].gameObject, true); 
 				 label[(int)eLabel.GoldAmt].text = PlayerDataBase.instance.goldAmount.ToString();
-				 myInfo.VisibleScore(true,(int)Player.instance.totalResultScore);
+				 myInfo.VisibleScore(true,Player.instance.totalResultScore);
 			break;
 			case eStatus.ViewResult:
 				 // Here both panels are built around versusAccountSeq, the challenger whose result
@@ -183,8 +183,8 @@ public class VersusResult : MonoBehaviour {
 
 				 // The player's live run results are written into the stored challenge before
 				 // comparing, so CheckResult sees this run. Distance is stored doubled.
-				 data.score = (int)Player.instance.totalResultScore; // 내 점수
-				 data.chacha = (int)Player.instance.chaCount;
+				 data.score = Player.instance.totalResultScore; // 내 점수
+				 data.chacha = Player.instance.chaCount;
 				 data.carDestroy = Player.instance.destroyCount;
 				 data.gold = Player.instance.coin;// 획득 골드
 					
