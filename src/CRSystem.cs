@@ -2179,8 +2179,7 @@ public class CRSystem
                 return null;
             }
 
-            EquipItemDynamicData data = (EquipItemDynamicData)list[sid];
-            return data;
+            return (EquipItemDynamicData)list[sid];
         }
 
         public void AddItem(EquipItemDynamicData data)

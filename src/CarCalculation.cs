@@ -28,15 +28,12 @@ public class CarCalculation : Obf_CarCalculation
 
     public static int GetAccelChanchaScore()
     {
-        int score = ACCEL_CHANCHA_SCORE;
-
-        return score; 
+        return ACCEL_CHANCHA_SCORE; 
     }
 
     public static int CheckBomb(int seq, int subLevel) 
     {
-        int level = seq + subLevel + 1;
-        return level;
+        return seq + subLevel + 1;
     }
 
     /// <summary>
@@ -118,8 +115,7 @@ public class CarCalculation : Obf_CarCalculation
 
 
         // A negative gap gives 0. The cast then truncates toward zero.
-        int score = (int)Mathf.Max(((myCarSpeed - otherCarSpeed) * multiply), 0);
-        return score;
+        return (int)Mathf.Max(((myCarSpeed - otherCarSpeed) * multiply), 0);
     }
 
     /// <summary>
@@ -244,8 +240,7 @@ public class CarCalculation : Obf_CarCalculation
     /// </summary>
     public static int GetNitroPriceScore(int seq)
     {
-        int score = (int)(NITRO_BUY_PRICE + CheckBombSpeedScore(seq));
-        return score;
+        return (int)(NITRO_BUY_PRICE + CheckBombSpeedScore(seq));
     }
 
     /// <summary>

@@ -416,8 +416,6 @@ public class CarDynamicData
 	/// </summary>
 	public string GetFullName()
 	{
-		string fullName = "Player_" + carName.ToString() + "_" + userCarClassType.ToString() ;
-		
-		return fullName ;
+		return "Player_" + carName.ToString() + "_" + userCarClassType.ToString() ;
 	}
 }

@@ -15,8 +15,7 @@ public class CarDynamicDataNetProcessor : MonoBehaviour
 		GameObject gameObject = new GameObject("CarDynamicDataNetProcessor");
 		gameObject.AddComponent(typeof(CarDynamicDataNetProcessor));
 
-		CarDynamicDataNetProcessor returnObject = gameObject.GetComponent<CarDynamicDataNetProcessor>();
-		return returnObject;
+		return gameObject.GetComponent<CarDynamicDataNetProcessor>();
 	}
 
 	/// <summary>

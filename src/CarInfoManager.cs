@@ -81,15 +81,13 @@ public class CarInfoManager
 	{
 		// The Hashtable indexer returns null for a missing key instead of throwing, so callers
 		// must check for null.
-		CarDynamicData attach = m_CarDynamicDataContainer[Index] as CarDynamicData;
-		return attach;
+		return m_CarDynamicDataContainer[Index] as CarDynamicData;
 	}
 
 	//---------------------------------------------------------------------------
 	public CarDynamicData GetCarDataByName(string CarName)
 	{
-		CarDynamicData attach = _FindByName(CarName);
-		return attach;
+		return _FindByName(CarName);
 	}
 
 	//---------------------------------------------------------------------------

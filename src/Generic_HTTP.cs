@@ -312,8 +312,7 @@ public class Generic_HTTP : MonoBehaviour
     /// <param name="url">URL.</param>
     public static string MakeFullURL(string url)
     {
-        string fullURL = baseInstance.URL + url;
-        return fullURL;
+        return baseInstance.URL + url;
     }
 
     /// <summary>
@@ -1794,8 +1793,7 @@ public class Generic_HTTP : MonoBehaviour
     public static string ChaChaAwardRewardWebView()
     {
         // userId is added without URL encoding.
-        string url = "http://event.view.example/m/event/9/?userId=" + SocialPlatformDataBase.instance.userData.gameServerUserID;
-        return url;
+        return "http://event.view.example/m/event/9/?userId=" + SocialPlatformDataBase.instance.userData.gameServerUserID;
     }
     /// <summary>
     /// The encrypted JSON is appended after "infoReq=/". The URL is built only when the caller asks

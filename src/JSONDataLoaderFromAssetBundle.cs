@@ -12,8 +12,6 @@ class JSONDataLoaderFromAssetBundle : IJSONDataLoader
 
 		TextAsset textAsset = Resources.Load(filePath, typeof(TextAsset)) as TextAsset;
 
-		JSONObject jsonData = new JSONObject(textAsset.text);
-
-		return jsonData;
+		return new JSONObject(textAsset.text);
 	}
 }

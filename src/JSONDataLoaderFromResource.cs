@@ -15,8 +15,6 @@ class JSONDataLoaderFromResource : IJSONDataLoader
 
 		TextAsset textAsset = Resources.Load(filePath, typeof(TextAsset)) as TextAsset;
 
-		JSONObject jsonData = new JSONObject(textAsset.text);
-
-		return jsonData;
+		return new JSONObject(textAsset.text);
 	}
 }

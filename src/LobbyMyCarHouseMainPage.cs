@@ -2853,14 +2853,12 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 	
 	private int _GetPremiumGotyaCarBuyTrophyCost( CarDynamicData info )
 	{
-		int trophyCost = info.gotyaCost;
-		return trophyCost;
+		return info.gotyaCost;
 	}
 
 	private int _GetPremiumGotyaCarBuyRetryTrophyCost( CarDynamicData info )
 	{
-		int trophyCost = info.gotyaRetryCost;
-		return trophyCost;
+		return info.gotyaRetryCost;
 	}
 #endregion GotYa Get Car
 	

@@ -24,9 +24,7 @@ public class OSPlatformPluginSender_Android : IOSPlatformPluginSender {
   #region virtual public function
 
   public virtual string GetAppVersion() {
-	  string version = this.m_JavaObject.Call< string >( "GetAppVersion" );
-
-	  return version;
+	  return this.m_JavaObject.Call< string >( "GetAppVersion" );
   }
 
   /// <summary>

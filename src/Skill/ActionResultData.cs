@@ -64,9 +64,7 @@ namespace Skill
 		{
 			Level = Mathf.Min(Level, SkillDataBase.instance.m_MaxSkillLevel);
 
-			float Value = (m_ValueTotalFactor * (m_ValueBase + (((float)Level + (float)AddSkillLevel) * m_ValueLvFactor)));
-
-			return Value;			
+			return (m_ValueTotalFactor * (m_ValueBase + (((float)Level + (float)AddSkillLevel) * m_ValueLvFactor)));			
 		}		
 	}
 }
