@@ -583,7 +583,7 @@ public class CRSystem
     private PlayOption m_qualityData = new PlayOption();
     public bool IsEnableQuality(PlayOption.eQuality grade)
     {
-        return m_qualityData.quality == grade && true;
+        return m_qualityData.quality == grade;
     }
     public PlayOption.eQuality GetQuality()
     {
@@ -1965,7 +1965,7 @@ public class CRSystem
                 return false;
             }
 
-            return ((int)list[type] > 0) && true;
+            return (int)list[type] > 0;
         }
 
         public void ClearData()

@@ -569,7 +569,7 @@ public class LobbyShopPage : NNTabDialogPage
 			{
 				// A toolbox purchase counts as a retry only when a toolbox is already owned. That
 				// routes the result to the rebuy handler.
-				flag = CRSystem.instance.currentItemCount.IsHaveItem(eItemCode.ToolBox) && true;
+				flag = CRSystem.instance.currentItemCount.IsHaveItem(eItemCode.ToolBox);
 			}
 			StartCoroutine(InitCoroutine(flag));
 		}

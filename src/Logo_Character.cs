@@ -33,7 +33,7 @@ public class Logo_Character : MonoBehaviour
 		{
 			// Only the first texture starts visible; later frames are turned on over it and never
 			// turned off.
-			NGUITools.SetActive(textureList[i].gameObject, i == 0 && true);
+			NGUITools.SetActive(textureList[i].gameObject, i == 0);
 		}
     }
 

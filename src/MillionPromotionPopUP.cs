@@ -45,7 +45,7 @@ public class MillionPromotionPopUP : PopupBase
 
 		// Only reward type 1 picks the VIP keys and group; any other nonzero type uses the plain
 		// ones.
-		bool _isVIPReward = (_rewardType == 1) && true;
+		bool _isVIPReward = _rewardType == 1;
 		NNUtil.SetActive(VIPGO, _isVIPReward);
 
 		StringBuilder _nameFormat = new StringBuilder();

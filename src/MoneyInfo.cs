@@ -72,7 +72,7 @@ public class MoneyInfo : MonoBehaviour
 		label[(int)eLabel.MyTrophy].alpha	= alpha;
 		sprite[(int)eLabel.MyTrophy].alpha	= alpha;
 		// Buy button stays active only when fully visible; any alpha below 1 hides it.
-		bool trophyButtonEnable = (alpha == 1.0f && true);
+		bool trophyButtonEnable = (alpha == 1.0f);
 		NGUITools.SetActive(btnTrophy.gameObject, trophyButtonEnable);
 	}
 
@@ -80,7 +80,7 @@ public class MoneyInfo : MonoBehaviour
 	{
 		label[(int)eLabel.MyMoney].alpha	= alpha;
 		sprite[(int)eLabel.MyMoney].alpha	= alpha;
-		bool moneyButtonEnable = (alpha == 1.0f && true);
+		bool moneyButtonEnable = (alpha == 1.0f);
 		NGUITools.SetActive(btnGold.gameObject, moneyButtonEnable);
 	}
 

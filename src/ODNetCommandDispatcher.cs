@@ -90,7 +90,7 @@ public class ODNetCommandDispatcher : MonoBehaviour
 
                         // The loading screen is hidden while the popup is up and recreated
                         // afterwards, but only if one was showing.
-                        var isLoading = (Loading.currentLoading != null && true);
+                        var isLoading = (Loading.currentLoading != null);
                         if (isLoading)
                         {
                             Loading.ReleaseObject();

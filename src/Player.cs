@@ -3482,7 +3482,7 @@ public class Player : Obf_Player
 		if (jewelCombo > 0 && Ability.m_JewelComboDefence > 0)
 		{
 			Ability.m_JewelComboDefence -= 1;
-			_OnSkillIconEvent(SkillDefines.eAbilityType.JewelComboDefence, true, Ability.m_JewelComboDefence == 0 && true);
+			_OnSkillIconEvent(SkillDefines.eAbilityType.JewelComboDefence, true, Ability.m_JewelComboDefence == 0);
 		}
 		else
 		{
@@ -3993,7 +3993,7 @@ public class Player : Obf_Player
 			bool isBonusScatter = false;
 			// The bonus scatter only applies for the first 5 rewards. Range(1,101) < starDropRate
 			// succeeds for starDropRate - 1 of 100 values.
-			if (bossRewardCount < 5) isBonusScatter = CustomRandom.Range(1, 101) < starDropRate && true;
+			if (bossRewardCount < 5) isBonusScatter = CustomRandom.Range(1, 101) < starDropRate;
 
 			itemGroup.ScatterBossReward(bossLine, isBonusScatter);
 		}

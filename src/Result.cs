@@ -295,7 +295,7 @@ public class Result : MonoBehaviour {
 
         GameObject _newRecord = Instantiate( newRecordPrefab ) as GameObject;
         // Marks the celebration as a total record only on the total panel.
-        _newRecord.GetComponent<NewRecord>().m_bTotalRecord = ( ( m_returnTotal == null ) && true );
+        _newRecord.GetComponent<NewRecord>().m_bTotalRecord = ( m_returnTotal == null );
         GOStatic.SetParent( _newRecord, gameObject );
       }
       else {

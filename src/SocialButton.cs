@@ -15,7 +15,7 @@ public class SocialButton : TitlePhase //eTitleStep.StartTitle
 	{
 		base.Start();
 		// The button is visible at start only when the phase runs from the start.
-		NGUITools.SetActive(button, isShowWhenStart && true);
+		NGUITools.SetActive(button, isShowWhenStart);
 	}
 
 	void Update()

@@ -64,7 +64,7 @@ public class TitlePhase : MonoBehaviour //eTitleStep.StartTitle
 
 		// Widgets start fully shown and the phase starts running only when isShowWhenStart is set;
 		// otherwise the phase waits for RunPhase from a previous phase.
-		isRun = isShowWhenStart && true;	
+		isRun = isShowWhenStart;	
 	}
 
 	public virtual void RunPhase()
