@@ -125,7 +125,7 @@ public class EquipItemSkillList : MonoBehaviour {
 			}
 			else
 			{
-				m_icon.color = new Color(1f, 1f, 1f); ; 
+				m_icon.color = new Color(1f, 1f, 1f); 
 			}
 		}
 

@@ -164,7 +164,7 @@ public class HurdleGroup : MonoBehaviour
         {
             // Once the last section has passed, play jumps back to the rewind section instead of
             // going past the end of the list.
-            m_CurSectionIndex = m_HurdleDB.GetCommonData().GetRewindSectionID(); ;
+            m_CurSectionIndex = m_HurdleDB.GetCommonData().GetRewindSectionID();
             m_IsNextRewindSection = false;
         }
         else

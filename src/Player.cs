@@ -4237,7 +4237,7 @@ public class Player : Obf_Player
 					accelSound.pitch = 1.5f + (_spd * 0.005f / 4);
 					accel2Sound.pitch = 1f + (_spd * 0.003f / 4);
 				} else {
-					accelSound.pitch = 1f + _spd * 0.005f; ;
+					accelSound.pitch = 1f + _spd * 0.005f;
 					accel2Sound.pitch = 0.5f + _spd * 0.003f;
 				}
 			} else {
