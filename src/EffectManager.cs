@@ -63,7 +63,7 @@ public class EffectManager : MonoBehaviour
 
             // Only the tier 0 Pony gets its own local offset and rotation; every other car keeps
             // the transform Instantiate gave it.
-            if ( sCarType == "Pony" && player.userCarClassType == 0 ) {               
+            if ( sCarType == "Pony" && player.userCarClassType == CRSystem.eCarClassType.R ) {               
 				defaultEffectObject.transform.localPosition = new Vector3(-0.1f, 0.0f,  0.1f);
 				defaultEffectObject.transform.localRotation = Quaternion.Euler( 90.0f, 90.0f, 0.0f );
 			}

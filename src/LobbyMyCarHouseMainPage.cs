@@ -885,7 +885,7 @@ public class LobbyMyCarHouseMainPage : NNTabDialogPage
 				UILabel cmdLabel = local.GetLabel( "Mission_Label" );
 				// Mission types 50 to 52 take the boss unlock point as a format argument, and all
 				// others use their text as it is.
-				if ( (int)info.missionType > 49 && (int)info.missionType < 53 )
+				if ( info.missionType > CRSystem.eMission.StartBossMission && info.missionType < CRSystem.eMission.EndBossMission )
 				{
 					cmdLabel.text = string.Format(Localization.instance.Get(info.missionType.ToString()), BossDataBase.instance.GetBossUnlockPoint(info.staticData.BossConnectIndex));
 				}

@@ -50,7 +50,7 @@ public class UIGlobalRankingInfoMain : MonoBehaviour
 
         // Legend, the top class, has no start rate, so its format string takes only the end rate.
         // The other classes show a start-to-end rate range.
-        if ((int)eClassType == 0)//Legend
+        if (eClassType == GlobalRankingDefine.eClassType.Legend_S)//Legend
         {
             if (Glocalization.instance.spec.isDebugLog == true)
                 Debug.Log("*************************************************************** // classData.m_EndRate : " + classData.m_EndRate);
