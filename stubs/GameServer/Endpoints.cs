@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the answer of every path the game posts (network.md §2), each
+// Stand-in for the game's server: the answer of every path the game posts, each
 // computed from the request and the account's state. Error codes the game acts on: SVC_5002 not
 // enough gold, SVC_5015 not enough trophies, SVC_5008 top class, SVC_1001 banned, SVC_1002
 // withdrawal pending, SVC_8012/8013 weekly reward already taken / none due, SVC_9001 inspection.

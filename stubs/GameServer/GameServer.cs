@@ -17,11 +17,11 @@ using System.Threading.Tasks;
 public sealed partial class GameServer : IDisposable
 {
 	// One key and vector for every client: accountSeq travels inside the cipher text, so the key
-	// cannot be picked per account before decrypting (network.md §1.6).
+	// cannot be picked per account before decrypting.
 	public const string CryptoKey = "k7Qm2Vx9Lp4Rt8Zc";
 	public const string InitialVector = "Hn3Wb6Ys1Df5Gj0u";
 
-	// Replies the game reads as plain text (network.md §1.5); the logout's too, as the game has
+	// Replies the game reads as plain text; the logout's too, as the game has
 	// ended its session by the time the reply comes.
 	static readonly HashSet<string> s_PlainReplies = new HashSet<string>
 	{

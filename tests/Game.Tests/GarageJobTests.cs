@@ -49,12 +49,12 @@ public class GarageJobTests : ServerTest
 	{
 		EnterLobbyAndClosePopups();
 
-		// J11, J14: signed in and loaded by the lobby itself; the bar shows the server's balances.
+		// Signed in and loaded by the lobby itself; the bar shows the server's balances.
 		AssertShows("MyMoney: " + account.gold, "MyTrophy: " + account.trophy);
 		Assert.Equal(account.tires, PlayerDataBase.instance.tireCount);
 		AssertShows("m_PageLabel: Weekly ranking");
 
-		// J12: a tab of the bar, then the ready button of another page, which leads to the garage.
+		// A tab of the bar, then the ready button of another page, which leads to the garage.
 		Send("tap DriverTab");
 		Assert.NotNull(Host.Find("LobbyDriverPage"));
 		Assert.Null(Host.Find("LobbyRankPage"));
@@ -64,7 +64,7 @@ public class GarageJobTests : ServerTest
 		Assert.Null(Host.Find("LobbyMailBoxAndInvitePage"));
 		AssertShows("m_PageLabel: Garage");
 
-		// J14: the bar's trophy button opens the trophy shop.
+		// The bar's trophy button opens the trophy shop.
 		Send("send MoneyInfo OnBuyTrophy");
 		Assert.NotNull(Host.Find("ShopTrophy"));
 		Assert.Empty(EngineHost.Errors);
@@ -80,7 +80,7 @@ public class GarageJobTests : ServerTest
 		account.tireClock = DateTime.UtcNow.AddSeconds(1 - Glocalization.instance.spec.tireRecoverySecondTime);
 		account.presents.Add(new GameServer.Present { presentSeq = 1, presentType = "003", presentQty = 100, recvDate = DateTime.Now.ToString("yyyyMMddHHmmss") });
 
-		// J11, J13: the lobby comes back (as after a race), checks the tires and the gifts.
+		// The lobby comes back (as after a race), checks the tires and the gifts.
 		EngineHost.LoadScene("Lobby");
 		Assert.True(EngineHost.RunUntil(() => PlayerDataBase.instance.tireCount == GameServer.TireMax - 1, 10f));
 		LobbyTabButtonContents tabBar = (LobbyTabButtonContents)Host.Find("LobbyTabButtonContents");
@@ -103,11 +103,11 @@ public class GarageJobTests : ServerTest
 		EnterGarage();
 		AssertShows("CarName_Label: AVEO", "pageCountLabel: 1 / 1");
 
-		// J15: the cars not owned, then one back, which wraps round to the last.
+		// The cars not owned, then one back, which wraps round to the last.
 		Send("send LobbyMyCarHouseMainPage OnDontHaveCarList");
 		AssertShows("CarName_Label: VIPER", "pageCountLabel: 1 / 4");
 
-		// J16: the premium car wants more trophies than the player has.
+		// The premium car wants more trophies than the player has.
 		Send("send LobbyMyCarHouseMainPage OnBuyOrUnLock");
 		Assert.Equal("TrophyEmpty", PopupKey());
 		Send("send PopUp OnCancelClick");
@@ -137,7 +137,7 @@ public class GarageJobTests : ServerTest
 		EnterGarage();
 		long gold = account.gold;
 
-		// J17: each stat three times, each priced by the class and level.
+		// Each stat three times, each priced by the class and level.
 		Send("send LobbyMyCarHouseMainPage OnUpgrade");
 		AssertShows("AccelTuneCost_Label: 500");
 		GameServer.Car car = account.cars[0];
@@ -153,7 +153,7 @@ public class GarageJobTests : ServerTest
 		}
 		Assert.Equal(gold - 9800, account.gold);
 
-		// J18: the form closes by itself and the button offers the class-up.
+		// The form closes by itself and the button offers the class-up.
 		EngineHost.Run(0.8f);
 		Assert.Equal(LobbyMyCarHouseMainPage.eButtonFunc.CarClassUp, ((LobbyMyCarHouseMainPage)Host.Find("LobbyMyCarHouseMainPage")).funcButton);
 		AssertShows("ClassUpgradeCount_Label: 10000");
@@ -189,7 +189,7 @@ public class GarageJobTests : ServerTest
 		CarDynamicData car = CarInfoManager.instance.GetCarDataByName("AVEO");
 		long gold = account.gold;
 
-		// J19: the skills page of the top class sells a skill, then puts it on the car.
+		// The skills page of the top class sells a skill, then puts it on the car.
 		Send("send LobbyMyCarHouseMainPage OnUpgrade");
 		XClassPop page = (XClassPop)Host.Find("XClassPop");
 		Send("send XClassPop OnBuySkill_1", 0f);
@@ -214,7 +214,7 @@ public class GarageJobTests : ServerTest
 	{
 		EnterGarage();
 
-		// J20: the chance car, drawn for its price; the result shows the class the server gave.
+		// The chance car, drawn for its price; the result shows the class the server gave.
 		Send("send LobbyMyCarHouseMainPage OnDontHaveCarList");
 		Send("send LobbyMyCarHouseMainPage OnRightArrow", 1f);
 		AssertShows("CarName_Label: " + Localization.instance.Get("CarName_Mustang"));
@@ -233,7 +233,7 @@ public class GarageJobTests : ServerTest
 		Assert.Null(Host.Find("GotYaResult"));
 		AssertShows("CarName_Label: " + Localization.instance.Get("CarName_Mustang"), "pageCountLabel: 1 / 2");
 
-		// J21: the first car given for the first tradeable one not owned, which takes its class.
+		// The first car given for the first tradeable one not owned, which takes its class.
 		Send("send LobbyMyCarHouseMainPage OnTradeCar");
 		AssertShows("SellCar: AVEO C", "BuyCar: SPARK");
 		Send("send TradeCarPop OnTrade");
@@ -251,7 +251,7 @@ public class GarageJobTests : ServerTest
 	{
 		EnterGarage();
 
-		// J22: the sale from the garage's button; the car package costs more than the gold.
+		// The sale from the garage's button; the car package costs more than the gold.
 		Send("send LobbyMyCarHouseMainPage OnEventCarList");
 		Send("tap Package1");
 		Assert.Equal("Package1", PopupKey());
@@ -276,7 +276,7 @@ public class GarageJobTests : ServerTest
 	{
 		EnterGarage();
 
-		// J23: the tires went meanwhile, so the server refuses and the garage stays usable.
+		// The tires went meanwhile, so the server refuses and the garage stays usable.
 		account.tires = 0;
 		account.tireClock = DateTime.UtcNow;
 		Send("send LobbyMyCarHouseMainPage OnGameStart");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The shop and payment jobs (jobs.md §3 F), run in the lobby against the server of each test.
+// The shop and payment jobs, run in the lobby against the server of each test.
 [Collection("engine")]
 public class ShopJobTests : ServerTest
 {
