@@ -129,7 +129,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 	/// reply on success, and then tells the sender by SendMessage. Every message uses
 	/// DontRequireReceiver, so a sender with no matching handler raises no error.
 	/// </summary>
-#if false // these six handlers are built from Generic_HTTP_Recv.3.cs, which holds the same ones
+#if false // these six handlers are built from Generic_HTTP_Recv.Garage.cs, which holds the same ones
 	public IEnumerator WaitForUpdateUserInfo(WWW www, GameObject sender)
 	{
 		yield return www;

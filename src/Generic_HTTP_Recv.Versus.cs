@@ -594,7 +594,7 @@ public partial class Generic_HTTP_Recv : MonoBehaviour
 	/// </summary>
 	/// <param name="www">Www.</param>
 	/// <param name="sender">Sender.</param>
-#if false // built from Generic_HTTP_Recv.7.cs, whose copy also releases Loading and sends the messages its receivers take
+#if false // built from Generic_HTTP_Recv.GrandPrixAndRewards.cs, whose copy also releases Loading and sends the messages its receivers take
 	IEnumerator GetGrandPrixInfo(UnityEngine.WWW www,GameObject sender)
 	{
 		
