@@ -1458,7 +1458,7 @@ public class Generic_HTTP : MonoBehaviour
     }
 
     public static void AbleBoast(GameObject sender, OnRequest request
-                                 , bool allow)
+                                 , bool reject)
     {
         if (request == null)
         {
@@ -1475,9 +1475,9 @@ public class Generic_HTTP : MonoBehaviour
         postJson.Write(baseInstance.accountSeq);
         postJson.WritePropertyName(eParameter.token.ToString());
         postJson.Write(baseInstance.token);
-        // The value sent under boastReject is the allow argument as given.
+        // The value sent under boastReject is the reject argument as given.
         postJson.WritePropertyName("boastReject");
-        postJson.Write(allow);
+        postJson.Write(reject);
         postJson.WriteObjectEnd();
         postJson.WriteObjectEnd();
 

@@ -8,16 +8,16 @@ using UnityEngine;
 /// </summary>
 public class ODAbleBoastCommand : OANetCommand
 {
-    private bool m_IsAble;
+    private bool m_IsReject;
 
-    public void Init(bool isAble)
+    public void Init(bool isReject)
     {
-        m_IsAble = isAble;
+        m_IsReject = isReject;
     }
 
     public override void Execute()
     {
-        Generic_HTTP.AbleBoast(gameObject, HTTP_Recv.instance.WatitForBoastAble, m_IsAble);
+        Generic_HTTP.AbleBoast(gameObject, HTTP_Recv.instance.WatitForBoastAble, m_IsReject);
     }
 
     #region Result

@@ -255,12 +255,12 @@ private void OnExit()
 	}
 
 	//----------------------------------------------------------------------------*/
-	private IEnumerator WaitForOnAlert(bool _IsAble)
+	private IEnumerator WaitForOnAlert(bool _IsReject)
 	{
 		Loading.Create("WaitForOnAlert");
 
 		var command = OANetCommand.MakeInstance<ODAbleBoastCommand>();
-		command.Init(_IsAble);
+		command.Init(_IsReject);
 		yield return StartCoroutine( ODNetCommandDispatcher.instance.DispatchSync( command ));
 		var result = command.responseResult;
 		command.DestroyInstance();
