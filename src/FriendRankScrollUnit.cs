@@ -292,7 +292,7 @@ public class FriendRankScrollUnit : MonoBehaviour
         _accountSeq = data.accountSeq;
         
         userPicture.enabled = true;
-        ReleaseUserPicture();
+        NNUtil.ReleasePicture(userPicture, defMaterial);
         userPicture.material = defMaterial;
 
         if (isMe == true)
@@ -321,7 +321,7 @@ public class FriendRankScrollUnit : MonoBehaviour
             {
                 Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)"));
                 mat.mainTexture = www.texture;
-                ReleaseUserPicture();
+                NNUtil.ReleasePicture(userPicture, defMaterial);
                 userPicture.material = mat;
             }
             www.Dispose();
@@ -329,21 +329,10 @@ public class FriendRankScrollUnit : MonoBehaviour
         }
     }
 
-    private void ReleaseUserPicture()
-    {
-        Material mat = userPicture.material;
-        if (mat != null && mat != defMaterial)
-        {
-            if (mat.mainTexture != null)
-                Destroy(mat.mainTexture);
-            Destroy(mat);
-        }
-    }
-
     void OnDestroy()
     {
         if (userPicture != null)
-            ReleaseUserPicture();
+            NNUtil.ReleasePicture(userPicture, defMaterial);
     }
 
     void OnGiveTrophyGift()

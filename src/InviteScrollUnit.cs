@@ -163,13 +163,8 @@ public class InviteScrollUnit : MonoBehaviour
 	private IEnumerator SetUserPicture()
 	{
 		// A reused row drops the picture it showed before, with its texture.
-		Material oldMaterial = this.userPicture.material;
+		NNUtil.ReleasePicture(this.userPicture, this.defMaterial);
 		this.userPicture.material = this.defMaterial;
-		if (oldMaterial != this.defMaterial)
-		{
-			Object.Destroy(oldMaterial.mainTexture);
-			Object.Destroy(oldMaterial);
-		}
 		while (true)
 		{
 			if (string.IsNullOrEmpty(this.info.profileImageUrl))

@@ -35,4 +35,19 @@ public class NNUtil
 		}
 		return go.AddComponent<T>();
 	}
+
+	/// <summary>
+	/// Destroys the material a picture widget shows, with its texture, unless it is defMaterial; a
+	/// reused row calls this before it shows another player's picture.
+	/// </summary>
+	public static void ReleasePicture(UITexture picture, Material defMaterial)
+	{
+		Material mat = picture.material;
+		if (mat != null && mat != defMaterial)
+		{
+			if (mat.mainTexture != null)
+				Object.Destroy(mat.mainTexture);
+			Object.Destroy(mat);
+		}
+	}
 }
