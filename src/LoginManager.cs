@@ -512,6 +512,7 @@ public class LoginManager : MonoBehaviour {
 
 			Generic_HTTP_Log.LogIn(PlayerDataBase.instance.goldAmount, PlayerDataBase.instance.tireCount, PlayerDataBase.instance.trophyCount);
 		} else {
+			stepResult.InitFail(string.Empty);
 			RebootApplication();
 		}
 	}

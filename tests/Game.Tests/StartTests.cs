@@ -53,6 +53,28 @@ public class StartTests : ServerTest
 	}
 
 	[Fact]
+	public void AUserInfoTheServerRefusesStopsTheDataLoadingAtTheRebootPopup()
+	{
+		// The server cannot describe an account with no car, so it refuses its user info.
+		m_Server.CreateAccount("editor_user").cars.Clear();
+		Host.Start();
+		Assert.True(EngineHost.RunUntil(() => Host.Find("Terms") != null, 30f));
+		Host.Execute("tap checkButton1");
+		Host.Execute("tap checkButton2");
+		Host.Execute("tap okButton");
+		Assert.True(EngineHost.RunUntil(() => HTTP.instance.isLogin, 15f));
+		string requests = Printed(() =>
+		{
+			Host.Execute("tap Title");
+			Assert.True(EngineHost.RunUntil(() => PopupKey() == "SERVER_FAILED_REBOOT_GAME", 15f));
+			EngineHost.RunUntil(() => false, 2f);
+		});
+		Assert.Contains("/user/info/get/ SVC_9000", requests);
+		Assert.DoesNotContain("/skill/get/list/", requests);
+		Assert.False(LoginManager.instance.isCompletedLogin);
+	}
+
+	[Fact]
 	public void APatchListThatCannotBeHadAsksToRetryAndTheRetryPatches()
 	{
 		int port = m_Server.port;
