@@ -276,11 +276,13 @@ public class EventSale : PopupBase
 				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
 				totalGold = packet.remainGoldAmt;
 				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
+				syncItemList = true;
 				break;
 			case 8:
 				useGold = PlayerDataBase.instance.goldAmount - packet.remainGoldAmt;
 				totalGold = packet.remainGoldAmt;
 				PlayerDataBase.instance.goldAmount = packet.remainGoldAmt;
+				syncItemList = true;
 				break;
 			}
 		}

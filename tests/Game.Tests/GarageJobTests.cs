@@ -267,6 +267,8 @@ public class GarageJobTests : ServerTest
 		Answered(() => Host.Find("EventSale") == null);
 		Assert.Equal(gold - 10000, account.gold);
 		Assert.Equal(5, account.items[1]);
+		// The game's own counts are synced too, for the race that follows.
+		Assert.Equal(5, CRSystem.instance.currentItemCount.GetItemCount(CRSystem.eItemCode.Emergency));
 		AssertShows("mentLabel: " + Localization.instance.Get("OilPackageBuyComplete"));
 		Assert.Empty(EngineHost.Errors);
 	}
