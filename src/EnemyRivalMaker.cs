@@ -56,14 +56,19 @@ public class EnemyRivalMaker  {
 				bodyEffect.transform.eulerAngles = angle;
 				yield return null;
 			}
+			else
+			{
+				// The car's bundle is not loaded: the half-built rival goes and none is reported.
+				Object.Destroy(root);
+				sender.SendMessage("_CreateRivalEnemyComplete", null, SendMessageOptions.DontRequireReceiver);
+				break;
+			}
 			
 			
 			NGUITools.SetActive(enemyLogic.gameObject, true);
 			// Create must run before the logic reads its base data below.
 			enemyLogic.Create();		//NitroCounter때문에..미리호출해준다.
 			NGUITools.SetActive(enemyLogic.gameObject, true);
-			// If the bundle was missing, body and bodyEffect stay null and this and the later
-			// GetComponentInChildren fail.
 			GOStatic.SetParent(bodyEffect, enemyLogic.baseData.rootBone);
 			
 			CarDynamicData newData = new CarDynamicData();

@@ -96,6 +96,27 @@ public class RaceTests : ServerTest
 	}
 
 	[Fact]
+	public void ARivalWhoseCarBundleIsNotLoadedIsDroppedAndReported()
+	{
+		StartDrive();
+		EnemyGroup group = Object.FindObjectOfType<EnemyGroup>();
+		System.Collections.Generic.List<CarDynamicData> cars;
+		CarInfoManager.instance.GetRivalCarDataByClass(CRSystem.eCarClassType.C, out cars);
+		CarDynamicData car = cars.Find(c => AssetBundleManager.instance.GetResourceBundle(c.carName) == null);
+		EnemyRival rival = ((GameObject)Object.Instantiate(Resources.Load("Car/Enemy_Rival"))).GetComponent<EnemyRival>();
+		rival.gameObject.AddComponent<BaseData>();
+		rival.Create();
+		rival.gameObject.SetActive(true);
+		group.SendMessage("_CreateRivalEnemyComplete", rival);
+
+		// The new rival's car failed to download: no half-built rival stays, and the old one goes.
+		group.StartCoroutine(EnemyRivalMaker.Create(car.carName, CRSystem.eCarClassType.C, group.gameObject));
+		EngineHost.RunUntil(() => false, 0.5f);
+		Assert.Null(Object.FindObjectOfType<EnemyRival>());
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ACoinCountChangedInMemoryIsReportedOnTheNextFrame()
 	{
 		Player player = StartDrive();
