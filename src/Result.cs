@@ -42,9 +42,9 @@ public class Result : MonoBehaviour {
   {
     CRSystem.RankData MyTotalRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
-    // Equal counts as reaching the record. Assumes GetMyInfo returns a non-null entry for the
-    // current mode.
-    if (MyTotalRank.score <= Player.instance.totalResultScore)
+    // Equal counts as reaching the record. A mode or total with no entry of the player's yet (a
+    // first run) arms nothing.
+    if (MyTotalRank != null && MyTotalRank.score <= Player.instance.totalResultScore)
     {
       CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total);
       int TotalScore = CRSystem.instance.GetMyScore(Player.instance.totalResultScore);
@@ -52,7 +52,7 @@ public class Result : MonoBehaviour {
 
       // A lower rank number is better, so this holds only when the compared entry sits above the
       // player.
-      if (TargetRank != null && TargetRank.rank < MyRank.rank)
+      if (TargetRank != null && MyRank != null && TargetRank.rank < MyRank.rank)
       {
         CheckTime = true;
       }
@@ -67,7 +67,7 @@ public class Result : MonoBehaviour {
   {
     CRSystem.RankData MyRank = CRSystem.instance.GetMyInfo(CRSystem.instance.playLevel);
 
-    if (MyRank.score > Player.instance.totalResultScore)
+    if (MyRank != null && MyRank.score > Player.instance.totalResultScore)
     {
       CRSystem.RankData TargetRank = TimeAttackRankingDataBase.instance.GetCompareRank(Player.instance.totalResultScore);
       // TargetRank may be null when no entry is passed; then no popup is armed.
@@ -192,15 +192,18 @@ public class Result : MonoBehaviour {
       Player p = Player.instance;
 
       ModeTextLabel();
-      // Mode result: show the raw run statistics. Total result: check for a rank change instead.
+      // Mode result: show the raw run statistics. Total result: check for a rank change instead,
+      // by the time in time attack.
       if( m_returnTotal != null ) {//종합 결과에서 넘어가는 result이면 
         lbCombo.text = p.maxChaCombo.ToString();
         // The shown distance is twice the stored moveLength, truncated; e.g. 12.7 becomes 25.
         lbMoveLength.text = ((int)(p.moveLength * 2f)).ToString( );
         lbCoin.text = p.coin.ToString();
         lbRivalClearCount.text = p.rivalWinCount.ToString();
-      } else {
+      } else if (CRSystem.instance.playLevel != CRSystem.ePlayLevel.TimeAttack) {
         CheckChangeRank();
+      } else {
+        CheckChangeRankByTimeAttack();
       }
 
       string scoreText = Localization.instance.Get("TotalScore");
