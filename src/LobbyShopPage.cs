@@ -280,9 +280,8 @@ public class LobbyShopPage : NNTabDialogPage
 				sprite[0].spriteName = "PTAddIcon_4";
 				itemName = "ToolBox";
 				itemComment = "ToolBoxExp";
-				// The toolbox price comes from the last item-list response, not a fixed value.
-				// Both branches charge the rebuy amount and differ only in the owned flag. A retry
-				// count above 0 marks the box as already held.
+				// A retry count above 0 marks the box as already held: it costs the rebuy amount of
+				// the last item-list response. The first box costs the table's box price.
 				HTTP_GetItemList hTTP_GetItemList = (HTTP_GetItemList)HTTP_Recv.instance.GetRecvData(typeof(HTTP_GetItemList).Name);
 				if (hTTP_GetItemList.toolboxRetryCount > 0)
 				{
@@ -291,7 +290,7 @@ public class LobbyShopPage : NNTabDialogPage
 				}
 				else
 				{
-					itemCost = hTTP_GetItemList.toolboxRebuyGoldAmt;
+					itemCost = (long)eItemCost.Box;
 					CRSystem.instance.currentItemCount.SetItemCount(eItemCode.ToolBox, 0);
 				}
 				break;

@@ -13,7 +13,8 @@ public sealed partial class GameServer
 	// ---------------------------------------------------------------- the server's own tables
 
 	const int ToolBoxCode = 4;				// CRSystem.eItemType.ToolBox
-	const long ToolBoxGold = 1000;
+	const long ToolBoxGold = 1000;			// a box while one was drawn before
+	const long ToolBoxFirstGold = 600;		// the first box: LobbyShopPage.eItemCost.Box
 	const long MissionGold = 5000;
 	const long TrophyGold = 1000;			// gold one trophy is worth
 	const long RandomDriverGold = 3000;		// a draw after the first

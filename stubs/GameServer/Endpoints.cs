@@ -967,12 +967,12 @@ public sealed partial class GameServer
 	}
 
 	// Item codes follow CRSystem.eItemType; the tool box (4) draws one of ItemDB's tool box sets in
-	// place of the last one.
+	// place of the last one, the first at the shop's box price.
 	JsonObject BuyItem(Request r, bool retry)
 	{
 		Account a = r.account;
 		int code = r.Int("itemCode");
-		long price = code == ToolBoxCode ? ToolBoxGold : ItemGold(code);
+		long price = code == ToolBoxCode ? (a.toolboxRetryCount > 0 ? ToolBoxGold : ToolBoxFirstGold) : ItemGold(code);
 		List<int> draws = ToolBoxDraws();
 		if (price < 0 || (code == ToolBoxCode && draws.Count == 0))
 		{

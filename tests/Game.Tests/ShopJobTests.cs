@@ -38,13 +38,16 @@ public class ShopJobTests : ServerTest
 		Assert.Contains("NOSHave_Label: 1\n", Host.Screen());
 		Assert.Contains("Cost_Label: " + (long)LobbyShopPage.eItemCost.Nos + "\n", Host.Screen());
 
-		// A tool box draws a set of items, shown in its slots, and offers a re-draw at the
-		// server's price.
+		// The first tool box, at the table's price, draws a set of items, shown in its slots, and
+		// offers a re-draw at the server's price.
 		gold = account.gold;
 		Host.Execute("send LobbyShopPage OnBox");
+		Assert.Contains("Cost_Label: " + (long)LobbyShopPage.eItemCost.Box + "\n", Host.Screen());
 		Host.Execute("send LobbyShopPage OnBuyItem");
 		Assert.True(EngineHost.RunUntil(() => Host.Find("UIToolBoxInfo") != null, 5f));
-		long price = gold - account.gold;
+		gold -= (long)LobbyShopPage.eItemCost.Box;
+		Assert.Equal(gold, account.gold);
+		long price = ((HTTP_GetItemList)HTTP_Recv.instance.GetRecvData("HTTP_GetItemList")).toolboxRebuyGoldAmt;
 		Assert.Contains("gold: " + price + "\n", Host.Screen());
 		foreach (var item in account.items)
 		{
@@ -55,7 +58,7 @@ public class ShopJobTests : ServerTest
 		}
 
 		Host.Execute("send UIToolBoxInfo OnRebuy");
-		Assert.True(EngineHost.RunUntil(() => account.toolboxRetryCount == 2 && Host.Screen().Contains("MyMoney: " + (gold - 2 * price) + "\n"), 5f));
+		Assert.True(EngineHost.RunUntil(() => account.toolboxRetryCount == 2 && Host.Screen().Contains("MyMoney: " + (gold - price) + "\n"), 5f));
 		Host.Execute("send UIToolBoxInfo OnCancel");
 		Assert.Null(Host.Find("UIToolBoxInfo"));
 		Host.Execute("wait 0.5");
